@@ -1,0 +1,46 @@
+using System.Text;
+using TALVENO.Helper;
+using System.Windows.Forms;
+using PelnoTix.Helper;
+using System.IO;
+
+namespace PelnoTix
+{
+    public class config
+    {
+        public static bool isChoiTrial = false;
+        public static string PathConfig = ZendazoPublic.GetConfigPath() + @"YH\YhConfig.xml";
+        public static string pathErr = ZendazoPublic.GetConfigPath() + @"YH\ErrorMsg.txt";
+        public static void WriteErrLogs(string text)
+        {
+            FileInfo fi = new FileInfo(pathErr);
+            // The empty file is created first and then reopened for Append.
+            if (!fi.Exists) fi.Create().Close();
+            FileStream fss = new FileStream(pathErr, FileMode.Append);
+            // Writes UTF-8 while ReadErrLogs reads with Encoding.Default, so non-ASCII text can
+            // come back changed on systems where the ANSI code page is not UTF-8.
+            StreamWriter sww = new StreamWriter(fss, Encoding.GetEncoding("utf-8"));
+            sww.WriteLine(text);
+            sww.Close();
+            fss.Close();
+        }
+
+        public static string ReadErrLogs()
+        {
+            string fileContent = "";
+            // FileShare.None with OpenOrCreate means a missing log is created empty, and a read at
+            // the same moment as a write throws IOException.
+            using (FileStream fs = File.Open(pathErr, FileMode.OpenOrCreate, FileAccess.Read, FileShare.None))
+            {
+                using (StreamReader sr = new StreamReader(fs, Encoding.Default))
+                {
+                    fileContent = sr.ReadToEnd();
+                    sr.Close();
+                }
+                fs.Close();
+            }
+            return fileContent;
+            
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TALVENO.MODEL
+{
+    /// <summary>
+    /// Signals a change without sending any data.
+    /// </summary>
+    public delegate void ChangeEvent();
+}
