@@ -7,7 +7,7 @@ namespace MIDETORDataSource
     /// Client-side view of the data service. Each call reports failure through the err out
     /// parameter instead of a return value, so callers must check err as well as the result.
     /// </summary>
-    interface IPubDataSource
+    public interface IPubDataSource
     {
         string ServerUrl { get; set; }
         /// <summary>

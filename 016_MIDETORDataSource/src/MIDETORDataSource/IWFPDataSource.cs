@@ -10,7 +10,7 @@ namespace MIDETORDataSource
     /// that adds encryptKey1 and encryptKey2, and an SE form whose E-prefixed string parameters are
     /// passed together with those two keys.
     /// </summary>
-    interface IWFPDataSource
+    public interface IWFPDataSource
     {
         /// <summary>
         /// Query results travel as byte arrays instead of DataSet, so the caller has to turn the

@@ -34,10 +34,6 @@ namespace MIDETORDataSource
                     {
                         this._ServerUrl = "tcp://" + value;
                     }
-                    if (this._ServerUrl.IndexOf(":", 6) > 0)
-                    {
-                        this._ServerUrl = this._ServerUrl.Substring(0, this._ServerUrl.IndexOf(":", 6));
-                    }
                     if (this._ServerUrl.IndexOf("/", 6) > 0)
                     {
                         this._ServerUrl = this._ServerUrl.Substring(0, this._ServerUrl.IndexOf("/", 6));
@@ -53,7 +49,7 @@ namespace MIDETORDataSource
                             this._ServerUrl = this._ServerUrl + ":8080";
                         }
                     }
-                    if (!value.EndsWith("WFPWS_DataSource.asmx", StringComparison.OrdinalIgnoreCase))
+                    if (!this._ServerUrl.EndsWith("WFPWS_DataSource.asmx", StringComparison.OrdinalIgnoreCase))
                     {
                         if (this._ServerUrl.Substring(this._ServerUrl.Length - 1, 1) == "/")
                         {
