@@ -238,12 +238,12 @@ namespace midetor.classlibrary.chart
                                     if (qf != "总计")
                                     {
                                         // x is 1-based, so the point from row i lines up with its
-                                        // label on the text axis. z and the DataRow are stored
+                                        // label on the text axis. z and a tag text are stored
                                         // with the point.
                                         x = i + 1;
                                         y = DataCtrl.StrToDec(mydts.Rows[i][ndx]);
                                         z = i / 4.0;
-                                        list.Add(x, y, z, sz + ":" + y.ToString(), mydts.Rows[i], sz);
+                                        list.Add(x, y, z, sz + ":" + y.ToString());
                                         // Labels are gathered only while the first series is
                                         // built. Every series skips the same rows, so one label
                                         // set serves them all.
@@ -311,7 +311,7 @@ namespace midetor.classlibrary.chart
                                         x = i + 1;
                                         y = DataCtrl.StrToDec(mydts.Rows[i][ndx]);
                                         z = i / 4.0;
-                                        list.Add(x, y, z, sz + ":" + y.ToString(), mydts.Rows[i], sz);
+                                        list.Add(x, y, z, sz + ":" + y.ToString());
                                         if (j == 0)
                                         {
                                             labels[i] = mydts.Rows[i][vloc_x].ToString();
@@ -337,7 +337,6 @@ namespace midetor.classlibrary.chart
             }
             this.PointValueEvent += new ZedGraph.ZedGraphControl.PointValueHandler(this.MyPointValueHandler);
 
-            this.PointValueClink += new ZedGraph.ZedGraphControl.PointValueHandler(MyClinkValueHandler);
 
             this.IsShowHScrollBar = true;
             this.IsShowVScrollBar = true;
@@ -443,7 +442,7 @@ namespace midetor.classlibrary.chart
                                         x = i + 1;
                                         y = DataCtrl.StrToDec(mydts.Rows[i][ndx]);
                                         z = i / 4.0;
-                                        list.Add(x, y, z, sz + ":" + y.ToString(), mydts.Rows[i], sz);
+                                        list.Add(x, y, z, sz + ":" + y.ToString());
                                         if (j == 0)
                                         {
                                             ats.Add(mydts.Rows[i][vloc_x].ToString());
@@ -501,7 +500,7 @@ namespace midetor.classlibrary.chart
                                         x = i + 1;
                                         y = DataCtrl.StrToDec(mydts.Rows[i][ndx]);
                                         z = i / 4.0;
-                                        list.Add(x, y, z, sz + ":" + y.ToString(), mydts.Rows[i], sz);
+                                        list.Add(x, y, z, sz + ":" + y.ToString());
                                         if (j == 0)
                                         {
                                             ats.Add(mydts.Rows[i][vloc_x].ToString());

@@ -1,0 +1,627 @@
+// Stand-in for DevExpress.XtraGrid: a grid (GridControl, a DataGridView) that shows its
+// DataSource through a GridView (columns, focused and selected rows, row colours, display-text
+// and row-indicator events), written from the project's call sites. Row handles are the
+// positions of the rows as shown.
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid;
+
+namespace DevExpress.XtraGrid
+{
+    public enum ColumnSortMode { Default, Value, DisplayText, Custom }
+
+    public class ViewCollection : Collection<BaseView>
+    {
+        public void AddRange(BaseView[] views)
+        {
+            foreach (BaseView v in views) Add(v);
+        }
+    }
+
+    public class RepositoryItemCollection : Collection<RepositoryItem>
+    {
+        public void AddRange(RepositoryItem[] items)
+        {
+            foreach (RepositoryItem i in items) Add(i);
+        }
+    }
+
+    /// <summary>The grid on screen. Its MainView (a GridView) holds the columns and row logic.</summary>
+    public class GridControl : DataGridView
+    {
+        public const int InvalidRowHandle = int.MinValue;
+
+        private BaseView m_MainView;
+        private object m_DataSource;
+        private readonly ViewCollection m_Views = new ViewCollection();
+        private readonly RepositoryItemCollection m_Repository = new RepositoryItemCollection();
+
+        public GridControl()
+        {
+            AutoGenerateColumns = false;
+            AllowUserToAddRows = false;
+            AllowUserToDeleteRows = false;
+            SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            BackgroundColor = SystemColors.Window;
+            GridView view = new GridView();
+            view.GridControl = this;
+            MainView = view;
+        }
+
+        public BaseView MainView
+        {
+            get { return m_MainView; }
+            set
+            {
+                m_MainView = value;
+                if (value != null)
+                {
+                    value.GridControl = this;
+                    if (!m_Views.Contains(value)) m_Views.Add(value);
+                    GridView gv = value as GridView;
+                    if (gv != null) gv.Attach();
+                }
+            }
+        }
+
+        public ViewCollection ViewCollection { get { return m_Views; } }
+
+        public RepositoryItemCollection RepositoryItems { get { return m_Repository; } }
+
+        /// <summary>A DataTable, DataView or list; a view without columns gets one per field.</summary>
+        public new object DataSource
+        {
+            get { return m_DataSource; }
+            set
+            {
+                m_DataSource = value;
+                GridView gv = m_MainView as GridView;
+                if (gv != null) gv.OnDataSourceChanging(value);
+                base.DataSource = value;
+                if (gv != null) gv.OnDataSourceChanged();
+            }
+        }
+    }
+}
+
+namespace DevExpress.XtraGrid.Columns
+{
+    /// <summary>A column of a GridView, shown as a column of the grid while Visible.</summary>
+    public class GridColumn
+    {
+        private string m_FieldName = "", m_Caption, m_Name = "";
+        internal bool m_Visible;
+        internal int m_VisibleIndex = -1;
+        private int m_Width = 75;
+        private readonly AppearanceObject m_AppearanceCell = new AppearanceObject();
+        internal DataGridViewColumn m_Column;
+        internal GridView m_View;
+
+        public GridColumn()
+        {
+            m_AppearanceCell.Changed += delegate { Apply(); };
+        }
+
+        public string Name { get { return m_Name; } set { m_Name = value ?? ""; } }
+        public string FieldName { get { return m_FieldName; } set { m_FieldName = value ?? ""; Apply(); } }
+        public string Caption { get { return m_Caption; } set { m_Caption = value; Apply(); } }
+        public int Width { get { return m_Column != null ? m_Column.Width : m_Width; } set { m_Width = value; Apply(); } }
+        public AppearanceObject AppearanceCell { get { return m_AppearanceCell; } }
+        public ColumnSortMode SortMode { get; set; }
+        public GridView View { get { return m_View; } }
+
+        public int AbsoluteIndex { get { return m_View == null ? -1 : m_View.Columns.IndexOf(this); } }
+
+        public bool Visible
+        {
+            get { return m_View != null ? m_View.VisibleColumns.Contains(this) : m_Visible; }
+            set
+            {
+                if (Visible == value) return;
+                m_Visible = value;
+                if (m_View != null) m_View.SetVisible(this, value ? m_View.VisibleColumns.Count : -1);
+            }
+        }
+
+        /// <summary>Position among the shown columns; -1 when hidden. Setting it shows the column there.</summary>
+        public int VisibleIndex
+        {
+            get { return m_View == null ? m_VisibleIndex : m_View.VisibleColumns.IndexOf(this); }
+            set
+            {
+                m_VisibleIndex = value;
+                m_Visible = value >= 0;
+                if (m_View != null) m_View.SetVisible(this, value);
+            }
+        }
+
+        /// <summary>The header text: Caption, or the field name when no caption is set.</summary>
+        public string GetCaption()
+        {
+            return string.IsNullOrEmpty(m_Caption) ? m_FieldName : m_Caption;
+        }
+
+        internal void Apply()
+        {
+            if (m_Column == null) return;
+            m_Column.DataPropertyName = m_FieldName;
+            m_Column.HeaderText = GetCaption();
+            m_Column.Width = m_Width;
+            m_Column.Name = string.IsNullOrEmpty(m_Name) ? "col" + m_FieldName : m_Name;
+            if (m_AppearanceCell.BackColor != Color.Empty) m_Column.DefaultCellStyle.BackColor = m_AppearanceCell.BackColor;
+            if (m_AppearanceCell.ForeColor != Color.Empty) m_Column.DefaultCellStyle.ForeColor = m_AppearanceCell.ForeColor;
+            if (m_AppearanceCell.Font != null) m_Column.DefaultCellStyle.Font = m_AppearanceCell.Font;
+        }
+
+        internal void Bind(DataGridViewColumn column)
+        {
+            m_Column = column;
+            if (column != null) m_Width = column.Width;
+            Apply();
+        }
+    }
+
+    public class GridColumnCollection : Collection<GridColumn>
+    {
+        private readonly GridView m_View;
+
+        internal GridColumnCollection(GridView view)
+        {
+            m_View = view;
+        }
+
+        public GridView View { get { return m_View; } }
+
+        /// <summary>The column of that field name, else of that name; null when none.</summary>
+        public GridColumn this[string fieldName]
+        {
+            get
+            {
+                if (fieldName == null) return null;
+                foreach (GridColumn c in this) if (string.Compare(c.FieldName, fieldName, true) == 0) return c;
+                foreach (GridColumn c in this) if (string.Compare(c.Name, fieldName, true) == 0) return c;
+                return null;
+            }
+        }
+
+        public GridColumn ColumnByName(string name)
+        {
+            foreach (GridColumn c in this) if (c.Name == name) return c;
+            return null;
+        }
+
+        public GridColumn AddField(string fieldName)
+        {
+            GridColumn c = new GridColumn();
+            c.FieldName = fieldName;
+            c.Name = "col" + fieldName;
+            Add(c);
+            c.VisibleIndex = m_View.VisibleColumns.Count;
+            return c;
+        }
+
+        public void AddRange(GridColumn[] columns)
+        {
+            foreach (GridColumn c in columns) Add(c);
+        }
+
+        protected override void InsertItem(int index, GridColumn item)
+        {
+            base.InsertItem(index, item);
+            item.m_View = m_View;
+            m_View.ColumnAdded(item);
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            GridColumn c = this[index];
+            base.RemoveItem(index);
+            m_View.ColumnRemoved(c);
+        }
+
+        protected override void ClearItems()
+        {
+            List<GridColumn> all = new List<GridColumn>(this);
+            base.ClearItems();
+            foreach (GridColumn c in all) m_View.ColumnRemoved(c);
+        }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    /// <summary>A view of a GridControl's data.</summary>
+    public class BaseView : Component, ISupportInitialize
+    {
+        public GridControl GridControl { get; set; }
+
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    public class CustomColumnDisplayTextEventArgs : EventArgs
+    {
+        public GridColumn Column { get; internal set; }
+        public object Value { get; internal set; }
+        public string DisplayText { get; set; }
+        public int ListSourceRowIndex { get; internal set; }
+    }
+
+    public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
+}
+
+namespace DevExpress.XtraGrid.Views.Grid
+{
+    using DevExpress.XtraGrid.Views.Base;
+
+    public class GridOptionsView
+    {
+        internal GridView View;
+        private bool m_ColumnAutoWidth = true;
+
+        public bool ColumnAutoWidth
+        {
+            get { return m_ColumnAutoWidth; }
+            set { m_ColumnAutoWidth = value; View.ApplyOptions(); }
+        }
+    }
+
+    public class GridOptionsBehavior
+    {
+        internal GridView View;
+        private DefaultBoolean m_AllowAddRows = DefaultBoolean.Default;
+        private bool m_Editable = true;
+
+        public DefaultBoolean AllowAddRows { get { return m_AllowAddRows; } set { m_AllowAddRows = value; View.ApplyOptions(); } }
+        public bool Editable { get { return m_Editable; } set { m_Editable = value; View.ApplyOptions(); } }
+        public bool KeepFocusedRowOnUpdate { get; set; }
+        public bool CopyToClipboardWithColumnHeaders { get; set; }
+    }
+
+    public class GridOptionsCustomization
+    {
+        internal GridView View;
+        private bool m_AllowRowSizing;
+
+        public bool AllowRowSizing { get { return m_AllowRowSizing; } set { m_AllowRowSizing = value; View.ApplyOptions(); } }
+    }
+
+    public class RowStyleEventArgs : EventArgs
+    {
+        public RowStyleEventArgs(int rowHandle, AppearanceObject appearance)
+        {
+            RowHandle = rowHandle;
+            Appearance = appearance;
+        }
+
+        public int RowHandle { get; private set; }
+        public AppearanceObject Appearance { get; private set; }
+    }
+
+    public delegate void RowStyleEventHandler(object sender, RowStyleEventArgs e);
+
+    /// <summary>What a row indicator (row header) cell shows.</summary>
+    public class IndicatorObjectInfoArgs
+    {
+        private readonly AppearanceObject m_Appearance = new AppearanceObject();
+
+        public bool IsRowIndicator { get; internal set; }
+        public string DisplayText { get; set; }
+        public AppearanceObject Appearance { get { return m_Appearance; } }
+    }
+
+    public class RowIndicatorCustomDrawEventArgs : EventArgs
+    {
+        private readonly AppearanceObject m_Appearance = new AppearanceObject();
+
+        public int RowHandle { get; internal set; }
+        public IndicatorObjectInfoArgs Info { get; internal set; }
+        public AppearanceObject Appearance { get { return m_Appearance; } }
+        public Graphics Graphics { get; internal set; }
+        public Rectangle Bounds { get; internal set; }
+        public bool Handled { get; set; }
+    }
+
+    public delegate void RowIndicatorCustomDrawEventHandler(object sender, RowIndicatorCustomDrawEventArgs e);
+
+    /// <summary>Columns, rows and options of a grid; row handles are the shown row positions.</summary>
+    public class GridView : BaseView
+    {
+        private readonly GridColumnCollection m_Columns;
+        private readonly List<GridColumn> m_Visible = new List<GridColumn>();
+        private readonly GridOptionsView m_OptionsView = new GridOptionsView();
+        private readonly GridOptionsBehavior m_OptionsBehavior = new GridOptionsBehavior();
+        private readonly GridOptionsCustomization m_OptionsCustomization = new GridOptionsCustomization();
+        private int m_IndicatorWidth = -1;
+        private GridControl m_Attached;
+
+        public event RowStyleEventHandler RowStyle;
+        public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
+        public event RowIndicatorCustomDrawEventHandler CustomDrawRowIndicator;
+        public event EventHandler FocusedRowChanged;
+
+        public GridView()
+        {
+            m_Columns = new GridColumnCollection(this);
+            m_OptionsView.View = this;
+            m_OptionsBehavior.View = this;
+            m_OptionsCustomization.View = this;
+        }
+
+        public GridColumnCollection Columns { get { return m_Columns; } }
+        public GridOptionsView OptionsView { get { return m_OptionsView; } }
+        public GridOptionsBehavior OptionsBehavior { get { return m_OptionsBehavior; } }
+        public GridOptionsCustomization OptionsCustomization { get { return m_OptionsCustomization; } }
+
+        /// <summary>The shown columns in display order.</summary>
+        public IList<GridColumn> VisibleColumns { get { return m_Visible.AsReadOnly(); } }
+
+        public GridColumn GetVisibleColumn(int visibleIndex)
+        {
+            return visibleIndex >= 0 && visibleIndex < m_Visible.Count ? m_Visible[visibleIndex] : null;
+        }
+
+        public int IndicatorWidth
+        {
+            get { return m_IndicatorWidth; }
+            set { m_IndicatorWidth = value; ApplyOptions(); }
+        }
+
+        private DataGridView Grid { get { return GridControl; } }
+
+        public int RowCount { get { return Grid == null ? 0 : Grid.Rows.Count; } }
+        public int DataRowCount { get { return RowCount; } }
+
+        public int FocusedRowHandle
+        {
+            get { return Grid == null || Grid.CurrentCell == null ? GridControl.InvalidRowHandle : Grid.CurrentCell.RowIndex; }
+            set
+            {
+                if (Grid == null || value < 0 || value >= Grid.Rows.Count) return;
+                int col = Grid.CurrentCell != null ? Grid.CurrentCell.ColumnIndex : firstShownColumn();
+                if (col < 0) return;
+                Grid.CurrentCell = Grid.Rows[value].Cells[col];
+                Grid.Rows[value].Selected = true;
+            }
+        }
+
+        public GridColumn FocusedColumn
+        {
+            get
+            {
+                if (Grid == null || Grid.CurrentCell == null) return null;
+                DataGridViewColumn dc = Grid.Columns[Grid.CurrentCell.ColumnIndex];
+                foreach (GridColumn c in m_Columns) if (c.m_Column == dc) return c;
+                return null;
+            }
+        }
+
+        public object GetRow(int rowHandle)
+        {
+            return Grid == null || rowHandle < 0 || rowHandle >= Grid.Rows.Count ? null : Grid.Rows[rowHandle].DataBoundItem;
+        }
+
+        public object GetFocusedRow()
+        {
+            return GetRow(FocusedRowHandle);
+        }
+
+        public DataRow GetDataRow(int rowHandle)
+        {
+            DataRowView v = GetRow(rowHandle) as DataRowView;
+            return v == null ? null : v.Row;
+        }
+
+        public DataRow GetFocusedDataRow()
+        {
+            return GetDataRow(FocusedRowHandle);
+        }
+
+        public object GetRowCellValue(int rowHandle, string fieldName)
+        {
+            object row = GetRow(rowHandle);
+            if (row == null || string.IsNullOrEmpty(fieldName)) return null;
+            PropertyDescriptor p = TypeDescriptor.GetProperties(row).Find(fieldName, true);
+            return p == null ? null : p.GetValue(row);
+        }
+
+        public object GetRowCellValue(int rowHandle, GridColumn column)
+        {
+            return column == null ? null : GetRowCellValue(rowHandle, column.FieldName);
+        }
+
+        public void SetRowCellValue(int rowHandle, string fieldName, object value)
+        {
+            object row = GetRow(rowHandle);
+            PropertyDescriptor p = row == null ? null : TypeDescriptor.GetProperties(row).Find(fieldName, true);
+            if (p != null) p.SetValue(row, value);
+        }
+
+        /// <summary>Handles of the selected rows in shown order; the focused row when none is selected.</summary>
+        public int[] GetSelectedRows()
+        {
+            List<int> rows = new List<int>();
+            if (Grid == null) return rows.ToArray();
+            foreach (DataGridViewRow r in Grid.SelectedRows) rows.Add(r.Index);
+            if (rows.Count == 0 && FocusedRowHandle >= 0) rows.Add(FocusedRowHandle);
+            rows.Sort();
+            return rows.ToArray();
+        }
+
+        public void PopulateColumns()
+        {
+            m_Columns.Clear();
+            if (Grid == null || GridControl.DataSource == null) return;
+            foreach (PropertyDescriptor p in ListBindingHelper.GetListItemProperties(GridControl.DataSource, GridControl.DataMember, null))
+                m_Columns.AddField(p.Name);
+        }
+
+        internal void Attach()
+        {
+            if (m_Attached == GridControl) return;
+            m_Attached = GridControl;
+            Grid.Columns.Clear();
+            foreach (GridColumn c in m_Columns) ColumnAdded(c);
+            Grid.CellFormatting += grid_CellFormatting;
+            Grid.RowPostPaint += grid_RowPostPaint;
+            Grid.CurrentCellChanged += delegate { if (FocusedRowChanged != null) FocusedRowChanged(this, EventArgs.Empty); };
+            ApplyOptions();
+        }
+
+        internal void OnDataSourceChanging(object dataSource)
+        {
+        }
+
+        internal void OnDataSourceChanged()
+        {
+            if (m_Columns.Count == 0) PopulateColumns();
+        }
+
+        internal void ApplyOptions()
+        {
+            if (Grid == null) return;
+            Grid.ReadOnly = !m_OptionsBehavior.Editable;
+            Grid.AllowUserToAddRows = m_OptionsBehavior.AllowAddRows == DefaultBoolean.True;
+            Grid.AllowUserToResizeRows = m_OptionsCustomization.AllowRowSizing;
+            Grid.AutoSizeColumnsMode = m_OptionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
+            if (m_IndicatorWidth > 0) Grid.RowHeadersWidth = Math.Max(4, m_IndicatorWidth);
+        }
+
+        internal void ColumnAdded(GridColumn c)
+        {
+            if (Grid != null)
+            {
+                DataGridViewTextBoxColumn dc = new DataGridViewTextBoxColumn();
+                dc.SortMode = DataGridViewColumnSortMode.Automatic;
+                Grid.Columns.Add(dc);
+                c.Bind(dc);
+            }
+            SetVisible(c, c.m_Visible ? (c.m_VisibleIndex >= 0 ? c.m_VisibleIndex : m_Visible.Count) : -1);
+        }
+
+        internal void ColumnRemoved(GridColumn c)
+        {
+            m_Visible.Remove(c);
+            if (c.m_Column != null && Grid != null) Grid.Columns.Remove(c.m_Column);
+            c.Bind(null);
+            c.m_View = null;
+            syncOrder();
+        }
+
+        internal void SetVisible(GridColumn c, int visibleIndex)
+        {
+            m_Visible.Remove(c);
+            if (visibleIndex >= 0) m_Visible.Insert(Math.Min(visibleIndex, m_Visible.Count), c);
+            syncOrder();
+        }
+
+        private void syncOrder()
+        {
+            if (Grid == null) return;
+            int order = 0;
+            foreach (GridColumn c in m_Visible)
+                if (c.m_Column != null) { c.m_Column.Visible = true; c.m_Column.DisplayIndex = order++; }
+            foreach (GridColumn c in m_Columns)
+                if (c.m_Column != null && !m_Visible.Contains(c)) c.m_Column.Visible = false;
+        }
+
+        private int firstShownColumn()
+        {
+            foreach (GridColumn c in m_Visible) if (c.m_Column != null) return c.m_Column.Index;
+            return -1;
+        }
+
+        private GridColumn columnOf(int index)
+        {
+            foreach (GridColumn c in m_Columns) if (c.m_Column != null && c.m_Column.Index == index) return c;
+            return null;
+        }
+
+        private void grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            if (e.RowIndex < 0) return;
+            if (RowStyle != null)
+            {
+                AppearanceObject a = new AppearanceObject();
+                a.BackColor = e.CellStyle.BackColor;
+                a.ForeColor = e.CellStyle.ForeColor;
+                RowStyle(this, new RowStyleEventArgs(e.RowIndex, a));
+                e.CellStyle.BackColor = a.BackColor;
+                e.CellStyle.ForeColor = a.ForeColor;
+                if (a.Font != null) e.CellStyle.Font = a.Font;
+            }
+            GridColumn column = columnOf(e.ColumnIndex);
+            if (CustomColumnDisplayText != null && column != null)
+            {
+                CustomColumnDisplayTextEventArgs d = new CustomColumnDisplayTextEventArgs();
+                d.Column = column;
+                d.Value = e.Value;
+                d.ListSourceRowIndex = e.RowIndex;
+                d.DisplayText = e.Value == null ? "" : Convert.ToString(e.Value);
+                CustomColumnDisplayText(this, d);
+                e.Value = d.DisplayText;
+                e.FormattingApplied = true;
+            }
+        }
+
+        private void grid_RowPostPaint(object sender, DataGridViewRowPostPaintEventArgs e)
+        {
+            if (CustomDrawRowIndicator == null || !Grid.RowHeadersVisible) return;
+            Rectangle bounds = new Rectangle(e.RowBounds.Left, e.RowBounds.Top, Grid.RowHeadersWidth, e.RowBounds.Height);
+            RowIndicatorCustomDrawEventArgs a = new RowIndicatorCustomDrawEventArgs();
+            a.RowHandle = e.RowIndex;
+            a.Info = new IndicatorObjectInfoArgs();
+            a.Info.IsRowIndicator = true;
+            a.Graphics = e.Graphics;
+            a.Bounds = bounds;
+            CustomDrawRowIndicator(this, a);
+            if (a.Handled || string.IsNullOrEmpty(a.Info.DisplayText)) return;
+            Rectangle text = new Rectangle(bounds.Left + 12, bounds.Top, bounds.Width - 15, bounds.Height);
+            if (a.Info.Appearance.BackColor != Color.Empty)
+                using (Brush b = new SolidBrush(a.Info.Appearance.BackColor)) e.Graphics.FillRectangle(b, text);
+            HorzAlignment h = a.Appearance.TextOptions.HAlignment;
+            TextFormatFlags flags = TextFormatFlags.VerticalCenter | (h == HorzAlignment.Far ? TextFormatFlags.Right : h == HorzAlignment.Center ? TextFormatFlags.HorizontalCenter : TextFormatFlags.Left);
+            TextRenderer.DrawText(e.Graphics, a.Info.DisplayText, Grid.RowHeadersDefaultCellStyle.Font ?? Grid.Font, text, Grid.RowHeadersDefaultCellStyle.ForeColor, flags);
+        }
+    }
+}
+
+namespace DevExpress.XtraGrid.Filter
+{
+    // Named by the project's using directives; nothing of it is called yet.
+    internal static class NamespaceMark { }
+}
+namespace DevExpress.XtraGrid.Views.Base.ViewInfo
+{
+    // Named by the project's using directives; nothing of it is called yet.
+    internal static class NamespaceMark { }
+}
+namespace DevExpress.XtraGrid.Views.Grid.Customization
+{
+    // Named by the project's using directives; nothing of it is called yet.
+    internal static class NamespaceMark { }
+}
+namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
+{
+    // Named by the project's using directives; nothing of it is called yet.
+    internal static class NamespaceMark { }
+}
+namespace DevExpress.XtraGrid.Editors.ButtonPanel
+{
+    // Named by the project's using directives; nothing of it is called yet.
+    internal static class NamespaceMark { }
+}
+namespace DevExpress.XtraBars
+{
+    // Named by the project's using directives; nothing of it is called yet.
+    internal static class NamespaceMark { }
+}
