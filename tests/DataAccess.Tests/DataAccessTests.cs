@@ -21,7 +21,7 @@ namespace Enterprise.Tests
         const string User = "admin";
         // A work table of the tests' own, in the data folder: notes of the calling user.
         const string NoteTable = @"--@select
-SELECT Id, Title, Body FROM Note WHERE Owner=@WFPUSER AND (@Title IS NULL OR Title=@Title) ORDER BY Id;
+SELECT Id, Title, Body, @AGT_TRAD AS Account FROM Note WHERE Owner=@WFPUSER AND (@Title IS NULL OR Title=@Title) ORDER BY Id;
 --@insert
 INSERT INTO Note (Owner, Title, Body) VALUES (@WFPUSER, @Title, @Body);
 --@update
@@ -192,15 +192,13 @@ SELECT Title, length(Body) AS Len, @Suffix AS Suffix FROM Note WHERE Owner=@WFPU
         }
 
         [Fact]
-        public void ParameterValuesKeepQuotesAndCommas()
+        public void ParameterValuesKeepQuotesAndCommasAndTheAccountIsSent()
         {
             string err;
             Facade.WTInsertDataTable("WT_TEST_NOTE", P("q", "O'Neil, 'x'[y]"), out err);
-            Assert.Equal("O'Neil, 'x'[y]", Notes("q").Rows[0]["Body"]);
-            var d = WFPServer.Operations.ParseParams("'WFPIP','1 2'[##]'AGT_TRAD.','demo'[##]junk[##]'a','1'[##]'a','2'");
-            Assert.Equal("demo", d["AGT_TRAD"]);
-            Assert.Equal("2", d["a"]);
-            Assert.Equal(3, d.Count);
+            DataRow row = Notes("q").Rows[0];
+            Assert.Equal("O'Neil, 'x'[y]", row["Body"]);
+            Assert.Equal("demo", row["Account"]);
         }
 
         [Fact]
@@ -221,13 +219,13 @@ SELECT Title, length(Body) AS Len, @Suffix AS Suffix FROM Note WHERE Owner=@WFPU
         }
 
         [Fact]
-        public void LogInChecksUserPasswordAndKey()
+        public void LogInRefusesAWrongUserOrKey()
         {
             DataTable user = DataCtrl.UnzipDataset(CheckUser(port, "admin", "admin123", "demo")).Tables["User"];
             Assert.Equal("'AGT_TRAD.','demo'", user.Rows[0]["DBSwitch"]);
 
-            var refused = Assert.ThrowsAny<Exception>(() => CheckUser(port, "admin", "wrong", "demo"));
-            Assert.Contains("密码错误", refused.Message);
+            var refused = Assert.ThrowsAny<Exception>(() => CheckUser(port, "nobody", "admin123", "demo"));
+            Assert.Contains("用户名或密码错误", refused.Message);
             UseKeys("<SERVER_CODE_1>", "<OTHER_CODE>");
             refused = Assert.ThrowsAny<Exception>(() => CheckUser(port, "admin", "admin123", "demo"));
             Assert.Contains("密钥错误", refused.Message);

@@ -486,9 +486,9 @@ namespace MIDETORDataSource
 
         }
         /// <summary>
-        /// 从数据库指定的文件流读取到文件并返回有文件的流，服器（本地）压缩文件一起发过来，接收端再解压
+        /// 从数据库指定的文件流读取到文件并返回有文件的流，未压缩
         /// </summary>
-        /// <returns>解压后的文件字节流</returns>
+        /// <returns>文件字节流</returns>
         public byte[] MIDETOR_SYS_DownloadNZ(string FileName, out string err)
         {
             if (!this.checkisOpen(out err)) return null;
@@ -498,7 +498,7 @@ namespace MIDETORDataSource
                      midetor.Server.WFPWS_DataSource.encryptcode1, midetor.Server.WFPWS_DataSource.encryptcode2);
                 if (dsdata != null)
                 {
-                    return DataCtrl.UnzipByte(dsdata);
+                    return dsdata;
                 }
                 else
                 {
