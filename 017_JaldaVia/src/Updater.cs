@@ -564,7 +564,7 @@ namespace JaldaVia
 
                                 tmpFile = Path.ChangeExtension(tmpFile, null);
                                 tmpFile = tmpFile.Substring(updateRootPath.Length);
-                                if (!string.IsNullOrEmpty(tmpFile) && tmpFile.StartsWith("\\"))
+                                if (!string.IsNullOrEmpty(tmpFile) && tmpFile.StartsWith(Path.DirectorySeparatorChar.ToString()))
                                 {
                                     tmpFile = tmpFile.Substring(1);
                                 }

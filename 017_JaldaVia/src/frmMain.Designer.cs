@@ -12,7 +12,7 @@ namespace JaldaVia
     {
         #region 内部类
 
-        internal class CheckUpdateItem : CheckItemsBox.CheckItem
+        internal class CheckUpdateItem : DrabeTra.CheckItemBox.CheckItemsBox.CheckItem
         {
             private bool m_Finish;
             private DateTime? m_Version;

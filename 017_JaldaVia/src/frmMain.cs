@@ -42,6 +42,12 @@ namespace JaldaVia
 
         protected override void OnLoad(EventArgs e)
         {
+            // Mono raises Load again whenever a ShowInTaskbar change recreates the window; load once.
+            if (m_Updater != null)
+            {
+                return;
+            }
+
             // The form's close button only hides the window until this flag is set by an explicit
             // exit or by session end.
             m_ExitApplication = false;
@@ -741,11 +747,11 @@ namespace JaldaVia
 
         private void checkItemBox1_SelectedIndexChangging(object sender, CheckItemBox.SelectedIndexChanggingEventArgs e)
         {
-            // While downloading, the user may only tick boxes; moving the selection is cancelled,
-            // because the selected index marks the file being downloaded.
+            // While downloading, the user may only tick boxes; moving the selection by mouse or keys
+            // is cancelled, because the selected index marks the file being downloaded.
             if (!this.m_Updater.PauseDownLoad)
             {
-                if (e.Action != CheckItemBox.Action.Check)
+                if (e.Action != CheckItemBox.Action.ByProgram)
                 {
                     e.Cancel = true;
                 }
