@@ -36,7 +36,7 @@ SELECT Title, length(Body) AS Len, @Suffix AS Suffix FROM Note WHERE Owner=@WFPU
 
         readonly string data = Repo.TempDir();
         readonly WFPServer.DataServer server;
-        readonly int port = FreePort(), remotingPort = FreePort();
+        readonly int port = Repo.FreePort(), remotingPort = Repo.FreePort();
 
         public DataAccessTests()
         {
@@ -57,14 +57,6 @@ SELECT Title, length(Body) AS Len, @Suffix AS Suffix FROM Note WHERE Owner=@WFPU
             server.Stop();
         }
 
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int p = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return p;
-        }
 
         // The key set of 007's DataConnectionServerDAL.
         static void UseKeys(string code1, string code2)

@@ -37,6 +37,16 @@ namespace Enterprise.Tests
             return dir;
         }
 
+        /// <summary>A loopback port that no one listens on, for a server a test starts.</summary>
+        public static int FreePort()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
         /// <summary>Runs a managed exe under Mono and waits for it to end.</summary>
         public static int RunMono(string exe, string args = "", int timeoutMs = 60000)
         {

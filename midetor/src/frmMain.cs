@@ -1,0 +1,56 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using midetor.classlibrary;
+
+namespace midetor
+{
+    /// <summary>
+    /// The main window: an MDI container whose module forms show as tabs (TabbedMdiManager), one
+    /// menu entry a module. Starts the updater with the data server's address.
+    /// </summary>
+    public class frmMain : Form
+    {
+        public TabbedMdiManager tabbedMdiManager = new TabbedMdiManager();
+        public MenuStrip menuMain = new MenuStrip();
+        public ToolStripMenuItem menuModules = new ToolStripMenuItem("模块");
+
+        public frmMain()
+        {
+            Text = "MIDETOR - " + MIDETORConfig.Login_Usr + "@" + MIDETORConfig.getDBname();
+            IsMdiContainer = true;
+            WindowState = FormWindowState.Maximized;
+            menuMain.Items.Add(menuModules);
+            ToolStripMenuItem menuSystem = new ToolStripMenuItem("系统");
+            menuSystem.DropDownItems.Add("退出", null, delegate { Close(); });
+            menuMain.Items.Add(menuSystem);
+            MainMenuStrip = menuMain;
+            Controls.Add(menuMain);
+            tabbedMdiManager.MdiParent = this;
+            startUpdater();
+        }
+
+        /// <summary>Adds a module's menu entry: each click opens a new form of the module as a tab.</summary>
+        public void AddModule(string caption, Func<Form> create)
+        {
+            menuModules.DropDownItems.Add(caption, null, delegate { OpenModule(create()); });
+        }
+
+        public void OpenModule(Form form)
+        {
+            form.MdiParent = this;
+            form.Show();
+        }
+
+        /// <summary>Starts JaldaVia.exe beside this program, when present, with the server URL as its first argument.</summary>
+        private void startUpdater()
+        {
+            string updater = Path.Combine(Application.StartupPath, "JaldaVia.exe");
+            if (File.Exists(updater))
+            {
+                Process.Start(new ProcessStartInfo(updater, "\"" + MIDETORConfig.WebServiceUrl + "\""));
+            }
+        }
+    }
+}
