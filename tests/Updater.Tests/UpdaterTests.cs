@@ -121,6 +121,26 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void DownloadLeftUnfinishedByAnEarlierRunIsResumed()
+        {
+            byte[] data = new byte[64 * 1024];
+            new Random(7).NextBytes(data);
+            Directory.CreateDirectory(Path.Combine(m_Served, "sub"));
+            File.WriteAllBytes(Path.Combine(m_Served, "sub", "b.dll"), data);
+            File.SetLastWriteTime(Path.Combine(m_Served, "sub", "b.dll"), New);
+            string staged = Path.Combine(m_Root, "JaldaVia", "sub", "b.dll");
+            Directory.CreateDirectory(Path.GetDirectoryName(staged));
+            File.WriteAllBytes(staged + ".udptmp", data.Take(20000).ToArray());
+            File.SetLastWriteTime(staged + ".udptmp", New);
+
+            Start("JaldaVia.exe", true, LoginUrl);
+
+            Assert.True(Repo.WaitForFile(staged, 60000), Log());
+            Assert.Equal(data, File.ReadAllBytes(staged));
+            Assert.Equal(data.Length - 20000, m_Host.Update.SentBytes);
+        }
+
+        [Fact]
         public void DisabledServerStagesNothing()
         {
             Write(m_Served, "a.dll", "new a", New);
