@@ -78,7 +78,6 @@ namespace MIDETORPublic
             {
                 if (ctrl.Parent != null && label.Parent != ctrl.Parent) ctrl.Parent.Controls.Add(label);
                 label.AutoSize = false;
-                label.Visible = ctrl.Visible;
                 if (v.LabelLayout == LableLayout.TOP)
                 {
                     label.TextAlign = ContentAlignment.BottomLeft;
@@ -95,7 +94,6 @@ namespace MIDETORPublic
             if (title != null)
             {
                 if (ctrl.Parent != null && title.Parent != ctrl.Parent) ctrl.Parent.Controls.Add(title);
-                title.Visible = ctrl.Visible;
                 int left = label != null && v.LabelLayout != LableLayout.TOP && v.LabelLayout != LableLayout.None ? label.Left : ctrl.Left;
                 title.SetBounds(left, top - title.Height - 2, ctrl.Right - left, title.Height);
             }

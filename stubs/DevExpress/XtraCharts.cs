@@ -142,7 +142,8 @@ namespace DevExpress.XtraCharts
         {
             List<KeyValuePair<string, double>> points = new List<KeyValuePair<string, double>>();
             if (DataSource == null || string.IsNullOrEmpty(m_ValueDataMembers[0])) return points;
-            foreach (object row in ListBindingHelper.GetList(DataSource) as System.Collections.IEnumerable ?? new object[0])
+            IListSource source = DataSource as IListSource;
+            foreach (object row in (source != null ? source.GetList() : DataSource as System.Collections.IEnumerable) ?? new object[0])
             {
                 PropertyDescriptorCollection props = TypeDescriptor.GetProperties(row);
                 PropertyDescriptor a = string.IsNullOrEmpty(ArgumentDataMember) ? null : props.Find(ArgumentDataMember, true);

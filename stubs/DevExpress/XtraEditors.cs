@@ -70,10 +70,12 @@ namespace DevExpress.XtraEditors
             set
             {
                 object old = m_EditValue;
-                m_EditValue = value;
                 m_Setting = true;
+                // The text is set while EditValue still holds the old value: a Text override
+                // that reads EditValue must not look unchanged to the box.
                 try { base.Text = EditValueToText(value); }
                 finally { m_Setting = false; }
+                m_EditValue = value;
                 if (!object.Equals(old, value)) OnEditValueChanged();
             }
         }
@@ -190,6 +192,39 @@ namespace DevExpress.XtraEditors
             int h = Math.Max(100, Math.Min(content.Height, Math.Min(300, area.Bottom - p.Y)));
             m_Popup.Bounds = new Rectangle(p.X, p.Y, Math.Max(Width, content.Width), h);
             m_Popup.Show(FindForm());
+            if (m_Filter == null) m_Filter = new OutsideClickFilter(this);
+            Application.AddMessageFilter(m_Filter);
+        }
+
+        private OutsideClickFilter m_Filter;
+
+        private bool isInside(Control c)
+        {
+            return c != null && (c == this || Contains(c) || (m_Popup != null && (c == m_Popup || m_Popup.Contains(c))));
+        }
+
+        /// <summary>While the popup is open: a click outside the editor and popup closes it, Escape cancels it.</summary>
+        private class OutsideClickFilter : IMessageFilter
+        {
+            private readonly PopupBaseEdit m_Edit;
+
+            public OutsideClickFilter(PopupBaseEdit edit)
+            {
+                m_Edit = edit;
+            }
+
+            public bool PreFilterMessage(ref Message m)
+            {
+                const int WM_KEYDOWN = 0x100, WM_LBUTTONDOWN = 0x201, WM_RBUTTONDOWN = 0x204, WM_NCLBUTTONDOWN = 0xA1;
+                if ((m.Msg == WM_LBUTTONDOWN || m.Msg == WM_RBUTTONDOWN || m.Msg == WM_NCLBUTTONDOWN) && !m_Edit.isInside(Control.FromHandle(m.HWnd)))
+                    m_Edit.ClosePopup(PopupCloseMode.Normal);
+                else if (m.Msg == WM_KEYDOWN && (int)m.WParam == (int)Keys.Escape && m_Edit.IsPopupOpen)
+                {
+                    m_Edit.ClosePopup(PopupCloseMode.Cancel);
+                    return true;
+                }
+                return false;
+            }
         }
 
         public void ClosePopup()
@@ -199,6 +234,7 @@ namespace DevExpress.XtraEditors
 
         protected virtual void ClosePopup(PopupCloseMode closeMode)
         {
+            if (m_Filter != null) Application.RemoveMessageFilter(m_Filter);
             if (m_Popup != null && m_Popup.Visible) m_Popup.Hide();
         }
 

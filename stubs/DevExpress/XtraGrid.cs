@@ -461,7 +461,16 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             m_Columns.Clear();
             if (Grid == null || GridControl.DataSource == null) return;
-            foreach (PropertyDescriptor p in ListBindingHelper.GetListItemProperties(GridControl.DataSource, GridControl.DataMember, null))
+            object list = GridControl.DataSource;
+            DataSet ds = list as DataSet;
+            if (ds != null) list = string.IsNullOrEmpty(GridControl.DataMember) ? (ds.Tables.Count > 0 ? ds.Tables[0] : null) : ds.Tables[GridControl.DataMember];
+            IListSource source = list as IListSource;
+            if (source != null) list = source.GetList();
+            ITypedList typed = list as ITypedList;
+            System.Collections.IList items = list as System.Collections.IList;
+            PropertyDescriptorCollection props = typed != null ? typed.GetItemProperties(null)
+                : items != null && items.Count > 0 ? TypeDescriptor.GetProperties(items[0]) : PropertyDescriptorCollection.Empty;
+            foreach (PropertyDescriptor p in props)
                 m_Columns.AddField(p.Name);
         }
 

@@ -19,7 +19,12 @@ namespace DevExpress.XtraTab
     public class XtraTabControl : TabControl, ISupportInitialize
     {
         private DefaultBoolean m_ShowTabHeader = DefaultBoolean.Default;
-        private Size m_HeaderSize;
+        private readonly Size m_HeaderSize;
+
+        public XtraTabControl()
+        {
+            m_HeaderSize = ItemSize;
+        }
 
         public XtraTabPage SelectedTabPage
         {
@@ -40,7 +45,6 @@ namespace DevExpress.XtraTab
             set
             {
                 if (m_ShowTabHeader == value) return;
-                if (m_ShowTabHeader != DefaultBoolean.False) m_HeaderSize = ItemSize;
                 m_ShowTabHeader = value;
                 if (value == DefaultBoolean.False)
                 {
@@ -48,11 +52,11 @@ namespace DevExpress.XtraTab
                     SizeMode = TabSizeMode.Fixed;
                     ItemSize = new Size(0, 1);
                 }
-                else if (!m_HeaderSize.IsEmpty)
+                else
                 {
                     Appearance = TabAppearance.Normal;
                     SizeMode = TabSizeMode.Normal;
-                    ItemSize = m_HeaderSize;
+                    ItemSize = m_HeaderSize.Height > 0 ? m_HeaderSize : new Size(0, Font.Height + 8);
                 }
             }
         }

@@ -78,7 +78,7 @@ namespace midetor.classlibrary
             // redrawn here.
             if (this.IsHandleCreated == true)
             {
-                this.Invoke(new EventHandler(showCaption), new object[] { this });//别的线程调用
+                this.Invoke(new EventHandler(showCaption), new object[] { this, EventArgs.Empty });//别的线程调用
             }
         }
 
@@ -246,7 +246,7 @@ namespace midetor.classlibrary
         {
             // Same rule as showCaption: without a window handle the buttons are not updated.
             if (this.IsHandleCreated == true)
-                this.Invoke(new EventHandler(Control_Enabled), new object[] { this });//别的线程调用
+                this.Invoke(new EventHandler(Control_Enabled), new object[] { this, EventArgs.Empty });//别的线程调用
         }
         /// <summary>
         /// 根据条件设置按钮

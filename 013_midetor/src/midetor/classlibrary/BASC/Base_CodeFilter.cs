@@ -29,6 +29,8 @@ namespace midetor.classlibrary.BASC
         const int WM_NCLBUTTONUP = 0xA2;
         const int WM_NCHITTEST = 0x84;
         const int HTCLIENT = 1;
+        // Mono has no user32 and no drawable non-client area: the button is drawn over the client area.
+        static readonly bool onMono = Type.GetType("Mono.Runtime") != null;
 
         private System.EventHandler<CancelSelectorButtonClickEventArgs> be;
 
@@ -216,12 +218,13 @@ namespace midetor.classlibrary.BASC
                     break;
                 // Shrinks the client area so the text never runs under the button.
                 case WM_NCCALCSIZE:
-                    NcClaSize(ref m);
+                    if (!onMono) NcClaSize(ref m);
                     break;
                 // The button is redrawn on both client and frame paints, and base processing still
                 // runs afterwards.
                 case WM_PAINT:
                 case WM_NCPAINT:
+                    if (onMono) { base.WndProc(ref m); NcPaint(ref m); return; }
                     NcPaint(ref m);
                     break;
             }
@@ -252,7 +255,7 @@ namespace midetor.classlibrary.BASC
         {
             get
             {
-                return m_Values;
+                return m_Values ?? "";
             }
             set
             {
@@ -262,8 +265,7 @@ namespace midetor.classlibrary.BASC
 
         /// <summary>
         /// Keeps the codes and shows their names, each followed by a comma: codes "01,02" with
-        /// names A and B show as "A,B,". SetWindowText changes only what is shown. Reading Handle
-        /// creates the window if it does not exist yet.
+        /// names A and B show as "A,B,". Setting the base text changes only what is shown.
         /// </summary>
         private void convertToText(string values)
         {
@@ -272,7 +274,7 @@ namespace midetor.classlibrary.BASC
             // Null or empty clears the shown text.
             if (string.IsNullOrEmpty(values))
             {
-                SetWindowText(this.Handle, "");
+                base.Text = "";
                 return;
             }
 
@@ -286,7 +288,7 @@ namespace midetor.classlibrary.BASC
                 sb.Append(',');
             }
 
-            SetWindowText(this.Handle, sb.ToString());
+            base.Text = sb.ToString();
         }
 
         /// <summary>
@@ -371,7 +373,7 @@ namespace midetor.classlibrary.BASC
         {
             // The window DC covers the non-client strip where the button sits; it is paired with
             // ReleaseDC below.
-            IntPtr hdc = GetWindowDC(m.HWnd);
+            IntPtr hdc = onMono ? m.HWnd : GetWindowDC(m.HWnd);
             Rectangle rect = getBtnBounds();
             if (hdc != IntPtr.Zero)
             {
@@ -385,7 +387,7 @@ namespace midetor.classlibrary.BASC
                         state = System.Windows.Forms.VisualStyles.PushButtonState.Pressed;
                     }
 
-                    using (Graphics g = Graphics.FromHdc(hdc))
+                    using (Graphics g = onMono ? Graphics.FromHwnd(hdc) : Graphics.FromHdc(hdc))
                     {
                         g.SetClip(rect);
 
@@ -403,7 +405,7 @@ namespace midetor.classlibrary.BASC
                     }
                 }
                 m.Result = IntPtr.Zero;
-                ReleaseDC(m.HWnd, hdc);
+                if (!onMono) ReleaseDC(m.HWnd, hdc);
             }
         }
 

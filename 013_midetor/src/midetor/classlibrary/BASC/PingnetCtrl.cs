@@ -30,6 +30,9 @@ namespace midetor.classlibrary.BASC
             // -1 means no successful round trip has been measured yet.
             m_LocalRoundtripTime = -1;
         }
+        /// <summary>The outside host pinged for reference when the server answers slowly (a setting).</summary>
+        public static string ReferenceHost = "www.baidu.com";
+
         public string PingUrl
         {
             get
@@ -236,7 +239,7 @@ namespace midetor.classlibrary.BASC
             {
                 using (Ping ping = new Ping())
                 {
-                    PingReply pReply = ping.Send("www.baidu.com", 10000);
+                    PingReply pReply = ping.Send(ReferenceHost, 10000);
                     if (pReply.Status == IPStatus.Success)
                     {
                         RoundtripTime = pReply.RoundtripTime;
