@@ -566,6 +566,12 @@ namespace DevExpress.XtraEditors
             get { return m_ToolTip; }
             set { m_ToolTip = value; Tips.Set(this, value); }
         }
+
+        /// <summary>Clicks the button, also when it takes no focus (AllowFocus false).</summary>
+        public new void PerformClick()
+        {
+            if (Enabled && Visible) OnClick(EventArgs.Empty);
+        }
     }
 
     public class LabelControl : Label

@@ -1,0 +1,312 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraTabbedMdi;
+using Enterprise.Tests;
+using midetor.classlibrary;
+using midetor.classlibrary.BASC;
+using midetor.classlibrary.chart;
+using MIDETORPublic;
+using Xunit;
+
+namespace Controls.Tests
+{
+    /// <summary>013's controls as a module's form uses them (run under Xvfb).</summary>
+    public class ControlsTests
+    {
+        static DataTable Areas()
+        {
+            DataTable t = new DataTable("areas");
+            t.Columns.Add("objid", typeof(int));
+            t.Columns.Add("parentid", typeof(int));
+            t.Columns.Add("objname");
+            t.Columns.Add("objjc");
+            t.Rows.Add(1, 0, "HD", "华东");
+            t.Rows.Add(2, 1, "SH", "上海");
+            t.Rows.Add(3, 0, "HN", "华南");
+            t.Rows.Add(4, 3, "GZ", "广州");
+            return t;
+        }
+
+        static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>Each input type: required and empty fails (or warns), filled in passes.</summary>
+        [Fact]
+        public void EachInputValidatesItsValue()
+        {
+            using (Form f = new Form())
+            {
+                var cases = new Tuple<Control, Action<Control>, ValidatedType>[]
+                {
+                    Tuple.Create((Control)new BASC_TEXTBOX(50, null), (Action<Control>)(c => c.Text = "张三"), ValidatedType.InValidate),
+                    Tuple.Create((Control)new BASC_TEXTAREA(50, null), (Action<Control>)(c => c.Text = "a"), ValidatedType.InValidate),
+                    Tuple.Create((Control)new BASC_RICHTEXT(50, null), (Action<Control>)(c => c.Text = "a\nb"), ValidatedType.InValidate),
+                    Tuple.Create((Control)new BASC_LABEL(50, null), (Action<Control>)(c => c.Text = "a"), ValidatedType.InValidate),
+                    Tuple.Create((Control)new BASC_LINKLABEL(50, null), (Action<Control>)(c => c.Text = "帮助{**}http://127.0.0.1/"), ValidatedType.InValidate),
+                    Tuple.Create((Control)new BASC_SMSTextBox(50, null), (Action<Control>)(c => c.Text = "短信"), ValidatedType.InValidate),
+                    Tuple.Create((Control)new BASC_USBDogKey(20, null), (Action<Control>)(c => c.Text = "K1"), ValidatedType.InValidate),
+                    Tuple.Create((Control)new SYSC_BUTTON(50, null), (Action<Control>)(c => c.Text = "OK"), ValidatedType.InValidate),
+                    Tuple.Create((Control)new BASC_CODELIST(100, Areas()), (Action<Control>)(c => c.Text = "SH"), ValidatedType.Warning),
+                    Tuple.Create((Control)new BASC_CODSLIST(100, Areas()), (Action<Control>)(c => c.Text = "SH,GZ"), ValidatedType.InValidate),
+                    Tuple.Create((Control)new Base_CodeFilter("", 100, Areas()), (Action<Control>)(c => c.Text = "SH"), ValidatedType.Warning),
+                    Tuple.Create((Control)new MIDETORRadioGroup(0, Areas()), (Action<Control>)(c => c.Text = "SH"), ValidatedType.InValidate),
+                    Tuple.Create((Control)new BASC_PICBOX(50, null), (Action<Control>)(c => ((PictureBox)c).Image = new Bitmap(4, 4)), ValidatedType.Warning),
+                };
+                foreach (var k in cases)
+                {
+                    f.Controls.Add(k.Item1);
+                    IValidateable v = (IValidateable)k.Item1;
+                    v.Mustable = true;
+                    Assert.True(k.Item3 == v.PerformValidate(), k.Item1.GetType().Name + " empty");
+                    k.Item2(k.Item1);
+                    Assert.True(ValidatedType.Ok == v.PerformValidate(), k.Item1.GetType().Name + " filled");
+                }
+                BASC_DATETIME date = new BASC_DATETIME(0, null) { Mustable = true };
+                Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), date.Text);
+                date.Text = "20240131";
+                Assert.Equal(new DateTime(2024, 1, 31), date.EditValue);
+                date.Text = "not a date";
+                Assert.Equal(ValidatedType.InValidate, date.PerformValidate());
+            }
+        }
+
+        [Fact]
+        public void NumberInputRejectsWhatIsNotANumber()
+        {
+            BASC_NUMTEXT num = new BASC_NUMTEXT(20, null) { Mustable = true };
+            Assert.Equal(ValidatedType.ValidatedWarning, num.PerformValidate());
+            num.Text = "12.5";
+            Assert.Equal(12.5m, num.Value);
+            Assert.Equal(ValidatedType.Ok, num.PerformValidate());
+            num.Text = "1.2.3";
+            Assert.Equal(ValidatedType.ValidatedError, num.PerformValidate());
+            num.Text = "-3";
+            Assert.Equal(-3m, num.Value);
+        }
+
+        [Fact]
+        public void LabelsFollowTheirInput()
+        {
+            using (Form f = new Form())
+            {
+                BASC_TEXTBOX box = new BASC_TEXTBOX(120, null) { Location = new Point(100, 50) };
+                f.Controls.Add(box);
+                Label label = new Label { Width = 60, Height = 20 }, title = new Label { Height = 16 };
+                box.OwnedLabel = label;
+                box.OwnedTitle = title;
+                box.LabelLayout = LableLayout.lrm_left;
+                box.AutoLayoutLabel = true;
+                Assert.Same(f, label.Parent);
+                Assert.Equal(97, label.Right);
+                Assert.Equal(ContentAlignment.MiddleRight, label.TextAlign);
+                Assert.True(title.Bottom <= box.Top && title.Left == label.Left);
+                box.Location = new Point(200, 100);
+                Assert.Equal(197, label.Right);
+                box.LabelLayout = LableLayout.TOP;
+                Assert.Equal(box.Left, label.Left);
+                Assert.True(label.Bottom <= box.Top && title.Bottom <= label.Top);
+            }
+        }
+
+        [Fact]
+        public void GridExportsShownColumnsInDisplayOrder()
+        {
+            string dir = Repo.TempDir();
+            using (Form f = new Form())
+            {
+                MIDETORGridControl grid = new MIDETORGridControl { Name = "exportGrid" };
+                f.Controls.Add(grid);
+                DataTable t = new DataTable();
+                t.Columns.Add("code");
+                t.Columns.Add("name");
+                t.Columns.Add("amount", typeof(decimal));
+                t.Rows.Add("A1", "x, \"y\"", 1.5m);
+                t.Rows.Add("A2", "<b>", 2m);
+                grid.DataSource = t;
+                f.Show();
+                grid.Columns["code"].Visible = false;
+                grid.SetDisplayIndex(grid.ColumnIndex("amount"), 0);
+                grid.Columns["name"].Caption = "名称";
+                Assert.Equal(2, grid.RowCount());
+
+                IOctrl.putout_DataGrid_csv(grid, Path.Combine(dir, "g.csv"));
+                IOctrl.putout_DataGrid_Text(grid, Path.Combine(dir, "g.txt"));
+                IOctrl.putout_DataGrid_xls(grid, Path.Combine(dir, "g.xls"));
+                Assert.Equal(new[] { "amount,名称", "1.5,\"x, \"\"y\"\"\"", "2,<b>" }, File.ReadAllLines(Path.Combine(dir, "g.csv")));
+                Assert.Equal("amount\t名称", File.ReadAllLines(Path.Combine(dir, "g.txt"))[0]);
+                string xls = File.ReadAllText(Path.Combine(dir, "g.xls"));
+                Assert.Contains("<tr><td>2</td><td>&lt;b&gt;</td></tr>", xls);
+            }
+        }
+
+        [Fact]
+        public void GridLayoutIsSavedOnCloseAndRestored()
+        {
+            Utility.ConfigUser = "layout" + Guid.NewGuid().ToString("N");
+            DataTable t = new DataTable();
+            t.Columns.Add("a");
+            t.Columns.Add("b");
+            using (Form f = new Form())
+            {
+                MIDETORGridControl grid = new MIDETORGridControl { Name = "layoutGrid" };
+                f.Controls.Add(grid);
+                grid.DataSource = t;
+                f.Show();
+                grid.Columns["a"].Width = 140;
+                grid.Columns["b"].AppearanceCell.ForeColor = Color.Red;
+                grid.SetDisplayIndex(1, 0);
+            }
+            using (Form f = new Form())
+            {
+                MIDETORGridControl grid = new MIDETORGridControl { Name = "layoutGrid" };
+                f.Controls.Add(grid);
+                grid.DataSource = t;
+                grid.LoadConfig();
+                Assert.Equal(140, grid.Columns["a"].Width);
+                Assert.Equal(Color.Red.ToArgb(), grid.Columns["b"].AppearanceCell.ForeColor.ToArgb());
+                Assert.Equal(0, grid.Columns["b"].VisibleIndex);
+            }
+            Directory.Delete(Utility.GetLoginUserConfigPath, true);
+        }
+
+        [Fact]
+        public void PagerCountsPagesAndMoves()
+        {
+            using (Form f = new Form())
+            {
+                WFPC_Pager pager = new WFPC_Pager();
+                f.Controls.Add(pager);
+                f.Show();
+                int changed = 0;
+                pager.PageIndexChanged += delegate { changed++; };
+                pager.RowCount = 25;
+                pager.PageSize = 10;
+                Assert.Equal(3, pager.PageCount);
+                pager.RowCount = 20;
+                Assert.Equal(2, pager.PageCount);
+                pager.RowCount = 0;
+                Assert.Equal(0, pager.PageCount);
+                pager.RowCount = 45;
+                pager.CurrentPagerIndex = 1;
+                changed = 0;
+                Find<DevExpress.XtraEditors.SimpleButton>(pager, "btnNext").PerformClick();
+                Find<DevExpress.XtraEditors.SimpleButton>(pager, "btnNext").PerformClick();
+                Assert.Equal(3, pager.CurrentPagerIndex);
+                Assert.Equal("3/5 45条", Find<Label>(pager, "lblPagerText").Text);
+                Find<DevExpress.XtraEditors.SimpleButton>(pager, "btnLast").PerformClick();
+                Assert.Equal(5, pager.CurrentPagerIndex);
+                Assert.False(Find<DevExpress.XtraEditors.SimpleButton>(pager, "btnNext").Enabled);
+                Assert.Equal(3, changed);
+                Find<TextBox>(pager, "txtToPageIndex").Text = "9";
+                Find<DevExpress.XtraEditors.SimpleButton>(pager, "btnGoToPageIndex").PerformClick();
+                Assert.Equal(5, pager.CurrentPagerIndex);
+                Assert.Equal("1", Find<TextBox>(pager, "txtToPageIndex").Text);
+                pager.PageSize = 20;
+                Assert.Equal(3, pager.PageCount);
+                Assert.Equal(1, pager.CurrentPagerIndex);
+            }
+        }
+
+        /// <summary>The shell's use: module forms opened as MDI children become tabs.</summary>
+        [Fact]
+        public void ChildFormsOpenAsTabsThatSwitchAndClose()
+        {
+            using (Form shell = new Form { IsMdiContainer = true })
+            {
+                TabbedMdiManager manager = new TabbedMdiManager { MdiParent = shell };
+                shell.Show();
+                Form a = new Form { Text = "A", MdiParent = shell };
+                Form b = new Form { Text = "B", MdiParent = shell };
+                a.Show();
+                b.Show();
+                Application.DoEvents();
+                Assert.Equal(new[] { "A", "B" }, manager.Pages.Select(p => p.Text).ToArray());
+                Assert.Same(b, manager.SelectedPage.MdiChild);
+                manager.SelectedPage = manager.Pages[0];
+                Application.DoEvents();
+                Assert.Same(a, shell.ActiveMdiChild);
+                a.Close();
+                Application.DoEvents();
+                Assert.Equal(new[] { "B" }, manager.Pages.Select(p => p.Text).ToArray());
+                Assert.Same(b, manager.SelectedPage.MdiChild);
+            }
+        }
+
+        [Fact]
+        public void CodeInputsShowNamesAndKeepCodes()
+        {
+            using (Form f = new Form())
+            {
+                BASC_CODELIST list = new BASC_CODELIST(100, Areas());
+                Base_CodeFilter filter = new Base_CodeFilter("地区", 100, Areas());
+                f.Controls.Add(list);
+                f.Controls.Add(filter);
+                f.Show();
+                list.Text = "SH";
+                Assert.Equal("上海", list.EditValue);
+                Assert.Equal("SH", list.Text);
+                list.Text = "XX";
+                Assert.Equal("XX", list.EditValue);
+                filter.Text = "SH,GZ";
+                Assert.Equal("SH,GZ", filter.Text);
+                Assert.Equal("上海,广州,", filter.Lines[0]);
+
+                using (frmSelector selector = new frmSelector { DataSource = Areas(), CodeValues = "GZ" })
+                {
+                    selector.Show();
+                    TreeView tree = Find<TreeView>(selector, "tvwAllCodes");
+                    Assert.True(tree.Nodes[1].Nodes[0].Checked);
+                    tree.Nodes[0].Nodes[0].Checked = true;
+                    Find<Button>(selector, "btnToRight").PerformClick();
+                    Find<Button>(selector, "btnOK").PerformClick();
+                    Assert.Equal("SH,GZ", selector.CodeValues);
+                    Assert.Equal("上海,广州", selector.CodeTexts);
+                }
+            }
+        }
+
+        [Fact]
+        public void ChartsPlotTheNumericColumns()
+        {
+            DataTable t = new DataTable();
+            t.Columns.Add("month");
+            t.Columns.Add("web", typeof(decimal));
+            t.Columns.Add("shop", typeof(int));
+            t.Columns.Add("note");
+            t.Rows.Add("1月", 10m, 3, "");
+            t.Rows.Add("2月", 20m, 4, "");
+            t.Rows.Add("总计", 30m, 7, "");
+            MIDETORGraphCtrl line = new MIDETORGraphCtrl();
+            Assert.Equal("", line.Show_LineAny(t, null));
+            Assert.Equal(new[] { "web", "shop" }, line.GraphPane.CurveList.Select(c => c.Label.Text).ToArray());
+            Assert.Equal(2, line.GraphPane.CurveList[0].Points.Count);
+            DataTable numbersOnly = new DataTable();
+            numbersOnly.Columns.Add("v", typeof(int));
+            Assert.NotEqual("", line.Show_LineAny(numbersOnly, null));
+
+            MIDETORChartControl pie = new MIDETORChartControl();
+            Assert.Equal("", pie.ShowPie(t));
+            Assert.Equal("web", pie.Series[0].ValueDataMembers[0]);
+            Assert.IsType<DevExpress.XtraCharts.SimpleDiagram3D>(pie.Diagram);
+        }
+
+        [Fact]
+        public void SessionKeepsUserDatabaseAndUiSettings()
+        {
+            MIDETORConfig.Login_Usr = "u" + Guid.NewGuid().ToString("N");
+            MIDETORConfig.setDBname("shop.db1");
+            Assert.Equal(MIDETORConfig.Login_Usr, MIDETORConfig.LoginUsr);
+            Assert.Equal("shop.db1", MIDETORConfig.getDBname());
+            MIDETORConfig.SetReloadXmlUIStyle("Form1_tree", "<a text=\"x\" />", "");
+            Assert.Equal("<a text=\"x\" />", MIDETORConfig.GetXmlUIStyleValue("Form1_tree"));
+            MIDETORConfig.LoginUsr = "other" + Guid.NewGuid().ToString("N");
+            Assert.Equal("", MIDETORConfig.GetXmlUIStyleValue("Form1_tree"));
+        }
+    }
+}
