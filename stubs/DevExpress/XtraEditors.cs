@@ -349,7 +349,7 @@ namespace DevExpress.XtraEditors
                 };
             }
             if (EditValue is DateTime) m_Calendar.SetDate((DateTime)EditValue);
-            m_Calendar.Size = m_Calendar.PreferredSize;
+            m_Calendar.Size = m_Calendar.SingleMonthSize;
             return m_Calendar;
         }
     }

@@ -272,6 +272,36 @@ namespace Controls.Tests
         }
 
         [Fact]
+        public void TabsAndSplitterBehaveAsTheirWinFormsNamesSay()
+        {
+            using (Form f = new Form())
+            {
+                MIDETORTabControl tabs = new MIDETORTabControl();
+                MIDETORSplitContainer split = new MIDETORSplitContainer { Size = new Size(400, 300), Orientation = Orientation.Vertical };
+                f.Controls.Add(tabs);
+                f.Controls.Add(split);
+                f.Show();
+                tabs.Controls.Add(new MIDETORTabPage("客户"));
+                Assert.Equal(DevExpress.Utils.DefaultBoolean.False, tabs.ShowTabHeader);
+                tabs.Controls.Add(new MIDETORTabPage("订单"));
+                Assert.Equal(DevExpress.Utils.DefaultBoolean.True, tabs.ShowTabHeader);
+                tabs.SelectTab("订单");
+                Assert.Equal(1, tabs.SelectedIndex);
+                Assert.Equal("订单", tabs.SelectedTab.Text);
+
+                Assert.True(split.Horizontal);
+                split.SplitterDistance = 120;
+                split.IsSplitterFixed = true;
+                split.SplitterDistance = 200;
+                Assert.Equal(120, split.SplitterDistance);
+                split.setSplitterPosition(150);
+                Assert.Equal(150, split.SplitterDistance);
+                split.Panel1Collapsed = true;
+                Assert.True(((SplitContainer)split).Panel1Collapsed);
+            }
+        }
+
+        [Fact]
         public void ChartsPlotTheNumericColumns()
         {
             DataTable t = new DataTable();
