@@ -17,6 +17,16 @@ namespace DevExpress.XtraEditors
 
     public enum SplitCollapsePanel { None, Panel1, Panel2 }
 
+    internal static class Captions
+    {
+        /// <summary>A window caption Mono accepts: the editors' Text overrides may answer null.</summary>
+        internal static CreateParams NotNull(CreateParams cp)
+        {
+            if (cp.Caption == null) cp.Caption = "";
+            return cp;
+        }
+    }
+
     internal static class Tips
     {
         private static ToolTip s_Tip;
@@ -51,6 +61,8 @@ namespace DevExpress.XtraEditors
         }
 
         public RepositoryItemTextEdit Properties { get { return m_Properties; } }
+
+        protected override CreateParams CreateParams { get { return Captions.NotNull(base.CreateParams); } }
 
         public new BorderStyles BorderStyle
         {
@@ -402,6 +414,8 @@ namespace DevExpress.XtraEditors
         }
 
         public RepositoryItemPictureEdit Properties { get { return m_Properties; } }
+
+        protected override CreateParams CreateParams { get { return Captions.NotNull(base.CreateParams); } }
     }
 
     public class ListBoxControl : ListBox
@@ -429,6 +443,8 @@ namespace DevExpress.XtraEditors
         }
 
         public new CheckedListBoxItemCollection Items { get { return m_Items; } }
+
+        protected override CreateParams CreateParams { get { return Captions.NotNull(base.CreateParams); } }
 
         internal ObjectCollection BaseItems { get { return base.Items; } }
 

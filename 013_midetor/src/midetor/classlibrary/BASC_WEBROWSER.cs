@@ -173,7 +173,8 @@ namespace midetor.classlibrary
         {
             get
             {
-                return this.Str_Text;
+                // Never null: Mono makes the window from this text.
+                return this.Str_Text ?? "";
             }
             set
             {

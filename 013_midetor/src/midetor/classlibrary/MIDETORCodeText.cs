@@ -101,10 +101,12 @@ namespace midetor.classlibrary
             set { textBox1.MaxLength = value; }
         }
 
+        // The box takes this control's font as its own (ambient): asking the box here would ask
+        // this control again without end.
         public override Font Font
         {
-            get { return textBox1.Font; }
-            set { textBox1.Font= value; }
+            get { return base.Font; }
+            set { base.Font = value; }
         }
         public override Color ForeColor
         {
