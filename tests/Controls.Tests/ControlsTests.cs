@@ -58,6 +58,7 @@ namespace Controls.Tests
                     Tuple.Create((Control)new MIDETORRadioGroup(0, Areas()), (Action<Control>)(c => c.Text = "SH"), ValidatedType.InValidate),
                     Tuple.Create((Control)new BASC_PICBOX(50, null), (Action<Control>)(c => ((PictureBox)c).Image = new Bitmap(4, 4)), ValidatedType.Warning),
                 };
+                f.Show();
                 foreach (var k in cases)
                 {
                     f.Controls.Add(k.Item1);
