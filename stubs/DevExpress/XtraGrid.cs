@@ -114,7 +114,7 @@ namespace DevExpress.XtraGrid.Columns
         public string Name { get { return m_Name; } set { m_Name = value ?? ""; } }
         public string FieldName { get { return m_FieldName; } set { m_FieldName = value ?? ""; Apply(); } }
         public string Caption { get { return m_Caption; } set { m_Caption = value; Apply(); } }
-        public int Width { get { return m_Column != null ? m_Column.Width : m_Width; } set { m_Width = value; Apply(); } }
+        public int Width { get { return m_Column != null ? m_Column.Width : m_Width; } set { m_Width = value; if (m_Column != null) m_Column.Width = value; } }
         public AppearanceObject AppearanceCell { get { return m_AppearanceCell; } }
         public ColumnSortMode SortMode { get; set; }
         public GridView View { get { return m_View; } }
@@ -155,7 +155,6 @@ namespace DevExpress.XtraGrid.Columns
             if (m_Column == null) return;
             m_Column.DataPropertyName = m_FieldName;
             m_Column.HeaderText = GetCaption();
-            m_Column.Width = m_Width;
             m_Column.Name = string.IsNullOrEmpty(m_Name) ? "col" + m_FieldName : m_Name;
             if (m_AppearanceCell.BackColor != Color.Empty) m_Column.DefaultCellStyle.BackColor = m_AppearanceCell.BackColor;
             if (m_AppearanceCell.ForeColor != Color.Empty) m_Column.DefaultCellStyle.ForeColor = m_AppearanceCell.ForeColor;
@@ -165,7 +164,7 @@ namespace DevExpress.XtraGrid.Columns
         internal void Bind(DataGridViewColumn column)
         {
             m_Column = column;
-            if (column != null) m_Width = column.Width;
+            if (column != null) column.Width = m_Width;
             Apply();
         }
     }
