@@ -327,6 +327,28 @@ namespace Controls.Tests
             Assert.IsType<DevExpress.XtraCharts.SimpleDiagram3D>(pie.Diagram);
         }
 
+        /// <summary>The ping indicator, pointed at loopback, shows a good network in its tip.</summary>
+        [Fact]
+        public void PingIndicatorRatesTheLoopbackServer()
+        {
+            PingnetCtrl.ReferenceHost = "127.0.0.1";
+            using (Form f = new Form())
+            {
+                PingnetCtrl ping = new PingnetCtrl();
+                f.Controls.Add(ping);
+                f.Show();
+                ping.PingUrl = "http://127.0.0.1/";
+                ToolTip tip = (ToolTip)typeof(PingnetCtrl).GetField("m_InnerToolTip", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ping);
+                for (int i = 0; i < 100 && !(tip.GetToolTip(ping) ?? "").StartsWith("网络良好"); i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                Assert.StartsWith("网络良好", tip.GetToolTip(ping));
+                ping.Stop();
+            }
+        }
+
         [Fact]
         public void SessionKeepsUserDatabaseAndUiSettings()
         {
