@@ -53,10 +53,10 @@ namespace MIDETORPublic
             return color.IsKnownColor || color.A != 0;
         }
 
-        /// <summary>Records an error a control caught instead of throwing.</summary>
-        public static void SetError(Control sender, string message, string detail)
+        /// <summary>Records (traces) an error a control caught instead of throwing, named after the control.</summary>
+        public static void SetError(Control sender, string message, string module)
         {
-            Trace.TraceError("{0}: {1} {2}", sender == null ? "" : sender.Name, message, detail);
+            Trace.TraceError(SetError(sender == null ? null : sender.Name, message, module));
         }
 
         public static void LayoutLabel(Control ctrl)
