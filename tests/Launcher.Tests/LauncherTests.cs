@@ -20,15 +20,6 @@ namespace Enterprise.Tests
             return root;
         }
 
-        static string Write(string root, string rel, string text, DateTime time)
-        {
-            string path = Path.Combine(root, rel);
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllText(path, text);
-            File.SetLastWriteTime(path, time);
-            return path;
-        }
-
         static void Launch(string root)
         {
             Assert.Equal(0, Repo.RunMono(Path.Combine(root, "MIDETORClient.exe")));
@@ -39,9 +30,9 @@ namespace Enterprise.Tests
         public void AppliesStagedUpdateAndStartsMainProgram()
         {
             string root = MakeRoot();
-            Write(root, "JaldaVia/sub/a.dll", "new a", New);
-            Write(root, "JaldaVia/JaldaVia.exe", "new updater", New);
-            Write(root, "WFPCJ/JaldaVia.exe", "old updater", Old);
+            Repo.WriteFile(root, "JaldaVia/sub/a.dll", "new a", New);
+            Repo.WriteFile(root, "JaldaVia/JaldaVia.exe", "new updater", New);
+            Repo.WriteFile(root, "WFPCJ/JaldaVia.exe", "old updater", Old);
 
             Launch(root);
 
@@ -55,8 +46,8 @@ namespace Enterprise.Tests
         public void UnfinishedDownloadStopsTheUpdateButNotTheStart()
         {
             string root = MakeRoot();
-            Write(root, "JaldaVia/a.dll", "new a", New);
-            Write(root, "JaldaVia/b.dll.updtmp", "part", New);
+            Repo.WriteFile(root, "JaldaVia/a.dll", "new a", New);
+            Repo.WriteFile(root, "JaldaVia/b.dll.updtmp", "part", New);
 
             Launch(root);
 
@@ -69,8 +60,8 @@ namespace Enterprise.Tests
         public void StrictlyOlderStagedFileIsDiscarded()
         {
             string root = MakeRoot();
-            Write(root, "WFPCJ/a.dll", "current", New);
-            Write(root, "JaldaVia/a.dll", "older", Old);
+            Repo.WriteFile(root, "WFPCJ/a.dll", "current", New);
+            Repo.WriteFile(root, "JaldaVia/a.dll", "older", Old);
 
             Launch(root);
 
@@ -83,7 +74,7 @@ namespace Enterprise.Tests
         {
             string root = MakeRoot();
             File.SetLastWriteTime(Path.Combine(root, "MIDETORClient.exe"), Old);
-            Write(root, "WFPCJ/MIDETORClient.exe", "next launcher", New);
+            Repo.WriteFile(root, "WFPCJ/MIDETORClient.exe", "next launcher", New);
 
             Launch(root);
 

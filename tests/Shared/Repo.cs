@@ -37,6 +37,16 @@ namespace Enterprise.Tests
             return dir;
         }
 
+        /// <summary>Writes a file below dir (folders made as needed) with the given last write time.</summary>
+        public static string WriteFile(string dir, string rel, string text, DateTime time)
+        {
+            string path = Path.Combine(dir, rel);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, text);
+            File.SetLastWriteTime(path, time);
+            return path;
+        }
+
         /// <summary>A loopback port that no one listens on, for a server a test starts.</summary>
         public static int FreePort()
         {

@@ -49,15 +49,6 @@ namespace Enterprise.Tests
             m_Host.Dispose();
         }
 
-        static string Write(string dir, string rel, string text, DateTime time)
-        {
-            string path = Path.Combine(dir, rel);
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllText(path, text);
-            File.SetLastWriteTime(path, time);
-            return path;
-        }
-
         // Points the program at the stand-in through its own settings file, as the settings dialog saves it.
         void Start(string exe, bool silent, params string[] args)
         {
@@ -80,11 +71,11 @@ namespace Enterprise.Tests
         [Fact]
         public void StartedWithServerUrlDownloadsChangedFilesThatTheLauncherApplies()
         {
-            Write(m_Root, "WFPCJ/sub/a.dll", "old a", Old);
-            Write(m_Served, "sub/a.dll", "new a", New);
+            Repo.WriteFile(m_Root, "WFPCJ/sub/a.dll", "old a", Old);
+            Repo.WriteFile(m_Served, "sub/a.dll", "new a", New);
             File.Copy(Path.Combine(m_Root, "WFPCJ", "midetor.exe"), Path.Combine(m_Served, "midetor.exe"));
             File.SetLastWriteTime(Path.Combine(m_Served, "midetor.exe"), File.GetLastWriteTime(Path.Combine(m_Root, "WFPCJ", "midetor.exe")));
-            Write(m_Served, "WFPCJ_Update.txt", "2.0: 新增功能", New);
+            Repo.WriteFile(m_Served, "WFPCJ_Update.txt", "2.0: 新增功能", New);
 
             Start("JaldaVia.exe", true, LoginUrl);
 
@@ -143,7 +134,7 @@ namespace Enterprise.Tests
         [Fact]
         public void DisabledServerStagesNothing()
         {
-            Write(m_Served, "a.dll", "new a", New);
+            Repo.WriteFile(m_Served, "a.dll", "new a", New);
             m_Host.Disabled = true;
 
             Start("JaldaVia.exe", true, LoginUrl);
