@@ -9,7 +9,7 @@ using System.Text.RegularExpressions;
 namespace WFPServer
 {
     /// <summary>
-    /// The data folder: wfpserver.db (created from schema.sql on first start), files/ for uploads,
+    /// The data folder: wfpserver.db (created from schema.sql and schema/*.sql on first start), files/ for uploads,
     /// and optionally worktables/ and procs/ that take precedence over the ones shipped beside the
     /// program (WFPServer/worktables, WFPServer/procs).
     /// </summary>
@@ -27,10 +27,20 @@ namespace WFPServer
             dbPath = Path.Combine(Dir, "wfpserver.db");
             if (!File.Exists(dbPath))
             {
+                // schema.sql, then each module's tables and seed in schema/*.sql, in name order.
+                List<string> scripts = new List<string> { Path.Combine(appDir, "schema.sql") };
+                string[] parts = Directory.Exists(Path.Combine(appDir, "schema")) ? Directory.GetFiles(Path.Combine(appDir, "schema"), "*.sql") : new string[0];
+                Array.Sort(parts, StringComparer.Ordinal);
+                scripts.AddRange(parts);
                 using (SQLiteConnection con = Open())
-                using (SQLiteCommand cmd = new SQLiteCommand(File.ReadAllText(Path.Combine(appDir, "schema.sql")), con))
                 {
-                    cmd.ExecuteNonQuery();
+                    foreach (string script in scripts)
+                    {
+                        using (SQLiteCommand cmd = new SQLiteCommand(File.ReadAllText(script), con))
+                        {
+                            cmd.ExecuteNonQuery();
+                        }
+                    }
                 }
             }
         }
