@@ -3,13 +3,7 @@ using System.Data;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using midetor.App;
-using midetor.BDC;
-using midetor.Logic;
-using midetor.DbAccess;
-using midetor.Web.ConAppSetting;
 
-using midetor.WebUtility;
 
 
 namespace DortaRo

@@ -320,7 +320,7 @@ namespace DortaRo
             midetor.Server.WFPWS_DataSource.EncKey2 = "<ENC_KEY_PARM>";
             midetor.Server.WFPWS_DataSource.EncKey3 = "<ENC_KEY_NAME>";
 
-            return midetor.Server.WFPWS_DataSource.MIDETOR_SYS_ExeWTInsertSQL(Objname, 0, GetParam(), dbname, ref err);
+            return midetor.Server.WFPWS_DataSource.MIDETOR_SYS_ExeWTInsertSQL(Objname, 0, GetParam(), dbname, out err);
         }
 
 

@@ -3,7 +3,7 @@ using System.Data;
 
 namespace DortaRo
 {
-    partial class edbAddressFormat
+    partial class zendazoAddressFormat
     {
         /// <summary>
         /// Builds an empty table with id, pid and name columns; each call returns a new instance

@@ -48,6 +48,21 @@ namespace MIDETORPublic
             }
         }
 
+        /// <summary>
+        /// Puts the values of a parameter string ('name','value'[##]…) into sql in place of the
+        /// marks #name#; a mark with no parameter stays.
+        /// </summary>
+        public static string ParseSql(string sql, string param)
+        {
+            foreach (string entry in (param ?? "").Split(new[] { "[##]" }, System.StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] pair = entry.Trim().Split(new[] { "','" }, 2, System.StringSplitOptions.None);
+                if (pair.Length == 2)
+                    sql = sql.Replace("#" + pair[0].TrimStart('\'') + "#", pair[1].TrimEnd('\''));
+            }
+            return sql;
+        }
+
         public static byte[] UnzipByte(byte[] data)
         {
             if (data == null)

@@ -21,7 +21,7 @@ namespace DortaRo.Common
         /// <param name="objectData">缓存数据</param>
         public static void SetCache(string cacheKey, object objectData)
         {
-            Cache cache = HttpRuntime.Cache;
+            System.Web.Caching.Cache cache = HttpRuntime.Cache;
             // Insert replaces any existing entry under the same key, with no expiry.
             cache.Insert(cacheKey, objectData);
         }
@@ -37,7 +37,7 @@ namespace DortaRo.Common
         public static void SetCache(string cacheKey, object objectData, DateTime overdueTime, TimeSpan timeSpan)
         {
 
-            Cache cache = HttpRuntime.Cache;
+            System.Web.Caching.Cache cache = HttpRuntime.Cache;
 
             //插入缓存，不设置缓存依赖
             cache.Insert(cacheKey, objectData, null, overdueTime, timeSpan);
@@ -50,7 +50,7 @@ namespace DortaRo.Common
         /// <returns>返回缓存对象</returns>
         public static object GetCache(string cacheKey)
         {
-            Cache cache = HttpRuntime.Cache;
+            System.Web.Caching.Cache cache = HttpRuntime.Cache;
             // Returns null once the entry has expired or was never set.
             return cache[cacheKey];
         }

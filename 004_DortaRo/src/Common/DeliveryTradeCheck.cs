@@ -1,8 +1,5 @@
 using System.Linq;
 using System.Data;
-using WFPlatform.BaseData.DataLogic;
-using WFPlatform.Helper;
-using WFPlatform.Base;
 
 namespace DortaRo.Common
 {

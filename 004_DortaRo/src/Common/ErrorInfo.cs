@@ -10,7 +10,6 @@ using System.Security.Cryptography;
 
 using System.Web.Services.Protocols;
 
-using WFPEB;
 using midetor;
 using DortaRo.Common;
 using ElogsCBase;

@@ -1,14 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
-using EFWCoreLib.CoreFrame.Business;
-using EFWCoreLib.CoreFrame.DbProvider;
-using EFWCoreLib.CoreFrame.DbProvider.DataAccess;
-using EFWCoreLib.CoreFrame.DbProvider.DbHelper;
-using EFWCoreLib.CoreFrame.DbProvider.Npoi40;
 using DortaRo.Common;
-using DortaRo.Common.Http;
-using Midetor.PubClass;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Security.Cryptography;

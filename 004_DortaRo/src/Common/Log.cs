@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using DortaRo.Common.Helper;
 
-using DortaRo.Common.Helper.Service;
 
 namespace DortaRo.Common
 {
@@ -33,7 +32,7 @@ namespace DortaRo.Common
         /// <summary>
         /// 写入日志
         /// </summary>
-        public static void WriteLogs(string Type, string Url, string DataType, string Data, string Path, bool IsUseful)//测试方法
+        public static void WriteLogs(string Type, string Url, string DataType, string Data, string Path, bool IsUseful = false)//测试方法
         {
             // An empty path falls back to the startup folder, and a path without a drive letter is
             // placed under UserData.
@@ -281,7 +280,7 @@ namespace DortaRo.Common
         /// Appends through a byte-range lock at the end of the file, with FileShare.ReadWrite, so
         /// several writers can share one file.
         /// </summary>
-        public static void WriteLogs_Lock(string Type, string Url, string DataType, string Data, string Path, bool IsUseful)//测试方法
+        public static void WriteLogs_Lock(string Type, string Url, string DataType, string Data, string Path, bool IsUseful = false)//测试方法
         {
             try
             {

@@ -57,7 +57,7 @@ namespace DortaRo.Common
             WFPWS_DataSource.EncKey2 = "ENC_KEY_2_PLACEHOLDER";
             WFPWS_DataSource.EncKey3 = "ENC_KEY_3_PLACEHOLDER";
             // Passes updata along with the parameters; the insert call does not take it.
-            return WFPWS_DataSource.MIDETOR_SYS_ExeWTSelectSQLOut(Objname, 0, GetParam(), MIDETORConfig.Login_Usr, this.updata, ref err);
+            return WFPWS_DataSource.MIDETOR_SYS_ExeWTSelectSQLOut(Objname, 0, GetParam(), MIDETORConfig.Login_Usr, this.updata, out err);
         }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace DortaRo.Common
             WFPWS_DataSource.EncKey1 = "ENC_KEY_1_PLACEHOLDER";
             WFPWS_DataSource.EncKey2 = "ENC_KEY_2_PLACEHOLDER";
             WFPWS_DataSource.EncKey3 = "ENC_KEY_3_PLACEHOLDER";
-           return WFPWS_DataSource.MIDETOR_SYS_ExeWTInsertSQL(Objname, 0, GetParam(), MIDETORConfig.Login_Usr, ref err);
+           return WFPWS_DataSource.MIDETOR_SYS_ExeWTInsertSQL(Objname, 0, GetParam(), MIDETORConfig.Login_Usr, out err);
         }
     }
      /// <summary>

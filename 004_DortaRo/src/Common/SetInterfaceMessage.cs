@@ -6,7 +6,7 @@ namespace DortaRo.Common
     /// <summary>
     /// 拼装平台接口信息
     /// </summary>
-    public class SetInterfaceMessage : EDBSNFGrantSDK.ECPI.ZendazoDataCheck
+    public class SetInterfaceMessage : DortaRo.ZendazoDataCheck
     {
         /// <summary>
         ///设置平台响应接口信息

@@ -14,7 +14,6 @@ using System.Data.SqlClient;
 using WFPCSBase;
 using MIDETORPublic;
 using ElogsCBase;
-using DortaRo.Model;
 
 
 namespace DortaRo.Common

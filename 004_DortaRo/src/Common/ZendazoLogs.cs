@@ -1,10 +1,10 @@
 using System.Data;
 using System.IO;
-using ZENDAZOLogSDK.ECPI;
 using ElogsCBase;
 using ElogsCBase.Util;
 using MIDETORPublic;
 using MIDETORPublic.BytesQuery;
+using MIDETORClient;
 
 
 

@@ -2,9 +2,6 @@ using System.Configuration;
 using System.Web;
 using System.Collections.Generic;
 
-using midetor.WebUtility;
-using midetor.BDC;
-using midetor.App;
 
 
 namespace DortaRo.Interface

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Web;
 using DortaRo.Interface;
 using System.Collections.Concurrent;
-using DortaRo.AUTOSEND;
 using DortaRo.Common;
 
 namespace DortaRo.OPClass
@@ -225,7 +224,7 @@ namespace DortaRo.OPClass
                                         ZendazoDataCheck.UpdateRowSource(dr_New, item.Value.ToString(), "结束页码");
                                         if (!is_Guard)
                                             runbatch = Md5.getGUID();
-                                        Interface.JITX.Trade_Result call_back = default(Interface.JITX.Trade_Result);
+                                        Trade_Result call_back = default(Trade_Result);
                                         dr_New.Table.TableName = "Table_AX";
                                         object[] parm = { dr_New,  call_back, runbatch, userstates[i].Trim() };
                                         string updatetime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:sss");
@@ -233,7 +232,7 @@ namespace DortaRo.OPClass
                                         // Trade_Result is passed by reference, so the result
                                         // filled in by the download is read back from the
                                         // parameter array.
-                                        call_back =(Interface.JITX.Trade_Result)parm[1];
+                                        call_back =(Trade_Result)parm[1];
                                         fileName_baseOne = call_back.filepath_base;
                                         // A platform error stops the whole job rather than
                                         // skipping the page.

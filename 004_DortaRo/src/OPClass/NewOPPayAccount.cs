@@ -8,8 +8,6 @@ using WFPCSBase;
 using System.Reflection;
 using System.Windows.Forms;
 using DortaRo.Interface;
-using ElogsCBase.wuliu;
-using Logistics.StandardInterface.Common;
 
 namespace DortaRo.OPClass
 {

@@ -298,7 +298,7 @@ namespace DortaRo.OPClass
 
                 // The merge runs even when that page's bulk copy failed or was skipped, so it may
                 // process only rows from earlier pages.
-                var result = ExcuteSql.WriteBatchDeliveryLog(connection, drShop["主帐号"].ToString(), drShop["主帐号"].ToString(), drShop["平台类型"].ToString(), drShop["店铺编号"].ToString(), guardFlag, tableName, out dsMsg, webUrl);
+                ExcuteSql.WriteBatchDeliveryLog(connection, drShop["主帐号"].ToString(), drShop["主帐号"].ToString(), drShop["平台类型"].ToString(), drShop["店铺编号"].ToString(), guardFlag, tableName, out dsMsg, webUrl);
             }
         }
     }

@@ -15,6 +15,7 @@ using System.Reflection.Emit;
 using MIDETORPublic;
 using System.Xml.Serialization;
 
+using Refund_Result = DortaRo.Interface.PpRefund_Result;
 namespace DortaRo.OPClass
 {
     /// <summary>

@@ -363,7 +363,7 @@ namespace DortaRo.OPClass
                                             // import. An optional step earlier does the same when
                                             // the row's 是否加密 column is "1".
                                             ZendazoEncryptionUtils.ZENDAZOEncryption(ds);
-                                            string importtextresult = data.ImportTradeData(connection, ds, ordermemo, tr.filepath, platformType, shopid, parentId, filtername, authenticateCode, opType, is_Guard ? "1" : "0", out tr.errmsg, out List<string> strTableNameList, webUrl);
+                                            string importtextresult = data.ImportTradeData(connection, ds, ordermemo, tr.filepath, platformType, shopid, parentId, filtername, authenticateCode, opType, is_Guard ? "1" : "0", out tr.errmsg, out string[] strTableNameList, webUrl);
                                             string excuteEndTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:sss");
 
                                             rm.Dr = dr_New;

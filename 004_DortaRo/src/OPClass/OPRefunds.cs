@@ -8,6 +8,7 @@ using DortaRo.Interface;
 using System.Threading;
 
 
+using Refund_Result = DortaRo.Interface.PpRefund_Result;
 namespace DortaRo.OPClass
 {
     class OPRefunds : OpenBaseClass, IOPRefund

@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using MIDETORSecurity.MutexValidation;
 using System.Reflection;
 using System.Data;
 using System.Threading;
 using DortaRo.Common;
 using DortaRo;
-using DortaRo.Common.Special;
 using DortaRo.Common.ShopFunCon;
 namespace DortaRo.OPClass
 {

@@ -1,7 +1,3 @@
-using midetor.App;
-using midetor.BDC;
-using midetor.Logic;
-using midetor.DbAccess;
 
 using DortaRo.Interface;
 

@@ -8,15 +8,8 @@ using System.Windows.Forms;
 using System.Threading;
 using DortaRo.Common;
 using DortaRo.Interface;
-using DortaRo.OPClassHelper;
-using DortaRo.OPClass.Common.PlatformUserIdDic;
-using DortaRo.OPClassHelper.KJTApi;
-using DortaRo.API.JuShuiTan.Model;
-using DortaRo.API.JuShuiTan.Helper;
-using DortaRo.API.Common.Model;
-using DortaRo.API.XingZhenXING.XingZheHelper.Model;
-using DortaRo.API.XingZhenXING.XingZheHelper;
-using DortaRo.API.Common;
+using RefundResult = DortaRo.Interface.RefundPpResult;
+using RefundResultCode = DortaRo.Interface.RefundPpResultCode;
 namespace DortaRo.OPClass
 {
     /// <summary>

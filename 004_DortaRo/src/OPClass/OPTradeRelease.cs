@@ -7,7 +7,6 @@ using DortaRo.Common;
 using System.Reflection;
 using System.Linq;
 using DortaRo.Interface;
-using Midetor.PubClass;
 using System.Windows.Forms;
 
 namespace DortaRo.OPClass

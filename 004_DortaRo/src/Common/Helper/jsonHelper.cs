@@ -1,4 +1,3 @@
-using DortaRo.Json;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

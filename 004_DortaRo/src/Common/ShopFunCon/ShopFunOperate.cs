@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using WFPCSBase;
-using MIDETORPublic.MIDETORLog;
-using MIDETORSecurity.MutexValidation;
 using System.Windows.Forms;
 using System.IO;
 using System.Xml.Serialization;
 using DortaRo;
-using DortaRo.Common.Special;
 namespace DortaRo.Common.ShopFunCon
 {
     /// <summary>

@@ -31,7 +31,10 @@ namespace DortaRo.Interface.JITX
 
         #endregion
     }
+}
 
+namespace DortaRo
+{
     /// <summary>
     /// A value type, so each copy holds its own field values; callers read it only from the out
     /// parameter.

@@ -1,5 +1,4 @@
 using DortaRo.Common;
-using DortaRo.Common.Http;
 using WFPCSBase;
 using System.Data;
 using DortaRo.Interface.PushMessage.PushMessageUtils;
