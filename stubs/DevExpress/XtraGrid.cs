@@ -117,6 +117,8 @@ namespace DevExpress.XtraGrid.Columns
         public int Width { get { return m_Column != null ? m_Column.Width : m_Width; } set { m_Width = value; if (m_Column != null) m_Column.Width = value; } }
         public AppearanceObject AppearanceCell { get { return m_AppearanceCell; } }
         public ColumnSortMode SortMode { get; set; }
+        /// <summary>The editor of the column's cells (kept; the cells edit as text).</summary>
+        public RepositoryItem ColumnEdit { get; set; }
         public GridView View { get { return m_View; } }
 
         public int AbsoluteIndex { get { return m_View == null ? -1 : m_View.Columns.IndexOf(this); } }

@@ -4,11 +4,8 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Windows.Forms;
-using DevExpress.XtraTreeList;
-using DevExpress.XtraVerticalGrid;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.Utils;
-using DevExpress.XtraReports.UI;
 using DevExpress.XtraEditors;
 
 namespace TALVENO.Helper

@@ -36,19 +36,9 @@ namespace TALVENO.Helper
         /// <returns></returns>
         public static string GetConfigPath()
         {
-            string configPath = "";
-            // Drops the last path segment, so the data folder is a sibling of the startup folder:
-            // "C:\\App\\bin" gives "C:\\App\\UserData\\".
-            string[] appPath = Application.StartupPath.Split(new char[] { '\\' });
-            string path = "";
-            for (int i = 0; i < appPath.Length - 1; i++)
-            {
-                if (i == appPath.Length - 2)
-                    path = path + appPath[i];
-                else
-                    path = path + appPath[i] + "\\";
-            }
-            configPath = path + "\\UserData\\";
+            // The data folder is a sibling of the startup folder: "C:\\App\\bin" gives
+            // "C:\\App\\UserData\\" (with this system's separator).
+            string configPath = Path.Combine(Directory.GetParent(Application.StartupPath).FullName, "UserData") + Path.DirectorySeparatorChar;
             return configPath;
         }
 

@@ -1,4 +1,3 @@
-using AidLib;
 
 namespace TALVENO.MODEL
 {

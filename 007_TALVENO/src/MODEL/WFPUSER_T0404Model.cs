@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using TALVENO.ModelAid;
-using MIDETORBase;
 
 
 

@@ -1,5 +1,4 @@
 using System;
-using AidLib;
 namespace TALVENO.MODEL 
 {
 	/// <summary>

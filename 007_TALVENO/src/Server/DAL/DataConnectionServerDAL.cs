@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 using System.Web;
-using TALVENO.Server.Model;
 using System.Data.SqlClient;
 using TALVENO.Helper;
 

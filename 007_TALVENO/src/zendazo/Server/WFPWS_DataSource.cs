@@ -143,7 +143,7 @@ namespace zendazo.Server
 			
 			Param=setsysParm(Param);
 
-			return mywebservice1. MIDETOR_SYS_ExeWTSelectSQLOut( Objname, TaskID,Param, UserName, myst, out err);
+			return mywebservice1. MIDETOR_SYS_ExeWTSelectSQLOut( Objname, TaskID,Param, UserName, myst == null ? null : MIDETORPublic.DataCtrl.ZipDataset(myst), out err);
 
 		}
 
