@@ -858,6 +858,22 @@ namespace DortaRo.Common
         }
 
         /// <summary>
+        /// Refund list layout of 002's Refunds, set on the table the caller keeps: its rows and
+        /// columns are dropped first, so each run starts empty. The three times are DateTime.
+        /// </summary>
+        public static void SetRefundsDt(DataTable table)
+        {
+            table.Reset();
+            foreach (string name in new[] { "退款单号", "店铺ID", "淘宝交易单号", "子订单号", "交易总金额", "买家昵称", "卖家昵称" })
+                table.Columns.Add(name, typeof(string));
+            table.Columns.Add("退款申请时间", typeof(DateTime));
+            table.Columns.Add("更新时间", typeof(DateTime));
+            foreach (string name in new[] { "订单交易状态", "退款状态", "货物状态", "买家是否需要退货", "退还金额", "支付给卖家的金额", "退款原因", "退款说明", "商品标题", "提醒的类型", "是否存在超时" })
+                table.Columns.Add(name, typeof(string));
+            table.Columns.Add("超时时间", typeof(DateTime));
+        }
+
+        /// <summary>
         /// Refund header layout. DataColumn(name) with no type creates a string column, so this
         /// table has the same column types as the ones declared with typeof(string).
         /// </summary>
