@@ -290,11 +290,10 @@ namespace SolviLio
                 {
                     string errmsg = null;
                     Dictionary<string, string> req_parms = GetDicFromStr(dr["请求"].ToString(), "UTF-8");
-                    // Empty URL and method arguments are passed here, so RetryApi has to take both
-                    // from the rebuilt request.
-                    string result_xml = JsonRestClient.RetryApi(req_parms, "", "", retryMax, secrets, filename, filename_list, null, out errmsg);
+                    // The logged request is sent again to the order list it came from.
+                    string result_xml = JsonRestClient.RetryApi(req_parms, InterfaceInfo.GetUrl(InterfaceUrl.订单列表), "post", retryMax, secrets, filename, filename_list, null, out errmsg);
                     downInfoHandler.PostMsg(downLoaderInfo, "失败页码重试", Operation, step1, errmsg, result_xml);
-                    AddList(dt2, result_xml, "trade", nodeDic);
+                    AddList(dt2, result_xml, "dealInfo", nodeDic);
                 }
             }
             else if (type == "订单明细")

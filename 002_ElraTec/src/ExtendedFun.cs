@@ -130,7 +130,7 @@ namespace ElraTec
                     return null;
                 }
                 #region 参数格式化
-                string method = "taobao.traderates.get ";
+                string method = "taobao.traderates.get";
                 //taobao.traderates.get 根据评价时间段获取评价数据
                 string date_begin = dr["开始时间"].ToString();
                 string date_end = dr["结束时间"].ToString();

@@ -7,6 +7,7 @@ using System.Net;
 using System.IO;
 using System.Threading;
 using System.Web;
+using Zendazo.TaoBao.FenXiao;
 
 namespace ElraTec
 {

@@ -1,4 +1,5 @@
 using DortaRo;
+using Common = DortaRo.Common;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -512,7 +513,7 @@ namespace ElraTec
                     // are not thread-safe.
                     lock (Lock)
                     {
-                        ZendazoDataCheck.DataTableMergre(MyTradeList, dataTable, MyTradeInfo, dataTable2, "订单编号");
+                        DataTableMergre(MyTradeList, dataTable, MyTradeInfo, dataTable2, "订单编号");
                     }
                 }
                 finally

@@ -6,6 +6,7 @@ using System.Data;
 using System.Xml;
 using DortaRo.Common;
 using DortaRo;
+using Zendazo.TaoBao.FenXiao;
 
 namespace ElraTec
 {

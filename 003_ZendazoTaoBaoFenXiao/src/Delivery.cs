@@ -8,7 +8,7 @@ using System.Data;
 namespace Zendazo.TaoBao.FenXiao
 {
    
-    public class Delivery : DortaRo.ZendazoDataCheck
+    public class Delivery : DortaRo.ZendazoDataCheck, IDelivery
     {
         private const string colName_c = "check";
         private const string colName_s = "状态";

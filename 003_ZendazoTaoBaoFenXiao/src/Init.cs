@@ -44,7 +44,7 @@ namespace Zendazo.TaoBao.FenXiao
 
         public static Dictionary<string, string> InitDeliveryList(DataRow dr)
         {
-            Dictionary<string, string> dic = Init.InitSystemList(dr);
+            Dictionary<string, string> dic = InitSystemList(dr);
             return dic;
         }
 

@@ -285,14 +285,14 @@ namespace Zendazo.TaoBao.FenXiao
         }
 
         /// <summary>
-        /// Fills MyItemData from one page of the reply. If either node name is missing anywhere in
-        /// the text, errmsg is set and nothing is added. A parse error stops the remaining products
+        /// Fills MyItemData from one page of the reply. If the product node name is missing from the
+        /// text, errmsg is set and nothing is added. A parse error stops the remaining products
         /// on the page, but rows added before the error stay in the table.
         /// </summary>
         public void ParseItem(DataRow drShop, string responeXml, string firstNode, string secondNode, out string errmsg)
         {
             errmsg = "";
-            if (!responeXml.Contains(firstNode) || !responeXml.Contains(secondNode))
+            if (!responeXml.Contains(firstNode))
             {
                 errmsg = "返回数据格式有误！";
                 return;

@@ -226,7 +226,7 @@ namespace Zendazo.TaoBao.FenXiao
             {
                 string str = TaobaoJsonRestClient.RetryApi(req_parms, "", method, retryMax, this.secrets, this.fileName2, filename_detail, "purchase_order_id", out requestUrl);
                 downInfoHandler.PostMsg(base.downLoaderInfo, tid, this.Operation, step2, requestUrl, str);
-                req_parms.Remove("tid");
+                req_parms.Remove("purchase_order_id");
                 return str;
             }
             StringBuilder first = new StringBuilder("");
@@ -237,7 +237,7 @@ namespace Zendazo.TaoBao.FenXiao
             {
                 if (ZendazoDataCheck.stringCompare(first.ToString(), second.ToString(), "<!--"))
                 {
-                    req_parms.Remove("tid");
+                    req_parms.Remove("purchase_order_id");
                     downInfoHandler.PostMsg(base.downLoaderInfo, string.Format("{0} 比较次数{1}", tid, i), this.Operation, step2, requestUrl, first.ToString());
                     return first.ToString();
                 }
@@ -333,7 +333,7 @@ namespace Zendazo.TaoBao.FenXiao
             { "num", "购买数量" },
             { "title", "标题" },
             { "adjust_fee", "优惠金额" },
-            { "total_fee price", "商品支付" },
+            { "total_fee", "商品支付" },
             { "buyer_payment", "买家实付金额" },
             { "price", "价格" },
             { "sku_outer_id", "#商家编码#外部系统编号" },
