@@ -68,7 +68,7 @@ namespace PelnoTix
                     ErrLog(txtExpressWaybill.Text, this.lblErrorMsg.Text);
 
                 }
-                else if (dtOrder.Rows[0]["处理状态"].ToString() != "已确认" && !config.isZalsavelTrial)
+                else if (dtOrder.Rows[0]["处理状态"].ToString() != "已确认" && !config.isChoiTrial)
                 {
                     this.gControlExpressWaybill.DataSource = this.bsOrder;
                     this.gControlProduct.DataSource = this.bsProduct;
@@ -77,7 +77,7 @@ namespace PelnoTix
                     ErrLog(txtExpressWaybill.Text, this.lblErrorMsg.Text);
 
                 }
-                else if (dtOrder.Rows[0]["处理状态"].ToString() != "已财务审核" && config.isZalsavelTrial)
+                else if (dtOrder.Rows[0]["处理状态"].ToString() != "已财务审核" && config.isChoiTrial)
                 {
                     this.gControlExpressWaybill.DataSource = this.bsOrder;
                     this.gControlProduct.DataSource = this.bsProduct;
@@ -432,7 +432,7 @@ namespace PelnoTix
             }
 
             //扫描强制验货的条形码。
-            else if (barCode.Equals("zendazo_qzyhtg"))
+            else if (barCode.ToLower().Equals("zendazo_qzyhtg"))
             {
                 return new ScanRowInfo("zendazo_qzyhtg", false, BarcodeType.强制验货, -1);
             }
@@ -445,7 +445,12 @@ namespace PelnoTix
                     DataRowView dr = (DataRowView)bsSetCode.List[i];
                     if (barCode.Trim() == dr["条形码"].ToString().Trim().ToString())
                     {
-                        return new ScanRowInfo("suit", false, BarcodeType.套装, i);
+                        // RowIndex is the suit's line in the product list.
+                        for (int j = 0; j < bsProduct.List.Count; j++)
+                        {
+                            if (((DataRowView)bsProduct.List[j])["产品明细编号"].ToString() == dr["产品明细编号"].ToString())
+                                return new ScanRowInfo("suit", false, BarcodeType.套装, j);
+                        }
                     }
                 }
 
@@ -482,20 +487,24 @@ namespace PelnoTix
 
                 //对单品或套装的备用条形码进行判断.
                 ScanRowInfo suit_product = null;
-                // Each backup-barcode row at index i is paired with the product row at the same
-                // index i, so bsBackupBarcode and bsProduct must list matching rows in the same
-                // order; a backup list longer than the product list throws here.
+                // Each backup-barcode row at index i is paired with the product row of the same
+                // detail and related product codes.
                 for (int i = 0; i < bsBackupBarcode.List.Count; i++)
                 {
-                    DataRowView drProduct= (DataRowView)bsProduct.List[i];
                     DataRowView drBackup = (DataRowView)bsBackupBarcode.List[i];
+                    DataRowView drProduct = null;
+                    foreach (DataRowView dr in bsProduct.List)
+                    {
+                        if (dr["产品明细编号"].ToString() == drBackup["产品明细编号"].ToString() && dr["相关产品编号"].ToString() == drBackup["相关产品编号"].ToString())
+                            drProduct = dr;
+                    }
 
                     // The backup barcode is upper-cased but not trimmed, while the scanned text
                     // was already upper-cased.
                     if (barCode.Trim() == drBackup["备用条形码"].ToString().ToUpper())                                         
                     {
                         isFind = true;
-                        if (drProduct["类型"] != null && drProduct["类型"].ToString() == "套装")
+                        if (drProduct != null && drProduct["类型"].ToString() == "套装")
                         {
                             if (drBackup["产品明细编号"].ToString() == drBackup["相关产品编号"].ToString())
                             {
@@ -584,7 +593,7 @@ namespace PelnoTix
                 }
                 #endregion
 
-                gvProduct.RefreshRow(scanRowInfo.RowIndex);
+                gvProduct.RefreshRow(gvProduct.GetRowHandle(scanRowInfo.RowIndex));
                 isOperating = true;
 
                 // The upload fires only when the running examined total equals the ordered total
@@ -624,9 +633,9 @@ namespace PelnoTix
             // Once forced checking is on, picker barcodes are refused.
             if (!isMandatoryExamineGoods)
             {
-                // The first six characters of the picker barcode are dropped and the rest is used
-                // as the picker number on every product row.
-                string pickingNumber = barCode.Substring(6);
+                // The "zendazo_ph" prefix of the picker barcode is dropped and the rest is used as
+                // the picker number on every product row.
+                string pickingNumber = barCode.Substring("zendazo_ph".Length);
 
                 txtPickingMember.Properties.ReadOnly = true;
                 txtPickingMember.Text = pickingNumber;
@@ -694,10 +703,8 @@ namespace PelnoTix
                 matchedSetWholeIndex = sri.RowIndex;
             }
 
-            // bsSetCode is indexed with sri.RowIndex even when the index came from the backup list
-            // or from bsProduct, so the row indexes of these lists have to line up for the lookup
-            // to find the right suit.
-            DataRowView drMatchedSet = (DataRowView)bsSetCode.List[sri.RowIndex];//当前的记录
+            // The suit is the one of the matched line in the product list.
+            DataRowView drMatchedSet = (DataRowView)bsProduct.List[matchedSetWholeIndex];//当前的记录
             String matchedProduct = drMatchedSet["产品明细编号"].ToString() ;//套装对应的套装明细编号
             foreach (DataRowView drMatchedProduct in bsProduct.List)
             {
@@ -883,13 +890,16 @@ namespace PelnoTix
                     isok = OK;
                     if (!OK)
                     {
-                        if (!err.Equals(""))
-                            this.lblErrorMsg.Text = err;
-                        for (int i = 0; i < gvExpressWaybill.RowCount; i++)
+                        // The grid and the question are the UI thread's.
+                        DialogResult dr = DialogResult.No;
+                        this.Invoke((MethodInvoker)delegate
                         {
-                            gvExpressWaybill.SetRowCellValue(i, "验货状态", gvExpressWaybill.GetRowCellValue(i, "验货状态").ToString().Replace("已验货", "未验货"));
-                        }
-                        DialogResult dr = MIDETORPublic.IOctrl.MessageBoxYesNo("是否再次上传");                        
+                            for (int i = 0; i < gvExpressWaybill.RowCount; i++)
+                            {
+                                gvExpressWaybill.SetRowCellValue(i, "验货状态", gvExpressWaybill.GetRowCellValue(i, "验货状态").ToString().Replace("已验货", "未验货"));
+                            }
+                            dr = MIDETORPublic.IOctrl.MessageBoxYesNo("是否再次上传");
+                        });
                         if (dr == DialogResult.Yes)
                         {
                                 // After a retry is declined, the check data is written to a local
@@ -934,7 +944,7 @@ namespace PelnoTix
 
             ds.Tables[0].TableName = "Order";
             ds.Tables[1].TableName = "Product";
-            String path = Application.StartupPath + "\\" + SaveExamineGoodsCompleted;
+            String path = System.IO.Path.Combine(Application.StartupPath, SaveExamineGoodsCompleted);
             XmlDocHelper.SaveExamineGoodsCompletedData(path, ds);
         }
     }

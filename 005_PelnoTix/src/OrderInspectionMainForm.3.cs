@@ -64,7 +64,6 @@ namespace PelnoTix
                             else
                             {
                                 strErr = dsResult.Tables[1].Rows[0]["Msg"].ToString();
-                                lblErrorMsg.Text = strErr;
                             }
                         }
                         catch (Exception e)

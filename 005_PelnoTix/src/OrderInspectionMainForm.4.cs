@@ -522,7 +522,7 @@ namespace PelnoTix
                 {
                     DataRow newrow = dt.NewRow();
                     newrow["AC0018"] = row["订单编号"].ToString();
-                    if (row["订单编号"].ToString().Equals("单品")) newrow["TC0013"] = row["产品明细编号"].ToString();
+                    if (row["类型"].ToString().Equals("单品")) newrow["TC0013"] = row["产品明细编号"].ToString();
                     else newrow["TC0013"] = row["相关产品编号"].ToString();
                     newrow["AI0032"] = row["验货数量"].ToString();
                     dt.Rows.Add(newrow);
@@ -725,19 +725,5 @@ namespace PelnoTix
             else panel1.Visible = true;
         }
         #endregion 验货产品界面事件
-        #region using Generated Code
-        /// <summary>
-        /// 清理所有正在使用的资源。
-        /// </summary>
-        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-        #endregion using Generated Code
     }
 }

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using TALVENO.Config;
 using MIDETORPublic;
 using DevExpress.XtraEditors;
 
@@ -81,12 +80,13 @@ namespace PelnoTix.View
         {
             PelnoTix.Server.BLL.WT_USR_T1006_08ServerBll bll = new PelnoTix.Server.BLL.WT_USR_T1006_08ServerBll();
             DataSet ds = bll.SelectWT_USR_A0676_08(paramSetObjname);
+            err = bll.Err;
             if (string.IsNullOrEmpty(bll.Err))
             {
-                // Tables[1] must exist, and its rows hold the parameters. If it has no rows, or
-                // the server reports an error, the caller gets null and the checkboxes keep their
-                // current state.
-                if (ds != null && ds.Tables[1].Rows.Count > 0)
+                // Tables[1] holds the parameters. If it is missing or has no rows, or the server
+                // reports an error, the caller gets null and the checkboxes keep their current
+                // state.
+                if (ds != null && ds.Tables.Count > 1 && ds.Tables[1].Rows.Count > 0)
                 {
                     return ds;
                 }

@@ -9,13 +9,10 @@ using System.Windows.Forms;
 using System.Xml;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Filtering;
-using DevExpress.XtraEditors.Mask;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Layout;
 using TALVENO;
 using TALVENO.Helper;
 using PelnoTix.Helper;
@@ -155,8 +152,7 @@ namespace PelnoTix
         private myDelegate mydelegate = null;
         private GetTxt getTxt = null;
 
-        string sFilePath = ZendazoPublic.GetConfigPath()+"YH\\";
-        private System.ComponentModel.IContainer components = null;
+        string sFilePath = ZendazoPublic.GetConfigPath() + "YH" + Path.DirectorySeparatorChar;
         public OrderInspectionMainForm()
         {
             InitializeComponent();
@@ -349,9 +345,9 @@ namespace PelnoTix
                             col = GrdwList.Columns.ColumnByFieldName(sFld);
                             if (col != null)
                             {
-                                GrdwList.Columns[j].Visible = (sVisible == "True") ? true : false; //false;
-                                GrdwList.Columns[j].Width = iWid;
-                                GrdwList.Columns[j].VisibleIndex = iVisibleIndex;
+                                col.Visible = (sVisible == "True") ? true : false; //false;
+                                col.Width = iWid;
+                                col.VisibleIndex = iVisibleIndex;
                             }
                             #endregion
                         }
@@ -778,13 +774,13 @@ namespace PelnoTix
         /// <param name="ds">要命名的数据集</param>
         private void DataTableToName(DataSet ds)
         {
-            // Only DataSets with at least order and product tables are renamed. Table 3 is renamed
-            // only when exactly four tables came back.
+            // Only DataSets with at least order and product tables are renamed. Table 3 holds the
+            // backup barcodes whenever it came back.
             if (ds.Tables.Count>=3)
             {
                 ds.Tables[1].TableName = "Order";
                 ds.Tables[2].TableName = "Product";
-                if (ds.Tables.Count == 4)
+                if (ds.Tables.Count >= 4)
                 {
                     ds.Tables[3].TableName = "BarCode";
                 }

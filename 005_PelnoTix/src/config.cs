@@ -9,8 +9,8 @@ namespace PelnoTix
     public class config
     {
         public static bool isChoiTrial = false;
-        public static string PathConfig = ZendazoPublic.GetConfigPath() + @"YH\YhConfig.xml";
-        public static string pathErr = ZendazoPublic.GetConfigPath() + @"YH\ErrorMsg.txt";
+        public static string PathConfig = ZendazoPublic.GetConfigPath() + Path.Combine("YH", "YhConfig.xml");
+        public static string pathErr = ZendazoPublic.GetConfigPath() + Path.Combine("YH", "ErrorMsg.txt");
         public static void WriteErrLogs(string text)
         {
             FileInfo fi = new FileInfo(pathErr);
@@ -32,7 +32,7 @@ namespace PelnoTix
             // the same moment as a write throws IOException.
             using (FileStream fs = File.Open(pathErr, FileMode.OpenOrCreate, FileAccess.Read, FileShare.None))
             {
-                using (StreamReader sr = new StreamReader(fs, Encoding.Default))
+                using (StreamReader sr = new StreamReader(fs, Encoding.UTF8))
                 {
                     fileContent = sr.ReadToEnd();
                     sr.Close();

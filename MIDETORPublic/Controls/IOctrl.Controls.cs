@@ -29,6 +29,28 @@ namespace MIDETORPublic
                 return p.Id;
         }
 
+        /// <summary>Shows a message with an OK button.</summary>
+        public static void MsgShow(string msg)
+        {
+            MessageBox.Show(msg, "提示");
+        }
+
+        public static void MsgShow(IWin32Window owner, string msg)
+        {
+            MessageBox.Show(owner, msg, "提示");
+        }
+
+        /// <summary>Asks a yes/no question; the answer is Yes or No.</summary>
+        public static DialogResult MessageBoxYesNo(string msg)
+        {
+            return MessageBoxYesNo(msg, "提示");
+        }
+
+        public static DialogResult MessageBoxYesNo(string msg, string caption)
+        {
+            return MessageBox.Show(msg, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+        }
+
         /// <summary>Opens the address in the system's web browser.</summary>
         public static void OpenIELink(string url)
         {

@@ -28,6 +28,7 @@ namespace midetor
             MainMenuStrip = menuMain;
             Controls.Add(menuMain);
             tabbedMdiManager.MdiParent = this;
+            AddModule("订单验货", () => new PelnoTix.OrderInspectionMainForm());
             startUpdater();
         }
 

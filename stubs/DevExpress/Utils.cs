@@ -12,6 +12,9 @@ namespace DevExpress.Utils
 
     public enum VertAlignment { Default, Top, Center, Bottom }
 
+    /// <summary>When a grid cell's editor opens.</summary>
+    public enum EditorShowMode { Default, MouseDown, MouseUp, Click, MouseDownFocused }
+
     public class TextOptions
     {
         public HorzAlignment HAlignment { get; set; }
@@ -38,6 +41,8 @@ namespace DevExpress.Utils
 
         public Color BackColor { get { return m_BackColor; } set { m_BackColor = value; m_Options.UseBackColor = true; OnChanged(); } }
         public Color ForeColor { get { return m_ForeColor; } set { m_ForeColor = value; m_Options.UseForeColor = true; OnChanged(); } }
+        /// <summary>The gradient's second colour; kept, the element is filled with BackColor.</summary>
+        public Color BackColor2 { get; set; }
         public Font Font { get { return m_Font; } set { m_Font = value; m_Options.UseFont = true; OnChanged(); } }
         public TextOptions TextOptions { get { return m_TextOptions; } }
         public AppearanceOptions Options { get { return m_Options; } }

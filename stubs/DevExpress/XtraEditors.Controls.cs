@@ -4,6 +4,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Forms;
+using DevExpress.Utils;
 
 namespace DevExpress.XtraEditors.Controls
 {
@@ -113,6 +114,22 @@ namespace DevExpress.XtraEditors.Repository
         public string Name { get; set; }
         public EditorButtonCollection Buttons { get { return m_Buttons; } }
 
+        /// <summary>The editor's colours and font.</summary>
+        public AppearanceObject Appearance
+        {
+            get
+            {
+                if (m_Appearance == null)
+                {
+                    m_Appearance = new AppearanceObject();
+                    m_Appearance.Changed += delegate { if (Owner != null) m_Appearance.ApplyTo(Owner); };
+                }
+                return m_Appearance;
+            }
+        }
+
+        private AppearanceObject m_Appearance;
+
         /// <summary>The editor these settings belong to; null for a standalone item.</summary>
         internal Control Owner { get; set; }
 
@@ -128,6 +145,12 @@ namespace DevExpress.XtraEditors.Repository
         {
             get { TextBoxBase t = Owner as TextBoxBase; return t != null ? (t.MaxLength == 32767 ? 0 : t.MaxLength) : m_MaxLength; }
             set { m_MaxLength = value; TextBoxBase t = Owner as TextBoxBase; if (t != null) t.MaxLength = value > 0 ? value : 32767; }
+        }
+
+        public bool ReadOnly
+        {
+            get { TextBoxBase t = Owner as TextBoxBase; return t != null && t.ReadOnly; }
+            set { TextBoxBase t = Owner as TextBoxBase; if (t != null) t.ReadOnly = value; }
         }
     }
 
@@ -178,6 +201,7 @@ namespace DevExpress.XtraEditors.Repository
         public ScrollBars ScrollBars { get { return Box.ScrollBars; } set { Box.ScrollBars = value; } }
         public bool AcceptsTab { get { return Box.AcceptsTab; } set { Box.AcceptsTab = value; } }
         public bool AcceptsReturn { get { return Box.AcceptsReturn; } set { Box.AcceptsReturn = value; } }
+        public bool WordWrap { get { return Box.WordWrap; } set { Box.WordWrap = value; } }
     }
 
     public class RepositoryItemComboBox : RepositoryItemButtonEdit
@@ -223,5 +247,13 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemProgressBar : RepositoryItem { }
 
-    public class RepositoryItemCheckEdit : RepositoryItem { }
+    public class RepositoryItemCheckEdit : RepositoryItem
+    {
+        /// <summary>The check box's text.</summary>
+        public string Caption
+        {
+            get { return Owner != null ? Owner.Text : null; }
+            set { if (Owner != null) Owner.Text = value; }
+        }
+    }
 }

@@ -397,9 +397,20 @@ namespace DevExpress.XtraEditors
 
     public class CheckEdit : CheckBox
     {
+        private readonly RepositoryItemCheckEdit m_Properties = new RepositoryItemCheckEdit();
+
         public CheckEdit()
         {
             AutoSize = true;
+            m_Properties.Owner = this;
+        }
+
+        public RepositoryItemCheckEdit Properties { get { return m_Properties; } }
+
+        public object EditValue
+        {
+            get { return Checked; }
+            set { Checked = value != null && Convert.ToBoolean(value); }
         }
     }
 
@@ -592,10 +603,32 @@ namespace DevExpress.XtraEditors
 
     public class LabelControl : Label
     {
+        private readonly AppearanceObject m_Appearance = new AppearanceObject();
+
         public LabelControl()
         {
             AutoSize = true;
+            m_Appearance.Changed += delegate { m_Appearance.ApplyTo(this); };
         }
+
+        public AppearanceObject Appearance { get { return m_Appearance; } }
+    }
+
+    /// <summary>A panel with a border.</summary>
+    public class PanelControl : Panel, ISupportInitialize
+    {
+        private readonly AppearanceObject m_Appearance = new AppearanceObject();
+
+        public PanelControl()
+        {
+            BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            m_Appearance.Changed += delegate { m_Appearance.ApplyTo(this); };
+        }
+
+        public AppearanceObject Appearance { get { return m_Appearance; } }
+
+        public void BeginInit() { }
+        public void EndInit() { }
     }
 
     /// <summary>
@@ -608,10 +641,15 @@ namespace DevExpress.XtraEditors
 
         public SplitContainerControl()
         {
-            SplitterMoved += delegate { OnSplitterPositionChanged(); };
+            base.SplitterMoved += delegate
+            {
+                OnSplitterPositionChanged();
+                if (SplitterMoved != null) SplitterMoved(this, EventArgs.Empty);
+            };
         }
 
         public event EventHandler SplitterPositionChanged;
+        public new event EventHandler SplitterMoved;
 
         public bool Horizontal
         {

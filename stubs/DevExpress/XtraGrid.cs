@@ -1,7 +1,8 @@
 // Stand-in for DevExpress.XtraGrid: a grid (GridControl, a DataGridView) that shows its
 // DataSource through a GridView (columns, focused and selected rows, row colours, display-text
 // and row-indicator events), written from the project's call sites. Row handles are the
-// positions of the rows as shown.
+// positions of the rows as shown: rows that CustomRowFilter hides have none. There are no group
+// rows: GroupIndex is kept and the rows show in the order of their source.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -87,8 +88,22 @@ namespace DevExpress.XtraGrid
                 GridView gv = m_MainView as GridView;
                 if (gv != null) gv.OnDataSourceChanging(value);
                 base.DataSource = value;
-                if (gv != null) gv.OnDataSourceChanged();
             }
+        }
+
+        /// <summary>The view's columns are made before DataSourceChanged is raised.</summary>
+        protected override void OnDataSourceChanged(EventArgs e)
+        {
+            GridView gv = m_MainView as GridView;
+            if (gv != null) gv.OnDataSourceChanged();
+            base.OnDataSourceChanged(e);
+        }
+
+        /// <summary>Shows the data source's rows again, through the view's row filter.</summary>
+        public void RefreshDataSource()
+        {
+            GridView gv = m_MainView as GridView;
+            if (gv != null) gv.RefreshData();
         }
     }
 }
@@ -102,13 +117,18 @@ namespace DevExpress.XtraGrid.Columns
         internal bool m_Visible;
         internal int m_VisibleIndex = -1;
         private int m_Width = 75;
+        private string m_ToolTip;
         private readonly AppearanceObject m_AppearanceCell = new AppearanceObject();
+        private readonly AppearanceObject m_AppearanceHeader = new AppearanceObject();
+        private readonly OptionsColumn m_OptionsColumn = new OptionsColumn();
         internal DataGridViewColumn m_Column;
         internal GridView m_View;
 
         public GridColumn()
         {
             m_AppearanceCell.Changed += delegate { Apply(); };
+            m_OptionsColumn.Changed = Apply;
+            GroupIndex = -1;
         }
 
         public string Name { get { return m_Name; } set { m_Name = value ?? ""; } }
@@ -117,6 +137,10 @@ namespace DevExpress.XtraGrid.Columns
         public int Width { get { return m_Column != null ? m_Column.Width : m_Width; } set { m_Width = value; if (m_Column != null) m_Column.Width = value; } }
         public AppearanceObject AppearanceCell { get { return m_AppearanceCell; } }
         public ColumnSortMode SortMode { get; set; }
+        public int GroupIndex { get; set; }
+        public string ToolTip { get { return m_Column != null ? m_Column.ToolTipText : m_ToolTip; } set { m_ToolTip = value; if (m_Column != null) m_Column.ToolTipText = value; } }
+        public AppearanceObject AppearanceHeader { get { return m_AppearanceHeader; } }
+        public OptionsColumn OptionsColumn { get { return m_OptionsColumn; } }
         /// <summary>The editor of the column's cells (kept; the cells edit as text).</summary>
         public RepositoryItem ColumnEdit { get; set; }
         public GridView View { get { return m_View; } }
@@ -161,6 +185,8 @@ namespace DevExpress.XtraGrid.Columns
             if (m_AppearanceCell.BackColor != Color.Empty) m_Column.DefaultCellStyle.BackColor = m_AppearanceCell.BackColor;
             if (m_AppearanceCell.ForeColor != Color.Empty) m_Column.DefaultCellStyle.ForeColor = m_AppearanceCell.ForeColor;
             if (m_AppearanceCell.Font != null) m_Column.DefaultCellStyle.Font = m_AppearanceCell.Font;
+            m_Column.ReadOnly = m_OptionsColumn.ReadOnly || !m_OptionsColumn.AllowEdit;
+            m_Column.ToolTipText = m_ToolTip;
         }
 
         internal void Bind(DataGridViewColumn column)
@@ -169,6 +195,16 @@ namespace DevExpress.XtraGrid.Columns
             if (column != null) column.Width = m_Width;
             Apply();
         }
+    }
+
+    /// <summary>Whether a column's cells can be edited.</summary>
+    public class OptionsColumn
+    {
+        private bool m_ReadOnly, m_AllowEdit = true;
+        internal Action Changed;
+
+        public bool ReadOnly { get { return m_ReadOnly; } set { m_ReadOnly = value; if (Changed != null) Changed(); } }
+        public bool AllowEdit { get { return m_AllowEdit; } set { m_AllowEdit = value; if (Changed != null) Changed(); } }
     }
 
     public class GridColumnCollection : Collection<GridColumn>
@@ -193,6 +229,14 @@ namespace DevExpress.XtraGrid.Columns
                 return null;
             }
         }
+
+        public GridColumn ColumnByFieldName(string fieldName)
+        {
+            foreach (GridColumn c in this) if (c.FieldName == fieldName) return c;
+            return null;
+        }
+
+        public int Capacity { get { return Count; } }
 
         public GridColumn ColumnByName(string name)
         {
@@ -244,6 +288,21 @@ namespace DevExpress.XtraGrid.Views.Base
     public class BaseView : Component, ISupportInitialize
     {
         public GridControl GridControl { get; set; }
+        public string Name { get; set; }
+        public object DataSource { get { return GridControl == null ? null : GridControl.DataSource; } }
+
+        public event KeyEventHandler KeyUp;
+        public event MouseEventHandler MouseUp;
+
+        public bool Focus()
+        {
+            return GridControl != null && GridControl.Focus();
+        }
+
+        public virtual void PopulateColumns() { }
+
+        internal void OnKeyUp(KeyEventArgs e) { if (KeyUp != null) KeyUp(this, e); }
+        internal void OnMouseUp(MouseEventArgs e) { if (MouseUp != null) MouseUp(this, e); }
 
         public void BeginInit() { }
         public void EndInit() { }
@@ -258,6 +317,52 @@ namespace DevExpress.XtraGrid.Views.Base
     }
 
     public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
+
+    /// <summary>Asks whether a row of the source (ListSourceRow) is shown; Handled takes Visible.</summary>
+    public class RowFilterEventArgs : EventArgs
+    {
+        public RowFilterEventArgs(int listSourceRow)
+        {
+            ListSourceRow = listSourceRow;
+            Visible = true;
+        }
+
+        public int ListSourceRow { get; private set; }
+        public bool Visible { get; set; }
+        public bool Handled { get; set; }
+    }
+
+    public delegate void RowFilterEventHandler(object sender, RowFilterEventArgs e);
+
+    public class CellValueChangedEventArgs : EventArgs
+    {
+        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value)
+        {
+            RowHandle = rowHandle;
+            Column = column;
+            Value = value;
+        }
+
+        public int RowHandle { get; private set; }
+        public GridColumn Column { get; private set; }
+        public object Value { get; private set; }
+    }
+
+    public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
+
+    public class FocusedRowChangedEventArgs : EventArgs
+    {
+        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
+        {
+            PrevFocusedRowHandle = prevFocusedRowHandle;
+            FocusedRowHandle = focusedRowHandle;
+        }
+
+        public int PrevFocusedRowHandle { get; private set; }
+        public int FocusedRowHandle { get; private set; }
+    }
+
+    public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
 }
 
 namespace DevExpress.XtraGrid.Views.Grid
@@ -274,6 +379,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             get { return m_ColumnAutoWidth; }
             set { m_ColumnAutoWidth = value; View.ApplyOptions(); }
         }
+
+        /// <summary>Kept: there is no group panel.</summary>
+        public bool ShowGroupPanel { get; set; }
     }
 
     public class GridOptionsBehavior
@@ -285,7 +393,17 @@ namespace DevExpress.XtraGrid.Views.Grid
         public DefaultBoolean AllowAddRows { get { return m_AllowAddRows; } set { m_AllowAddRows = value; View.ApplyOptions(); } }
         public bool Editable { get { return m_Editable; } set { m_Editable = value; View.ApplyOptions(); } }
         public bool KeepFocusedRowOnUpdate { get; set; }
+        public EditorShowMode EditorShowMode { get; set; }
         public bool CopyToClipboardWithColumnHeaders { get; set; }
+    }
+
+    public class GridOptionsSelection
+    {
+        internal GridView View;
+        private bool m_MultiSelect;
+
+        public bool MultiSelect { get { return m_MultiSelect; } set { m_MultiSelect = value; View.ApplyOptions(); } }
+        public bool EnableAppearanceFocusedRow { get; set; }
     }
 
     public class GridOptionsCustomization
@@ -334,6 +452,36 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public delegate void RowIndicatorCustomDrawEventHandler(object sender, RowIndicatorCustomDrawEventArgs e);
 
+    public class RowClickEventArgs : MouseEventArgs
+    {
+        public RowClickEventArgs(MouseEventArgs e, int rowHandle)
+            : base(e.Button, e.Clicks, e.X, e.Y, e.Delta)
+        {
+            RowHandle = rowHandle;
+        }
+
+        public int RowHandle { get; private set; }
+    }
+
+    public delegate void RowClickEventHandler(object sender, RowClickEventArgs e);
+
+    /// <summary>Raised before a cell's editor opens; RepositoryItem may name another editor.</summary>
+    public class CustomRowCellEditEventArgs : EventArgs
+    {
+        public CustomRowCellEditEventArgs(int rowHandle, GridColumn column, RepositoryItem repositoryItem)
+        {
+            RowHandle = rowHandle;
+            Column = column;
+            RepositoryItem = repositoryItem;
+        }
+
+        public int RowHandle { get; private set; }
+        public GridColumn Column { get; private set; }
+        public RepositoryItem RepositoryItem { get; set; }
+    }
+
+    public delegate void CustomRowCellEditEventHandler(object sender, CustomRowCellEditEventArgs e);
+
     /// <summary>Columns, rows and options of a grid; row handles are the shown row positions.</summary>
     public class GridView : BaseView
     {
@@ -342,13 +490,21 @@ namespace DevExpress.XtraGrid.Views.Grid
         private readonly GridOptionsView m_OptionsView = new GridOptionsView();
         private readonly GridOptionsBehavior m_OptionsBehavior = new GridOptionsBehavior();
         private readonly GridOptionsCustomization m_OptionsCustomization = new GridOptionsCustomization();
+        private readonly GridOptionsSelection m_OptionsSelection = new GridOptionsSelection();
         private int m_IndicatorWidth = -1;
         private GridControl m_Attached;
+        private int m_FocusedRowHandle = GridControl.InvalidRowHandle;
+        private bool m_ShowingEditor;
 
         public event RowStyleEventHandler RowStyle;
         public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
         public event RowIndicatorCustomDrawEventHandler CustomDrawRowIndicator;
-        public event EventHandler FocusedRowChanged;
+        public event FocusedRowChangedEventHandler FocusedRowChanged;
+        public event RowFilterEventHandler CustomRowFilter;
+        public event CellValueChangedEventHandler CellValueChanging;
+        public event CellValueChangedEventHandler CellValueChanged;
+        public event RowClickEventHandler RowClick;
+        public event CustomRowCellEditEventHandler CustomRowCellEditForEditing;
 
         public GridView()
         {
@@ -356,12 +512,16 @@ namespace DevExpress.XtraGrid.Views.Grid
             m_OptionsView.View = this;
             m_OptionsBehavior.View = this;
             m_OptionsCustomization.View = this;
+            m_OptionsSelection.View = this;
         }
 
         public GridColumnCollection Columns { get { return m_Columns; } }
         public GridOptionsView OptionsView { get { return m_OptionsView; } }
         public GridOptionsBehavior OptionsBehavior { get { return m_OptionsBehavior; } }
         public GridOptionsCustomization OptionsCustomization { get { return m_OptionsCustomization; } }
+        public GridOptionsSelection OptionsSelection { get { return m_OptionsSelection; } }
+        /// <summary>Kept: there is no column customization form.</summary>
+        public Rectangle CustomizationFormBounds { get; set; }
 
         /// <summary>The shown columns in display order.</summary>
         public IList<GridColumn> VisibleColumns { get { return m_Visible.AsReadOnly(); } }
@@ -379,19 +539,53 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         private DataGridView Grid { get { return GridControl; } }
 
-        public int RowCount { get { return Grid == null ? 0 : Grid.Rows.Count; } }
+        /// <summary>The grid row of a row handle (the handle-th shown row); null when there is none.</summary>
+        private DataGridViewRow RowOf(int rowHandle)
+        {
+            if (Grid == null || rowHandle < 0) return null;
+            int n = -1;
+            foreach (DataGridViewRow r in Grid.Rows)
+                if (r.Visible && ++n == rowHandle) return r;
+            return null;
+        }
+
+        /// <summary>The row handle of a grid row (its position among the shown rows).</summary>
+        private int HandleOf(int rowIndex)
+        {
+            if (Grid == null || rowIndex < 0 || rowIndex >= Grid.Rows.Count || !Grid.Rows[rowIndex].Visible) return GridControl.InvalidRowHandle;
+            int n = 0;
+            for (int i = 0; i < rowIndex; i++) if (Grid.Rows[i].Visible) n++;
+            return n;
+        }
+
+        public int RowCount
+        {
+            get
+            {
+                int n = 0;
+                if (Grid != null) foreach (DataGridViewRow r in Grid.Rows) if (r.Visible) n++;
+                return n;
+            }
+        }
+
         public int DataRowCount { get { return RowCount; } }
 
         public int FocusedRowHandle
         {
-            get { return Grid == null || Grid.CurrentCell == null ? GridControl.InvalidRowHandle : Grid.CurrentCell.RowIndex; }
+            get { return Grid == null || Grid.CurrentCell == null ? GridControl.InvalidRowHandle : HandleOf(Grid.CurrentCell.RowIndex); }
             set
             {
-                if (Grid == null || value < 0 || value >= Grid.Rows.Count) return;
+                DataGridViewRow row = RowOf(value);
+                if (row == null)
+                {
+                    // No row: the grid keeps no current cell.
+                    if (Grid != null && value < 0) try { Grid.CurrentCell = null; } catch (InvalidOperationException) { }
+                    return;
+                }
                 int col = Grid.CurrentCell != null ? Grid.CurrentCell.ColumnIndex : firstShownColumn();
                 if (col < 0) return;
-                Grid.CurrentCell = Grid.Rows[value].Cells[col];
-                Grid.Rows[value].Selected = true;
+                Grid.CurrentCell = row.Cells[col];
+                row.Selected = true;
             }
         }
 
@@ -400,15 +594,19 @@ namespace DevExpress.XtraGrid.Views.Grid
             get
             {
                 if (Grid == null || Grid.CurrentCell == null) return null;
-                DataGridViewColumn dc = Grid.Columns[Grid.CurrentCell.ColumnIndex];
-                foreach (GridColumn c in m_Columns) if (c.m_Column == dc) return c;
-                return null;
+                return columnOf(Grid.CurrentCell.ColumnIndex);
+            }
+            set
+            {
+                DataGridViewRow row = Grid == null || Grid.CurrentCell == null ? null : Grid.Rows[Grid.CurrentCell.RowIndex];
+                if (row != null && value != null && value.m_Column != null && value.m_Column.Visible) Grid.CurrentCell = row.Cells[value.m_Column.Index];
             }
         }
 
         public object GetRow(int rowHandle)
         {
-            return Grid == null || rowHandle < 0 || rowHandle >= Grid.Rows.Count ? null : Grid.Rows[rowHandle].DataBoundItem;
+            DataGridViewRow row = RowOf(rowHandle);
+            return row == null ? null : row.DataBoundItem;
         }
 
         public object GetFocusedRow()
@@ -427,6 +625,19 @@ namespace DevExpress.XtraGrid.Views.Grid
             return GetDataRow(FocusedRowHandle);
         }
 
+        /// <summary>The index in the data source of a row handle's row.</summary>
+        public int GetDataSourceRowIndex(int rowHandle)
+        {
+            DataGridViewRow row = RowOf(rowHandle);
+            return row == null ? -1 : row.Index;
+        }
+
+        /// <summary>The row handle of the data source's row listIndex; InvalidRowHandle when it is not shown.</summary>
+        public int GetRowHandle(int listIndex)
+        {
+            return HandleOf(listIndex);
+        }
+
         public object GetRowCellValue(int rowHandle, string fieldName)
         {
             object row = GetRow(rowHandle);
@@ -440,6 +651,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             return column == null ? null : GetRowCellValue(rowHandle, column.FieldName);
         }
 
+        public string GetRowCellDisplayText(int rowHandle, GridColumn column)
+        {
+            return Convert.ToString(GetRowCellValue(rowHandle, column));
+        }
+
         public void SetRowCellValue(int rowHandle, string fieldName, object value)
         {
             object row = GetRow(rowHandle);
@@ -447,32 +663,162 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (p != null) p.SetValue(row, value);
         }
 
+        public void SetRowCellValue(int rowHandle, GridColumn column, object value)
+        {
+            if (column != null) SetRowCellValue(rowHandle, column.FieldName, value);
+        }
+
         /// <summary>Handles of the selected rows in shown order; the focused row when none is selected.</summary>
         public int[] GetSelectedRows()
         {
             List<int> rows = new List<int>();
             if (Grid == null) return rows.ToArray();
-            foreach (DataGridViewRow r in Grid.SelectedRows) rows.Add(r.Index);
+            foreach (DataGridViewRow r in Grid.Rows)
+                if (r.Visible && (r.Selected || cellSelected(r))) rows.Add(HandleOf(r.Index));
             if (rows.Count == 0 && FocusedRowHandle >= 0) rows.Add(FocusedRowHandle);
-            rows.Sort();
             return rows.ToArray();
         }
 
-        public void PopulateColumns()
+        private static bool cellSelected(DataGridViewRow r)
+        {
+            foreach (DataGridViewCell c in r.Cells) if (c.Selected) return true;
+            return false;
+        }
+
+        public int SelectedRowsCount { get { return GetSelectedRows().Length; } }
+
+        public void SelectRow(int rowHandle)
+        {
+            DataGridViewRow row = RowOf(rowHandle);
+            if (row != null) row.Selected = true;
+        }
+
+        public void SelectCell(int rowHandle, GridColumn column)
+        {
+            DataGridViewRow row = RowOf(rowHandle);
+            if (row != null && column != null && column.m_Column != null) row.Cells[column.m_Column.Index].Selected = true;
+        }
+
+        public bool IsCellSelected(int rowHandle, GridColumn column)
+        {
+            DataGridViewRow row = RowOf(rowHandle);
+            return row != null && column != null && column.m_Column != null && (row.Selected || row.Cells[column.m_Column.Index].Selected);
+        }
+
+        /// <summary>Deletes the selected rows from the data source.</summary>
+        public void DeleteSelectedRows()
+        {
+            List<object> items = new List<object>();
+            foreach (int h in GetSelectedRows()) items.Add(GetRow(h));
+            foreach (object item in items)
+            {
+                DataRowView v = item as DataRowView;
+                if (v != null) v.Delete();
+                else
+                {
+                    System.Collections.IList list = ListOf(GridControl.DataSource);
+                    if (list != null && item != null) list.Remove(item);
+                }
+            }
+        }
+
+        /// <summary>Opens the editor of the focused cell.</summary>
+        public void ShowEditor()
+        {
+            if (Grid == null || Grid.CurrentCell == null || Grid.IsCurrentCellInEditMode || m_ShowingEditor) return;
+            m_ShowingEditor = true;
+            try { Grid.BeginEdit(true); }
+            finally { m_ShowingEditor = false; }
+        }
+
+        /// <summary>The open cell editor; null when no cell is being edited.</summary>
+        public TextBoxBase ActiveEditor { get { return Grid == null ? null : Grid.EditingControl as TextBoxBase; } }
+
+        /// <summary>Ends the edit of the focused row and posts it to the data source.</summary>
+        public void UpdateCurrentRow()
+        {
+            if (Grid == null) return;
+            Grid.EndEdit();
+            CurrencyManager cm = currencyManager();
+            if (cm != null) cm.EndCurrentEdit();
+        }
+
+        public void RefreshRow(int rowHandle)
+        {
+            DataGridViewRow row = RowOf(rowHandle);
+            if (row != null) Grid.InvalidateRow(row.Index);
+        }
+
+        /// <summary>Runs the row filter again and redraws the rows.</summary>
+        public void RefreshData()
+        {
+            ApplyFilter();
+            if (Grid != null) Grid.Invalidate();
+        }
+
+        /// <summary>Kept for the grouping calls: the rows are not grouped.</summary>
+        public void BeginSort() { }
+        public void EndSort() { }
+        public void ExpandAllGroups() { }
+
+        public void ClearGrouping()
+        {
+            foreach (GridColumn c in m_Columns) c.GroupIndex = -1;
+        }
+
+        public override void PopulateColumns()
         {
             m_Columns.Clear();
             if (Grid == null || GridControl.DataSource == null) return;
-            object list = GridControl.DataSource;
-            DataSet ds = list as DataSet;
-            if (ds != null) list = string.IsNullOrEmpty(GridControl.DataMember) ? (ds.Tables.Count > 0 ? ds.Tables[0] : null) : ds.Tables[GridControl.DataMember];
-            IListSource source = list as IListSource;
-            if (source != null) list = source.GetList();
-            ITypedList typed = list as ITypedList;
-            System.Collections.IList items = list as System.Collections.IList;
+            System.Collections.IList items = ListOf(GridControl.DataSource);
+            ITypedList typed = items as ITypedList;
             PropertyDescriptorCollection props = typed != null ? typed.GetItemProperties(null)
                 : items != null && items.Count > 0 ? TypeDescriptor.GetProperties(items[0]) : PropertyDescriptorCollection.Empty;
             foreach (PropertyDescriptor p in props)
                 m_Columns.AddField(p.Name);
+        }
+
+        /// <summary>The list a data source stands for (a DataSet's table, a table's view).</summary>
+        private System.Collections.IList ListOf(object list)
+        {
+            DataSet ds = list as DataSet;
+            if (ds != null) list = string.IsNullOrEmpty(GridControl.DataMember) ? (ds.Tables.Count > 0 ? ds.Tables[0] : null) : ds.Tables[GridControl.DataMember];
+            IListSource source = list as IListSource;
+            if (source != null) list = source.GetList();
+            return list as System.Collections.IList;
+        }
+
+        private CurrencyManager currencyManager()
+        {
+            if (Grid == null || Grid.DataSource == null || Grid.BindingContext == null) return null;
+            return Grid.BindingContext[Grid.DataSource, Grid.DataMember] as CurrencyManager;
+        }
+
+        /// <summary>Hides the rows CustomRowFilter hides (binding held while rows are hidden).</summary>
+        internal void ApplyFilter()
+        {
+            if (Grid == null || CustomRowFilter == null || Grid.DataSource == null) return;
+            CurrencyManager cm = currencyManager();
+            if (cm != null) cm.SuspendBinding();
+            try
+            {
+                foreach (DataGridViewRow r in Grid.Rows)
+                {
+                    if (r.IsNewRow) continue;
+                    RowFilterEventArgs a = new RowFilterEventArgs(r.Index);
+                    CustomRowFilter(this, a);
+                    bool visible = !a.Handled || a.Visible;
+                    if (r.Visible != visible)
+                    {
+                        if (!visible && Grid.CurrentCell != null && Grid.CurrentCell.RowIndex == r.Index) Grid.CurrentCell = null;
+                        r.Visible = visible;
+                    }
+                }
+            }
+            finally
+            {
+                if (cm != null) cm.ResumeBinding();
+            }
         }
 
         internal void Attach()
@@ -483,7 +829,38 @@ namespace DevExpress.XtraGrid.Views.Grid
             foreach (GridColumn c in m_Columns) ColumnAdded(c);
             Grid.CellFormatting += grid_CellFormatting;
             Grid.RowPostPaint += grid_RowPostPaint;
-            Grid.CurrentCellChanged += delegate { if (FocusedRowChanged != null) FocusedRowChanged(this, EventArgs.Empty); };
+            Grid.DataBindingComplete += delegate { ApplyFilter(); };
+            Grid.CurrentCellChanged += delegate
+            {
+                int prev = m_FocusedRowHandle;
+                m_FocusedRowHandle = FocusedRowHandle;
+                if (FocusedRowChanged != null && prev != m_FocusedRowHandle) FocusedRowChanged(this, new FocusedRowChangedEventArgs(prev, m_FocusedRowHandle));
+            };
+            Grid.CellValidating += delegate (object sender, DataGridViewCellValidatingEventArgs e)
+            {
+                if (CellValueChanging != null && e.RowIndex >= 0 && Grid.IsCurrentCellDirty)
+                    CellValueChanging(this, new CellValueChangedEventArgs(HandleOf(e.RowIndex), columnOf(e.ColumnIndex), e.FormattedValue));
+            };
+            Grid.CellValueChanged += delegate (object sender, DataGridViewCellEventArgs e)
+            {
+                if (CellValueChanged != null && e.RowIndex >= 0)
+                    CellValueChanged(this, new CellValueChangedEventArgs(HandleOf(e.RowIndex), columnOf(e.ColumnIndex), Grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value));
+            };
+            Grid.CellBeginEdit += delegate (object sender, DataGridViewCellCancelEventArgs e)
+            {
+                if (CustomRowCellEditForEditing != null && e.RowIndex >= 0)
+                {
+                    GridColumn c = columnOf(e.ColumnIndex);
+                    CustomRowCellEditForEditing(this, new CustomRowCellEditEventArgs(HandleOf(e.RowIndex), c, c == null ? null : c.ColumnEdit));
+                }
+            };
+            Grid.CellMouseClick += delegate (object sender, DataGridViewCellMouseEventArgs e)
+            {
+                if (RowClick != null && e.RowIndex >= 0)
+                    RowClick(this, new RowClickEventArgs(new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta), HandleOf(e.RowIndex)));
+            };
+            Grid.KeyUp += delegate (object sender, KeyEventArgs e) { OnKeyUp(e); };
+            Grid.MouseUp += delegate (object sender, MouseEventArgs e) { OnMouseUp(e); };
             ApplyOptions();
         }
 
@@ -502,6 +879,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             Grid.ReadOnly = !m_OptionsBehavior.Editable;
             Grid.AllowUserToAddRows = m_OptionsBehavior.AllowAddRows == DefaultBoolean.True;
             Grid.AllowUserToResizeRows = m_OptionsCustomization.AllowRowSizing;
+            Grid.MultiSelect = m_OptionsSelection.MultiSelect;
             Grid.AutoSizeColumnsMode = m_OptionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
             if (m_IndicatorWidth > 0) Grid.RowHeadersWidth = Math.Max(4, m_IndicatorWidth);
         }
@@ -564,7 +942,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 AppearanceObject a = new AppearanceObject();
                 a.BackColor = e.CellStyle.BackColor;
                 a.ForeColor = e.CellStyle.ForeColor;
-                RowStyle(this, new RowStyleEventArgs(e.RowIndex, a));
+                RowStyle(this, new RowStyleEventArgs(HandleOf(e.RowIndex), a));
                 e.CellStyle.BackColor = a.BackColor;
                 e.CellStyle.ForeColor = a.ForeColor;
                 if (a.Font != null) e.CellStyle.Font = a.Font;
@@ -588,7 +966,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (CustomDrawRowIndicator == null || !Grid.RowHeadersVisible) return;
             Rectangle bounds = new Rectangle(e.RowBounds.Left, e.RowBounds.Top, Grid.RowHeadersWidth, e.RowBounds.Height);
             RowIndicatorCustomDrawEventArgs a = new RowIndicatorCustomDrawEventArgs();
-            a.RowHandle = e.RowIndex;
+            a.RowHandle = HandleOf(e.RowIndex);
             a.Info = new IndicatorObjectInfoArgs();
             a.Info.IsRowIndicator = true;
             a.Graphics = e.Graphics;

@@ -13,6 +13,13 @@ namespace DevExpress.XtraTab
         {
             UseVisualStyleBackColor = true;
         }
+
+        /// <summary>False disables the page's controls.</summary>
+        public bool PageEnabled
+        {
+            get { return Enabled; }
+            set { Enabled = value; }
+        }
     }
 
     /// <summary>Tab control; a page added or removed (through TabPages or Controls) raises the page hooks.</summary>

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Media;
-using TALVENO.Entity;
-using XmlFileClass = PelnoTix.Entity.XmlFileClass;
 
 namespace PelnoTix.Helper
 {

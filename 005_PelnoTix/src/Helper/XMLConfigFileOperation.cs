@@ -28,7 +28,7 @@ namespace PelnoTix.Helper
             try
             {
                 XmlDocument doc = new XmlDocument();
-                string strFileName = ZendazoPublic.GetConfigPath() + "YH\\" + XMLConfigFileOperation.xmlFileName;
+                string strFileName = ZendazoPublic.GetConfigPath() + Path.Combine("YH", XMLConfigFileOperation.xmlFileName);
                 if (!File.Exists(strFileName))
                 {
                     StringBuilder sb = new StringBuilder();
@@ -87,7 +87,7 @@ namespace PelnoTix.Helper
             try
             {
                 XmlDocument doc = new XmlDocument();
-                string strFileName = ZendazoPublic.GetConfigPath() + "YH\\" + XMLConfigFileOperation.xmlFileName;
+                string strFileName = ZendazoPublic.GetConfigPath() + Path.Combine("YH", XMLConfigFileOperation.xmlFileName);
                 if (!File.Exists(strFileName))
                 {
                     return null;

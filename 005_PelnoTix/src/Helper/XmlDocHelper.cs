@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using MIDETORPublic;
-using XmlFileClass = PelnoTix.Entity.XmlFileClass;
 
 namespace PelnoTix.Helper
 {

@@ -713,12 +713,13 @@ using PelnoTix.Helper;
         private void ClearSoundSet(string controlName)
         {
             // Built from the boxes as they are now, so unsaved edits in the other rows are written
-            // along with the cleared one. This array holds only the five paths, with no mode slot.
-            string[] soundSet = new string[5] {  this.txtSinglePost.Text.Trim(),
+            // along with the cleared one; the last slot is the mode, as SbSave_Click writes it.
+            string[] soundSet = new string[6] {  this.txtSinglePost.Text.Trim(),
                                            this.txtSingleNoPost.Text.Trim(),
                                            this.txtExamintGoodsComplete.Text.Trim(),
                                             this.txtFindOrder.Text.Trim(),
-                                           this.txtCommitFailed.Text.Trim()
+                                           this.txtCommitFailed.Text.Trim(),
+                                           checkBox1.Checked?"使用系统声音":"使用自定义声音"
                                         };
 
             // Writes the current paths first, so the cleared slot below is the only change in the

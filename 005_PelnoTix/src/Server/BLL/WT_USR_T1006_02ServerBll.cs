@@ -1,5 +1,4 @@
 using System.Data;
-using TALVENO.Entity;
 
 namespace PelnoTix.Server.BLL
 {

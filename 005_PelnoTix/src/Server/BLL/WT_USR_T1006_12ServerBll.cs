@@ -1,5 +1,4 @@
 using System.Data;
-using TALVENO.Entity;
 using PelnoTix.Server.DAL;
 
 namespace PelnoTix.Server.BLL
