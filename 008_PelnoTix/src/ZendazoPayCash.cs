@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using TALVENO.MODEL;
 using TALVENO.Helper;
-using TALVENO.BLL;
 using midetor.classlibrary;
 using System.IO;
 using TALVENO.Server.BLL;

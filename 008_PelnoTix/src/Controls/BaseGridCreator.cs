@@ -5,10 +5,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 
-using DevExpress.XtraGrid.Registrator;
-using DevExpress.XtraGrid.Repository;
-using DevExpress.XtraGrid.UI;
-using DevExpress.XtraGrid.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraEditors;
 

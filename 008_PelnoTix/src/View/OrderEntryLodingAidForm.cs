@@ -4,11 +4,9 @@ using System.Windows.Forms;
 
 using DevExpress.XtraEditors;
 using PelnoTix.Localhost.BLL;
-using TALVENO.BLL;
 using TALVENO.MODEL;
 using TALVENO.Localhost.DAL;
 using TALVENO.Server.DAL;
-using TALVENO.COMM;
 using DevExpress.Data;
 using TALVENO.Server.BLL;
 

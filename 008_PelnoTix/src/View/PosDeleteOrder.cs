@@ -10,7 +10,6 @@ using PelnoTix.View;
 using midetor.classlibrary;
 using midetor.Server;
 using DevExpress.Utils;
-using MIDETORService;
 
 namespace PelnoTix.View
 {

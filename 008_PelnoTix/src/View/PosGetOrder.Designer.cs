@@ -1,4 +1,3 @@
-using DevExpress.XtraGrid.Repository;
 namespace PelnoTix.View
 {
     partial class PosGetOrder

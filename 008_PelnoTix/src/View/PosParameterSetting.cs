@@ -5,8 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;
-using DevExpress.XtraNavBar;
-using midetor.Control;
 using midetor.classlibrary;
 using midetor.Server;
 using lorreRex.Helper;

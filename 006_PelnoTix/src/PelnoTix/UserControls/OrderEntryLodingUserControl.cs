@@ -1,14 +1,11 @@
 using System.Windows.Forms;
 using DevExpress.XtraBars;
-using TALVENO.BLL;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.Grid;
 using TALVENO.Localhost.BLL;
 using WFPCSBase;
-using DevExpress.XtraTreeList;
 
 namespace PelnoTix.UserControls
 {

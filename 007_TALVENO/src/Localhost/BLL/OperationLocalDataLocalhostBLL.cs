@@ -3,9 +3,7 @@ using System.Data;
 using System.Media;
 using System.Web;
 using System.Windows.Forms;
-using midetor.PublicClass;
 using TALVENO.Helper;
-using TALVENO.DAL;
 using TALVENO.Localhost.DAL;
 
 namespace TALVENO.Localhost.BLL

@@ -4,10 +4,8 @@ using System.Media;
 using System.Web;
 using System.Windows.Forms;
 using TALVENO.MODEL;
-using midetor.PublicClass;
 using PelnoTix.View;
 using TALVENO.Helper;
-using TALVENO.DAL;
 using TALVENO.Localhost.DAL;
 namespace TALVENO.Localhost.BLL
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Security.Cryptography;
 using System.Data;
-using TALVENO.Localhost.DBUtility;
 using TALVENO.Localhost.DAL;
 
 namespace TALVENO.Localhost.BLL

@@ -1,4 +1,3 @@
-using TALVENO.Localhost.Model;
 using System;
 using System.Collections.Generic;
 using System.Data;

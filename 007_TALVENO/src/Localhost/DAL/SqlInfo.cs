@@ -32,7 +32,7 @@ namespace TALVENO.Localhost.DAL
             }
         }
         private string sql = "";
-        public SqlInfo(string sql, System.Data.SQLite.SQLiteParameter[] parameters) 
+        public SqlInfo(string sql, System.Data.SQLite.SQLiteParameter[] parameters = null)
         {
             this.sql = sql;
             this.parameters = parameters;

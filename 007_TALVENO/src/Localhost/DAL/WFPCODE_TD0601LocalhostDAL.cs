@@ -1,5 +1,4 @@
 using System.Data;
-using TALVENO.Localhost.DBUtility;
 
 namespace TALVENO.Localhost.DAL
 {

@@ -1,11 +1,5 @@
 using System.Data;
-using TALVENO.DBUtility;
 using System.Data.SQLite;
-using System.Data.CLA.Base.Driver;
-using System.Data.CLA.ADODB.Driver;
-using System.Data.CLA.SQLite;
-using System.Data.CLA.Generic.Driver;
-using System.Data.CLA.MSSQL;
 using System.Windows.Forms;
 
 namespace TALVENO.Localhost.DAL

@@ -91,11 +91,8 @@ namespace TALVENO.Localhost.DAL
          public DataTable SelectAProductCustomerGradePrice(string TC0186, string TC0013)
          {
              DataTable dt = new DataTable();
-             // The two conditions on TC0186 (!= and =) can never both be true. The left join
-             // therefore never matches, f2.TM0044 is always null, and the result always falls back
-             // to t.AM0010.
              string strSql = "SELECT case ifnull(f2.TM0044,'0') when '0' then t.AM0010 else f2.TM0044 end	等级价格   "
-               + " FROM WFPUSER_T0304 AS t  left join WFPUSER_T0314 f2 on t.[TC0013]=f2.[TC0013] and f2.TC0186!='" + SqlText(TC0186) + "' and f2.TC0186='" + SqlText(TC0186) + "' where t.tc0013='" + SqlText(TC0013) + "'  Limit 40 offset 0";                   
+               + " FROM WFPUSER_T0304 AS t  left join WFPUSER_T0314 f2 on t.[TC0013]=f2.[TC0013] and f2.TC0186='" + SqlText(TC0186) + "' where t.tc0013='" + SqlText(TC0013) + "'  Limit 40 offset 0";                   
              dt = ExecuteDataTable(strSql, null);
 
              return dt;
@@ -109,10 +106,8 @@ namespace TALVENO.Localhost.DAL
          public DataTable SelectAProductDistributorGradePrice(string ad0502, string TC0013)
          {
              DataTable dt = new DataTable();
-             // As in the customer-grade query, ad0502 is compared with both != and =. The join to
-             // WFPUSER_T0316 never matches, and t.AM0010 is always returned.
              string strSql = "SELECT case ifnull(f2.TM0044,'0') when '0' then t.AM0010 else f2.TM0044 end	等级价格   "
-               + " FROM WFPUSER_T0304 AS t  left join WFPUSER_T0316 f2 on t.[TC0013]=f2.[TC0013] and f2.ad0502!='" + SqlText(ad0502) + "' and f2.ad0502='" + SqlText(ad0502) + "' where t.tc0013='" + SqlText(TC0013) + "'  Limit 40 offset 0";                   
+               + " FROM WFPUSER_T0304 AS t  left join WFPUSER_T0316 f2 on t.[TC0013]=f2.[TC0013] and f2.ad0502='" + SqlText(ad0502) + "' where t.tc0013='" + SqlText(TC0013) + "'  Limit 40 offset 0";                   
              dt = ExecuteDataTable(strSql, null);
 
              return dt;

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using TALVENO.Localhost.DBUtility;
 
 namespace TALVENO.Localhost.DAL
 {

@@ -1274,6 +1274,18 @@ namespace TALVENO.Server.BLL
             /// 快递用户权限表
             /// </summary>
             快递用户权限表,
+            /// <summary>
+            /// 订单录入、收银的首次同步: everything
+            /// </summary>
+            OrderPeople = 全部,
+            /// <summary>
+            /// 本地订购数据结构
+            /// </summary>
+            SYNCHRONOUSDATA_WFPUSER_T0404 = 本地订购数据结构初始化,
+            /// <summary>
+            /// 本地订购明细数据结构
+            /// </summary>
+            SYNCHRONOUSDATA_WFPUSER_T0408 = 本地订购明细数据结构初始化,
         }
         private Stopwatch stw = new Stopwatch();
         /// <summary>

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using TALVENO.MODEL;
-using midetor.Public;
 using PelnoTix.Localhost.DAL;
 
 namespace PelnoTix.Localhost.BLL

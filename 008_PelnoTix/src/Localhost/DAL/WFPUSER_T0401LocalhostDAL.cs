@@ -1,8 +1,6 @@
 using System;
 using System.Data;
-using WFPDALFactory;
 using System.Data.SQLite;
-using Common.Helper;
 using TALVENO.Localhost.DAL;
 
 

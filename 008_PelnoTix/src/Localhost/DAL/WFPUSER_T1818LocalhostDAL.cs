@@ -1,7 +1,5 @@
 using System.Data;
-using WFPDALFactory;
 using System.Data.SQLite;
-using Common.Helper;
 using TALVENO.Localhost.DAL;
 
 

@@ -1,6 +1,5 @@
 using System.Data;
 using MIDETORPublic;
-using WFPDALFactory;
 using PelnoTix.MODEL;
 
 namespace PelnoTix.Server.BLL

@@ -7,18 +7,12 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid;
-using WFPCSBase;
 
 
-using TALVENO.BLL;
 using TALVENO.Localhost.BLL;
-using TALVENO.DAL;
-using TALVENO.DALSQLite;
 using TALVENO.MODEL;
 using System.Data.SqlClient;
 using System.Data.OleDb;
-using PelnoTix.UserControls.TreeList;
-using PelnoTix.UserControls.CheckForm;
 using PelnoTix.Localhost.BLL;
 using TALVENO.Localhost.DAL;
 
@@ -28,7 +22,7 @@ namespace PelnoTix.Localhost.DAL
     /// Looks up products by the barcodes of an imported sheet, with stock, price and packing
     /// columns shaped by the store's parameter settings.
     /// </summary>
-    internal class WFPUSER_T0304LocalhostDAL : SQLiteDBHelpLocalhostDAL
+    public class WFPUSER_T0304LocalhostDAL : TALVENO.Localhost.DAL.WFPUSER_T0304LocalhostDAL
     {
         TALVENO.MODEL.WFPUSER_T0404Model modelt0404 = new TALVENO.MODEL.WFPUSER_T0404Model();
         public WFPUSER_T0304LocalhostDAL()
@@ -36,7 +30,7 @@ namespace PelnoTix.Localhost.DAL
 
         }
 
-        public WFPUSER_T0304LocalhostDAL(TALVENO.MODEL.WFPUSER_T0404Model _modelt0404)
+        public WFPUSER_T0304LocalhostDAL(TALVENO.MODEL.WFPUSER_T0404Model _modelt0404) : base(_modelt0404)
         {
             modelt0404 = _modelt0404;
         }
