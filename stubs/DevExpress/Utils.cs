@@ -90,6 +90,19 @@ namespace DevExpress.Utils.Menu
 
 namespace DevExpress.Data
 {
-    // Named by the project's using directives; nothing of it is called yet.
-    internal static class NamespaceMark { }
+    public enum CollectionChangeAction { Add, Remove, Refresh }
+
+    public class SelectionChangedEventArgs : EventArgs
+    {
+        public SelectionChangedEventArgs(CollectionChangeAction action, int controllerRow)
+        {
+            Action = action;
+            ControllerRow = controllerRow;
+        }
+
+        public CollectionChangeAction Action { get; private set; }
+        public int ControllerRow { get; private set; }
+    }
+
+    public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
 }

@@ -27,6 +27,18 @@ namespace DevExpress.XtraEditors.Controls
         public ButtonPredefines Kind { get; set; }
     }
 
+    public class ButtonPressedEventArgs : EventArgs
+    {
+        public ButtonPressedEventArgs(EditorButton button)
+        {
+            Button = button;
+        }
+
+        public EditorButton Button { get; private set; }
+    }
+
+    public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
+
     public class EditorButtonCollection : Collection<EditorButton>
     {
         public void AddRange(EditorButton[] buttons)
@@ -135,6 +147,13 @@ namespace DevExpress.XtraEditors.Repository
     {
         private TextEditStyles m_TextEditStyle;
 
+        public event ButtonPressedEventHandler ButtonClick;
+
+        internal void OnButtonClick(object editor, ButtonPressedEventArgs e)
+        {
+            if (ButtonClick != null) ButtonClick(editor, e);
+        }
+
         public TextEditStyles TextEditStyle
         {
             get { return m_TextEditStyle; }
@@ -224,4 +243,10 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemProgressBar : RepositoryItem { }
 
     public class RepositoryItemCheckEdit : RepositoryItem { }
+
+    public class RepositoryItemHyperLinkEdit : RepositoryItemButtonEdit { }
+
+    public class RepositoryItemMarqueeProgressBar : RepositoryItemProgressBar { }
+
+    public class RepositoryItemFontEdit : RepositoryItemComboBox { }
 }

@@ -590,11 +590,61 @@ namespace DevExpress.XtraEditors
         }
     }
 
+    public enum LabelAutoSizeMode { None, Default, Horizontal, Vertical }
+
     public class LabelControl : Label
     {
+        private LabelAutoSizeMode m_AutoSizeMode = LabelAutoSizeMode.Default;
+
         public LabelControl()
         {
             AutoSize = true;
+        }
+
+        /// <summary>Vertical and None keep the set width (the text wraps); the others fit the text.</summary>
+        public new LabelAutoSizeMode AutoSizeMode
+        {
+            get { return m_AutoSizeMode; }
+            set { m_AutoSizeMode = value; AutoSize = value == LabelAutoSizeMode.Default || value == LabelAutoSizeMode.Horizontal; }
+        }
+    }
+
+    /// <summary>A form of the suite's look; a plain form here.</summary>
+    public class XtraForm : Form { }
+
+    /// <summary>A captioned frame around controls.</summary>
+    public class GroupControl : GroupBox { }
+
+    /// <summary>A text editor with buttons (Properties.Buttons, default one "…"); a click raises Properties.ButtonClick.</summary>
+    public class ButtonEdit : TextEdit
+    {
+        private readonly Button m_Button = new Button();
+
+        public ButtonEdit()
+        {
+            m_Button.Text = "…";
+            m_Button.Dock = DockStyle.Right;
+            m_Button.Width = 20;
+            m_Button.Cursor = Cursors.Default;
+            m_Button.TabStop = false;
+            m_Button.Click += delegate
+            {
+                Properties.OnButtonClick(this, new ButtonPressedEventArgs(Properties.Buttons.Count > 0 ? Properties.Buttons[0] : new EditorButton()));
+            };
+            Controls.Add(m_Button);
+        }
+
+        public new RepositoryItemButtonEdit Properties { get { return (RepositoryItemButtonEdit)base.Properties; } }
+
+        protected override RepositoryItemTextEdit CreateProperties()
+        {
+            return new RepositoryItemButtonEdit();
+        }
+
+        /// <summary>Acts as a click on the editor's first button.</summary>
+        public void PerformClick()
+        {
+            m_Button.PerformClick();
         }
     }
 

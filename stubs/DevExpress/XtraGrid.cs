@@ -258,6 +258,38 @@ namespace DevExpress.XtraGrid.Views.Base
     }
 
     public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
+
+    public enum ScrollVisibility { Never, Always, Auto }
+
+    public class FocusedRowChangedEventArgs : EventArgs
+    {
+        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
+        {
+            PrevFocusedRowHandle = prevFocusedRowHandle;
+            FocusedRowHandle = focusedRowHandle;
+        }
+
+        public int PrevFocusedRowHandle { get; private set; }
+        public int FocusedRowHandle { get; private set; }
+    }
+
+    public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
+
+    public class CellValueChangedEventArgs : EventArgs
+    {
+        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value)
+        {
+            RowHandle = rowHandle;
+            Column = column;
+            Value = value;
+        }
+
+        public int RowHandle { get; private set; }
+        public GridColumn Column { get; private set; }
+        public object Value { get; private set; }
+    }
+
+    public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
 }
 
 namespace DevExpress.XtraGrid.Views.Grid
@@ -344,11 +376,12 @@ namespace DevExpress.XtraGrid.Views.Grid
         private readonly GridOptionsCustomization m_OptionsCustomization = new GridOptionsCustomization();
         private int m_IndicatorWidth = -1;
         private GridControl m_Attached;
+        private int m_LastFocused = GridControl.InvalidRowHandle;
 
         public event RowStyleEventHandler RowStyle;
         public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
         public event RowIndicatorCustomDrawEventHandler CustomDrawRowIndicator;
-        public event EventHandler FocusedRowChanged;
+        public event FocusedRowChangedEventHandler FocusedRowChanged;
 
         public GridView()
         {
@@ -483,7 +516,14 @@ namespace DevExpress.XtraGrid.Views.Grid
             foreach (GridColumn c in m_Columns) ColumnAdded(c);
             Grid.CellFormatting += grid_CellFormatting;
             Grid.RowPostPaint += grid_RowPostPaint;
-            Grid.CurrentCellChanged += delegate { if (FocusedRowChanged != null) FocusedRowChanged(this, EventArgs.Empty); };
+            Grid.CurrentCellChanged += delegate
+            {
+                int focused = FocusedRowHandle;
+                if (focused == m_LastFocused) return;
+                int prev = m_LastFocused;
+                m_LastFocused = focused;
+                if (FocusedRowChanged != null) FocusedRowChanged(this, new FocusedRowChangedEventArgs(prev, focused));
+            };
             ApplyOptions();
         }
 
