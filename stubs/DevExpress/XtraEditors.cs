@@ -397,9 +397,20 @@ namespace DevExpress.XtraEditors
 
     public class CheckEdit : CheckBox
     {
+        private readonly RepositoryItemCheckEdit m_Properties = new RepositoryItemCheckEdit();
+
         public CheckEdit()
         {
             AutoSize = true;
+            m_Properties.Owner = this;
+        }
+
+        public RepositoryItemCheckEdit Properties { get { return m_Properties; } }
+
+        public object EditValue
+        {
+            get { return Checked; }
+            set { Checked = value != null && Convert.ToBoolean(value); }
         }
     }
 
@@ -595,10 +606,12 @@ namespace DevExpress.XtraEditors
     public class LabelControl : Label
     {
         private LabelAutoSizeMode m_AutoSizeMode = LabelAutoSizeMode.Default;
+        private readonly AppearanceObject m_Appearance = new AppearanceObject();
 
         public LabelControl()
         {
             AutoSize = true;
+            m_Appearance.Changed += delegate { m_Appearance.ApplyTo(this); };
         }
 
         /// <summary>Vertical and None keep the set width (the text wraps); the others fit the text.</summary>
@@ -607,6 +620,8 @@ namespace DevExpress.XtraEditors
             get { return m_AutoSizeMode; }
             set { m_AutoSizeMode = value; AutoSize = value == LabelAutoSizeMode.Default || value == LabelAutoSizeMode.Horizontal; }
         }
+
+        public AppearanceObject Appearance { get { return m_Appearance; } }
     }
 
     /// <summary>A form of the suite's look; a plain form here.</summary>
@@ -648,6 +663,23 @@ namespace DevExpress.XtraEditors
         }
     }
 
+    /// <summary>A panel with a border.</summary>
+    public class PanelControl : Panel, ISupportInitialize
+    {
+        private readonly AppearanceObject m_Appearance = new AppearanceObject();
+
+        public PanelControl()
+        {
+            BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            m_Appearance.Changed += delegate { m_Appearance.ApplyTo(this); };
+        }
+
+        public AppearanceObject Appearance { get { return m_Appearance; } }
+
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
     /// <summary>
     /// Two panels with a movable splitter. Horizontal = true puts them side by side;
     /// SplitterPosition is the width (or height) of the first panel.
@@ -658,10 +690,15 @@ namespace DevExpress.XtraEditors
 
         public SplitContainerControl()
         {
-            SplitterMoved += delegate { OnSplitterPositionChanged(); };
+            base.SplitterMoved += delegate
+            {
+                OnSplitterPositionChanged();
+                if (SplitterMoved != null) SplitterMoved(this, EventArgs.Empty);
+            };
         }
 
         public event EventHandler SplitterPositionChanged;
+        public new event EventHandler SplitterMoved;
 
         public bool Horizontal
         {
