@@ -28,6 +28,18 @@ namespace DevExpress.XtraEditors.Controls
         public ButtonPredefines Kind { get; set; }
     }
 
+    public class ButtonPressedEventArgs : EventArgs
+    {
+        public ButtonPressedEventArgs(EditorButton button)
+        {
+            Button = button;
+        }
+
+        public EditorButton Button { get; private set; }
+    }
+
+    public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
+
     public class EditorButtonCollection : Collection<EditorButton>
     {
         public void AddRange(EditorButton[] buttons)
@@ -158,6 +170,13 @@ namespace DevExpress.XtraEditors.Repository
     {
         private TextEditStyles m_TextEditStyle;
 
+        public event ButtonPressedEventHandler ButtonClick;
+
+        internal void OnButtonClick(object editor, ButtonPressedEventArgs e)
+        {
+            if (ButtonClick != null) ButtonClick(editor, e);
+        }
+
         public TextEditStyles TextEditStyle
         {
             get { return m_TextEditStyle; }
@@ -256,4 +275,10 @@ namespace DevExpress.XtraEditors.Repository
             set { if (Owner != null) Owner.Text = value; }
         }
     }
+
+    public class RepositoryItemHyperLinkEdit : RepositoryItemButtonEdit { }
+
+    public class RepositoryItemMarqueeProgressBar : RepositoryItemProgressBar { }
+
+    public class RepositoryItemFontEdit : RepositoryItemComboBox { }
 }

@@ -318,6 +318,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
 
+    public enum ScrollVisibility { Never, Always, Auto }
+
     /// <summary>Asks whether a row of the source (ListSourceRow) is shown; Handled takes Visible.</summary>
     public class RowFilterEventArgs : EventArgs
     {
