@@ -63,7 +63,7 @@ namespace PelnoTix
             this.labelControl3 = new DevExpress.XtraEditors.LabelControl();
             this.lblLoginUser = new DevExpress.XtraEditors.LabelControl();
             this.labelControl1 = new DevExpress.XtraEditors.LabelControl();
-            this.posShoppingCar1 = new PelnoTix.EDBUserControl.PosShoppingCar();
+            this.posShoppingCar1 = new PelnoTix.ZENDAZOUserControl.PosShoppingCar();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainerControl1)).BeginInit();
             this.splitContainerControl1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.panelInfo)).BeginInit();
@@ -499,7 +499,7 @@ namespace PelnoTix
         #endregion
 
         public DevExpress.XtraEditors.SplitterControl splitterControl1;
-        public PelnoTix.EDBUserControl.PosShoppingCar posShoppingCar1;
+        public PelnoTix.ZENDAZOUserControl.PosShoppingCar posShoppingCar1;
         private DevExpress.XtraEditors.SplitContainerControl splitContainerControl1;
         private DevExpress.XtraEditors.PanelControl panelInfo;
         private DevExpress.XtraEditors.SimpleButton btnGetPay;

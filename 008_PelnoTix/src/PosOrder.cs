@@ -12,7 +12,6 @@ using PelnoTix.View;
 using System.IO;
 using PelnoTix.MODEL;
 using System.Threading;
-using DevExpress.XtraReports.Parameters;
 using TALVENO.Server.BLL;
 using midetor.classlibrary;
 

@@ -14,6 +14,23 @@ namespace DevExpress.XtraEditors.Controls
 
     public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
 
+    public enum BestFitMode { None, BestFit, BestFitResizePopup }
+
+    /// <summary>Raised before an editor's value changes; Cancel keeps the old value.</summary>
+    public class ChangingEventArgs : CancelEventArgs
+    {
+        public ChangingEventArgs(object oldValue, object newValue)
+        {
+            OldValue = oldValue;
+            NewValue = newValue;
+        }
+
+        public object OldValue { get; private set; }
+        public object NewValue { get; set; }
+    }
+
+    public delegate void ChangingEventHandler(object sender, ChangingEventArgs e);
+
     public enum PictureSizeMode { Clip, Stretch, Zoom, StretchHorizontal, StretchVertical, Squeeze }
 
     public class EditorButton
@@ -265,6 +282,25 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemImageEdit : RepositoryItemPictureEdit { }
 
     public class RepositoryItemProgressBar : RepositoryItem { }
+
+    /// <summary>The settings of a GridLookUpEdit: the rows (DataSource) shown in View, and the fields of the value and text.</summary>
+    public class RepositoryItemGridLookUpEdit : RepositoryItemButtonEdit
+    {
+        private DevExpress.XtraGrid.Views.Grid.GridView m_View = new DevExpress.XtraGrid.Views.Grid.GridView();
+
+        public DevExpress.XtraGrid.Views.Grid.GridView View
+        {
+            get { return m_View; }
+            set { m_View = value ?? new DevExpress.XtraGrid.Views.Grid.GridView(); }
+        }
+
+        public object DataSource { get; set; }
+        public string ValueMember { get; set; }
+        public string DisplayMember { get; set; }
+        public string NullText { get; set; }
+        public bool AutoComplete { get; set; }
+        public DevExpress.XtraEditors.Controls.BestFitMode BestFitMode { get; set; }
+    }
 
     public class RepositoryItemCheckEdit : RepositoryItem
     {

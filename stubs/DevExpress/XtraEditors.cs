@@ -275,6 +275,97 @@ namespace DevExpress.XtraEditors
         }
     }
 
+    /// <summary>
+    /// A text editor whose popup is a grid of rows (Properties.DataSource in Properties.View). Typing
+    /// sets AutoSearchText and raises EditValueChanging; choosing a row (click, Enter) makes its
+    /// ValueMember field the EditValue and closes the popup.
+    /// </summary>
+    public class GridLookUpEdit : PopupBaseEdit
+    {
+        private DevExpress.XtraGrid.GridControl m_Grid;
+        private bool m_Choosing;
+
+        public event EventHandler Popup;
+        public event ChangingEventHandler EditValueChanging;
+
+        protected override RepositoryItemTextEdit CreateProperties()
+        {
+            return new RepositoryItemGridLookUpEdit();
+        }
+
+        public new RepositoryItemGridLookUpEdit Properties { get { return (RepositoryItemGridLookUpEdit)base.Properties; } }
+
+        /// <summary>The text typed to look rows up.</summary>
+        public string AutoSearchText { get; private set; }
+
+        protected override Control GetPopupControl()
+        {
+            if (m_Grid == null)
+            {
+                m_Grid = new DevExpress.XtraGrid.GridControl();
+                m_Grid.Size = new Size(Math.Max(Width, 360), 220);
+                m_Grid.CellDoubleClick += delegate (object sender, DataGridViewCellEventArgs e) { if (e.RowIndex >= 0) choose(); };
+                m_Grid.KeyDown += delegate (object sender, KeyEventArgs e) { if (e.KeyCode == Keys.Enter) { choose(); e.Handled = true; } };
+            }
+            if (m_Grid.MainView != Properties.View) m_Grid.MainView = Properties.View;
+            if (m_Grid.DataSource != Properties.DataSource) m_Grid.DataSource = Properties.DataSource;
+            return m_Grid;
+        }
+
+        public override void ShowPopup()
+        {
+            if (IsPopupOpen) return;
+            base.ShowPopup();
+            if (IsPopupOpen && Popup != null) Popup(this, EventArgs.Empty);
+        }
+
+        /// <summary>Makes the focused row of the popup the editor's value.</summary>
+        private void choose()
+        {
+            System.Data.DataRow row = Properties.View.GetDataRow(Properties.View.FocusedRowHandle);
+            if (row == null) return;
+            object value = string.IsNullOrEmpty(Properties.ValueMember) ? row[0] : row[Properties.ValueMember];
+            ChangingEventArgs e = new ChangingEventArgs(EditValue, value);
+            if (EditValueChanging != null) EditValueChanging(this, e);
+            if (e.Cancel) return;
+            m_Choosing = true;
+            try { EditValue = e.NewValue; }
+            finally { m_Choosing = false; }
+            ClosePopup();
+        }
+
+        protected override string EditValueToText(object value)
+        {
+            if (value == null || value == DBNull.Value) return Properties.NullText ?? "";
+            return value.ToString();
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            if (m_Choosing || !Focused) return;
+            AutoSearchText = Text;
+            if (EditValueChanging != null) EditValueChanging(this, new ChangingEventArgs(EditValue, Text));
+        }
+    }
+
+    /// <summary>A progress bar that runs without end (marquee).</summary>
+    public class MarqueeProgressBarControl : ProgressBar
+    {
+        private readonly RepositoryItemMarqueeProgressBar m_Properties = new RepositoryItemMarqueeProgressBar();
+
+        public MarqueeProgressBarControl()
+        {
+            Style = ProgressBarStyle.Marquee;
+        }
+
+        public RepositoryItemMarqueeProgressBar Properties { get { return m_Properties; } }
+        public object EditValue { get; set; }
+    }
+
+    /// <summary>A bar that resizes the control docked before it.</summary>
+    public class SplitterControl : Splitter { }
+
     /// <summary>The panel a PopupContainerEdit shows as its popup.</summary>
     public class PopupContainerControl : Panel, ISupportInitialize
     {

@@ -352,6 +352,20 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
 
+    /// <summary>Raised as a cell is formatted for drawing; Appearance colours it.</summary>
+    public class RowCellCustomDrawEventArgs : EventArgs
+    {
+        private readonly AppearanceObject m_Appearance = new AppearanceObject();
+
+        public int RowHandle { get; internal set; }
+        public GridColumn Column { get; internal set; }
+        public object CellValue { get; internal set; }
+        public AppearanceObject Appearance { get { return m_Appearance; } }
+        public bool Handled { get; set; }
+    }
+
+    public delegate void RowCellCustomDrawEventHandler(object sender, RowCellCustomDrawEventArgs e);
+
     public class FocusedRowChangedEventArgs : EventArgs
     {
         public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
@@ -384,6 +398,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         /// <summary>Kept: there is no group panel.</summary>
         public bool ShowGroupPanel { get; set; }
+        /// <summary>Kept: there is no filter row; a GridLookUpEdit filters on the text typed.</summary>
+        public bool ShowAutoFilterRow { get; set; }
     }
 
     public class GridOptionsBehavior
@@ -467,6 +483,19 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public delegate void RowClickEventHandler(object sender, RowClickEventArgs e);
 
+    public class RowCellClickEventArgs : RowClickEventArgs
+    {
+        public RowCellClickEventArgs(MouseEventArgs e, int rowHandle, GridColumn column)
+            : base(e, rowHandle)
+        {
+            Column = column;
+        }
+
+        public GridColumn Column { get; private set; }
+    }
+
+    public delegate void RowCellClickEventHandler(object sender, RowCellClickEventArgs e);
+
     /// <summary>Raised before a cell's editor opens; RepositoryItem may name another editor.</summary>
     public class CustomRowCellEditEventArgs : EventArgs
     {
@@ -507,6 +536,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event CellValueChangedEventHandler CellValueChanged;
         public event RowClickEventHandler RowClick;
         public event CustomRowCellEditEventHandler CustomRowCellEditForEditing;
+        public event RowCellCustomDrawEventHandler CustomDrawCell;
+        public event RowCellClickEventHandler RowCellClick;
+        /// <summary>A criteria text (CriteriaOperator.ToString()) the shown rows must also meet; applied by ApplyColumnsFilterEx.</summary>
+        private string extraFilter;
 
         public GridView()
         {
@@ -799,7 +832,11 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>Hides the rows CustomRowFilter hides (binding held while rows are hidden).</summary>
         internal void ApplyFilter()
         {
-            if (Grid == null || CustomRowFilter == null || Grid.DataSource == null) return;
+            if (Grid == null || (CustomRowFilter == null && string.IsNullOrEmpty(extraFilter)) || Grid.DataSource == null) return;
+            HashSet<DataRow> match = null;
+            DataTable table = Grid.DataSource is DataView ? ((DataView)Grid.DataSource).Table : Grid.DataSource as DataTable;
+            if (!string.IsNullOrEmpty(extraFilter) && table != null)
+                match = new HashSet<DataRow>(table.Select(System.Text.RegularExpressions.Regex.Replace(extraFilter, @"(\[[^\]]+\]) Like", "Convert($1, 'System.String') Like")));
             CurrencyManager cm = currencyManager();
             if (cm != null) cm.SuspendBinding();
             try
@@ -808,8 +845,9 @@ namespace DevExpress.XtraGrid.Views.Grid
                 {
                     if (r.IsNewRow) continue;
                     RowFilterEventArgs a = new RowFilterEventArgs(r.Index);
-                    CustomRowFilter(this, a);
-                    bool visible = !a.Handled || a.Visible;
+                    if (CustomRowFilter != null) CustomRowFilter(this, a);
+                    DataRowView v = r.DataBoundItem as DataRowView;
+                    bool visible = (!a.Handled || a.Visible) && (match == null || (v != null && match.Contains(v.Row)));
                     if (r.Visible != visible)
                     {
                         if (!visible && Grid.CurrentCell != null && Grid.CurrentCell.RowIndex == r.Index) Grid.CurrentCell = null;
@@ -821,6 +859,14 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 if (cm != null) cm.ResumeBinding();
             }
+        }
+
+        /// <summary>Shows again only the rows that meet extraFilter (and CustomRowFilter).</summary>
+        private void ApplyColumnsFilterEx()
+        {
+            if (Grid != null && Grid.DataSource != null)
+                foreach (DataGridViewRow r in Grid.Rows) if (!r.IsNewRow) r.Visible = true;
+            ApplyFilter();
         }
 
         internal void Attach()
@@ -860,6 +906,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 if (RowClick != null && e.RowIndex >= 0)
                     RowClick(this, new RowClickEventArgs(new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta), HandleOf(e.RowIndex)));
+                if (RowCellClick != null && e.RowIndex >= 0)
+                    RowCellClick(this, new RowCellClickEventArgs(new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta), HandleOf(e.RowIndex), columnOf(e.ColumnIndex)));
             };
             Grid.KeyUp += delegate (object sender, KeyEventArgs e) { OnKeyUp(e); };
             Grid.MouseUp += delegate (object sender, MouseEventArgs e) { OnMouseUp(e); };
@@ -950,6 +998,18 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (a.Font != null) e.CellStyle.Font = a.Font;
             }
             GridColumn column = columnOf(e.ColumnIndex);
+            if (CustomDrawCell != null)
+            {
+                RowCellCustomDrawEventArgs d = new RowCellCustomDrawEventArgs();
+                d.RowHandle = HandleOf(e.RowIndex);
+                d.Column = column;
+                d.CellValue = e.Value;
+                d.Appearance.BackColor = e.CellStyle.BackColor;
+                d.Appearance.ForeColor = e.CellStyle.ForeColor;
+                CustomDrawCell(this, d);
+                e.CellStyle.BackColor = d.Appearance.BackColor;
+                e.CellStyle.ForeColor = d.Appearance.ForeColor;
+            }
             if (CustomColumnDisplayText != null && column != null)
             {
                 CustomColumnDisplayTextEventArgs d = new CustomColumnDisplayTextEventArgs();

@@ -46,6 +46,9 @@ namespace DevExpress.XtraPrinting
             }
             set { s_PrintFolder = value; }
         }
+
+        /// <summary>Kept: there are no margins to warn of.</summary>
+        public bool ShowMarginsWarning { get; set; }
     }
 
     /// <summary>One page of a created document: its lines of text.</summary>
@@ -79,6 +82,15 @@ namespace DevExpress.XtraReports.UI
         /// <summary>The layout's text as loaded or edited.</summary>
         internal string Layout = "<Report PagePerRow=\"true\">\n  <Header></Header>\n  <Detail></Detail>\n  <Footer></Footer>\n</Report>\n";
 
+        private readonly PrintingSystem m_PrintingSystem = new PrintingSystem();
+
+        /// <summary>Raised for the designer's property list; the text designer here lists no properties.</summary>
+        public static event DevExpress.XtraReports.UserDesigner.FilterControlPropertiesEventHandler FilterControlProperties;
+
+        public string Name { get; set; }
+        /// <summary>Kept: printing here shows no status dialog.</summary>
+        public bool ShowPrintStatusDialog { get; set; }
+        public PrintingSystem PrintingSystem { get { return m_PrintingSystem; } }
         public string PrinterName { get; set; }
         public object DataSource { get; set; }
         public string DataMember { get; set; }
@@ -193,7 +205,118 @@ namespace DevExpress.XtraReports.UserDesigner
 {
     using DevExpress.XtraReports.UI;
 
-    public enum ReportCommand { None, OpenFile, SaveFile, SaveFileAs, SaveAll, Closing }
+    public enum ReportCommand
+    {
+        None, OpenFile, SaveFile, SaveFileAs, SaveAll, Closing, NewReport, NewReportWizard, Exit,
+        ShowHTMLViewTab, ShowScriptsTab, ShowTabbedInterface, ShowWindowInterface, MdiCascade, MdiTileHorizontal, MdiTileVertical,
+        Open, Pagesetup, Copy, Paste, Duplicate, Remove, SubBandEdit, SubBandRemove, ToTall, Holizontal, Zoom, FullBar,
+        Parameters, DefaultFont, FormatStyle, ViewOutPut, Preview
+    }
+
+    public enum CommandVisibility { None, Verb, Toolbar, All }
+
+    public enum DesignDockPanelType { FieldList, PropertyGrid, ReportExplorer, ToolBox, GroupAndSort, ErrorList }
+
+    /// <summary>The properties the designer lists for Control; handlers remove the ones to hide.</summary>
+    public class FilterControlPropertiesEventArgs : EventArgs
+    {
+        public FilterControlPropertiesEventArgs(object control, System.Collections.IDictionary properties)
+        {
+            Control = control;
+            Properties = properties;
+        }
+
+        public object Control { get; private set; }
+        public System.Collections.IDictionary Properties { get; private set; }
+    }
+
+    public delegate void FilterControlPropertiesEventHandler(object sender, FilterControlPropertiesEventArgs e);
+
+    public class DesignDockPanel : DevExpress.XtraBars.Docking.DockPanel { }
+    public class ReportExplorerDockPanel : DesignDockPanel { }
+    public class ErrorListDockPanel : DesignDockPanel { }
+    public class GroupAndSortDockPanel : DesignDockPanel { }
+    public class FieldListDockPanel : DesignDockPanel
+    {
+        public bool ShowParametersNode { get; set; }
+    }
+
+    /// <summary>The designer's side panels by kind.</summary>
+    public class XRDesignDockManager
+    {
+        private readonly System.Collections.Generic.Dictionary<DesignDockPanelType, DesignDockPanel> m_Panels = new System.Collections.Generic.Dictionary<DesignDockPanelType, DesignDockPanel>();
+
+        public XRDesignDockManager()
+        {
+            m_Panels[DesignDockPanelType.ReportExplorer] = new ReportExplorerDockPanel();
+            m_Panels[DesignDockPanelType.ErrorList] = new ErrorListDockPanel();
+            m_Panels[DesignDockPanelType.FieldList] = new FieldListDockPanel();
+            m_Panels[DesignDockPanelType.GroupAndSort] = new GroupAndSortDockPanel();
+            m_Panels[DesignDockPanelType.PropertyGrid] = new DesignDockPanel();
+            m_Panels[DesignDockPanelType.ToolBox] = new DesignDockPanel();
+        }
+
+        public DesignDockPanel this[DesignDockPanelType type] { get { return m_Panels[type]; } }
+    }
+
+    public class DesignToolbar
+    {
+        public bool Visible { get; set; }
+    }
+
+    public class XRDesignBarManager
+    {
+        private readonly DesignToolbar m_LayoutToolbar = new DesignToolbar();
+
+        public DesignToolbar LayoutToolbar { get { return m_LayoutToolbar; } }
+        public bool ShowFullMenusAfterDelay { get; set; }
+    }
+
+    /// <summary>Opens reports in the design form's panel.</summary>
+    public class XRDesignMdiController
+    {
+        private readonly XRDesignPanel m_Panel;
+
+        internal XRDesignMdiController(XRDesignPanel panel)
+        {
+            m_Panel = panel;
+        }
+
+        public XRDesignPanel ActiveDesignPanel { get { return m_Panel; } }
+
+        public void OpenReport(XtraReport report)
+        {
+            m_Panel.OpenReport(report);
+        }
+    }
+
+    /// <summary>The report designer window: the design panel with a 保存 button (the SaveFile command); closing it sends Closing.</summary>
+    public class XRDesignForm : Form
+    {
+        private readonly XRDesignPanel m_Panel = new XRDesignPanel();
+        private readonly XRDesignMdiController m_Controller;
+        private readonly XRDesignDockManager m_Dock = new XRDesignDockManager();
+        private readonly XRDesignBarManager m_Bars = new XRDesignBarManager();
+
+        public XRDesignForm()
+        {
+            m_Controller = new XRDesignMdiController(m_Panel);
+            Width = 720;
+            Height = 560;
+            m_Panel.Dock = DockStyle.Fill;
+            Button save = new Button();
+            save.Text = "保存";
+            save.Dock = DockStyle.Top;
+            save.Click += delegate { m_Panel.ExecCommand(ReportCommand.SaveFile); };
+            Controls.Add(m_Panel);
+            Controls.Add(save);
+            FormClosing += delegate { if (m_Panel.ReportState == ReportState.Changed) m_Panel.ExecCommand(ReportCommand.Closing); };
+        }
+
+        public XRDesignMdiController DesignMdiController { get { return m_Controller; } }
+        public XRDesignDockManager DesignDockManager { get { return m_Dock; } }
+        public XRDesignBarManager DesignBarManager { get { return m_Bars; } }
+    }
 
     public enum ReportState { None, Opened, Changed, Saved }
 
@@ -244,6 +367,18 @@ namespace DevExpress.XtraReports.UserDesigner
             m_Handlers.Add(handler);
         }
 
+        /// <summary>Kept: the text designer has no menus or toolbars to hide commands from.</summary>
+        public void SetCommandVisibility(ReportCommand[] commands, CommandVisibility visibility)
+        {
+        }
+
+        public void CloseReport()
+        {
+            m_Report = null;
+            m_Box.Text = "";
+            ReportState = ReportState.None;
+        }
+
         public void ExecCommand(ReportCommand command)
         {
             bool handled = false;
@@ -251,6 +386,12 @@ namespace DevExpress.XtraReports.UserDesigner
                 if (h.CanHandleCommand(command)) h.HandleCommand(command, new object[0], ref handled);
         }
     }
+}
+
+namespace DevExpress.XtraReports.UserDesigner.Native
+{
+    // Named by the project's using directives; nothing of it is called yet.
+    internal static class NamespaceMark { }
 }
 
 namespace DevExpress.XtraReports.Native

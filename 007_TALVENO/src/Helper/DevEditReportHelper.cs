@@ -129,7 +129,9 @@ namespace TALVENO.Helper
             }, CommandVisibility.None);//None 隐藏
         }
 
-        class SaveCommandHandler : ICommandHandler
+    }
+
+    public class SaveCommandHandler : ICommandHandler
         {
             private XRDesignPanel panel;
             public SaveCommandHandler(XRDesignPanel panel)
@@ -158,7 +160,6 @@ namespace TALVENO.Helper
         }
 
 
-    }
 
 
 }

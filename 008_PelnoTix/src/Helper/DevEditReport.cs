@@ -4,7 +4,6 @@ using DevExpress.XtraReports.UserDesigner;
 using DevExpress.XtraReports.UI;
 using PelnoTix.ZENDAZOUserControl;
 using DevExpress.XtraBars.Docking;
-using DevExpress.XtraReports.Design;
 using DevExpress.XtraBars;
 
 

@@ -5,8 +5,6 @@ using System.Drawing.Design;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using DevExpress.XtraReports.Parameters;
-using DevExpress.XtraPrinting.Preview;
 using System.Drawing.Printing;
 using System.Xml;
 using System.Data;
