@@ -55,5 +55,11 @@ namespace PelnoTix
         //数据包更新数量
         public static int UpdateDateCount = 0;
 
+        //是否强制更新本地数据
+        public static bool isOpenUpdate = false;
+
+        //是否启用客户权限控制
+        public static bool isAccessControl = false;
+
     }
 }

@@ -118,9 +118,9 @@ namespace PelnoTix
             #region 加载物流组数据
             WFPCODE_TD0006LocalhostBLL logisticsBLL = new WFPCODE_TD0006LocalhostBLL();
           Txt_shrpswl.Items.Insert(0, "");
-          // Logins whose user name contains "edb_c" get the distributor logistics list; all other
+          // Logins whose user name contains "zendazo_c" get the distributor logistics list; all other
           // users get the general list.
-          if (!midetor.classlibrary.MIDETORConfig.Login_Usr.Contains("edb_c"))
+          if (!midetor.classlibrary.MIDETORConfig.Login_Usr.Contains("zendazo_c"))
               Txt_shrpswl.DataSource = edps.DataCode(logisticsBLL.SelectLogisticsList());
           else
               Txt_shrpswl.DataSource = edps.DataCode(logisticsBLL.SelectDistributorsLogisticsList());
@@ -165,25 +165,23 @@ namespace PelnoTix
         /// </summary>
         public void UpdateData()
         {
-            // This loop never ends and sleeps only after an update, so it must run on its own
-            // thread. Span.Minutes is the minutes part of the span, not its total: 1 h 5 min gives
-            // 5, so the check runs again after each whole hour.
+            // This loop never ends, so it must run on its own thread; it checks once a minute.
             while (true)
             {
                 TimeSpan span = System.DateTime.Now.Subtract(Config.LastUpdatedTime);
-                int mimite = span.Minutes;
+                int mimite = (int)span.TotalMinutes;
                 if (Config.isAutoUpdate && mimite >= Config.AutoUpdateNum)
                 {
                     UpdatedinRealtime u = new UpdatedinRealtime();
                     string ErrDB = "";
-                    u.Update( out ErrDB);
+                    u.Update(ref ErrDB);
                     if (ErrDB != "")
                     {
                         MessageBox.Show(ErrDB, "后台自动更新错误");
                     }
                     this.RecordIsUpdated();
-                    System.Threading.Thread.Sleep(1000 * 60);
                 }
+                System.Threading.Thread.Sleep(1000 * 60);
             }
         }
         #endregion
@@ -206,7 +204,7 @@ namespace PelnoTix
             #region 文件大小验证
             long FileTime = 0;
             string DownPath = "../UserData/Order/";
-            string SqlFileStr = midetor.classlibrary.MIDETORConfig.WebServiceUrl.Split('.')[0].Replace("http://", "") + "_" + midetor.classlibrary.MIDETORConfig.getDBname().Replace(".", "_") + "order.db";
+            string SqlFileStr = midetor.classlibrary.MIDETORConfig.WebServiceUrl.Split('.')[0].Replace("http://", "") + "_" + midetor.classlibrary.MIDETORConfig.getDBname().Replace(".", "_") + "_order.db";
 
             // When not forced, a download is skipped if the existing file is larger than 200000
             // bytes; smaller or missing files are always reloaded.
@@ -256,9 +254,8 @@ namespace PelnoTix
            
              MyInvokeShortCutKey = new InvokeShortCutKey(posShoppingCar1.InVokeMyShortCut);
 
-             // When a shortcut table exists, every key is reported as handled, even keys with no
-             // entry; the base class never sees them. Keys reach the form only when the table is
-             // absent.
+             // A key with an entry in the shortcut table is handled here; other keys go on to the
+             // form.
              if (posShoppingCar1.ShortCutSetting != null && posShoppingCar1.ShortCutSetting.Tables.Contains("快捷键设置"))
              {
                  String FunctionName = "";
@@ -300,13 +297,10 @@ namespace PelnoTix
                              }
                          }
                      }
+                     return true;
                  }
-                 return true;
              }
-             else
-             {
-                 return false;
-             }
+             return false;
           }
         #endregion
 
@@ -405,10 +399,10 @@ namespace PelnoTix
                     modelt0404.AD0527 = Txt_shrssdp.SelectedValue.ToString();
                 }
 
-                EdbPayCash pay = new EdbPayCash(modelt0404);
+                ZendazoPayCash pay = new ZendazoPayCash(modelt0404);
                 // The payment dialog reports failed lines back through this callback, so the cart
                 // can mark them before it refreshes.
-                pay.myDelegateErrData = new EdbPayCash.BindErrDataToShoppingCar(BindErrData);
+                pay.myDelegateErrData = new ZendazoPayCash.BindErrDataToShoppingCar(BindErrData);
                 pay.ShowDialog();
                 posShoppingCar1.RefreshShoppingCar();
             }
@@ -432,7 +426,7 @@ namespace PelnoTix
                     // Rows are matched on TC0013. Every cart line with that value is flagged,
                     // including duplicates.
                     string Internalno = _dt.Rows[i]["TC0013"].ToString();
-                    foreach (WFPUSER_T0408Model model in modelt0404.T0408)
+                    foreach (PelnoTix.MODEL.WFPUSER_T0408Model model in modelt0404.T0408)
                     {
                         if (model.TC0013 == Internalno)
                         {
@@ -670,13 +664,9 @@ namespace PelnoTix
                     lblObjjc.Text = Txt_shrgjz.SelectRow["客户等级"].ToString();
                     lblAM0001.Text = Txt_shrgjz.SelectRow["积分"].ToString();
                     lblAM0002.Text = Txt_shrgjz.SelectRow["预付款余额"].ToString();
-                    // TC0348 and EC0151 are first set to the grade code and customer code, then
-                    // overwritten with the label text. TC0348 therefore ends up holding the grade
-                    // name.
                     modelt0404.TC0348 = Txt_shrgjz.SelectRow["客户等级编号"].ToString();
                     modelt0404.EC0151 = Txt_shrgjz.SelectRow["客户编码"].ToString();
                     modelt0404.AM0002 = lblAM0002.Text;
-                    modelt0404.TC0348 = lblObjjc.Text;
                     modelt0404.EC0151 = lblEC0151.Text;
 
                     modelt0404.AC0543 = Txt_shrgjz.SelectRow["买家ID"].ToString();
@@ -708,7 +698,7 @@ namespace PelnoTix
         /// </summary>
         private void UpdateT0408Price()
         {
-            WFPUSER_T0304LocalhostBLL  bll = new WFPUSER_T0304LocalhostBLL (modelt0404);
+            PelnoTix.Localhost.BLL.WFPUSER_T0304LocalhostBLL bll = new PelnoTix.Localhost.BLL.WFPUSER_T0304LocalhostBLL(modelt0404);
             bll.CalculateProductGradePrice();
             if (OperaChangedab0008 != null)
             {

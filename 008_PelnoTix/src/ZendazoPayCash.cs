@@ -62,6 +62,7 @@ namespace PelnoTix
             dt = midetor.Server.WFPWS_DataSource.WTSelectDataTable("WT_USR_T0906_20", "", out sErr);
             if (!string.IsNullOrEmpty(sErr))
             {
+                dt = new DataTable();
                 DataColumn dc = new DataColumn();
                 dc.DataType = Type.GetType("System.String");
                 dc.ColumnName = "Objjc";
@@ -88,7 +89,7 @@ namespace PelnoTix
                 dt.Rows.Add(dr2);
 
                 DataRow dr3 = dt.NewRow();
-                dr3["Objjc"] = "预付卡";
+                dr3["Objjc"] = "预付款";
                 dr3["Objname"] = "cash";
                 dt.Rows.Add(dr3);
             }
@@ -475,7 +476,7 @@ namespace PelnoTix
 
                     #region 取出本地pos小票打印机
 
-                    report.PrinterName = GetDefaultPrinter();
+                    report.PrinterName = PelnoTix.View.PosParameterSetting.GetPosPrinter();
 
                     #endregion
                     try
@@ -552,7 +553,7 @@ namespace PelnoTix
                     break;
                 case "9":
                     MessageBox.Show("客户等级数据不相符,请重新生成订单.");
-                    blltables.UpdateCustomerLevelWFPUSER_c1103("WFPUSER_c110", dtName);
+                    blltables.UpdateCustomerLevelWFPUSER_c1103("WFPUSER_c1103", dtName);
                     break;
                 case "10":
                     MessageBox.Show("客户等级价格不相符,请重新生成订单.");
@@ -703,6 +704,7 @@ namespace PelnoTix
             if (serverBll.Err != "")
             {
                 err = serverBll.Err;
+                return retcash;
             }
             if (ds.Tables.Count == 2 && ds.Tables[1].Rows.Count > 0)
             {

@@ -29,6 +29,8 @@ namespace midetor
             Controls.Add(menuMain);
             tabbedMdiManager.MdiParent = this;
             AddModule("订单验货", () => new PelnoTix.OrderInspectionMainForm());
+            AddModule("POS收银", () => new PelnoTix.PosOrder());
+            AddModule("包装台", () => new PelnoTix.OrderWeightMainForm());
             startUpdater();
         }
 

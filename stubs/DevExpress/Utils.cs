@@ -27,6 +27,7 @@ namespace DevExpress.Utils
         public bool UseBackColor { get; set; }
         public bool UseForeColor { get; set; }
         public bool UseTextOptions { get; set; }
+        public bool UseBorderColor { get; set; }
     }
 
     /// <summary>Colours, font and alignment of an element; Changed tells the owner to apply them.</summary>
@@ -43,6 +44,8 @@ namespace DevExpress.Utils
         public Color ForeColor { get { return m_ForeColor; } set { m_ForeColor = value; m_Options.UseForeColor = true; OnChanged(); } }
         /// <summary>The gradient's second colour; kept, the element is filled with BackColor.</summary>
         public Color BackColor2 { get; set; }
+        /// <summary>Kept: borders are drawn the control's own way.</summary>
+        public Color BorderColor { get; set; }
         public Font Font { get { return m_Font; } set { m_Font = value; m_Options.UseFont = true; OnChanged(); } }
         public TextOptions TextOptions { get { return m_TextOptions; } }
         public AppearanceOptions Options { get { return m_Options; } }

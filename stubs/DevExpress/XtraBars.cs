@@ -25,6 +25,63 @@ namespace DevExpress.XtraBars
 
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
+    public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
+
+    /// <summary>The key of an item's shortcut.</summary>
+    public class BarShortcut
+    {
+        public BarShortcut(Keys key)
+        {
+            Key = key;
+        }
+
+        public Keys Key { get; private set; }
+    }
+
+    /// <summary>A link of a bar to one of the manager's items.</summary>
+    public class LinkPersistInfo
+    {
+        public LinkPersistInfo(BarItem item)
+        {
+            Item = item;
+        }
+
+        public BarItem Item { get; private set; }
+    }
+
+    /// <summary>Kept: the tool strips are not customized, dragged or sized.</summary>
+    public class OptionsBar
+    {
+        public bool AllowQuickCustomization { get; set; }
+        public bool DrawDragBorder { get; set; }
+        public bool DrawSizeGrip { get; set; }
+        public bool UseWholeRow { get; set; }
+    }
+
+    public class LinksInfo : Collection<LinkPersistInfo>
+    {
+        internal Bar Bar;
+
+        public void AddRange(LinkPersistInfo[] links)
+        {
+            foreach (LinkPersistInfo l in links) Add(l);
+        }
+
+        protected override void InsertItem(int index, LinkPersistInfo item)
+        {
+            base.InsertItem(index, item);
+            Bar.AddItem(item.Item);
+        }
+    }
+
+    public class BarItemCollection : Collection<BarItem>
+    {
+        public void AddRange(BarItem[] items)
+        {
+            foreach (BarItem i in items) Add(i);
+        }
+    }
+
     /// <summary>Look-and-feel settings shared by bars; nothing to apply here.</summary>
     public class BarAndDockingController : Component, ISupportInitialize
     {
@@ -75,7 +132,11 @@ namespace DevExpress.XtraBars
             if (container != null) container.Add(this);
         }
 
+        private readonly BarItemCollection m_Items = new BarItemCollection();
+
         public BarCollection Bars { get { return m_Bars; } }
+        public BarItemCollection Items { get { return m_Items; } }
+        public int MaxItemId { get; set; }
         public Collection<BarDockControl> DockControls { get { return m_DockControls; } }
         public BarAndDockingController Controller { get; set; }
 
@@ -108,6 +169,19 @@ namespace DevExpress.XtraBars
     public class Bar
     {
         internal readonly ToolStrip Strip = new ToolStrip();
+        private readonly LinksInfo m_Links = new LinksInfo();
+        private readonly OptionsBar m_OptionsBar = new OptionsBar();
+
+        public Bar()
+        {
+            m_Links.Bar = this;
+        }
+
+        public LinksInfo LinksPersistInfo { get { return m_Links; } }
+        public OptionsBar OptionsBar { get { return m_OptionsBar; } }
+        public int DockCol { get; set; }
+        public int DockRow { get; set; }
+        public object Tag { get { return Strip.Tag; } set { Strip.Tag = value; } }
 
         public string BarName { get { return Strip.Name; } set { Strip.Name = value; } }
         public string Text { get { return Strip.Text; } set { Strip.Text = value; } }
@@ -153,6 +227,16 @@ namespace DevExpress.XtraBars
         public string Hint { get { return StripItem.ToolTipText; } set { StripItem.ToolTipText = value; } }
         public bool Enabled { get { return StripItem.Enabled; } set { StripItem.Enabled = value; } }
         public System.Drawing.Image Glyph { get { return StripItem.Image; } set { StripItem.Image = value; } }
+        public BarItemVisibility Visibility { get { return StripItem.Available ? BarItemVisibility.Always : BarItemVisibility.Never; } set { StripItem.Available = value != BarItemVisibility.Never; } }
+
+        /// <summary>The item's key, shown in its tip.</summary>
+        public BarShortcut ItemShortcut
+        {
+            get { return m_Shortcut; }
+            set { m_Shortcut = value; StripItem.ToolTipText = Caption + (value == null ? "" : " (" + value.Key + ")"); }
+        }
+
+        private BarShortcut m_Shortcut;
 
         public BarItemPaintStyle PaintStyle
         {

@@ -17,6 +17,10 @@ namespace DevExpress.XtraEditors
 
     public enum SplitCollapsePanel { None, Panel1, Panel2 }
 
+    public enum SplitFixedPanel { None, Panel1, Panel2 }
+
+    public enum LabelLineOrientation { Default, Horizontal, Vertical }
+
     internal static class Captions
     {
         /// <summary>A window caption Mono accepts: the editors' Text overrides may answer null.</summary>
@@ -713,6 +717,10 @@ namespace DevExpress.XtraEditors
         }
 
         public AppearanceObject Appearance { get { return m_Appearance; } }
+
+        /// <summary>Kept with LineVisible: the label is drawn without a line.</summary>
+        public LabelLineOrientation LineOrientation { get; set; }
+        public bool LineVisible { get; set; }
     }
 
     /// <summary>A form of the suite's look; a plain form here.</summary>
@@ -790,6 +798,12 @@ namespace DevExpress.XtraEditors
 
         public event EventHandler SplitterPositionChanged;
         public new event EventHandler SplitterMoved;
+
+        public new SplitFixedPanel FixedPanel
+        {
+            get { return (SplitFixedPanel)(int)base.FixedPanel; }
+            set { base.FixedPanel = (System.Windows.Forms.FixedPanel)(int)value; }
+        }
 
         public bool Horizontal
         {

@@ -400,6 +400,20 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowGroupPanel { get; set; }
         /// <summary>Kept: there is no filter row; a GridLookUpEdit filters on the text typed.</summary>
         public bool ShowAutoFilterRow { get; set; }
+        /// <summary>Kept: there is no grouping.</summary>
+        public bool ShowGroupedColumns { get; set; }
+    }
+
+    public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
+
+    /// <summary>The colours of a view's rows.</summary>
+    public class GridViewAppearances
+    {
+        private readonly AppearanceObject m_Row = new AppearanceObject();
+        private readonly AppearanceObject m_SelectedRow = new AppearanceObject();
+
+        public AppearanceObject Row { get { return m_Row; } }
+        public AppearanceObject SelectedRow { get { return m_SelectedRow; } }
     }
 
     public class GridOptionsBehavior
@@ -422,6 +436,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public bool MultiSelect { get { return m_MultiSelect; } set { m_MultiSelect = value; View.ApplyOptions(); } }
         public bool EnableAppearanceFocusedRow { get; set; }
+        public bool EnableAppearanceFocusedCell { get; set; }
     }
 
     public class GridOptionsCustomization
@@ -654,6 +669,32 @@ namespace DevExpress.XtraGrid.Views.Grid
             DataRowView v = GetRow(rowHandle) as DataRowView;
             return v == null ? null : v.Row;
         }
+
+        public object GetFocusedRowCellValue(string fieldName)
+        {
+            return GetRowCellValue(FocusedRowHandle, fieldName);
+        }
+
+        /// <summary>Kept: the focused cell is drawn the grid's own way.</summary>
+        public DrawFocusRectStyle FocusRectStyle { get; set; }
+        /// <summary>Kept: there is no group panel to name.</summary>
+        public string GroupPanelText { get; set; }
+
+        public GridViewAppearances Appearance
+        {
+            get
+            {
+                if (m_Appearance == null)
+                {
+                    m_Appearance = new GridViewAppearances();
+                    m_Appearance.Row.Changed += delegate { if (Grid != null && m_Appearance.Row.Options.UseBackColor) Grid.DefaultCellStyle.BackColor = m_Appearance.Row.BackColor; };
+                    m_Appearance.SelectedRow.Changed += delegate { if (Grid != null && m_Appearance.SelectedRow.Options.UseBackColor) Grid.DefaultCellStyle.SelectionBackColor = m_Appearance.SelectedRow.BackColor; };
+                }
+                return m_Appearance;
+            }
+        }
+
+        private GridViewAppearances m_Appearance;
 
         public DataRow GetFocusedDataRow()
         {

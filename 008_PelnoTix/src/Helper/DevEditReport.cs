@@ -5,6 +5,7 @@ using DevExpress.XtraReports.UI;
 using PelnoTix.ZENDAZOUserControl;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars;
+using TALVENO.Helper;
 
 
 namespace PelnoTix.Helper

@@ -55,7 +55,7 @@ namespace PelnoTix.View
 
                     switch (tempG)
                     {
-                        case "混合支付输入密码":
+                        case "混合支付是否输入用户密码":
                             // 参数值 must be numeric, or Convert throws; only 1 checks the box.
                             CB_Hh.Checked = Convert.ToInt16(dr["参数值"].ToString()) == 1 ? true : false;
                             break;
@@ -223,6 +223,20 @@ namespace PelnoTix.View
             root.AppendChild(printerNode);
             OperatePos.printName = dlSetPrinter.Text;
             xmlDocument.Save(@"../UserData/report/printer.xml");
+        }
+
+        /// <summary>The receipt printer chosen here (打印机名字 of ../UserData/pos参数设置.xml), else the default printer.</summary>
+        public static string GetPosPrinter()
+        {
+            if (System.IO.File.Exists("../UserData/pos参数设置.xml"))
+            {
+                DataSet ds = new DataSet();
+                ds.ReadXml("../UserData/pos参数设置.xml");
+                if (ds.Tables.Count == 1 && ds.Tables[0].Columns.Contains("参数"))
+                    foreach (DataRow dr in ds.Tables[0].Select("参数='打印机名字'"))
+                        if (dr["参数值"].ToString() != "") return dr["参数值"].ToString();
+            }
+            return OperatePos.GetDefaultPrinter();
         }
 
         private void dlSetPrinter_Click(object sender, EventArgs e)

@@ -544,8 +544,8 @@ namespace PelnoTix.ZENDAZOUserControl
 
                     // Once the first table is gone, the detail table is at index 0 and the header
                     // table at index 1.
-                    dsModel.Tables[0].TableName = "订明明细信息";
-                    dsModel.Tables[1].TableName = "订明信息";
+                    dsModel.Tables[0].TableName = "订单明细信息";
+                    dsModel.Tables[1].TableName = "订单信息";
 
 
                     dsModel.DataSetName = "小票数据";
@@ -678,6 +678,7 @@ namespace PelnoTix.ZENDAZOUserControl
                 
                         DataTable dt = new DataTable("小票明细");
                         dt = SetValuesPrintDetails(modelt0404);
+                        dt.TableName = "小票明细";
                         DataSet dsPrint = new DataSet();
                         dsPrint.Tables.Add(dt);
                         rpx.DataMember = dt.TableName;

@@ -158,6 +158,14 @@ namespace TALVENO.Localhost.BLL
         {
             localorder.OptimizationDb(IsKhqx);
         }
+
+        /// <summary>
+        /// 优化数据库 (customer indexes when the account uses customer rights)
+        /// </summary>
+        public void OptimizationDb()
+        {
+            OptimizationDb(TALVENO.Server.BLL.SynchronizationDataServerBLL.IsKhqx);
+        }
         #endregion
     }
 }

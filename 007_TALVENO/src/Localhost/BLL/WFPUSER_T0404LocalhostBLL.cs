@@ -68,7 +68,7 @@ namespace TALVENO.Localhost.BLL
         /// <param name="showOutofStock"></param>
         public void UpdateOrderInfo(ref bool showOutofStock)
         {
-            DataTable dt = new DataTable();
+            DataTable dt = Dal.SelectLastOrderInfo(TALVENO.Helper.ZendazoPublic.loginuser);
             DataRow dr;
             bool chkpwd = false;
 
@@ -96,18 +96,18 @@ namespace TALVENO.Localhost.BLL
 
                     modelt0404.AB0003 = Convert.ToBoolean(dr["是否开发票"]);
                     modelt0404.EC0981 = dr["发票名称"].ToString();
-                    modelt0404.AB0004 = Convert.ToBoolean(dr["开票情况"]);
+                    modelt0404.AB0004 = dr["开票情况"] != DBNull.Value && Convert.ToBoolean(dr["开票情况"]);
                     modelt0404.TC0262 = dr["发票抬头"].ToString();
                     modelt0404.ED1011 = dr["发票类型"].ToString();
                     modelt0404.TC0035 = dr["发票内容"].ToString();
 
-                    modelt0404.TI0110 = Convert.ToInt32(dr["产品总条数"]);
+                    modelt0404.TI0110 = dr["产品总条数"] == DBNull.Value ? 0 : Convert.ToInt32(dr["产品总条数"]);
                     modelt0404.EM0945 = Convert.ToDecimal(dr["产品总价"]);
                     modelt0404.AM0030 = Convert.ToDecimal(dr["实收产品总价"]);
                     modelt0404.AM0060 = Convert.ToDecimal(dr["成交价格"]);
                     modelt0404.TM0034 = Convert.ToDecimal(dr["优惠金额"]);
                     modelt0404.EM0934 = Convert.ToDecimal(dr["发票金额"]);
-                    modelt0404.AM0023 =Convert.ToDecimal(dr["货到付款金额"]);
+                    modelt0404.AM0023 = dr["货到付款金额"] == DBNull.Value ? 0 : Convert.ToDecimal(dr["货到付款金额"]);
                     modelt0404.TM0021 = Convert.ToDecimal(dr["运费"]);
                     modelt0404.AM0008 = Convert.ToDecimal(dr["包装费"]);
                     modelt0404.EM0949 = Convert.ToDecimal(dr["手续费"]);
@@ -123,7 +123,7 @@ namespace TALVENO.Localhost.BLL
                         string newacOrdrid = "";
                         newacOrdrid = new Server.BLL.WFPUSER_T0404ServerBLL().SelectNewOrderAC0018(ref showOutofStock, ref chkpwd);
                         modelt0404.IsCheckPwd = chkpwd;
-                        modelt0404.AC0018 = newacOrdrid == "" ? "loc" + SelectOrderRowCount(): newacOrdrid;
+                        modelt0404.AC0018 = newacOrdrid == "" ? "loc" + DateTime.Now.ToString("yyMMdd") + SelectOrderRowCount() : newacOrdrid;
                     }
                     catch(Exception)
                     {

@@ -165,9 +165,7 @@ namespace TALVENO.Localhost.DAL
              }
              else
              {
-                  // Here the category join is a left join and the category test sits in WHERE. AND
-                  // binds tighter than OR, so when cpfl names a category directly, the ac0016,
-                  // AI0520 and TD0521 conditions do not apply. They apply only when cpfl is '全部'.
+                  // Here the category join is a left join and the category test sits in WHERE.
                   strSql2 = "SELECT c.Objjc AS 产品分类,b.Objjc AS 品牌,t.TC0013 AS 产品明细编号, a.EC0104 AS 产品品名, t.EC0123 AS 规格,t.AC2037 条形码, a.AC0012 AS 厂家货号,t.TD0522 产品状态,"
                     + "t.AM0010\t等级价格,"
                    + "a.AM0006 AS 市场价,"
@@ -182,7 +180,7 @@ namespace TALVENO.Localhost.DAL
                    + "  left join WFPUSER_T1301 AS c ON a.ad0521 = c.Objname and a.AB0002='False' and c.ac0016 like '%" + SqlText(modelt0404.AC0016) + "%' "
                    + "  left JOIN WFPCODE_TD0502 AS b ON a.TD0502 = b.Objname "
                    + " left join WFPUSER_T0310 AS d on t.TC0013=d.TC0013 and d.AC0016='" + SqlText(modelt0404.AC0016) + "'"
-                   + " where ( c.objname='" + SqlText(cpfl) + "' or '全部'='" + SqlText(cpfl) + "' and c.ac0016 like '%" + SqlText(modelt0404.AC0016) + "%' and AI0520='0' and TD0521!='原料') and "
+                   + " where (( c.objname='" + SqlText(cpfl) + "' or '全部'='" + SqlText(cpfl) + "') and c.ac0016 like '%" + SqlText(modelt0404.AC0016) + "%' and AI0520='0' and TD0521!='原料') and "
                + "(LOWER(t.AC2037) like '%" + SqlText(cpfilter.ToLower()) + "%' or LOWER(a.EC0104) like '%" + SqlText(cpfilter.ToLower())
                  + "%' or LOWER(a.Objpy)  like '%" + SqlText(cpfilter.ToLower()) + "%' or LOWER(t.EC0123)  like '%" + SqlText(cpfilter.ToLower())
                  + "%' or  LOWER(t.TC0013) = '" + SqlText(cpfilter.ToLower()) + "' or  LOWER(a.AC0012) like '%" + SqlText(cpfilter.ToLower()) + "%' ) ";
@@ -253,7 +251,7 @@ namespace TALVENO.Localhost.DAL
                    + " left join WFPUSER_T0107 f1 on b.[Objname]=f1.AD0506 and f1.ec0139='" + SqlText(ec0139) + "' "
                     + " left join WFPUSER_T0316 f2 on t.[TC0013]=f2.[tc0013] and f2.ad0502='" + SqlText(modelt0404.AD0502) + "' "
                      + " left join WFPUSER_T0310 AS d on t.TC0013=d.TC0013 and d.AC0016='" + SqlText(modelt0404.AC0016) + "'"
-                + "  where ( c.objname='" + SqlText(cpfl) + "' or '全部'='" + SqlText(cpfl) + "' and c.ac0016 like '%" + SqlText(modelt0404.AC0016) + "%' and AI0520='0' and TD0521!='原料') and (f1.objid is null) and (LOWER(t.AC2037) like '%" + SqlText(cpfilter.ToLower()) + "%' or LOWER(a.EC0104) like '%" + SqlText(cpfilter.ToLower())
+                + "  where (( c.objname='" + SqlText(cpfl) + "' or '全部'='" + SqlText(cpfl) + "') and c.ac0016 like '%" + SqlText(modelt0404.AC0016) + "%' and AI0520='0' and TD0521!='原料') and (f1.objid is null) and (LOWER(t.AC2037) like '%" + SqlText(cpfilter.ToLower()) + "%' or LOWER(a.EC0104) like '%" + SqlText(cpfilter.ToLower())
                  + "%' or LOWER(a.Objpy)  like '%" + SqlText(cpfilter.ToLower()) + "%' or LOWER(t.EC0123)  like '%" + SqlText(cpfilter.ToLower())
                  + "%' or  LOWER(t.TC0013) = '" + SqlText(cpfilter.ToLower()) + "' or  LOWER(a.AC0012) like '%" + SqlText(cpfilter.ToLower())
                  + "%')";
@@ -333,7 +331,7 @@ namespace TALVENO.Localhost.DAL
                       + " left join WFPUSER_T0107 f1 on b.[Objname]=f1.AD0506 and f1.ec0139='" + SqlText(ec0139) + "' "
                        + "left join  WFPUSER_T0310 AS d on t.TC0013=d.TC0013 and d.AC0016='" + SqlText(modelt0404.AC0016) + "'"
                             + "  where "
-                  + " ( c.objname='" + SqlText(tzfl) + "' or '全部'='" + SqlText(tzfl) + "' and c.ac0016 like '%" + SqlText(modelt0404.AC0016) + "%' and AI0520='1' and TD0521!='原料') " + " and ( LOWER(t.AC2037) like '%" + SqlText(tzfilter.ToLower()) + "%' or a.EC0104 like '%" + SqlText(tzfilter.ToLower()) + "%' or LOWER(a.Objpy)  like '%" + SqlText(tzfilter.ToLower()) + "%' or LOWER(t.EC0123)  like '%" + SqlText(tzfilter.ToLower()) + "%' or  LOWER(t.TC0013) = '" + SqlText(tzfilter.ToLower()) + "' or  LOWER(a.AC0012) like '%" + SqlText(tzfilter.ToLower()) + "%') ";
+                  + " (( c.objname='" + SqlText(tzfl) + "' or '全部'='" + SqlText(tzfl) + "') and c.ac0016 like '%" + SqlText(modelt0404.AC0016) + "%' and AI0520='1' and TD0521!='原料') " + " and ( LOWER(t.AC2037) like '%" + SqlText(tzfilter.ToLower()) + "%' or a.EC0104 like '%" + SqlText(tzfilter.ToLower()) + "%' or LOWER(a.Objpy)  like '%" + SqlText(tzfilter.ToLower()) + "%' or LOWER(t.EC0123)  like '%" + SqlText(tzfilter.ToLower()) + "%' or  LOWER(t.TC0013) = '" + SqlText(tzfilter.ToLower()) + "' or  LOWER(a.AC0012) like '%" + SqlText(tzfilter.ToLower()) + "%') ";
                  strSql = strSql2 + " Limit " + page_size + " offset 0";
                  dt = ExecuteDataTable(strSql, null);
              }

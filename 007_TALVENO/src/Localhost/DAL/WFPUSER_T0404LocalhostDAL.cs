@@ -45,7 +45,7 @@ namespace TALVENO.Localhost.DAL
         {
             DataTable dt;
 
-            string strSql = " select AC0018 订单编号,EC0139 分销商编号,AD0502 分销商等级,TC0114 下单员,AC0016 仓库编号,AC0020 收货人,EC0514 收货人手机,EC0141 电话,ED1000 省, EC0142 地址,EC0516 邮编,AB0008 短信通知,AD0006 快递公司,AC0543 买家ID,AD0527 店铺代码,TC0359 业务员, AB0003 是否开发票,EC0981 发票名称,AB0004 开票情况,TC0262 发票抬头,ED1011 发票类型,TC0035 发票内容, EM0945 产品总价,AM0030 实收产品总价,AM0060 成交价格,TM0034 优惠金额,EM0934 发票金额, AM0023 货到付款金额,TM0021 运费,AM0008 包装费,EM0949 手续费,TM0067 短彩邮费,AD0510 付款方式,EQ0722 订货日期 from WFPUSER_T0404 where  TC0114 =@user order by EQ0722 desc  limit 1 offset 0 ";
+            string strSql = " select AC0018 订单编号,EC0139 分销商编号,AD0502 分销商等级,TC0114 下单员,AC0016 仓库编号,AC0020 收货人,EC0514 收货人手机,EC0141 电话,ED1000 省, EC0142 地址,EC0516 邮编,AB0008 短信通知,AD0006 快递公司,AC0543 买家ID,AD0527 店铺代码,TC0359 业务员, AB0003 是否开发票,EC0981 发票名称,AB0004 开票情况,TC0262 发票抬头,ED1011 发票类型,TC0035 发票内容, EM0945 产品总价,AM0030 实收产品总价,AM0060 成交价格,TM0034 优惠金额,EM0934 发票金额,TI0110 产品总条数, AM0023 货到付款金额,TM0021 运费,AM0008 包装费,EM0949 手续费,TM0067 短彩邮费,AD0510 付款方式,EQ0722 订货日期 from WFPUSER_T0404 where  TC0114 =@user order by EQ0722 desc  limit 1 offset 0 ";
             SQLiteParameter[] parameter = { new SQLiteParameter("@user", user) };
             dt = ExecuteDataTable(strSql, parameter);
             return dt;

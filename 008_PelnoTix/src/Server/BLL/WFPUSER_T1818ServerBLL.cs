@@ -34,9 +34,7 @@ namespace PelnoTix.Server.BLL
         {
             PelnoTix.Server.DAL.WFPUSER_T1818ServerDAL DAL = new PelnoTix.Server.DAL.WFPUSER_T1818ServerDAL();
             DataSet ds = new DataSet();
-            // This calls DownLoadPosModel, so both download methods return the same DataSet for
-            // the same input.
-            ds = DAL.DownLoadPosModel(myst1);
+            ds = DAL.DownLoadSystemModel(myst1);
             this.Err = DAL.err;
             return ds;
         }

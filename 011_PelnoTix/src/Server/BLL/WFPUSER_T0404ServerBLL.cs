@@ -157,5 +157,14 @@ namespace PelnoTix.Server.BLL
             Err = dal.err;
             return res;
         }
+
+        /// <summary>收银: uploads a paid order (WFPUSER_T0404, WFPUSER_T0408, its payment) to the server.</summary>
+        public DataSet GetPosUSR_T0906_13(DataSet order)
+        {
+            WFPUSER_T0404ServerDAL dal = new WFPUSER_T0404ServerDAL();
+            DataSet ds = dal.PosUSR_T0906_13(order);
+            Err = dal.err;
+            return ds;
+        }
     }
 }

@@ -73,5 +73,29 @@ namespace PelnoTix.Localhost.BLL
             this._sErr = oordal.Err;
             oordal.SynchronousDataWFPUSER_T0102(tablename, mytb1);
         }
+        public void UpdateCustomerLevelWFPUSER_c1103(string tablename, DataTable mytb1)
+        {
+            OrderSynchronousDataLocalhostDAL oordal = new OrderSynchronousDataLocalhostDAL();
+            oordal.UpdateCustomerLevelWFPUSER_c1103(tablename, mytb1);
+            this._sErr = oordal.Err;
+        }
+        public void UpdateCustomerLevelPriceWFPUSER_T0314(string tablename, DataTable mytb1)
+        {
+            OrderSynchronousDataLocalhostDAL oordal = new OrderSynchronousDataLocalhostDAL();
+            oordal.UpdateCustomerLevelPriceWFPUSER_T0314(tablename, mytb1);
+            this._sErr = oordal.Err;
+        }
+        public void UpdateCustomerBalanceWFPUSER_c1103(string tablename, DataTable mytb1)
+        {
+            OrderSynchronousDataLocalhostDAL oordal = new OrderSynchronousDataLocalhostDAL();
+            oordal.UpdateCustomerBalanceWFPUSER_c1103(tablename, mytb1);
+            this._sErr = oordal.Err;
+        }
+        public void UpdateProductPriceWFPUSER_T0304(string tablename, DataTable mytb1)
+        {
+            OrderSynchronousDataLocalhostDAL oordal = new OrderSynchronousDataLocalhostDAL();
+            oordal.UpdateProductPriceWFPUSER_T0304(tablename, mytb1);
+            this._sErr = oordal.Err;
+        }
     }
 }

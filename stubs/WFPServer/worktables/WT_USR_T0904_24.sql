@@ -1,0 +1,2 @@
+-- 007 sync: the structure of the local order lines (wfpuser_t0408), no rows.
+SELECT '' AS AC0018, '' AS TC0013, '' AS AC0016, '' AS EC0155, '' AS EC0123, '' AS AC2037, '' AS TB0017, '' AS AI0033, '' AS EI0734, '' AS AI0013, '' AS AI0030, '' AS EC0128, '' AS EQ0147, '' AS TC0027, '' AS AI0520, '' AS AM0024, '' AS AM0100, '' AS TM0030, '' AS TM0037, '' AS AD0001, '' AS AM0025, '' AS AM0040, 0 AS rowver WHERE 0;

@@ -1,0 +1,2 @@
+-- 008 POS: the salespeople.
+SELECT objname FROM POS_营业员 ORDER BY objname;
