@@ -113,7 +113,7 @@ namespace PelnoTix
             if (bll.Err != "") return bll.Err;
             if (ds.Tables.Count < 2 || ds.Tables[1].Rows.Count == 0) return "没有此订单";
             DataRow r = ds.Tables[1].Rows[0];
-            if (ds.Tables[1].Columns.Contains("Msg")) return r["Msg"].ToString();
+            if (r["Msg"].ToString() != "") return r["Msg"].ToString();
             lblOrder.Text = "订单 " + r["订单编号"] + "\r\n收货人 " + r["收货人"] + "\r\n快递 " + r["配送方式"] + " " + r["快递单号"] + "\r\n重量 " + r["重量"];
             lblOrder.Tag = r["订单编号"].ToString();
             txtWeight.Focus();
