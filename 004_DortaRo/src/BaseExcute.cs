@@ -898,17 +898,15 @@ namespace DortaRo
                             {
                                 if (collection.funList == null || collection.funList.Count == 0)
                                 {
-                                    ds = null;
-                                    return;
+                                    continue;
                                 }
                                 //功能不包含的店铺
                                 if (!collection.funList.Contains(Optype))
                                 {
-                                    ds = null;
-                                    return;
+                                    continue;
                                 }
-                                ShopFunOperate.OperaDataTable(ds.Tables[0], collection,Optype);
-                                Log.WriteLogs("", "", "配置了包含的功能，include", "已经操作后的的店铺列表:" + Optype + "数量" + ds.Tables[0].Rows.Count , Application.StartupPath + @"\ExcuteRun_Include.log");
+                                ShopFunOperate.OperaDataTable(cacheDtShop, collection,Optype);
+                                Log.WriteLogs("", "", "配置了包含的功能，include", "已经操作后的的店铺列表:" + Optype + "数量" + cacheDtShop.Rows.Count , Application.StartupPath + @"\ExcuteRun_Include.log");
                             }
                             //判断是否配置了除外的功能 except
                             else if (collection.execType.ToLower() == "except")
@@ -919,8 +917,8 @@ namespace DortaRo
                                 {
                                     if (collection.funList.Contains(Optype))
                                     {
-                                        ShopFunOperate.OperaDataTable(ds.Tables[0], collection,Optype);
-                                        Log.WriteLogs("", "", "除外的功能", "除外的处理后操作类型:" + Optype + "数量:" +ds.Tables[0].Rows.Count, Application.StartupPath + @"\ExcuteRun_Except.log");
+                                        ShopFunOperate.OperaDataTable(cacheDtShop, collection,Optype);
+                                        Log.WriteLogs("", "", "除外的功能", "除外的处理后操作类型:" + Optype + "数量:" +cacheDtShop.Rows.Count, Application.StartupPath + @"\ExcuteRun_Except.log");
                                     }
 
                                 }
@@ -1062,7 +1060,8 @@ namespace DortaRo
                     {
                         Dr = dr,
                         opType = type,
-                        Connection = connection
+                        Connection = connection,
+                        webUrl = new MIDETORConnection(connection).WebUrl
                     };
                    
                     // Adding and starting under the list lock means no guard or ThreadExists call

@@ -99,7 +99,7 @@ namespace WFPServer
         {
             parms["WFPUSER"] = user;
             parms["TaskID"] = taskID;
-            string sql = store.Script(objname, section, "select");
+            string sql = store.Script(objname, parms, section, "select");
             int changes;
             List<DataTable> tables = store.Run(sql, parms, upload, out changes);
             DataSet ds = new DataSet("WFPWS");

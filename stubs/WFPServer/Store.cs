@@ -54,9 +54,16 @@ namespace WFPServer
 
         /// <summary>
         /// The SQL of a work table (or procedure) for one kind of call. A file is split into
-        /// sections by lines "--@name"; a file without sections serves every kind.
+        /// sections by lines "--@name"; a file without sections serves every kind. A line
+        /// "--@name param=value" starts a section that serves that kind only when the parameter
+        /// has that value (a procedure's IF on a parameter), before the plain "--@name".
         /// </summary>
         public string Script(string name, params string[] sections)
+        {
+            return Script(name, null, sections);
+        }
+
+        public string Script(string name, Dictionary<string, object> parms, params string[] sections)
         {
             if (string.IsNullOrEmpty(name))
                 throw new ArgumentException("工作表名称为空");
@@ -75,14 +82,20 @@ namespace WFPServer
             if (file == null)
                 throw new ArgumentException("工作表不存在: " + name);
             string text = File.ReadAllText(file);
-            MatchCollection marks = Regex.Matches(text, @"^--@(\w+)[ \t]*\r?$", RegexOptions.Multiline);
+            MatchCollection marks = Regex.Matches(text, @"^--@(\w+)(?:[ \t]+(\w+)=([^\r\n]*?))?[ \t]*\r?$", RegexOptions.Multiline);
             string sql = marks.Count == 0 ? text : null;
             foreach (string section in sections)
             {
-                for (int i = 0; i < marks.Count && sql == null; i++)
+                for (int i = 0; i < 2 * marks.Count && sql == null; i++)
                 {
-                    if (!string.Equals(marks[i].Groups[1].Value, section, StringComparison.OrdinalIgnoreCase))
+                    Match mark = marks[i % marks.Count];
+                    bool conditional = mark.Groups[2].Success;
+                    if (!string.Equals(mark.Groups[1].Value, section, StringComparison.OrdinalIgnoreCase) || conditional != i < marks.Count)
                         continue;
+                    object v = null;
+                    if (conditional && (parms == null || !parms.TryGetValue(mark.Groups[2].Value, out v) || Convert.ToString(v) != mark.Groups[3].Value))
+                        continue;
+                    i %= marks.Count;
                     int start = marks[i].Index + marks[i].Length;
                     int end = i + 1 < marks.Count ? marks[i + 1].Index : text.Length;
                     sql = text.Substring(start, end - start);

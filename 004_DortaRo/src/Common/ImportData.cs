@@ -508,15 +508,14 @@ namespace DortaRo.Common
                 {
                     writeErr = string.Empty;
                     MIDETORWorkTable = new MIDETORWorkTable();
-                    // The remote work-table helper receives the literal text "webUrl", not the
-                    // variable. Its success is detected by the word "成功" in the returned text, not
-                    // by an empty error.
-                    writeErr = MIDETORWorkTable.CreateTemporaryTable(dr["主帐号"].ToString(), createTable.ToString(), "webUrl");
+                    // The remote work-table helper's success is detected by the word "成功" in the
+                    // returned text, not by an empty error.
+                    writeErr = MIDETORWorkTable.CreateTemporaryTable(dr["主帐号"].ToString(), createTable.ToString(), midetorCon.WebUrl);
                     if (writeErr.Trim().Contains("成功"))
                     {
                         // The target table name matches the one given to the procedure below, so
                         // the remote write and the procedure refer to the same staging table.
-                        writeErr = MIDETORWorkTable.GetExecDataWrite(dr["主帐号"].ToString(), opType, string.Format(@"{2}..[{0}{1}]", shopid_guard, ds.Tables[0].TableName, dr["主帐号"].ToString()), ds.Tables[0], "webUrl");
+                        writeErr = MIDETORWorkTable.GetExecDataWrite(dr["主帐号"].ToString(), opType, string.Format(@"{2}..[{0}{1}]", shopid_guard, ds.Tables[0].TableName, dr["主帐号"].ToString()), ds.Tables[0], midetorCon.WebUrl);
                         if (!writeErr.Contains("成功"))
                         {
                             errMsg = writeErr;
@@ -1020,12 +1019,11 @@ namespace DortaRo.Common
                 {
                     string writeErr = string.Empty;
                     MIDETORWorkTable MIDETORWorkTable = new MIDETORWorkTable();
-                    // As with ratings, the remote helper gets the literal "webUrl", and its result
-                    // is judged by the text "成功".
-                    writeErr = MIDETORWorkTable.CreateTemporaryTable(dr["主帐号"].ToString(), createTable.ToString(), "webUrl");
+                    // As with ratings, the remote helper's result is judged by the text "成功".
+                    writeErr = MIDETORWorkTable.CreateTemporaryTable(dr["主帐号"].ToString(), createTable.ToString(), midetorCon.WebUrl);
                     if (writeErr.Trim().Contains("成功"))
                     {
-                        writeErr = MIDETORWorkTable.GetExecDataWrite(dr["主帐号"].ToString(), opType, string.Format(@"{2}..[{0}{1}]", dr["主帐号"].ToString() + "0", tablename, dr["主帐号"].ToString()), ds.Tables[0], "webUrl");
+                        writeErr = MIDETORWorkTable.GetExecDataWrite(dr["主帐号"].ToString(), opType, string.Format(@"{2}..[{0}{1}]", dr["主帐号"].ToString() + "0", tablename, dr["主帐号"].ToString()), ds.Tables[0], midetorCon.WebUrl);
                         if (writeErr.Contains("成功"))
                         {
                         }

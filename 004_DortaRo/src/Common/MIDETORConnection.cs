@@ -17,10 +17,11 @@ namespace DortaRo.Common
     /// <summary>
     /// The engine's connection to the midetor database. On SQL Server (a connection string) the
     /// procedures, statements and bulk copies run there. In VM mode (IsVm with WebUrl, or a
-    /// connection given as the data server's URL, http://host:port/WFPWS_DataSource.asmx) each
-    /// stored procedure is sent through the data server as VMBaseMIDETOR sends its work tables:
-    /// the procedure's name without its database part is the work table, the SqlParameters its
-    /// parameters.
+    /// connection given as the data server's URL, remoting first: tcp://host:port/…) each stored
+    /// procedure is sent through the data server as VMBaseMIDETOR sends its work tables: the
+    /// procedure's name without its database part is the work table, the SqlParameters its
+    /// parameters. A staging table is made and filled there through MIDETORWorkTable
+    /// (WT_USR_T2018_61, WT_USR_T2018_62, the upload's table name as exectype).
     /// </summary>
     public class MIDETORConnection
     {
@@ -30,7 +31,7 @@ namespace DortaRo.Common
 
         public MIDETORConnection(string connection)
         {
-            if (connection != null && connection.StartsWith("http", StringComparison.OrdinalIgnoreCase))
+            if (connection != null && connection.Contains("://"))
             {
                 WebUrl = connection;
                 IsVm = true;
@@ -78,7 +79,11 @@ namespace DortaRo.Common
             try
             {
                 if (IsVm)
-                    throw new NotSupportedException("数据服务器连接只执行存储过程");
+                {
+                    string msg = new MIDETORWorkTable().CreateTemporaryTable("", sql, WebUrl);
+                    err = msg.Contains("成功") ? null : msg;
+                    return;
+                }
                 using (SqlCommand cmd = new SqlCommand(sql, Open()) { CommandTimeout = 0 })
                 {
                     if (parameters is SqlParameter[])
@@ -99,7 +104,11 @@ namespace DortaRo.Common
             try
             {
                 if (IsVm)
-                    throw new NotSupportedException("数据服务器连接只执行存储过程");
+                {
+                    int dots = table.IndexOf("..", StringComparison.Ordinal);
+                    string msg = new MIDETORWorkTable().GetExecDataWrite(dots < 0 ? "" : table.Substring(0, dots), dt.TableName, table, dt.Copy(), WebUrl);
+                    return msg.Contains("成功") ? string.Empty : msg;
+                }
                 using (SqlBulkCopy copy = new SqlBulkCopy(Open()) { DestinationTableName = table, BulkCopyTimeout = 0 })
                 {
                     foreach (DataColumn c in dt.Columns)

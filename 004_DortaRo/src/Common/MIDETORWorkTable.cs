@@ -117,9 +117,9 @@ namespace DortaRo.Common
             DataSet ReturnDs = new DataSet();
             string reValue = string.Empty;
             DataSet upDs = new DataSet();
-            // The passed table is added to a new DataSet; a table that already belongs to another
-            // DataSet throws here.
-            DataTable upDt = ds;
+            // A copy of the passed table is added to the new DataSet, so a table of another
+            // DataSet can be sent.
+            DataTable upDt = ds.Copy();
             try
             {
                 // An empty table is not added, so the call still goes out with an empty DataSet.
@@ -130,8 +130,8 @@ namespace DortaRo.Common
                 ReturnDs = ExecDataWrite(dbname, exectype, temtablename, upDs, webUrl);
                 if (ReturnDs != null && ReturnDs.Tables.Count > 0)
                 {
-                    // Unlike CreateTemporaryTable, the message is read from the first table here.
-                    DataTable dt = ReturnDs.Tables[0];
+                    // As in CreateTemporaryTable, the message is in the table after the reply's header.
+                    DataTable dt = ReturnDs.Tables[1];
                     if (dt.Rows.Count > 0)
                     {
                         for (int j = 0; j < dt.Rows.Count; j++)

@@ -1,0 +1,58 @@
+-- 004 DortaRo, the order-sync engine: its job list, the shops' interface settings and plug-ins,
+-- the pause list, run records, and the interface (transit) tables the imports fill.
+
+-- Jobs the engine runs (pr_T接口_系统_读取主体功能表).
+CREATE TABLE 接口_主体功能 (功能列表 TEXT PRIMARY KEY, 是否自动执行 INTEGER DEFAULT 1);
+INSERT INTO 接口_主体功能 (功能列表) VALUES ('同步订单'), ('读取订单数据'), ('批量发货'), ('同步商品'), ('上下架'), ('定时上下架'),
+  ('同步评价'), ('获取授权码'), ('退货备注'), ('订单状态同步'), ('批量退款'), ('订单插旗'), ('同步经销单'), ('同步退款单'),
+  ('同步待发货单'), ('同步平台信息'), ('同步订单信息'), ('同步销售数据'), ('订单全链路'), ('订单商家全链路'), ('支付宝对账单'),
+  ('开具阿里电子发票'), ('同步寻仓单'), ('寻仓单确认仓库'), ('同步jit库存订单');
+
+-- The shops' interface settings: platform keys (key1..key4: app key, secret, session, refresh
+-- token), relay servers, order options.
+ALTER TABLE 店铺 ADD COLUMN key1 TEXT DEFAULT '';
+ALTER TABLE 店铺 ADD COLUMN key2 TEXT DEFAULT '';
+ALTER TABLE 店铺 ADD COLUMN key3 TEXT DEFAULT '';
+ALTER TABLE 店铺 ADD COLUMN key4 TEXT DEFAULT '';
+ALTER TABLE 店铺 ADD COLUMN 操作帐号 TEXT DEFAULT '';
+ALTER TABLE 店铺 ADD COLUMN 旺旺ID TEXT DEFAULT '';
+ALTER TABLE 店铺 ADD COLUMN 中转服务器 TEXT DEFAULT '';
+ALTER TABLE 店铺 ADD COLUMN RDS服务器 TEXT DEFAULT '';
+ALTER TABLE 店铺 ADD COLUMN rdsid TEXT DEFAULT '';
+ALTER TABLE 店铺 ADD COLUMN 订单延时时间 TEXT DEFAULT '0';
+ALTER TABLE 店铺 ADD COLUMN 菜鸟强管控 TEXT DEFAULT '0';
+ALTER TABLE 店铺 ADD COLUMN 是否海外购 TEXT DEFAULT '0';
+ALTER TABLE 店铺 ADD COLUMN 是否导入服务类产品 TEXT DEFAULT '0';
+ALTER TABLE 店铺 ADD COLUMN 是否加密 TEXT DEFAULT '0';
+ALTER TABLE 店铺 ADD COLUMN 是否启用 TEXT DEFAULT '1';
+ALTER TABLE 店铺 ADD COLUMN 到期时间 TEXT DEFAULT '';
+UPDATE 店铺 SET 操作帐号 = 'admin', key1 = 'demo-app-' || 店铺编号, key2 = 'demo-secret-' || 店铺编号, key3 = 'demo-session-' || 店铺编号;
+
+-- The plug-in (edb_down\dll\文件, class 类, method 方法) each platform's job calls.
+CREATE TABLE 接口_平台插件 (平台类型 TEXT, 功能 TEXT, 文件 TEXT, 类 TEXT, 方法 TEXT, PRIMARY KEY (平台类型, 功能));
+
+-- The jobs each shop runs, with their settings; 是否暂停 1 puts the shop on the pause list.
+CREATE TABLE 接口_店铺功能 (主帐号 TEXT, 店铺编号 TEXT, 功能 TEXT, 同步间隔 TEXT DEFAULT '10', 同步方式 TEXT DEFAULT '普通',
+  单据状态 TEXT DEFAULT '', 开始时间 TEXT DEFAULT '', 结束时间 TEXT DEFAULT '', 增量开始时间 TEXT DEFAULT '', 是否暂停 INTEGER DEFAULT 0,
+  PRIMARY KEY (主帐号, 店铺编号, 功能));
+INSERT INTO 接口_店铺功能 (主帐号, 店铺编号, 功能) SELECT 主帐号, 店铺编号, 功能列表 FROM 店铺, 接口_主体功能;
+
+-- Run records (pr_T接口_系统_写入执行结果日志, work table WT_USR_T2018_55).
+CREATE TABLE 接口_执行日志 (ID INTEGER PRIMARY KEY, 主帐号 TEXT, 平台类型 TEXT, 店铺编号 TEXT, 功能 TEXT, 开始时间 TEXT, 结束时间 TEXT,
+  执行开始时间 TEXT, 执行结束时间 TEXT, 是否成功 TEXT, 执行信息 TEXT, 执行结果 TEXT, 运行模式 TEXT, 文件1 TEXT, 文件2 TEXT, 批次号 TEXT,
+  记录时间 TEXT DEFAULT (datetime('now', 'localtime')));
+
+-- Downloaded orders wait in the transit tables (状态 0) until 读取订单数据 moves them into 订单 and 订单明细 (状态 1).
+CREATE TABLE 接口_订单中转 (主帐号 TEXT, 店铺编号 TEXT, 平台类型 TEXT, 订单编号 TEXT, 买家会员名 TEXT, 收货人姓名 TEXT, 收货地址 TEXT,
+  联系手机 TEXT, 订单状态 TEXT, 买家实际支付金额 REAL, 订单创建时间 TEXT, 物流单号 TEXT, 批次号 TEXT, 状态 INTEGER DEFAULT 0,
+  PRIMARY KEY (店铺编号, 订单编号));
+CREATE TABLE 接口_订单明细中转 (主帐号 TEXT, 店铺编号 TEXT, 订单编号 TEXT, 子订单编号 TEXT, 商家编码 TEXT, 购买数量 INTEGER, 价格 REAL, 批次号 TEXT);
+INSERT INTO 接口_订单中转 VALUES ('demo', 'S001', '淘宝', 'T20261212001', 'buyer_c', '王五', '广东省 深圳市 南山区 科技园1号', '13800000003', '已付款', 148.0, '2026-12-12 09:00:00', '', 'seed', 0);
+INSERT INTO 接口_订单明细中转 VALUES ('demo', 'S001', 'T20261212001', 'T20261212001-1', 'P001', 1, 59.0, 'seed');
+INSERT INTO 接口_订单明细中转 VALUES ('demo', 'S001', 'T20261212001', 'T20261212001-2', 'P003', 1, 89.0, 'seed');
+INSERT INTO 接口_订单中转 VALUES ('demo', 'S001', '淘宝', 'T20261212002', 'buyer_c', '王五', '广东省 深圳市 南山区 科技园1号', '13800000003', '已付款', 59.0, '2026-12-12 09:05:00', '', 'seed', 0);
+INSERT INTO 接口_订单明细中转 VALUES ('demo', 'S001', 'T20261212002', 'T20261212002-1', 'P001', 1, 59.0, 'seed');
+
+-- Orders to download again (the guard of 读取订单数据; read and cleared by 同步订单).
+CREATE TABLE 接口_待下载订单 (主帐号 TEXT, 店铺编号 TEXT, 订单编号 TEXT, 记录时间 TEXT DEFAULT (datetime('now', 'localtime')), PRIMARY KEY (店铺编号, 订单编号));
+ALTER TABLE 订单 ADD COLUMN 合并单号 TEXT DEFAULT '';
