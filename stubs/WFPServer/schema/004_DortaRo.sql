@@ -56,3 +56,8 @@ INSERT INTO 接口_订单明细中转 VALUES ('demo', 'S001', 'T20261212002', 'T
 -- Orders to download again (the guard of 读取订单数据; read and cleared by 同步订单).
 CREATE TABLE 接口_待下载订单 (主帐号 TEXT, 店铺编号 TEXT, 订单编号 TEXT, 记录时间 TEXT DEFAULT (datetime('now', 'localtime')), PRIMARY KEY (店铺编号, 订单编号));
 ALTER TABLE 订单 ADD COLUMN 合并单号 TEXT DEFAULT '';
+
+-- Shipping log of 批量发货 (filled through WT_USR_T2018_62, one 临时表 a page), read by
+-- pr_T接口_发货_批量写入发货日志; deliveryresult 0..2 is shipped.
+CREATE TABLE 接口_发货日志 (临时表 TEXT, 主帐号 TEXT, sysid TEXT, tid TEXT, out_sid TEXT, company_name TEXT, operation TEXT, runbatch TEXT,
+  deliveryresult INTEGER, requeststr TEXT, responeStr TEXT, 记录时间 TEXT DEFAULT (datetime('now', 'localtime')));

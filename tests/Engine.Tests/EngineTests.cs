@@ -1,0 +1,160 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SQLite;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using DortaRo;
+using DortaRo.Common;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    /// <summary>
+    /// The order-sync engine (004) against the data-server stand-in: its service program, the
+    /// 读取订单数据 procedures, and the rules its workers rest on.
+    /// </summary>
+    public class EngineTests : IDisposable
+    {
+        readonly string data = Repo.TempDir();
+        readonly WFPServer.DataServer server;
+        readonly int port = Repo.FreePort(), remotingPort = Repo.FreePort();
+        readonly string url;
+        Process service;
+
+        public EngineTests()
+        {
+            server = new WFPServer.DataServer(data);
+            server.Start(port, remotingPort);
+            url = "tcp://127.0.0.1:" + remotingPort + "/WFPWS_DataSource.asmx";
+        }
+
+        public void Dispose()
+        {
+            if (service != null && !service.HasExited)
+                service.Kill();
+            server.Stop();
+        }
+
+        object Sql(string sql, params object[] nameValues)
+        {
+            using (SQLiteConnection con = new SQLiteConnection("Data Source=" + Path.Combine(data, "wfpserver.db")))
+            using (SQLiteCommand cmd = new SQLiteCommand(sql, con))
+            {
+                con.Open();
+                for (int i = 0; i < nameValues.Length; i += 2)
+                    cmd.Parameters.AddWithValue((string)nameValues[i], nameValues[i + 1]);
+                return cmd.ExecuteScalar();
+            }
+        }
+
+        /// <summary>Starts DortaRoService.exe from a copy of the run layout, pointed at the stand-in; returns the copy.</summary>
+        string StartService(string funType, Action<string> prepare = null)
+        {
+            string run = Repo.TempDir();
+            foreach (string file in Directory.GetFiles(Repo.Out("WFPCJ"), "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(run, file.Substring(Repo.Out("WFPCJ").Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+            File.WriteAllText(Path.Combine(run, "web.config"), File.ReadAllText(Path.Combine(run, "web.config")).Replace("tcp://127.0.0.1:8091/", "tcp://127.0.0.1:" + remotingPort + "/"));
+            if (prepare != null)
+                prepare(run);
+            var info = new ProcessStartInfo("mono", "DortaRoService.exe " + funType) { UseShellExecute = false, WorkingDirectory = run };
+            info.EnvironmentVariables["MONO_IOMAP"] = "all";
+            service = Process.Start(info);
+            return run;
+        }
+
+        static bool WaitFor(Func<bool> condition, int timeoutMs = 90000)
+        {
+            for (int waited = 0; waited < timeoutMs; waited += 500)
+            {
+                if (condition()) return true;
+                Thread.Sleep(500);
+            }
+            return condition();
+        }
+
+        [Fact]
+        public void ServiceRunsTheJobOfASeededShopAndWritesItsRunRecord()
+        {
+            Sql("INSERT INTO 接口_平台插件 VALUES ('淘宝', '批量发货', 'Engine.Tests.dll', 'TestDelivery', 'DeliveryTrade')");
+            StartService("Delivery", run =>
+            {
+                Directory.CreateDirectory(Path.Combine(run, "edb_down", "dll"));
+                File.Copy(typeof(TestDelivery).Assembly.Location, Path.Combine(run, "edb_down", "dll", "Engine.Tests.dll"));
+            });
+
+            Assert.True(WaitFor(() => Convert.ToInt64(Sql("SELECT COUNT(*) FROM 接口_执行日志 WHERE 功能 = '批量发货' AND 店铺编号 = 'S001'")) > 0));
+            Assert.Equal("开启VM执行成功1,失败0", Sql("SELECT 执行结果 FROM 接口_执行日志 WHERE 功能 = '批量发货' AND 店铺编号 = 'S001'"));
+            Assert.Equal("已发货", Sql("SELECT 订单状态 FROM 订单 WHERE 订单编号 = 'T20261201001'"));
+            // The shop of the other platform has no plug-in for the job: no worker, no record.
+            Assert.Equal(0L, Sql("SELECT COUNT(*) FROM 接口_执行日志 WHERE 店铺编号 = 'S002'"));
+        }
+
+        [Fact]
+        public void DailyCleanUpDeletesOldLogsAndKeepsRecentOnes()
+        {
+            string run = StartService("Others", dir =>
+            {
+                Repo.WriteFile(dir, "Log/old.txt", "old", DateTime.Now.AddDays(-10));
+                Repo.WriteFile(dir, "Log/recent.txt", "recent", DateTime.Now.AddDays(-1));
+            });
+
+            Assert.True(WaitFor(() => !File.Exists(Path.Combine(run, "Log", "old.txt")), 30000));
+            Assert.True(File.Exists(Path.Combine(run, "Log", "recent.txt")));
+        }
+
+        [Fact]
+        public void ReadingOrderDataMovesTransitOrdersIntoTheBusinessTables()
+        {
+            SysInfo.Version = "1";
+            string err;
+            string[,] steps = new ExcuteSql().ReadTradeInfo("demo", url, out err);
+
+            Assert.Equal("读取订单数据--成功", steps[0, 0]);
+            Assert.Equal("写入业务表2单", steps[0, 3]);
+            Assert.Equal("合并2单", steps[1, 3]);
+            Assert.Equal("订单守护--成功", steps[2, 0]);
+            Assert.Equal(148.0, Sql("SELECT 金额 FROM 订单 WHERE 订单编号 = 'T20261212001'"));
+            Assert.Equal(3L, Sql("SELECT COUNT(*) FROM 订单明细 WHERE 订单编号 IN ('T20261212001', 'T20261212002')"));
+            Assert.Equal("T20261212001", Sql("SELECT 合并单号 FROM 订单 WHERE 订单编号 = 'T20261212002'"));
+            Assert.Equal(0L, Sql("SELECT COUNT(*) FROM 接口_订单中转 WHERE 状态 = 0"));
+        }
+
+        [Fact]
+        public void PauseListStopsOnlyThePausedJobOfTheShop()
+        {
+            Sql("UPDATE 接口_店铺功能 SET 是否暂停 = 1 WHERE 店铺编号 = 'S001' AND 功能 = '批量发货'");
+            string err;
+            DataTable paused = ExcuteSql.GetExitList(url, out err).Tables[0];
+            var dicExit = new Dictionary<string, string>();
+            foreach (DataRow dr in paused.Rows)
+                dicExit[dr["功能"].ToString() + dr["主帐号"] + dr["店铺编号"]] = "";
+            DataTable shop = new DataTable();
+            shop.Columns.Add("主帐号");
+            shop.Columns.Add("店铺编号");
+            DataRow s001 = shop.Rows.Add("demo", "S001");
+
+            Assert.Null(err);
+            Assert.False(RunList.stopRun(dicExit, s001, "同步订单"));
+            Assert.True(RunList.stopRun(dicExit, s001, "批量发货"));
+            // The entry is taken when the worker stops, so a restarted worker runs on.
+            Assert.False(RunList.stopRun(dicExit, s001, "批量发货"));
+        }
+
+        [Fact]
+        public void ShopListCacheServesTheListUntilItExpires()
+        {
+            DataTable shops = new DataTable();
+            ShopListCache.SetCache("engine-test-shops", shops, DateTime.Now.AddMilliseconds(300), TimeSpan.Zero);
+
+            Assert.Same(shops, ShopListCache.GetCache("engine-test-shops"));
+            Thread.Sleep(600);
+            Assert.Null(ShopListCache.GetCache("engine-test-shops"));
+        }
+    }
+}
