@@ -82,6 +82,7 @@ namespace Enterprise.Tests
         public void ServiceRunsTheJobOfASeededShopAndWritesItsRunRecord()
         {
             Sql("INSERT INTO 接口_平台插件 VALUES ('淘宝', '批量发货', 'Engine.Tests.dll', 'TestDelivery', 'DeliveryTrade')");
+            object toShip = Sql("SELECT COUNT(*) FROM 订单 WHERE 店铺编号 = 'S001' AND 订单状态 = '已付款' AND 快递单号 <> ''");
             StartService("Delivery", run =>
             {
                 Directory.CreateDirectory(Path.Combine(run, "edb_down", "dll"));
@@ -89,7 +90,7 @@ namespace Enterprise.Tests
             });
 
             Assert.True(WaitFor(() => Convert.ToInt64(Sql("SELECT COUNT(*) FROM 接口_执行日志 WHERE 功能 = '批量发货' AND 店铺编号 = 'S001'")) > 0));
-            Assert.Equal("开启VM执行成功1,失败0", Sql("SELECT 执行结果 FROM 接口_执行日志 WHERE 功能 = '批量发货' AND 店铺编号 = 'S001'"));
+            Assert.Equal("开启VM执行成功" + toShip + ",失败0", Sql("SELECT 执行结果 FROM 接口_执行日志 WHERE 功能 = '批量发货' AND 店铺编号 = 'S001'"));
             Assert.Equal("已发货", Sql("SELECT 订单状态 FROM 订单 WHERE 订单编号 = 'T20261201001'"));
             // The shop of the other platform has no plug-in for the job: no worker, no record.
             Assert.Equal(0L, Sql("SELECT COUNT(*) FROM 接口_执行日志 WHERE 店铺编号 = 'S002'"));
