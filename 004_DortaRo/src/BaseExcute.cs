@@ -1302,12 +1302,12 @@ namespace DortaRo
                     //20170619add
                     case "同步经销单":
                         opTradeDelers.Dr = dr;
-                        opTradeDelers.Execute(connection,type,iWebServiceProxy,mi,attr,dic_exit,arr,false,dic_Lock,dic_threadState,webUrl,null);
+                        opTradeDelers.Execute(connection,type,iWebServiceProxy,mi,attr,dic_exit,arr,false,dic_Lock,dic_threadState,"30",webUrl);
                         break;
                     case "同步退款单":
                         IOPRefund IOPRefundA = OpRefundFactory.GetOpRefund(dr["平台类型"].ToString());
                         IOPRefundA.Dr = dr;
-                        IOPRefundA.Execute(connection,type, iWebServiceProxy, mi, attr, dic_exit, arr, false, dic_Lock, dic_threadState, webUrl, null);
+                        IOPRefundA.Execute(connection,type, iWebServiceProxy, mi, attr, dic_exit, arr, false, dic_Lock, dic_threadState, "30", webUrl);
                         break;
                     case "同步待发货单":
                         opWaitTrade.Execute(connection, dr, mi, attr, dic_exit, arr, iWebServiceProxy, type, false, null);
@@ -1447,7 +1447,7 @@ namespace DortaRo
                     // rewritten to the local path, so other readers of this row see the new path
                     // too.
                     strArrys = subtitleFileName.Split(new char[] { '\\' });
-                    dr["文件"] = Application.StartupPath + @"\edb_down\dll\" + strArrys[strArrys.Length - 1];
+                    dr["文件"] = Path.Combine(Application.StartupPath, "edb_down", "dll", strArrys[strArrys.Length - 1]);
                     filename = dr["文件"].ToString();
                 }
                 catch (Exception exp)

@@ -61,3 +61,13 @@ ALTER TABLE 订单 ADD COLUMN 合并单号 TEXT DEFAULT '';
 -- pr_T接口_发货_批量写入发货日志; deliveryresult 0..2 is shipped.
 CREATE TABLE 接口_发货日志 (临时表 TEXT, 主帐号 TEXT, sysid TEXT, tid TEXT, out_sid TEXT, company_name TEXT, operation TEXT, runbatch TEXT,
   deliveryresult INTEGER, requeststr TEXT, responeStr TEXT, 记录时间 TEXT DEFAULT (datetime('now', 'localtime')));
+
+-- The shops' items on the platforms (同步商品) and their listing (上下架: 上下架状态 上架/下架, 待上下架 1 when the stock asks for a change).
+CREATE TABLE 接口_网店产品 (主帐号 TEXT, 店铺编号 TEXT, 平台类型 TEXT, 商品id TEXT, 商品数字id TEXT, 条形码 TEXT, 品名 TEXT, 规格 TEXT,
+  库存数量 INTEGER, 销售价格 REAL, 上下架状态 TEXT DEFAULT '上架', 待上下架 INTEGER DEFAULT 0, 更新时间 TEXT, PRIMARY KEY (店铺编号, 商品id));
+-- Records the other jobs bring in (评价, 退款单, 全链路, 对账单, 服务商, 优惠, 寻仓单 …): one row a record, its kind and key.
+CREATE TABLE 接口_下载记录 (主帐号 TEXT, 店铺编号 TEXT, 类型 TEXT, 单号 TEXT, 内容 TEXT, 批次号 TEXT, 记录时间 TEXT DEFAULT (datetime('now', 'localtime')));
+-- Requests to a platform and their results (插旗, 退款, 退货备注, 开票, 寻仓确认 …), and what waits for one (状态 0).
+CREATE TABLE 接口_平台请求 (主帐号 TEXT, 店铺编号 TEXT, 类型 TEXT, 订单编号 TEXT, 内容 TEXT, 状态 INTEGER DEFAULT 0, 结果 TEXT, 记录时间 TEXT DEFAULT (datetime('now', 'localtime')));
+-- When each shop's incremental downloads last ran.
+CREATE TABLE 接口_增量时间 (店铺编号 TEXT, 类型 TEXT, 增量时间 TEXT, PRIMARY KEY (店铺编号, 类型));

@@ -1,0 +1,2 @@
+-- 订单插旗: the shop's orders waiting for a flag and remark.
+SELECT 订单编号 AS 系统编号, 订单编号 AS 原始编号, 订单编号 AS tid, 内容 AS 备注 FROM 接口_平台请求 WHERE 类型 = '插旗' AND 状态 = 0 AND 店铺编号 = @shopid AND 主帐号 || '.' = @dbname;

@@ -1,0 +1,3 @@
+-- 支付宝对账单: the statement lines staged in staging table temptable. Its rows are filed by WT_USR_T2018_62 as
+-- downloaded records of kind 支付宝对账单 under the staging table's name.
+SELECT '支付宝对账单' || COUNT(*) || '条' AS 提示 FROM 接口_下载记录 WHERE 类型 = '支付宝对账单' AND 批次号 = @temptable;

@@ -1,0 +1,7 @@
+-- 同步订单 (VM): the downloaded orders (tables Trade, TradeItem) go into the transit tables.
+SELECT '写入中转表' || (SELECT COUNT(*) FROM temp.Trade) || '单' AS 提示;
+INSERT OR REPLACE INTO 接口_订单中转 (主帐号, 店铺编号, 平台类型, 订单编号, 买家会员名, 收货人姓名, 收货地址, 联系手机, 订单状态, 买家实际支付金额, 订单创建时间, 物流单号, 批次号, 状态)
+SELECT @Dbname, @ShopId, @PlatForm, 订单编号, 买家会员名, 收货人姓名, 收货地址, 联系手机, 订单状态, 买家实际支付金额, 订单创建时间, 物流单号, @runbattch, 0 FROM temp.Trade;
+DELETE FROM 接口_订单明细中转 WHERE 店铺编号 = @ShopId AND 订单编号 IN (SELECT 订单编号 FROM temp.TradeItem);
+INSERT INTO 接口_订单明细中转 (主帐号, 店铺编号, 订单编号, 子订单编号, 商家编码, 购买数量, 价格, 批次号)
+SELECT @Dbname, @ShopId, 订单编号, 子订单编号, 商家编码, 购买数量, 价格, @runbattch FROM temp.TradeItem;
