@@ -54,8 +54,9 @@ namespace Enterprise.Tests
             Assert.Equal(12.5, Convert.ToDouble(ds.Tables[1].Rows[0]["金额"]));
 
             // A work table the server lacks: the DAL hands on the server's error.
-            bll.GetInfo();
-            Assert.Contains("工作表不存在", bll.Err);
+            ExpressOuterPrintBLL byName = new ExpressOuterPrintBLL();
+            byName.SelectDataByObjName("WT_USR_NONE_01");
+            Assert.Contains("工作表不存在", byName.Err);
         }
     }
 }
