@@ -1,0 +1,200 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using midetor;
+using PelnoTix;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    /// <summary>
+    /// 005 order inspection, opened from the main program's 订单验货 menu after the log-in, driven
+    /// through the form's own handlers against the data-server stand-in and its seed orders.
+    /// </summary>
+    [Collection("session")]
+    public class InspectionTests : IDisposable
+    {
+        readonly string data = Repo.TempDir();
+        WFPServer.DataServer server;
+        readonly int port = Repo.FreePort();
+        readonly frmMain main;
+        readonly OrderInspectionMainForm form;
+        readonly Dialogs dialogs = new Dialogs();
+
+        public InspectionTests()
+        {
+            server = new WFPServer.DataServer(data);
+            server.Start(port);
+            Assert.Equal("", frmLogin.Login("127.0.0.1:" + port, "demo", "clerk", "clerk123"));
+            main = new frmMain();
+            main.Show();
+            main.menuModules.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "订单验货").PerformClick();
+            form = (OrderInspectionMainForm)main.MdiChildren.Single();
+            // Uploads run on the UI thread (同步验货上传), so a test sees them finished.
+            Field<CheckBox>("checkEdit2").Checked = true;
+        }
+
+        public void Dispose()
+        {
+            dialogs.Dispose();
+            main.Close();
+            server.Stop();
+            File.Delete(PelnoTix.View.ManualSubmitDataForm.FileName);
+        }
+
+        T Field<T>(string name)
+        {
+            return (T)typeof(OrderInspectionMainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        void Call(string method, params object[] args)
+        {
+            typeof(OrderInspectionMainForm).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
+        }
+
+        /// <summary>Types a waybill or barcode into the box and presses Enter, as a scanner does.</summary>
+        void Scan(string box, string text)
+        {
+            Field<TextBox>(box).Text = text;
+            Call(box + "_KeyDown", Field<TextBox>(box), new KeyEventArgs(Keys.Enter));
+        }
+
+        object Server(string sql)
+        {
+            using (SQLiteConnection con = new SQLiteConnection("Data Source=" + Path.Combine(data, "wfpserver.db")))
+            {
+                con.Open();
+                return new SQLiteCommand(sql, con).ExecuteScalar();
+            }
+        }
+
+        string Error { get { return Field<Label>("lblErrorMsg").Text; } }
+        string Examined { get { return Field<Label>("lblExaminedGoodsQuantity").Text; } }
+
+        [Fact]
+        public void InspectorLoadsScansAndSubmitsASeededOrder()
+        {
+            Scan("txtExpressWaybill", "YT2000000001");
+            Assert.Equal("", Error);
+            Assert.Equal("3", Field<Label>("lblTotalExaminedGoodsQuantity").Text);
+            Scan("txtProductBarcode", "6900000000017");
+            Scan("txtProductBarcode", "6900000000017");
+            Assert.Equal("未验货", Server("SELECT 验货状态 FROM 订单 WHERE 订单编号='T20261202001'"));
+            // The jeans by their backup barcode complete the order, which is submitted.
+            Scan("txtProductBarcode", "6911111111115");
+            Assert.Equal("3", Examined);
+            Assert.Empty(dialogs.Seen);
+            Assert.Equal("已验货", Server("SELECT 验货状态 FROM 订单 WHERE 订单编号='T20261202001'"));
+            Assert.Equal("clerk", Server("SELECT 验货人 FROM 订单 WHERE 订单编号='T20261202001'"));
+            Assert.Equal("已验货", Field<DevExpress.XtraGrid.Views.Grid.GridView>("gvExpressWaybill").GetRowCellValue(0, "验货状态"));
+        }
+
+        [Fact]
+        public void SuitBarcodeCountsItsProductsAndCompletesWithTheRest()
+        {
+            Scan("txtExpressWaybill", "YT2000000002");
+            Assert.Equal("4", Field<Label>("lblTotalExaminedGoodsQuantity").Text);
+            // The suit's own barcode counts both of its products (two shirts, one pair of shoes).
+            Scan("txtProductBarcode", "6900000009012");
+            Assert.Equal("3", Examined);
+            Assert.Equal("未验货", Server("SELECT 验货状态 FROM 订单 WHERE 订单编号='T20261202002'"));
+            Scan("txtProductBarcode", "6900000000024");
+            Assert.Equal("已验货", Server("SELECT 验货状态 FROM 订单 WHERE 订单编号='T20261202002'"));
+        }
+
+        [Fact]
+        public void WrongBarcodeAndOverCountAreRefusedAndLogged()
+        {
+            // Quiet mode: the errors go to the log instead of a dialog.
+            File.Delete(PelnoTix.config.pathErr);
+            Field<CheckBox>("cedMsg").Checked = true;
+            Scan("txtExpressWaybill", "YT2000000001");
+            Scan("txtProductBarcode", "0000000000000");
+            Assert.Contains("没有找到匹配的条形码！", PelnoTix.config.ReadErrLogs());
+            Scan("txtProductBarcode", "6900000000017");
+            Scan("txtProductBarcode", "6900000000017");
+            Scan("txtProductBarcode", "6900000000017");
+            Assert.Contains("验货数量过多！", PelnoTix.config.ReadErrLogs());
+            Assert.Equal("2", Examined);
+            Assert.Equal("未验货", Server("SELECT 验货状态 FROM 订单 WHERE 订单编号='T20261202001'"));
+            Assert.Empty(dialogs.Seen);
+        }
+
+        [Fact]
+        public void StatusGatesRefuseOrdersThatCannotBeInspected()
+        {
+            Scan("txtExpressWaybill", "YT2000000005");
+            Assert.Equal("不是货到付款订单、已付款、待退款部分退款或待退款全部退款订单！", Error);
+            Scan("txtExpressWaybill", "YT2000000006");
+            Assert.Equal("此订单已验货完成！", Error);
+            Scan("txtExpressWaybill", "YT1000000001");
+            Assert.Equal("此订单未打印，无法验货。", Error);
+            Scan("txtExpressWaybill", "YT2000000008");
+            Assert.Equal("此订单已发货，不可验货！", Error);
+            // Finance audit off: only confirmed orders; on (parameter 110502015): only audited ones.
+            Scan("txtExpressWaybill", "YT2000000007");
+            Assert.Equal("未确认订单！无法验货。", Error);
+            Server("UPDATE 系统参数 SET Objjc='1' WHERE Objname='110502015'");
+            PelnoTix.View.ParameterSetAidForm.Instance.SetData();
+            try
+            {
+                Scan("txtExpressWaybill", "YT2000000001");
+                Assert.Equal("不是【已财务审核】订单！无法验货。", Error);
+                Scan("txtExpressWaybill", "YT2000000007");
+                Assert.Equal("", Error);
+            }
+            finally
+            {
+                PelnoTix.config.isChoiTrial = false;
+            }
+            Assert.False(Field<TextBox>("txtProductBarcode").ReadOnly);
+        }
+
+        [Fact]
+        public void ForcedPassBarcodeSubmitsTheWholeOrder()
+        {
+            Scan("txtExpressWaybill", "YT2000000004");
+            Scan("txtProductBarcode", "zendazo_qzyhtg");
+            Assert.Equal("已验货", Server("SELECT 验货状态 FROM 订单 WHERE 订单编号='T20261202004'"));
+            // An order flagged for forced inspection is submitted as it loads.
+            Scan("txtExpressWaybill", "YT2000000003");
+            Assert.Equal("已验货", Server("SELECT 验货状态 FROM 订单 WHERE 订单编号='T20261202003'"));
+        }
+
+        /// <summary>Answers the modal dialogs the form opens (message windows and yes/no questions).</summary>
+        class Dialogs : IDisposable
+        {
+            public readonly List<string> Seen = new List<string>();
+            public DialogResult Answer = DialogResult.No;
+            readonly Timer timer = new Timer { Interval = 50 };
+
+            public Dialogs()
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        if (!f.Modal || !f.Visible) continue;
+                        PelnoTix.View.MessageForm message = f as PelnoTix.View.MessageForm;
+                        FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        if (message != null) Seen.Add(message.lblMessage.Text);
+                        else if (text != null) Seen.Add((string)text.GetValue(f));
+                        else continue;
+                        f.DialogResult = message != null ? DialogResult.OK : Answer;
+                    }
+                };
+                timer.Start();
+            }
+
+            public void Dispose()
+            {
+                timer.Dispose();
+            }
+        }
+    }
+}
