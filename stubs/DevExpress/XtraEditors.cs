@@ -275,6 +275,97 @@ namespace DevExpress.XtraEditors
         }
     }
 
+    /// <summary>
+    /// A text editor whose popup is a grid of rows (Properties.DataSource in Properties.View). Typing
+    /// sets AutoSearchText and raises EditValueChanging; choosing a row (click, Enter) makes its
+    /// ValueMember field the EditValue and closes the popup.
+    /// </summary>
+    public class GridLookUpEdit : PopupBaseEdit
+    {
+        private DevExpress.XtraGrid.GridControl m_Grid;
+        private bool m_Choosing;
+
+        public event EventHandler Popup;
+        public event ChangingEventHandler EditValueChanging;
+
+        protected override RepositoryItemTextEdit CreateProperties()
+        {
+            return new RepositoryItemGridLookUpEdit();
+        }
+
+        public new RepositoryItemGridLookUpEdit Properties { get { return (RepositoryItemGridLookUpEdit)base.Properties; } }
+
+        /// <summary>The text typed to look rows up.</summary>
+        public string AutoSearchText { get; private set; }
+
+        protected override Control GetPopupControl()
+        {
+            if (m_Grid == null)
+            {
+                m_Grid = new DevExpress.XtraGrid.GridControl();
+                m_Grid.Size = new Size(Math.Max(Width, 360), 220);
+                m_Grid.CellDoubleClick += delegate (object sender, DataGridViewCellEventArgs e) { if (e.RowIndex >= 0) choose(); };
+                m_Grid.KeyDown += delegate (object sender, KeyEventArgs e) { if (e.KeyCode == Keys.Enter) { choose(); e.Handled = true; } };
+            }
+            if (m_Grid.MainView != Properties.View) m_Grid.MainView = Properties.View;
+            if (m_Grid.DataSource != Properties.DataSource) m_Grid.DataSource = Properties.DataSource;
+            return m_Grid;
+        }
+
+        public override void ShowPopup()
+        {
+            if (IsPopupOpen) return;
+            base.ShowPopup();
+            if (IsPopupOpen && Popup != null) Popup(this, EventArgs.Empty);
+        }
+
+        /// <summary>Makes the focused row of the popup the editor's value.</summary>
+        private void choose()
+        {
+            System.Data.DataRow row = Properties.View.GetDataRow(Properties.View.FocusedRowHandle);
+            if (row == null) return;
+            object value = string.IsNullOrEmpty(Properties.ValueMember) ? row[0] : row[Properties.ValueMember];
+            ChangingEventArgs e = new ChangingEventArgs(EditValue, value);
+            if (EditValueChanging != null) EditValueChanging(this, e);
+            if (e.Cancel) return;
+            m_Choosing = true;
+            try { EditValue = e.NewValue; }
+            finally { m_Choosing = false; }
+            ClosePopup();
+        }
+
+        protected override string EditValueToText(object value)
+        {
+            if (value == null || value == DBNull.Value) return Properties.NullText ?? "";
+            return value.ToString();
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            if (m_Choosing || !Focused) return;
+            AutoSearchText = Text;
+            if (EditValueChanging != null) EditValueChanging(this, new ChangingEventArgs(EditValue, Text));
+        }
+    }
+
+    /// <summary>A progress bar that runs without end (marquee).</summary>
+    public class MarqueeProgressBarControl : ProgressBar
+    {
+        private readonly RepositoryItemMarqueeProgressBar m_Properties = new RepositoryItemMarqueeProgressBar();
+
+        public MarqueeProgressBarControl()
+        {
+            Style = ProgressBarStyle.Marquee;
+        }
+
+        public RepositoryItemMarqueeProgressBar Properties { get { return m_Properties; } }
+        public object EditValue { get; set; }
+    }
+
+    /// <summary>A bar that resizes the control docked before it.</summary>
+    public class SplitterControl : Splitter { }
+
     /// <summary>The panel a PopupContainerEdit shows as its popup.</summary>
     public class PopupContainerControl : Panel, ISupportInitialize
     {
@@ -601,8 +692,11 @@ namespace DevExpress.XtraEditors
         }
     }
 
+    public enum LabelAutoSizeMode { None, Default, Horizontal, Vertical }
+
     public class LabelControl : Label
     {
+        private LabelAutoSizeMode m_AutoSizeMode = LabelAutoSizeMode.Default;
         private readonly AppearanceObject m_Appearance = new AppearanceObject();
 
         public LabelControl()
@@ -611,7 +705,53 @@ namespace DevExpress.XtraEditors
             m_Appearance.Changed += delegate { m_Appearance.ApplyTo(this); };
         }
 
+        /// <summary>Vertical and None keep the set width (the text wraps); the others fit the text.</summary>
+        public new LabelAutoSizeMode AutoSizeMode
+        {
+            get { return m_AutoSizeMode; }
+            set { m_AutoSizeMode = value; AutoSize = value == LabelAutoSizeMode.Default || value == LabelAutoSizeMode.Horizontal; }
+        }
+
         public AppearanceObject Appearance { get { return m_Appearance; } }
+    }
+
+    /// <summary>A form of the suite's look; a plain form here.</summary>
+    public class XtraForm : Form { }
+
+    /// <summary>A captioned frame around controls.</summary>
+    public class GroupControl : GroupBox { }
+
+    /// <summary>A text editor with buttons (Properties.Buttons, default one "…"); a click raises Properties.ButtonClick.</summary>
+    public class ButtonEdit : TextEdit
+    {
+        private readonly Button m_Button = new Button();
+
+        public ButtonEdit()
+        {
+            m_Button.Text = "…";
+            m_Button.Dock = DockStyle.Right;
+            m_Button.Width = 20;
+            m_Button.Cursor = Cursors.Default;
+            m_Button.TabStop = false;
+            m_Button.Click += delegate
+            {
+                Properties.OnButtonClick(this, new ButtonPressedEventArgs(Properties.Buttons.Count > 0 ? Properties.Buttons[0] : new EditorButton()));
+            };
+            Controls.Add(m_Button);
+        }
+
+        public new RepositoryItemButtonEdit Properties { get { return (RepositoryItemButtonEdit)base.Properties; } }
+
+        protected override RepositoryItemTextEdit CreateProperties()
+        {
+            return new RepositoryItemButtonEdit();
+        }
+
+        /// <summary>Acts as a click on the editor's first button.</summary>
+        public void PerformClick()
+        {
+            m_Button.PerformClick();
+        }
     }
 
     /// <summary>A panel with a border.</summary>
