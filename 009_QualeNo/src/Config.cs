@@ -11,40 +11,13 @@ namespace QualeNo
 
         public static string GetConfigPath()
         {
-            string str = System.Windows.Forms.Application.StartupPath;
-            string[] strArray = str.Split(new char[] { '\\' });
-            string path = "";
-            for (int i = 0; i < strArray.Length - 1; i++)
-            {
-                if (i == (strArray.Length - 2))
-                {
-                    path = path + strArray[i];
-                }
-                else
-                {
-                    path = path + strArray[i] + @"\";
-                }
-            }
-            return (path + "\\UserData\\" + TALVENO.Helper.ZendazoPublic.DBName + "\\打印模板\\");
+            return System.IO.Path.Combine(GetConfigPathByConfig(), "打印模板") + System.IO.Path.DirectorySeparatorChar;
         }
 
         public static string GetConfigPathByConfig()
         {
-            string str = System.Windows.Forms.Application.StartupPath;
-            string[] strArray = str.Split(new char[] { '\\' });
-            string path = "";
-            for (int i = 0; i < strArray.Length - 1; i++)
-            {
-                if (i == (strArray.Length - 2))
-                {
-                    path = path + strArray[i];
-                }
-                else
-                {
-                    path = path + strArray[i] + @"\";
-                }
-            }
-            return (path + "\\UserData\\" + TALVENO.Helper.ZendazoPublic.DBName);
+            string path = System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.StartupPath);
+            return System.IO.Path.Combine(path, "UserData", TALVENO.Helper.ZendazoPublic.DBName);
         }
     }
 }

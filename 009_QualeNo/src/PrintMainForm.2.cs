@@ -5,10 +5,8 @@ using System.Windows.Forms;
 
 using TALVENO.Helper;
 
-using QualeNo.Server.Model;
 using QualeNo.Server.BLL;
 
-using PWCommon;
 
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
@@ -372,7 +370,7 @@ namespace QualeNo
            
             if (strResult != "")
             {
-                if (strResult.Equals("模板列表未加载"))
+                if (strResult.StartsWith("模板列表未加载"))
                     MessageBox.Show("检查订单是否符合打印条件错误:\r\n" + strResult, "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 else
                 {
@@ -452,9 +450,9 @@ namespace QualeNo
 
 
                 MyHelper myHelper = new MyHelper();
-                // Report data is built only when the server returns exactly two tables. Any other
-                // count falls through to the "查询结果为空" message.
-                if (dsMain != null && dsMain.Tables.Count == 2)
+                // Report data is built when the server returns the order table (and, as a third
+                // table, the detail rows). Fewer tables fall through to the "查询结果为空" message.
+                if (dsMain != null && dsMain.Tables.Count >= 2)
                 {
                     dsZiBiao.DataSetName = "订单报表字段";
                     // When the caller's selected-rows table is given, it is added as is and not
@@ -490,15 +488,7 @@ namespace QualeNo
                     }
 
 
-                    //读取该模板对应的配置文件中的打印机名称
-                    //repx的格式为数字、字母，注意引用键
-                    if (strRepx[0] > 47 && strRepx[0] < 58)//是数字
-                    {
-                        strRepx = "EDB_" + UCQuery.GetExpressName().Trim();
-                    }
-                    else
-                        strRepx = UCQuery.GetExpressName().Trim() + "_" + strRepx;
-
+                    //读取该模板对应的配置文件中的打印机名称（按模板编号）
                     strRepSet = myXml.G_GetXml(strXml, "打印模板打印机设置", strRepx, "");
 
                     //checked是是否预览，是则查询打印机配置，否则选择哪个打印机哪个就打印

@@ -14,11 +14,8 @@ using DevExpress.XtraReports.UI;
 using DevExpress.XtraReports.Services;
 using DevExpress.XtraPrinting;
 using TALVENO;
-using EvDXWinLocalization;
 using TALVENO.Helper;
 using QualeNo.Server.BLL;
-using QualeNo.Server.SQLServerDAL;
-using QualeNo.Server.DBUtility;
 
 namespace QualeNo
 {
@@ -202,8 +199,7 @@ namespace QualeNo
                 printDataSet.Relations.Add("订单子表字段", printDataSet.Tables[0].Columns["订单编号"], printDataSet.Tables[1].Columns["订单编号"]);
 
                 XtraReport rpBill = new XtraReport();
-                // The printer is looked up by the template code as it is. The summary and
-                // second-sort prints use the key "code_code" instead.
+                // The printer is looked up by the template code, as for every template.
                 strPrinter = myxml.G_GetXml(strXml, "打印模板打印机设置", strExpressTemplate, "");
                 string fileName = Config.GetConfigPath() + strExpressTemplate + ".repx";
                 if (!System.IO.File.Exists(fileName))
@@ -278,7 +274,7 @@ namespace QualeNo
                 {
                     return "发货单 未设置对应的默认打印模板！请先设置模板后再打印!";
                 }
-                if (!System.IO.File.Exists(QualeNo.Server.DBUtility.Config.GetConfigPath() + strTemplate + ".repx"))
+                if (!System.IO.File.Exists(Config.GetConfigPath() + strTemplate + ".repx"))
                 {
                     return "本地不存在发货单对应的 [" + strTemplate + ".repx] 模板！请先下载模板到本地!";
                 }
@@ -599,7 +595,7 @@ namespace QualeNo
 
                 string strTemplate;
                 strTemplate = SelectTemplateCode("汇总单", VelteLioPrintQueryUserControl.dsDefaultTemplate.Tables[2]);
-                string fileName = QualeNo.Server.DBUtility.Config.GetConfigPath() + strTemplate + ".repx";
+                string fileName = Config.GetConfigPath() + strTemplate + ".repx";
                 if (!System.IO.File.Exists(fileName))
                 {
                     MyHelper.ShowMessage("提示", "汇总单没有下载打印模板，请在模板设置中下载后再操作。", "提示");
@@ -607,9 +603,7 @@ namespace QualeNo
                 }
                 XMLOperating myxml = new XMLOperating();
                 string strPrinter;
-                // The printer setting key is the template code doubled. For example, the code T1
-                // gives the key "T1_T1".
-                strTemplate = strTemplate + "_" +strTemplate;
+                // The printer setting key is the template code, as the template settings keep it.
                 strPrinter = myxml.G_GetXml(strXml, "打印模板打印机设置", strTemplate, "");
                 // A default printer is required only when the preview check is off.
                 if (this.barChkPrintPre.Checked == false && strPrinter.Trim().Equals(""))
@@ -669,7 +663,7 @@ namespace QualeNo
 
                 string strTemplate;
                 strTemplate = SelectTemplateCode("二次分拣单", VelteLioPrintQueryUserControl.dsDefaultTemplate.Tables[2]);
-                string fileName = QualeNo.Server.DBUtility.Config.GetConfigPath() + strTemplate + ".repx";
+                string fileName = Config.GetConfigPath() + strTemplate + ".repx";
                 if (!System.IO.File.Exists(fileName))
                 {
                     MyHelper.ShowMessage("提示", "二次分拣单没有下载打印模板，请在模板设置中下载后再操作。", "提示");
@@ -677,8 +671,7 @@ namespace QualeNo
                 }
                 XMLOperating myxml = new XMLOperating();
                 string strPrinter;
-                // Uses the same doubled-code printer key as the summary print.
-                strTemplate = strTemplate + "_" + strTemplate;
+                // The same printer key as the summary print: the template code.
                 strPrinter = myxml.G_GetXml(strXml, "打印模板打印机设置", strTemplate, "");
                 if (this.barChkPrintPre.Checked == false && strPrinter.Trim().Equals(""))
                 {

@@ -4,11 +4,8 @@ using System.Text;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Columns;
-using TalveNo.Localization;
 using QualeNo.Server.BLL;
 using QualeNo.View;
-using QualeNo.View.LogisticsCompaniesReceipt;
-using QualeNo.View.SortingList;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraPrinting;
 using QualeNo;
@@ -16,10 +13,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using TALVENO.Helper;
 using DevExpress.XtraEditors;
 using DevExpress.XtraBars;
-using QualeNo.Report;
-using QualeNo.View.Common;
-using QualeNo.CollectInput.Server.BLL;
-using EvDXWinLocalization.Command;
 using QualeNo.Helper.VelteLio;
 
 namespace QualeNo
@@ -242,9 +235,11 @@ namespace QualeNo
             ColumnFieldName = e.Column.FieldName;
             if (ColumnFieldName.Equals("快递单号"))
             {
-                // Order number and tracking number are read inside the lambda, so they are taken
-                // from row SelectRowsNum when the thread runs, not from e.RowHandle.
-                System.Threading.ThreadStart childref = new System.Threading.ThreadStart(() => UpdateExpressNum(grdwList.GetRowCellValue(SelectRowsNum, "订单编号").ToString().Trim(), grdwList.GetRowCellValue(SelectRowsNum, "快递单号").ToString().Trim()));
+                // Order number and tracking number of the edited row are read before the thread
+                // starts.
+                string editedOrder = grdwList.GetRowCellValue(e.RowHandle, "订单编号").ToString().Trim();
+                string editedNumber = grdwList.GetRowCellValue(e.RowHandle, "快递单号").ToString().Trim();
+                System.Threading.ThreadStart childref = new System.Threading.ThreadStart(() => UpdateExpressNum(editedOrder, editedNumber));
                 System.Threading.Thread thread = new System.Threading.Thread(childref);
                 thread.IsBackground = true;
                 thread.Start();
@@ -462,9 +457,8 @@ namespace QualeNo
             
             ExcelOperatingHelper excelHelper = new ExcelOperatingHelper();
             // Exports whichever grid last set drvMouseClick: the list on any mouse up, or the
-            // detail grid on a right click. Before either has happened, drvMouseClick has not been
-            // set by this code.
-            DataTable dt = QualeNo.MyHelper.GetDgvToTable(drvMouseClick, false);
+            // detail grid on a right click. Before either has happened, the list is exported.
+            DataTable dt = QualeNo.MyHelper.GetDgvToTable(drvMouseClick ?? grdwList, false);
              excelHelper.OutExcelList(dt);
         }
 

@@ -4,20 +4,13 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 using System.Threading;
-using System.Diagnostics.Eventing.Reader;
 using DevExpress.XtraEditors;
-using ZENDAZOOldMDI.Helper;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraBars;
-using EDBSP发货.ShipControl;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid;
-using Excel = Microsoft.Office.Interop.Excel;
 using TALVENO.Helper;
-using EDBSP发货;
-using ZENDAZOLocalConfig;
 using QualeNo.Server.BLL;
-using appconfig;
 namespace QualeNo
 {
     /// <summary>
@@ -343,7 +336,7 @@ namespace QualeNo
                 // The BLL reports failure through Err rather than by throwing, so an empty string
                 // means success. On failure the method returns before the panel is made visible
                 // again.
-                if (strErr != string.Empty)
+                if (strErr != string.Empty || ds == null || ds.Tables.Count < 3)
                 {
 
                     this.setValue = new SetValue(UCQuery.SetConfigLbl);
@@ -477,9 +470,8 @@ namespace QualeNo
             }
             if (ds == null)
                 grdOrderList.DataSource = null;
-            // Only Tables.Count > 0 is checked, but Tables[1] is then read. This relies on every
-            // DataSet reaching this point having at least two tables.
-            if (ds != null && ds.Tables.Count > 0)
+            // The order list is Tables[1].
+            if (ds != null && ds.Tables.Count > 1)
             {
                 this.Cursor = Cursors.Default;
                 grdOrderList.DataSource = ds.Tables[1];

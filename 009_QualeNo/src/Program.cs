@@ -14,7 +14,7 @@ namespace QualeNo
             EvDXWinLocalization.DXActive.initialize(true);
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new PrintMainForm());
+            Application.Run(new PrintMainForm("", ""));
         }
     }
 }

@@ -60,7 +60,7 @@ namespace QualeNo
                 MyHelper.ShowMessage("错误", re_Err, "错误");
                 return;
             }
-            if (dt != null && dt.Tables.Count > 0)
+            if (dt != null && dt.Tables.Count > 1)
             {
                 // Items come from the second table in the same row order, so combo index i matches
                 // dtList row i. The handlers rely on this to look up FileID. For example, FileName

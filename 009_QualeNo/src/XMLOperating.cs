@@ -109,6 +109,10 @@ namespace QualeNo
             if (!G_CheckXMLName(strSegment))
                 return "XML中存在不符合语法的字符！";
 
+            // A digit-first key is kept as G_GetXml reads it, e.g. "3Tpl" as "ZENDAZO_3Tpl".
+            if (strKey.Length > 0 && strKey[0] > 47 && strKey[0] < 58)
+                strKey = "ZENDAZO_" + strKey;
+
             if (!G_CheckXMLName(strKey))
                 return "XML中存在不符合语法的字符！";
 
@@ -253,20 +257,13 @@ namespace QualeNo
         {
             try
             {
-                // The folder is rebuilt from the backslash-separated path, e.g.
-                // "C:\cfg\Recent.xml" gives "C:\cfg\". That folder is created if missing, and the
-                // file is saved there under its last part.
-                string[] strPath = strFile.Split('\\');
+                // The file's folder ("C:\cfg\Recent.xml" gives "C:\cfg", on Linux the separators
+                // mapped) is created if missing.
+                string strFolder = Path.GetDirectoryName(strFile.Replace('\\', Path.DirectorySeparatorChar));
 
-                strFile="";
-                for (int i = 0; i < strPath.Length-1; i++)
+                if (!Directory.Exists(strFolder))
                 {
-                    strFile = strFile + strPath[i] + "\\";
-                }
-
-                if (!Directory.Exists(strFile))
-                {
-                    Directory.CreateDirectory(strFile); 
+                    Directory.CreateDirectory(strFolder); 
                 }
 
                 // Declaration first, then Root. Other methods find Root at child index 1.
@@ -278,7 +275,7 @@ namespace QualeNo
                 xmlEle.AppendChild(xmlText);
                 xmlDoc.AppendChild(xmlEle);
 
-                xmlDoc.Save(strFile + strPath[strPath.Length-1]);
+                xmlDoc.Save(strFile);
             }
             catch (Exception e)
             {

@@ -29,6 +29,7 @@ namespace midetor
             Controls.Add(menuMain);
             tabbedMdiManager.MdiParent = this;
             AddModule("订单验货", () => new PelnoTix.OrderInspectionMainForm());
+            AddModule("订单打印", () => new QualeNo.PrintMainForm("", ""));
             startUpdater();
         }
 

@@ -28,6 +28,13 @@ namespace DevExpress.XtraBars
     /// <summary>Look-and-feel settings shared by bars; nothing to apply here.</summary>
     public class BarAndDockingController : Component, ISupportInitialize
     {
+        public BarAndDockingController() { }
+
+        public BarAndDockingController(IContainer container)
+        {
+            if (container != null) container.Add(this);
+        }
+
         public void BeginInit() { }
         public void EndInit() { }
     }

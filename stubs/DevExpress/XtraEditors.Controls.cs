@@ -164,6 +164,12 @@ namespace DevExpress.XtraEditors.Repository
             get { TextBoxBase t = Owner as TextBoxBase; return t != null && t.ReadOnly; }
             set { TextBoxBase t = Owner as TextBoxBase; if (t != null) t.ReadOnly = value; }
         }
+
+        public BorderStyles BorderStyle
+        {
+            get { TextBoxBase t = Owner as TextBoxBase; return t != null && t.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Default; }
+            set { TextBoxBase t = Owner as TextBoxBase; if (t != null) t.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
+        }
     }
 
     public class RepositoryItemButtonEdit : RepositoryItemTextEdit

@@ -78,6 +78,9 @@ namespace DevExpress.XtraGrid
 
         public RepositoryItemCollection RepositoryItems { get { return m_Repository; } }
 
+        /// <summary>The view that has the focus: the main view.</summary>
+        public BaseView FocusedView { get { return m_MainView; } }
+
         /// <summary>A DataTable, DataView or list; a view without columns gets one per field.</summary>
         public new object DataSource
         {
@@ -293,6 +296,9 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public event KeyEventHandler KeyUp;
         public event MouseEventHandler MouseUp;
+        public event MouseEventHandler MouseDown;
+        public event EventHandler MouseEnter;
+        public event EventHandler MouseLeave;
 
         public bool Focus()
         {
@@ -300,9 +306,14 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public virtual void PopulateColumns() { }
+        public virtual void CloseEditor() { }
+        public virtual void UpdateCurrentRow() { }
 
         internal void OnKeyUp(KeyEventArgs e) { if (KeyUp != null) KeyUp(this, e); }
         internal void OnMouseUp(MouseEventArgs e) { if (MouseUp != null) MouseUp(this, e); }
+        internal void OnMouseDown(MouseEventArgs e) { if (MouseDown != null) MouseDown(this, e); }
+        internal void OnMouseEnter(EventArgs e) { if (MouseEnter != null) MouseEnter(this, e); }
+        internal void OnMouseLeave(EventArgs e) { if (MouseLeave != null) MouseLeave(this, e); }
 
         public void BeginInit() { }
         public void EndInit() { }
@@ -437,6 +448,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public bool IsRowIndicator { get; internal set; }
         public string DisplayText { get; set; }
+        public int ImageIndex { get; set; }
         public AppearanceObject Appearance { get { return m_Appearance; } }
     }
 
@@ -505,6 +517,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event RowFilterEventHandler CustomRowFilter;
         public event CellValueChangedEventHandler CellValueChanging;
         public event CellValueChangedEventHandler CellValueChanged;
+        public event DevExpress.Data.SelectionChangedEventHandler SelectionChanged;
         public event RowClickEventHandler RowClick;
         public event CustomRowCellEditEventHandler CustomRowCellEditForEditing;
 
@@ -737,7 +750,17 @@ namespace DevExpress.XtraGrid.Views.Grid
         public TextBoxBase ActiveEditor { get { return Grid == null ? null : Grid.EditingControl as TextBoxBase; } }
 
         /// <summary>Ends the edit of the focused row and posts it to the data source.</summary>
-        public void UpdateCurrentRow()
+        public ScrollVisibility HorzScrollVisibility { get; set; }
+        public ScrollVisibility VertScrollVisibility { get; set; }
+        public string GroupPanelText { get; set; }
+
+        /// <summary>Ends the cell edit, keeping the edited value.</summary>
+        public override void CloseEditor()
+        {
+            if (Grid != null) Grid.EndEdit();
+        }
+
+        public override void UpdateCurrentRow()
         {
             if (Grid == null) return;
             Grid.EndEdit();
@@ -863,6 +886,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             };
             Grid.KeyUp += delegate (object sender, KeyEventArgs e) { OnKeyUp(e); };
             Grid.MouseUp += delegate (object sender, MouseEventArgs e) { OnMouseUp(e); };
+            Grid.MouseDown += delegate (object sender, MouseEventArgs e) { OnMouseDown(e); };
+            Grid.MouseEnter += delegate (object sender, EventArgs e) { OnMouseEnter(e); };
+            Grid.MouseLeave += delegate (object sender, EventArgs e) { OnMouseLeave(e); };
+            Grid.SelectionChanged += delegate
+            {
+                if (SelectionChanged != null) SelectionChanged(this, new DevExpress.Data.SelectionChangedEventArgs(DevExpress.Data.CollectionChangeAction.Refresh, FocusedRowHandle));
+            };
             ApplyOptions();
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Microsoft.Office.Interop.Excel;
 using DataTable = System.Data.DataTable;
 using TALVENO.Helper;
 

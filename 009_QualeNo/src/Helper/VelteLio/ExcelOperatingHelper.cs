@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using System.Data.OleDb;
 using System.Data;
 using System.Collections;
 using System.Windows.Forms;
@@ -42,39 +41,28 @@ namespace QualeNo.Helper.VelteLio
                 string ExtensionName = new FileInfo(path.Trim()).Extension; //文件扩展名称
                 if (ExtensionName.ToLower().Equals(".xls"))
                 {
-                    DataTable tbs = new DataTable();
-                    ArrayList excelTableList = new ArrayList();
-
-                    //截止目前，只支持.xls文件格式
-                    string strCon = "Provider=Microsoft.Jet.OLEDB.4.0;" + "Data Source=" + path.Trim() + ";" + "Extended Properties=Excel 8.0;";
-                    // Jet 4.0 with Excel 8.0 reads only the 97-2003 binary format, which is why
-                    // other extensions are refused.
-                    OleDbConnection myCon = new OleDbConnection(strCon);
-                    myCon.Open();
-                    DataTable myTbs = myCon.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, null);
-                    // Only the first schema row is queried, so only the first sheet is read.
-                    // Column 2 of the schema table is the table name, e.g. Sheet1$. A workbook
-                    // with no tables throws here and ends in the catch.
-                    string mySceetNames = myTbs.Rows[0][2].ToString().Trim();
-                    for (int k = 0; k < myTbs.Rows.Count; k++)
-                    {
-                        // Surrounding quotes and the trailing $ are stripped, e.g. 'My Sheet$'
-                        // becomes My Sheet.
-                        excelTableList.Add(myTbs.Rows[k][2].ToString().TrimStart('\'').Trim(new Char[] { '\'', '$' }));
-                    }
-                    excelTableList.Sort();
-
-                    // The raw schema name is used here, $ included, because the bracketed query
-                    // needs it.
-                    string strCom = "Select * From [" + mySceetNames + "]";
-                    OleDbCommand myCommand = new OleDbCommand(strCom, myCon);
-
+                    // The first sheet, read with ExcelDataReader (there is no Jet OLEDB here); its
+                    // first row holds the column names, as Jet's Excel 8.0 reading took them.
                     mytb = new DataTable();
-                    OleDbDataAdapter adapter = new OleDbDataAdapter(strCom, myCon);
-                    // With the provider's default settings, the first sheet row becomes the column
-                    // names.
-                    adapter.Fill(mytb);
-                    myCon.Close();
+                    using (FileStream stream = File.Open(path.Trim(), FileMode.Open, FileAccess.Read))
+                    using (ExcelDataReader.IExcelDataReader reader = ExcelDataReader.ExcelReaderFactory.CreateBinaryReader(stream))
+                    {
+                        bool header = true;
+                        while (reader.Read())
+                        {
+                            if (header)
+                            {
+                                for (int c = 0; c < reader.FieldCount; c++)
+                                    mytb.Columns.Add(Convert.ToString(reader.GetValue(c)));
+                                header = false;
+                                continue;
+                            }
+                            DataRow row = mytb.NewRow();
+                            for (int c = 0; c < reader.FieldCount && c < mytb.Columns.Count; c++)
+                                row[c] = Convert.ToString(reader.GetValue(c));
+                            mytb.Rows.Add(row);
+                        }
+                    }
                     return mytb;
                 }
                 else

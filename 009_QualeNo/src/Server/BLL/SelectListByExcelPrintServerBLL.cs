@@ -109,7 +109,7 @@ namespace QualeNo.Server.BLL
             // ds is sent along with the query. The reply must hold at least three tables, because
             // tables 1 and 2 are renamed below.
             DataSet DSTmp1 = midetor.Server.WFPWS_DataSource.MIDETOR_SYS_ExeWTSelectSQLOut("WT_USR_T0934_10", 0, where, ZendazoPublic.loginuser, ds, out strErr);
-            if (!string.IsNullOrEmpty(strErr))
+            if (!string.IsNullOrEmpty(strErr) || DSTmp1 == null || DSTmp1.Tables.Count < 3)
             {
                 MyHelper.ShowMessage("错误", "获取要打印的列表失败：" + strErr, "错误");
                 return;

@@ -33,7 +33,9 @@ namespace QualeNo.Server.BLL
                 {
                     for (int i = 0; i < tableName.Tables[4].Rows.Count; i++)
                     {
-                        if (!tableName.Tables[1].Rows[tableName.Tables[1].Rows.Count - 1]["快递公司名称"].ToString().Equals("发货单") && !tableName.Tables[4].Rows[i]["模板类型"].ToString().Equals("汇总单") && !tableName.Tables[4].Rows[i]["模板类型"].ToString().Equals("二次分拣单"))
+                        // The courier list may be empty: no last row then.
+                        string lastExpressName = tableName.Tables[1].Rows.Count > 0 ? tableName.Tables[1].Rows[tableName.Tables[1].Rows.Count - 1]["快递公司名称"].ToString() : "";
+                        if (!lastExpressName.Equals("发货单") && !tableName.Tables[4].Rows[i]["模板类型"].ToString().Equals("汇总单") && !tableName.Tables[4].Rows[i]["模板类型"].ToString().Equals("二次分拣单"))
                         {
                             DataRow newNowRow = tableName.Tables[1].NewRow();
                             newNowRow["objid"] = 0;
@@ -65,7 +67,7 @@ namespace QualeNo.Server.BLL
                             }
                             tableName.Tables[1].Rows.Add(newNowRow);
                         }
-                        else if (tableName.Tables[4].Rows[i]["模板类型"].ToString().Equals("二次分拣单") && !tableName.Tables[1].Rows[tableName.Tables[1].Rows.Count - 1]["快递公司名称"].ToString().Equals("二次分拣单"))
+                        else if (tableName.Tables[4].Rows[i]["模板类型"].ToString().Equals("二次分拣单") && !lastExpressName.Equals("二次分拣单"))
                         {
                             DataRow newNowRow = tableName.Tables[1].NewRow();
                             newNowRow["objid"] = 0;

@@ -38,7 +38,7 @@ namespace QualeNo.Server.BLL
 
             if (ds != null)
             {
-                if (ds.Tables.Count > 0)
+                if (ds.Tables.Count > 1)
                 {
                     // Result rows are read from table 1, not table 0.
                     if (ds.Tables[1].Rows.Count > 0) return true;
