@@ -599,7 +599,9 @@ namespace DevExpress.XtraGrid.Views.Grid
                 }
                 int col = Grid.CurrentCell != null ? Grid.CurrentCell.ColumnIndex : firstShownColumn();
                 if (col < 0) return;
-                Grid.CurrentCell = row.Cells[col];
+                // Mono's grid may fail to follow its binding position while it moves the cell;
+                // the row is still focused.
+                try { Grid.CurrentCell = row.Cells[col]; } catch (ArgumentOutOfRangeException) { }
                 row.Selected = true;
             }
         }

@@ -48,10 +48,12 @@ namespace DevExpress.XtraPrinting
         }
     }
 
-    /// <summary>One page of a created document: its lines of text.</summary>
+    /// <summary>One page of a created document: its lines of text, and the printer of its document.</summary>
     public class Page
     {
         private readonly StringBuilder m_Text = new StringBuilder();
+
+        internal string PrinterName;
 
         internal void Append(string text)
         {
@@ -112,6 +114,7 @@ namespace DevExpress.XtraReports.UI
                 foreach (DataRow row in table.Rows)
                 {
                     Page page = new Page();
+                    page.PrinterName = PrinterName;
                     page.Append(fill(header, row, null));
                     DataRow[] children = relation == null ? new DataRow[] { row } : row.GetChildRows(relation);
                     foreach (DataRow child in children) page.Append(fill(detail, child, row));
@@ -122,6 +125,7 @@ namespace DevExpress.XtraReports.UI
             else
             {
                 Page page = new Page();
+                page.PrinterName = PrinterName;
                 DataRow first = table.Rows.Count > 0 ? table.Rows[0] : null;
                 page.Append(fill(header, first, null));
                 foreach (DataRow row in table.Rows) page.Append(fill(detail, row, null));
@@ -159,10 +163,13 @@ namespace DevExpress.XtraReports.UI
             return sb.ToString();
         }
 
-        /// <summary>Prints to the printer PrinterName: a file in its folder under PrintingSystem.PrintFolder.</summary>
+        /// <summary>
+        /// Prints to the printer PrinterName (else the one of the pages' document): a file in its
+        /// folder under PrintingSystem.PrintFolder.
+        /// </summary>
         public void Print()
         {
-            string printer = string.IsNullOrEmpty(PrinterName) ? "default" : PrinterName;
+            string printer = !string.IsNullOrEmpty(PrinterName) ? PrinterName : m_Pages.Count > 0 && !string.IsNullOrEmpty(m_Pages[0].PrinterName) ? m_Pages[0].PrinterName : "default";
             foreach (char c in Path.GetInvalidFileNameChars()) printer = printer.Replace(c, '_');
             string folder = Path.Combine(PrintingSystem.PrintFolder, printer);
             Directory.CreateDirectory(folder);

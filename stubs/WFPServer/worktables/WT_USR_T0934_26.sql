@@ -1,0 +1,2 @@
+-- 009: a system parameter's value.
+SELECT Objjc FROM 系统参数 WHERE Objname = @参数名;
