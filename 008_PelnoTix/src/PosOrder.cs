@@ -7,14 +7,11 @@ using PelnoTix.Localhost.BLL;
 using PelnoTix.Helper;
 using TALVENO.Helper;
 using TALVENO.Server.DAL;
-using TALVENO.SQLiteDAL;
 using TALVENO.MODEL;
 using PelnoTix.View;
 using System.IO;
-using TALVENO.DataUpLoad;
 using PelnoTix.MODEL;
 using System.Threading;
-using DevExpress.XtraReports.Parameters;
 using TALVENO.Server.BLL;
 using midetor.classlibrary;
 
