@@ -31,6 +31,7 @@ namespace midetor
             AddModule("订单验货", () => new PelnoTix.OrderInspectionMainForm());
             AddModule("POS收银", () => new PelnoTix.PosOrder());
             AddModule("包装台", () => new PelnoTix.OrderWeightMainForm());
+            AddModule("订单打印", () => new QualeNo.PrintMainForm("", ""));
             startUpdater();
         }
 
