@@ -92,8 +92,9 @@ INSERT INTO POS_快捷键 VALUES ('F3', 114, '搜产品');
 INSERT INTO POS_快捷键 VALUES ('F4', 115, '挂单');
 INSERT INTO POS_快捷键 VALUES ('F5', 116, '取单');
 INSERT INTO POS_快捷键 VALUES ('F8', 119, '更新数据源');
-CREATE TABLE 打印模板 (模板编号 TEXT, 模板名称 TEXT, 类型 TEXT, 操作员 TEXT, 模板文件 BLOB, PRIMARY KEY (模板编号, 类型));
-INSERT INTO 打印模板 VALUES ('pos001', 'pos模板', '系统', '', CAST('<Report PagePerRow="false">
+-- The receipt template lives with 009's templates (打印模板): pos001 is the system's, pos001/<user> a user's own.
+CREATE TABLE IF NOT EXISTS 打印模板 (模板编号 TEXT PRIMARY KEY, 模板名称 TEXT, 模板类型 TEXT, 模板内容 TEXT);
+INSERT INTO 打印模板 VALUES ('pos001', 'pos模板', 'pos', '<Report PagePerRow="false">
   <Header>演示商店 收银小票
 订单 [订单编号]  [下单时间]
 收银员 [操作员]  会员 [客户名称]
@@ -103,8 +104,7 @@ INSERT INTO 打印模板 VALUES ('pos001', 'pos模板', '系统', '', CAST('<Rep
 支付 [支付方式] [实付金额]
 </Footer>
 </Report>
-' AS BLOB));
-INSERT INTO 打印模板 SELECT 模板编号, 模板名称, '用户', 'zendazo_b01', 模板文件 FROM 打印模板 WHERE 类型 = '系统';
+');
 
 -- Orders paid at the till (订单) and their payments.
 ALTER TABLE 订单 ADD COLUMN 客户编码 TEXT DEFAULT '';
