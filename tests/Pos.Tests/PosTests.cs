@@ -22,6 +22,7 @@ namespace Enterprise.Tests
     {
         readonly string data = Repo.TempDir();
         readonly WFPServer.DataServer server;
+        readonly string loginUser = TALVENO.Helper.ZendazoPublic.loginuser;
 
         static PosTests()
         {
@@ -46,6 +47,7 @@ namespace Enterprise.Tests
         public void Dispose()
         {
             server.Stop();
+            TALVENO.Helper.ZendazoPublic.loginuser = loginUser;
         }
 
         DataTable Server(string sql)
