@@ -29,10 +29,42 @@ namespace MIDETORPublic
                 return p.Id;
         }
 
-        /// <summary>Opens the address in the system's web browser.</summary>
+        private static Form busyForm;
+
+        /// <summary>Shows msg in a small window, with the wait cursor, until Busy_Stop.</summary>
+        public static void busy_Start(string msg)
+        {
+            Busy_Stop();
+            busyForm = new Form { FormBorderStyle = FormBorderStyle.FixedToolWindow, StartPosition = FormStartPosition.CenterScreen, ShowInTaskbar = false, ControlBox = false, ClientSize = new System.Drawing.Size(300, 60) };
+            busyForm.Controls.Add(new Label { Text = msg, Dock = DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.MiddleCenter });
+            busyForm.Show();
+            busyForm.Refresh();
+            Cursor.Current = Cursors.WaitCursor;
+        }
+
+        /// <summary>Closes the window busy_Start showed, if any.</summary>
+        public static void Busy_Stop()
+        {
+            if (busyForm != null)
+            {
+                busyForm.Close();
+                busyForm.Dispose();
+                busyForm = null;
+            }
+            Cursor.Current = Cursors.Default;
+        }
+
+        /// <summary>
+        /// Opens the address (a web address or a file) with the system's browser command: the shell
+        /// on Windows, xdg-open elsewhere (Mono's shell start finds no handler there).
+        /// </summary>
         public static void OpenIELink(string url)
         {
-            if (!string.IsNullOrEmpty(url)) Process.Start(url);
+            if (string.IsNullOrEmpty(url)) return;
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start(new ProcessStartInfo("xdg-open", "\"" + url + "\"") { UseShellExecute = false }).Dispose();
+            else
+                Process.Start(url);
         }
 
         /// <summary>Tells the user msg and, when asked to, opens the folder that holds fileName.</summary>
