@@ -58,14 +58,58 @@ namespace WinHtmlControl
             set { BodyHtml = value == null ? null : WebUtility.HtmlEncode(value).Replace("\n", "<br>"); }
         }
 
-        public Color EditorBackColor { get { return m_Source.BackColor; } set { m_Source.BackColor = value; } }
-        public Color EditorForeColor { get { return m_Source.ForeColor; } set { m_Source.ForeColor = value; } }
+        /// <summary>The document's colours (its body's); the source box keeps the system's.</summary>
+        public Color EditorBackColor { get; set; }
+        public Color EditorForeColor { get; set; }
         public string FontName { get; set; }
         public FontSize FontSize { get; set; }
+
+        /// <summary>The document's elements as its DOM gives them; Images are its img elements.</summary>
+        public HtmlDocument Document
+        {
+            get { return new HtmlDocument(m_Source.Text); }
+        }
 
         public void Clear()
         {
             m_Source.Clear();
+        }
+    }
+
+    /// <summary>A read-only view of the document: its img elements.</summary>
+    public class HtmlDocument
+    {
+        public readonly System.Collections.Generic.List<HtmlElement> Images = new System.Collections.Generic.List<HtmlElement>();
+
+        public HtmlDocument(string html)
+        {
+            foreach (Match m in Regex.Matches(html ?? "", "<img\\b[^>]*>", RegexOptions.IgnoreCase))
+                Images.Add(new HtmlElement(m.Value));
+        }
+    }
+
+    /// <summary>An element's start tag; GetAttribute reads one of its attributes.</summary>
+    public class HtmlElement
+    {
+        private readonly string m_Tag;
+
+        public HtmlElement(string tag)
+        {
+            m_Tag = tag;
+        }
+
+        /// <summary>
+        /// The attribute's value, "" when absent. As the browser's DOM does, src is given as an
+        /// absolute address: a local path as a file:/// URL (C:\a.png gives file:///C:/a.png).
+        /// </summary>
+        public string GetAttribute(string name)
+        {
+            Match m = Regex.Match(m_Tag, "\\s" + Regex.Escape(name) + "\\s*=\\s*(\"([^\"]*)\"|'([^']*)'|([^\\s>]+))", RegexOptions.IgnoreCase);
+            if (!m.Success) return "";
+            string value = WebUtility.HtmlDecode(m.Groups[2].Success ? m.Groups[2].Value : m.Groups[3].Success ? m.Groups[3].Value : m.Groups[4].Value);
+            if (string.Equals(name, "src", StringComparison.OrdinalIgnoreCase) && System.IO.Path.IsPathRooted(value) && !value.StartsWith("//"))
+                return "file://" + (value.StartsWith("/") ? "" : "/") + value.Replace('\\', '/');
+            return value;
         }
     }
 }
