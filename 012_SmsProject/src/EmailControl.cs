@@ -34,7 +34,8 @@ namespace SmsProject
         private ComboBox drop_Date;
         private IContainer components = null;
         private List<string> imageList = new List<string>();//邮件中图片路径集合
-        private string srcTitle = "file:///";
+        // A file URL less this is the path (file:///C:/a.png gives C:/a.png; file:///tmp/a.png gives /tmp/a.png).
+        private string srcTitle = Path.DirectorySeparatorChar == '/' ? "file://" : "file:///";
         private string fileName = "";//上传的文件Html名称
         private string fileDirectoryName = "";//复制的文件夹名称
         private string filePrefix = "";//文件前缀
@@ -362,10 +363,7 @@ namespace SmsProject
                 txt_ShopName.Text = UserInfo.MIDETORUserName;
                 txt_fromAddress.Text = UserInfo.MIDETORUserEmail;
                 DateTime date = DateTime.Now;
-                // The html is written under emailPath, while preview, zip and draft paths use
-                // UserInfo.emailHtmlPath. Both must name the same folder for those steps to find
-                // the file.
-                emailPath = UserInfo.exePath + @"SmsFiles\EmailHtml";
+                emailPath = UserInfo.emailHtmlPath;
                 // Date and time parts are not zero-padded. For example, hour 9, minute 5 and
                 // second 7 append "957".
                 filePrefix = UserInfo.MIDETORUser
@@ -377,9 +375,9 @@ namespace SmsProject
                     + date.Second.ToString();
                 fileName = filePrefix + ".html";
                 fileDirectoryName = filePrefix + "_Files";
-                zipPath = UserInfo.zipFilesPath + "\\" + filePrefix + ".zip";
-                filePaht = UserInfo.emailHtmlPath + @"\" + fileName;
-                directoryPath = UserInfo.emailHtmlPath + @"\" + fileDirectoryName + @"\";
+                zipPath = Path.Combine(UserInfo.zipFilesPath, filePrefix + ".zip");
+                filePaht = Path.Combine(UserInfo.emailHtmlPath, fileName);
+                directoryPath = Path.Combine(UserInfo.emailHtmlPath, fileDirectoryName) + Path.DirectorySeparatorChar;
                 cb_OrderTime.Checked = false;
                 editor1.Clear();
                 drop_Date.Items.Clear();
@@ -426,8 +424,8 @@ namespace SmsProject
             try
             {
                 ShowHtml();
-                // Opens the generated html with the program Windows associates with it.
-                System.Diagnostics.Process.Start(filePaht);
+                // Opens the generated html with the system's browser command.
+                IOctrl.OpenIELink(filePaht);
             }
             catch (Exception exception)
             {
@@ -532,18 +530,18 @@ namespace SmsProject
         {
             try
             {
-                HtmlDocument htmlDocument = editor1.Document;
+                WinHtmlControl.HtmlDocument htmlDocument = editor1.Document;
                 //预存图片
                 imageList.Clear();
                 for (int i = 0; i < htmlDocument.Images.Count; i++)
                 {
-                    imageList.Add(htmlDocument.Images[i].GetAttribute("src").Replace(srcTitle, "").Replace("/", "\\"));
+                    imageList.Add(htmlDocument.Images[i].GetAttribute("src").Replace(srcTitle, "").Replace('/', Path.DirectorySeparatorChar));
                 }
                 //添加文件
-                if (!File.Exists(emailPath + @"\" + fileDirectoryName))
+                if (!File.Exists(Path.Combine(emailPath, fileDirectoryName)))
                 {
                     // CreateDirectory does nothing when the folder already exists.
-                    Directory.CreateDirectory(emailPath + @"\" + fileDirectoryName);
+                    Directory.CreateDirectory(Path.Combine(emailPath, fileDirectoryName));
                 }
             }
             catch (Exception exception)
@@ -567,9 +565,9 @@ namespace SmsProject
                                             + date.Second.ToString();
                 fileName = filePrefix + ".html";
                 fileDirectoryName = filePrefix + "_Files";
-                zipPath = UserInfo.zipFilesPath + "\\" + filePrefix + ".zip";
-                filePaht = UserInfo.emailHtmlPath + @"\" + fileName;
-                directoryPath = UserInfo.emailHtmlPath + @"\" + fileDirectoryName + @"\";
+                zipPath = Path.Combine(UserInfo.zipFilesPath, filePrefix + ".zip");
+                filePaht = Path.Combine(UserInfo.emailHtmlPath, fileName);
+                directoryPath = Path.Combine(UserInfo.emailHtmlPath, fileDirectoryName) + Path.DirectorySeparatorChar;
                 string text = editor1.DocumentText;
                 CreateFile();
                 int j = 1;
@@ -581,14 +579,14 @@ namespace SmsProject
                     // Images are renamed by their order in the document, as user_1.ext, user_2.ext
                     // and so on, keeping the original extension. A name without a '.' makes
                     // Substring(-1) throw.
-                    imageName = item.Substring(item.LastIndexOf('\\') + 1);
+                    imageName = item.Substring(item.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                     fileType = imageName.Substring(imageName.LastIndexOf('.'));
                     imageNameChange = UserInfo.MIDETORUser + "_" + j.ToString() + fileType;
                     // File.Copy without overwrite throws when the target exists, so any earlier
                     // copy is removed first.
-                    if (File.Exists(directoryPath + @"\" + imageNameChange))
+                    if (File.Exists(Path.Combine(directoryPath, imageNameChange)))
                     {
-                        File.Delete(directoryPath + @"\" + imageNameChange);
+                        File.Delete(Path.Combine(directoryPath, imageNameChange));
                     }
                     // Only sources containing "http:" are downloaded. Every other source is
                     // treated as a local path. The backslashes added when the list was built are
@@ -596,19 +594,19 @@ namespace SmsProject
                     if (item.ToString().IndexOf("http:") != -1)
                     {
                         WebClient webClient = new WebClient();
-                        webClient.DownloadFile(item.ToString().Replace(@"\", "/"), directoryPath + @"\" + imageNameChange);
+                        webClient.DownloadFile(item.ToString().Replace(@"\", "/"), Path.Combine(directoryPath, imageNameChange));
                     }
                     else
                     {
-                        File.Copy(item.ToString(), directoryPath + @"\" + imageNameChange);
+                        File.Copy(item.ToString(), Path.Combine(directoryPath, imageNameChange));
                     }
                     // Points the saved html at the renamed copy, relative to the html file's own
                     // folder.
-                    text = text.Replace(item.ToString(), fileDirectoryName + @"\" + imageNameChange);
+                    text = text.Replace(item.ToString(), Path.Combine(fileDirectoryName, imageNameChange));
                     j++;
                 }
                 //生成html文件
-                FileStream stream = new FileStream(emailPath + @"\" + fileName, FileMode.Create);
+                FileStream stream = new FileStream(Path.Combine(emailPath, fileName), FileMode.Create);
                 StreamWriter sw = new StreamWriter(stream);
                 sw.Write(text);
                 sw.Close();
@@ -631,9 +629,7 @@ namespace SmsProject
         {
             try
             {
-                Regex reg = new Regex(@"^(([a-zA-Z]:)|(\\{2}\w+)\$?)(\\(\w[\w   ]*.*))");//UNC路径正则式
-                if (!reg.Match(ZipedFileName).Success)//不是有效的UNC路径 
-                    File.Delete(ZipedFileName);
+                File.Delete(ZipedFileName);//删除旧的压缩文件
                 ZipOutputStream ZipStream = new ZipOutputStream(File.Open(ZipedFileName, FileMode.OpenOrCreate));
                 if (password != null && password.Length > 0)//压缩密码 
                     ZipStream.Password = password;
@@ -764,9 +760,9 @@ namespace SmsProject
                     // Removes the line break added by WriteLine when the draft was saved.
                     string newFilePath = File.ReadAllText(UserInfo.emailDraftPath).Replace("\r\n", "");
 
-                    if (File.Exists(UserInfo.emailHtmlPath + @"\" + newFilePath))
+                    if (File.Exists(Path.Combine(UserInfo.emailHtmlPath, newFilePath)))
                     {
-                        StreamReader sr = new StreamReader(UserInfo.emailHtmlPath + @"\" + newFilePath);
+                        StreamReader sr = new StreamReader(Path.Combine(UserInfo.emailHtmlPath, newFilePath));
                         strTemp = sr.ReadToEnd();
                         if (strTemp.Trim() != "")
                         {
@@ -774,7 +770,7 @@ namespace SmsProject
                             // ShowHtml back into absolute paths under emailHtmlPath so the editor
                             // can display them. For example, "abc1.html" makes "abc1_Files" become
                             // emailHtmlPath + "\abc1_Files".
-                            string temp = strTemp.Replace(newFilePath.Substring(0, newFilePath.LastIndexOf('.')) + "_Files", UserInfo.emailHtmlPath + @"\" + newFilePath.Substring(0, newFilePath.LastIndexOf('.')) + "_Files");
+                            string temp = strTemp.Replace(newFilePath.Substring(0, newFilePath.LastIndexOf('.')) + "_Files", Path.Combine(UserInfo.emailHtmlPath, newFilePath.Substring(0, newFilePath.LastIndexOf('.')) + "_Files"));
 
                             editor1.DocumentText = temp;
 

@@ -31,7 +31,7 @@ namespace SmsProject
                 fs.Close();
                 // The bytes are compressed with ZipByte before upload. The returned server name is
                 // kept in systFileName for SaveMms.
-                systFileName = midetor.Server.WFPWS_DataSource.MIDETOR_SYS_Upload(MIDETORPublic.DataCtrl.ZipByte(file), "", "zip",ref errmsg);
+                systFileName = midetor.Server.WFPWS_DataSource.MIDETOR_SYS_Upload(MIDETORPublic.DataCtrl.ZipByte(file), "", "zip",out errmsg);
                 if (errmsg.Trim() != "")
                 {
                     throw new Exception(errmsg.Trim());
@@ -64,7 +64,7 @@ namespace SmsProject
                 strParma += string.Format("[##]'FileName','{0}'", QuoteValue(systFileName));
                 strParma += string.Format("[##]'ModuleName','{0}'", QuoteValue(UserInfo.ModeName));
                 strParma += string.Format("[##]'OrderTime','{0}'", QuoteValue(orderTime));
-                temp=midetor.Server.WFPWS_DataSource.MIDETOR_SYS_ExeWTSelectSQL("WT_NOR_SMSSend_05",0,strParma,UserInfo.MIDETORUser,ref errmsg);
+                temp=midetor.Server.WFPWS_DataSource.MIDETOR_SYS_ExeWTSelectSQL("WT_NOR_SMSSend_05",0,strParma,UserInfo.MIDETORUser,out errmsg);
                 if (errmsg.Trim() != "")
                 {
                     throw new Exception(errmsg.Trim());

@@ -322,7 +322,7 @@ namespace SmsProject
                         // folder prefix of every entry inside the zip.
                         strDirectoryName = UserInfo.MIDETORUser + "_Mms_" + Time.Year.ToString() + Time.Month.ToString() + Time.Day.ToString() + Time.Hour.ToString() + Time.Minute.ToString() + Time.Second.ToString();
                         //建立要压缩的文件夹
-                        string fileNamesToZip = UserInfo.mmsInfoPath + "\\" + strDirectoryName;
+                        string fileNamesToZip = Path.Combine(UserInfo.mmsInfoPath, strDirectoryName);
 
                         if (!Directory.Exists(fileNamesToZip))
                         {
@@ -344,7 +344,7 @@ namespace SmsProject
                                 if (msmItem.MmsText.Trim() != "" || msmItem.MmsImageUrl.Trim() != "")
                                 {
                                     //名称格式
-                                    file = new FileStream(fileNamesToZip + "\\" + (i + 1).ToString() + "_1.txt", FileMode.OpenOrCreate);
+                                    file = new FileStream(Path.Combine(fileNamesToZip, (i + 1).ToString() + "_1.txt"), FileMode.OpenOrCreate);
                                     write = new StreamWriter(file);
                                     write.Write(msmItem.MmsText.Trim());
                                     write.Dispose();
@@ -355,7 +355,7 @@ namespace SmsProject
                                     //生成从1开始的连续单跳彩信的文件
                                     if (msmItem.MmsImageUrl.Trim() != "")
                                     {
-                                        _fileName = msmItem.MmsImageUrl.Substring(msmItem.MmsImageUrl.LastIndexOf("\\") + 1);
+                                        _fileName = msmItem.MmsImageUrl.Substring(msmItem.MmsImageUrl.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
                                         // The suffix keeps its dot. A picture name with no dot
                                         // makes LastIndexOf return -1 and Substring throw, which
@@ -364,13 +364,13 @@ namespace SmsProject
 
                                         // File.Copy is called without overwrite, so it throws if
                                         // the target name already exists in the folder.
-                                        File.Copy(msmItem.MmsImageUrl.Trim(), fileNamesToZip + "\\" + (i + 1).ToString() + "_2" + _fileSuffix);
+                                        File.Copy(msmItem.MmsImageUrl.Trim(), Path.Combine(fileNamesToZip, (i + 1).ToString() + "_2" + _fileSuffix));
                                     }
                                 }
                             }
                         }
                             //进行文件打包压缩
-                            CreateZip(fileNamesToZip, UserInfo.zipFilesPath + "\\" + strDirectoryName + ".zip", 0, "", "");
+                            CreateZip(fileNamesToZip, Path.Combine(UserInfo.zipFilesPath, strDirectoryName + ".zip"), 0, "", "");
 
                         if (cb_OrderTime.Checked)
                         {
@@ -387,7 +387,7 @@ namespace SmsProject
                         //提交保存该压缩文件
                         MmsClass mm = new MmsClass();
 
-                        OperaterId = mm.SaveMms(txt_MmsTitle.Text.Trim(), OrderTime, UserInfo.zipFilesPath + "\\" + strDirectoryName + ".zip");
+                        OperaterId = mm.SaveMms(txt_MmsTitle.Text.Trim(), OrderTime, Path.Combine(UserInfo.zipFilesPath, strDirectoryName + ".zip"));
 
                         MessageBox.Show("提交成功！", "提示信息");
 
@@ -427,15 +427,8 @@ namespace SmsProject
         {
             try
             {
-                // The regex matches a drive-letter or UNC absolute path. Delete runs only when the
-                // path does not match; otherwise an existing file is opened in place by
-                // OpenOrCreate.
-                System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex(@"^(([a-zA-Z]:)|(\\{2}\w+)\$?)(\\(\w[\w ]*.*))");
-
-                if (!r.Match(ZipedFileName).Success)
-                {
-                    File.Delete(ZipedFileName);
-                }
+                // An old zip of the same name goes first, so OpenOrCreate starts an empty file.
+                File.Delete(ZipedFileName);
 
                 // Closing the zip stream also closes the FileStream it wraps, under SharpZipLib's
                 // default stream ownership.
@@ -555,7 +548,7 @@ namespace SmsProject
 
                 strDirectoryName = UserInfo.MIDETORUser + "_Mms_" + Time.Year.ToString() + Time.Month.ToString() + Time.Day.ToString() + Time.Hour.ToString() + Time.Minute.ToString() + Time.Second.ToString();
                 //建立要压缩的文件夹
-                string fileNamesToZip = UserInfo.mmsInfoPath + "\\" + strDirectoryName;
+                string fileNamesToZip = Path.Combine(UserInfo.mmsInfoPath, strDirectoryName);
 
                 if (!Directory.Exists(fileNamesToZip))
                 {
@@ -589,7 +582,7 @@ namespace SmsProject
                         if (msmItem.MmsText.Trim() != "" || msmItem.MmsImageUrl.Trim() != "")
                         {
                             //名称格式
-                            fileS = new FileStream(fileNamesToZip + "\\" + (i + 1).ToString() + "_1.txt", FileMode.OpenOrCreate);
+                            fileS = new FileStream(Path.Combine(fileNamesToZip, (i + 1).ToString() + "_1.txt"), FileMode.OpenOrCreate);
                             WriteS = new StreamWriter(fileS);
                             WriteS.Write(msmItem.MmsText.Trim());
                             WriteS.Dispose();
@@ -605,11 +598,11 @@ namespace SmsProject
                             //生成从1开始的连续单跳彩信的文件
                             if (msmItem.MmsImageUrl.Trim() != "")
                             {
-                                _fileName = msmItem.MmsImageUrl.Substring(msmItem.MmsImageUrl.LastIndexOf("\\") + 1);
+                                _fileName = msmItem.MmsImageUrl.Substring(msmItem.MmsImageUrl.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
                                 _fileSuffix = _fileName.Substring(_fileName.LastIndexOf("."));
 
-                                File.Copy(msmItem.MmsImageUrl.Trim(), fileNamesToZip + "\\" + (i + 1).ToString() + "_2" + _fileSuffix);
+                                File.Copy(msmItem.MmsImageUrl.Trim(), Path.Combine(fileNamesToZip, (i + 1).ToString() + "_2" + _fileSuffix));
 
                                 strAdress += (i + 1).ToString() + "_2" + _fileSuffix + "\\";
                             }
@@ -668,10 +661,10 @@ namespace SmsProject
 
                                 // If the folder is missing or empty, no page is recreated and the
                                 // control is left with zero frames.
-                                if (Directory.Exists(UserInfo.mmsInfoPath + "\\" + strDft[0]))
+                                if (Directory.Exists(Path.Combine(UserInfo.mmsInfoPath, strDft[0])))
                                 {
                                     //还原文件-----------------------------------------------------
-                                    DirectoryInfo dir = new DirectoryInfo(UserInfo.mmsInfoPath + "\\" + strDft[0]);
+                                    DirectoryInfo dir = new DirectoryInfo(Path.Combine(UserInfo.mmsInfoPath, strDft[0]));
 
                                     //获取该文件夹下的所有文件
                                     FileInfo[] fileInfos = dir.GetFiles();
@@ -699,7 +692,7 @@ namespace SmsProject
 
                                                 if (msmItem != null)
                                                 {
-                                                    reader = new StreamReader(UserInfo.mmsInfoPath + "\\" + strDirectoryName + "\\" + strFile[i]);
+                                                    reader = new StreamReader(Path.Combine(UserInfo.mmsInfoPath, strDirectoryName, strFile[i]));
 
                                                     msmItem.MmsText = reader.ReadToEnd().ToString().Trim();
 
@@ -724,7 +717,7 @@ namespace SmsProject
 
                                                 if (msmItem != null)
                                                 {
-                                                    msmItem.MmsImageUrl = UserInfo.mmsInfoPath + "\\" + strDirectoryName + "\\" + strFile[i];
+                                                    msmItem.MmsImageUrl = Path.Combine(UserInfo.mmsInfoPath, strDirectoryName, strFile[i]);
                                                 }
 
                                             }

@@ -131,7 +131,7 @@ namespace SmsProject
 				}
 				this.drop_Min.SelectedIndex = datetime1.Minute;
 
-				DataTable temp1 = SmsProject.UserInfo.ShopInfo.Copy();
+				DataTable temp1 = SmsProject.UserInfo.ShopInfo == null ? null : SmsProject.UserInfo.ShopInfo.Copy();
 				if(temp1 != null)
 				{
 					for(int i=0;i<temp1.Rows.Count;i++)
@@ -289,7 +289,7 @@ namespace SmsProject
                     // Each pair is written as 'name','value' after a [##] separator, so single
                     // quotes are removed from the content before it is embedded.
                     this.strParma = string.Format("[##]'dbname','{0}'[##]'userid','{1}'[##]'TempName','{2}'[##]'SmsContent','{3}'[##]'ModeName','{4}'[##]'OrderTime','{5}'",UserInfo.DBName,UserInfo.MIDETORUser,UserInfo.TempName,this.txt_SmsText.Text.Trim().Replace("'", "")+cb_Shop.Text.ToString().Trim(),UserInfo.ModeName,OrderTime);
-					temp = midetor.Server.WFPWS_DataSource.MIDETOR_SYS_ExeWTSelectSQL("WT_NOR_SMSSend_03",0,strParma,UserInfo.MIDETORUser,ref errmsg);
+					temp = midetor.Server.WFPWS_DataSource.MIDETOR_SYS_ExeWTSelectSQL("WT_NOR_SMSSend_03",0,strParma,UserInfo.MIDETORUser,out errmsg);
 
 					// errmsg is filled by the server call; throwing it sends control to the outer
 					// catch, which also stops the busy indicator.
@@ -349,7 +349,7 @@ namespace SmsProject
 				this.comboBox1.DataSource = UserInfo.ModeTemplateSource;
 				this.comboBox1.DisplayMember = "TemplateName";
 				this.comboBox1.ValueMember = "objid";
-				this.comboBox1.SelectedValue = a;
+				this.comboBox1.SelectedValue = Convert.ToInt32(a);
 			}
 			catch
 			{}
@@ -410,7 +410,7 @@ namespace SmsProject
 				{
 					MIDETORPublic.IOctrl.busy_Start("正在删除模版......");
 					SmsClass sc = new SmsClass();
-					sc.SaveTemplate(this.comboBox1.SelectedText.Trim(),"",-3,"");
+					sc.SaveTemplate(this.comboBox1.Text.Trim(),"",-3,"");
 					
 					MessageBox.Show("删除成功！","提示信息");
 					this.comboBox1.DataSource = UserInfo.ModeTemplateSource;

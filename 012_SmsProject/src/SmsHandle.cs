@@ -44,7 +44,7 @@ namespace SmsProject
 
         // The file bytes are compressed before upload, and the returned server file name is kept
         // in a field because SaveEmail sends it as FileName.
-        systFileName = midetor.Server.WFPWS_DataSource.MIDETOR_SYS_Upload(DataCtrl.ZipByte(fd), "", "zip", ref errmsg);
+        systFileName = midetor.Server.WFPWS_DataSource.MIDETOR_SYS_Upload(DataCtrl.ZipByte(fd), "", "zip", out errmsg);
         // Failures come back through errmsg rather than as exceptions, so a non-blank message is
         // turned into one.
         if (errmsg.Trim() != "")
@@ -85,7 +85,7 @@ namespace SmsProject
         strParma += string.Format("[##]'OrderTime','{0}'", (orderTime ?? "").Replace("'", ""));
         strParma += string.Format("[##]'fromAddress','{0}'", (fromAddress ?? "").Replace("'", ""));
 
-        temp = midetor.Server.WFPWS_DataSource.MIDETOR_SYS_ExeWTSelectSQL("WT_NOR_SMSSend_04", 0, strParma, UserInfo.MIDETORUser, ref errmsg);
+        temp = midetor.Server.WFPWS_DataSource.MIDETOR_SYS_ExeWTSelectSQL("WT_NOR_SMSSend_04", 0, strParma, UserInfo.MIDETORUser, out errmsg);
         if (errmsg.Trim() != "")
         {
           throw new Exception(errmsg.Trim());
@@ -154,7 +154,7 @@ namespace SmsProject
         strParma += string.Format("[##]'DefaultFlag','{0}'", DefaultFlag);
         strParma += string.Format("[##]'Memo','{0}'", Memo.Replace("'", ""));
 
-        temp = midetor.Server.WFPWS_DataSource.MIDETOR_SYS_ExeWTSelectSQL("WT_NOR_SMSSend_06", 0, strParma, UserInfo.MIDETORUser, ref errmsg);
+        temp = midetor.Server.WFPWS_DataSource.MIDETOR_SYS_ExeWTSelectSQL("WT_NOR_SMSSend_06", 0, strParma, UserInfo.MIDETORUser, out errmsg);
         if (errmsg.Trim() != "")
         {
           throw new Exception(errmsg.Trim());

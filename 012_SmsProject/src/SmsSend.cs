@@ -80,6 +80,15 @@ namespace SmsProject
             // Controls are built here, not in the empty constructor, so the form can only be shown
             // after Initialize.
             InitializeComponent();
+            // Mono scales a user control's own children when it is made, but of its bounds on this
+            // form only the location: the three pages' controls get their size scaled here, by the
+            // form's factor (its font against the 6x12 it was designed with).
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                SizeF factor = new SizeF(CurrentAutoScaleDimensions.Width / 6F, CurrentAutoScaleDimensions.Height / 12F);
+                foreach (Control c in new Control[] { smsControl1, emailControl1, mmsControl1 })
+                    c.Size = new Size((int)(c.Width * factor.Width), (int)(c.Height * factor.Height));
+            }
             return true;
         }
         /// <summary>
@@ -212,9 +221,8 @@ namespace SmsProject
                         l[x] = new LinkLabel();
                         
                         l[x].Text = UserInfo.HelpInfo.Rows[x]["HelpTitle"].ToString().Trim();
-                        // The link's Name is its row index, and HelpLink_Click looks up the row
-                        // whose OrderID equals that index, not the row at that position.
-                        l[x].Name = x.ToString();
+                        // The link's Name is its row's OrderID, which HelpLink_Click looks up.
+                        l[x].Name = UserInfo.HelpInfo.Rows[x]["OrderID"].ToString().Trim();
                         l[x].Location =new Point(i, h);
                         l[x].Click += new EventHandler(HelpLink_Click);
                         panel1.Controls.Add(l[x]);
@@ -263,7 +271,7 @@ namespace SmsProject
                     {
                         if (dr[0]["HelpUrl"].ToString().Trim() != "")
                         {
-                            System.Diagnostics.Process.Start(dr[0]["HelpUrl"].ToString());
+                            MIDETORPublic.IOctrl.OpenIELink(dr[0]["HelpUrl"].ToString());
                         }
                     }
                 }
@@ -271,7 +279,7 @@ namespace SmsProject
                 {
                     // Dots are stripped from the database name before it goes into the query
                     // string.
-                    System.Diagnostics.Process.Start(string.Format("http://portal.example/order.aspx?wfpusername={0}&paytype=0", UserInfo.DBName.Replace(".","")));
+                    MIDETORPublic.IOctrl.OpenIELink(string.Format("http://portal.example/order.aspx?wfpusername={0}&paytype=0", UserInfo.DBName.Replace(".","")));
                 }
 
             }
@@ -289,7 +297,7 @@ namespace SmsProject
                 }
                 // Single quotes in TempName are doubled so the value stays inside its quoted
                 // literal.
-                midetor.Server.WFPWS_DataSource.MIDETOR_SYS_ExeWTSelectSQL("WT_NOR_SMSSend_02",0,"[##]'TempName','"+Convert.ToString(UserInfo.TempName).Replace("'","''")+"'",UserInfo.MIDETORUser,ref errmsg);
+                midetor.Server.WFPWS_DataSource.MIDETOR_SYS_ExeWTSelectSQL("WT_NOR_SMSSend_02",0,"[##]'TempName','"+Convert.ToString(UserInfo.TempName).Replace("'","''")+"'",UserInfo.MIDETORUser,out errmsg);
                 if (errmsg.Trim() != "")
                 {
                     MessageBox.Show(errmsg.Trim());
@@ -400,7 +408,7 @@ namespace SmsProject
                 fis = dirHTML.GetFiles("*.html");
                 for (int i = 0; i < fis.Length; i++)
                 {
-                    fileName = fis[i].FullName.Substring(fis[i].FullName.LastIndexOf('\\') + 1);
+                    fileName = fis[i].FullName.Substring(fis[i].FullName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                     fileName = fileName.Substring(0,fileName.LastIndexOf('.'));
                     // Keeps only the .html file whose name matches the draft's; with an empty
                     // draft every .html file is deleted.

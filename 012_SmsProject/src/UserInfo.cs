@@ -31,13 +31,13 @@ namespace SmsProject
         /// built from.
         /// </summary>
         public static string exePath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
-        public static string smsFilesPath = exePath + @"\SmsFiles";
-        public static string emailHtmlPath = smsFilesPath + @"\EmailHtml";
-        public static string emailDraftPath = emailHtmlPath + @"\EmailDraft.txt";
-        public static string mmsInfoPath = smsFilesPath + @"\MmsInfo";
-        public static string mmsDraftPath = mmsInfoPath + @"\MmsDraft.txt";
-        public static string zipFilesPath = smsFilesPath + @"\ZipFiles";
-        public static string imagesPath = smsFilesPath + @"\Images";
+        public static string smsFilesPath = System.IO.Path.Combine(exePath, "SmsFiles");
+        public static string emailHtmlPath = System.IO.Path.Combine(smsFilesPath, "EmailHtml");
+        public static string emailDraftPath = System.IO.Path.Combine(emailHtmlPath, "EmailDraft.txt");
+        public static string mmsInfoPath = System.IO.Path.Combine(smsFilesPath, "MmsInfo");
+        public static string mmsDraftPath = System.IO.Path.Combine(mmsInfoPath, "MmsDraft.txt");
+        public static string zipFilesPath = System.IO.Path.Combine(smsFilesPath, "ZipFiles");
+        public static string imagesPath = System.IO.Path.Combine(smsFilesPath, "Images");
         public static int SmsFlag = 0;
         public static DataTable HelpInfo = null;
         public static DataTable ShopInfo = null;
@@ -119,7 +119,7 @@ namespace SmsProject
             try
             {
                 // The returned DataSet is not kept; only errmsg is checked.
-                midetor.Server.WFPWS_DataSource.MIDETOR_SYS_ExeWTSelectSQL(MIDETORWorkTableName, 0, strParma, MIDETORUser, ref errmsg);
+                midetor.Server.WFPWS_DataSource.MIDETOR_SYS_ExeWTSelectSQL(MIDETORWorkTableName, 0, strParma, MIDETORUser, out errmsg);
                 if (errmsg.Trim() != "")
                 {
                     throw new Exception(errmsg.Trim());
@@ -141,7 +141,7 @@ namespace SmsProject
                 strParma = "";
                 strParma += string.Format("[##]'dbname','{0}'", DBName.ToLower());
                 strParma += string.Format("[##]'userid','{0}'", MIDETORUser.ToLower());
-                temp = midetor.Server.WFPWS_DataSource.MIDETOR_SYS_ExeWTSelectSQL("WT_NOR_SMSSend_01", 0, strParma, MIDETORUser, ref errmsg);
+                temp = midetor.Server.WFPWS_DataSource.MIDETOR_SYS_ExeWTSelectSQL("WT_NOR_SMSSend_01", 0, strParma, MIDETORUser, out errmsg);
                 if (errmsg.Trim() != "")
                 {
                     throw new Exception(errmsg.Trim());
@@ -207,7 +207,7 @@ namespace SmsProject
                 strParma = "";
                 strParma += string.Format("[##]'dbname','{0}'", DBName.ToLower());
                 strParma += string.Format("[##]'userid','{0}'", MIDETORUser.ToLower());
-                temp = midetor.Server.WFPWS_DataSource.MIDETOR_SYS_ExeWTSelectSQL("WT_NOR_SMSSend_01", 0, strParma, MIDETORUser, ref errmsg);
+                temp = midetor.Server.WFPWS_DataSource.MIDETOR_SYS_ExeWTSelectSQL("WT_NOR_SMSSend_01", 0, strParma, MIDETORUser, out errmsg);
                 if (errmsg.Trim() != "")
                 {
                     throw new Exception(errmsg.Trim());
