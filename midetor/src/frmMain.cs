@@ -28,6 +28,7 @@ namespace midetor
             MainMenuStrip = menuMain;
             Controls.Add(menuMain);
             tabbedMdiManager.MdiParent = this;
+            AddAction("短信彩信", () => new SmsProject.SmsSend(), "WT_NOR_SMSCustomer_01", new MIDETORPublic.MIDETORParameter { Name = "ModeName", Value = "订单客户" });
             startUpdater();
         }
 
@@ -35,6 +36,26 @@ namespace midetor
         public void AddModule(string caption, Func<Form> create)
         {
             menuModules.DropDownItems.Add(caption, null, delegate { OpenModule(create()); });
+        }
+
+        /// <summary>
+        /// Adds the menu entry of a plug-in action (ICustomAction): each click creates it, hands it
+        /// the session, its work table and this window, initialises it with the work table's
+        /// parameters and runs it.
+        /// </summary>
+        public void AddAction(string caption, Func<MIDETORPublic.ICustomAction> create, string workTableName, params MIDETORPublic.MIDETORParameter[] parameters)
+        {
+            menuModules.DropDownItems.Add(caption, null, delegate
+            {
+                MIDETORPublic.ICustomAction action = create();
+                action.DBSwitch = MIDETORConfig.getDBname();
+                action.UserName = MIDETORConfig.Login_Usr;
+                action.MIDETORWorkTableName = workTableName;
+                action.MainForm = this;
+                action.Owner = this;
+                if (action.Initialize(parameters))
+                    action.DoAction();
+            });
         }
 
         public void OpenModule(Form form)

@@ -52,7 +52,7 @@ namespace Enterprise.Tests
             frmMain main = new frmMain();
             main.Show();
             main.AddModule("测试", () => new Form { Text = "模块一" });
-            main.menuModules.DropDownItems[0].PerformClick();
+            main.menuModules.DropDownItems[main.menuModules.DropDownItems.Count - 1].PerformClick();
             Assert.Equal(1, main.tabbedMdiManager.Pages.Count);
             Assert.Equal("模块一", main.tabbedMdiManager.Pages[0].MdiChild.Text);
             main.Close();
