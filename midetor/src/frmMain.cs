@@ -29,6 +29,7 @@ namespace midetor
             Controls.Add(menuMain);
             tabbedMdiManager.MdiParent = this;
             AddModule("订单验货", () => new PelnoTix.OrderInspectionMainForm());
+            AddModule("订单打印", () => new QualeNo.PrintMainForm("", ""));
             AddAction("短信彩信", () => new SmsProject.SmsSend(), "WT_NOR_SMSCustomer_01", new MIDETORPublic.MIDETORParameter { Name = "ModeName", Value = "订单客户" });
             startUpdater();
         }

@@ -78,6 +78,9 @@ namespace DevExpress.XtraGrid
 
         public RepositoryItemCollection RepositoryItems { get { return m_Repository; } }
 
+        /// <summary>The view that has the focus: the main view.</summary>
+        public BaseView FocusedView { get { return m_MainView; } }
+
         /// <summary>A DataTable, DataView or list; a view without columns gets one per field.</summary>
         public new object DataSource
         {
@@ -293,6 +296,9 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public event KeyEventHandler KeyUp;
         public event MouseEventHandler MouseUp;
+        public event MouseEventHandler MouseDown;
+        public event EventHandler MouseEnter;
+        public event EventHandler MouseLeave;
 
         public bool Focus()
         {
@@ -300,9 +306,14 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public virtual void PopulateColumns() { }
+        public virtual void CloseEditor() { }
+        public virtual void UpdateCurrentRow() { }
 
         internal void OnKeyUp(KeyEventArgs e) { if (KeyUp != null) KeyUp(this, e); }
         internal void OnMouseUp(MouseEventArgs e) { if (MouseUp != null) MouseUp(this, e); }
+        internal void OnMouseDown(MouseEventArgs e) { if (MouseDown != null) MouseDown(this, e); }
+        internal void OnMouseEnter(EventArgs e) { if (MouseEnter != null) MouseEnter(this, e); }
+        internal void OnMouseLeave(EventArgs e) { if (MouseLeave != null) MouseLeave(this, e); }
 
         public void BeginInit() { }
         public void EndInit() { }
@@ -352,6 +363,20 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
 
+    /// <summary>Raised as a cell is formatted for drawing; Appearance colours it.</summary>
+    public class RowCellCustomDrawEventArgs : EventArgs
+    {
+        private readonly AppearanceObject m_Appearance = new AppearanceObject();
+
+        public int RowHandle { get; internal set; }
+        public GridColumn Column { get; internal set; }
+        public object CellValue { get; internal set; }
+        public AppearanceObject Appearance { get { return m_Appearance; } }
+        public bool Handled { get; set; }
+    }
+
+    public delegate void RowCellCustomDrawEventHandler(object sender, RowCellCustomDrawEventArgs e);
+
     public class FocusedRowChangedEventArgs : EventArgs
     {
         public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
@@ -384,6 +409,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         /// <summary>Kept: there is no group panel.</summary>
         public bool ShowGroupPanel { get; set; }
+        /// <summary>Kept: there is no filter row; a GridLookUpEdit filters on the text typed.</summary>
+        public bool ShowAutoFilterRow { get; set; }
     }
 
     public class GridOptionsBehavior
@@ -437,6 +464,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public bool IsRowIndicator { get; internal set; }
         public string DisplayText { get; set; }
+        public int ImageIndex { get; set; }
         public AppearanceObject Appearance { get { return m_Appearance; } }
     }
 
@@ -466,6 +494,19 @@ namespace DevExpress.XtraGrid.Views.Grid
     }
 
     public delegate void RowClickEventHandler(object sender, RowClickEventArgs e);
+
+    public class RowCellClickEventArgs : RowClickEventArgs
+    {
+        public RowCellClickEventArgs(MouseEventArgs e, int rowHandle, GridColumn column)
+            : base(e, rowHandle)
+        {
+            Column = column;
+        }
+
+        public GridColumn Column { get; private set; }
+    }
+
+    public delegate void RowCellClickEventHandler(object sender, RowCellClickEventArgs e);
 
     /// <summary>Raised before a cell's editor opens; RepositoryItem may name another editor.</summary>
     public class CustomRowCellEditEventArgs : EventArgs
@@ -505,8 +546,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event RowFilterEventHandler CustomRowFilter;
         public event CellValueChangedEventHandler CellValueChanging;
         public event CellValueChangedEventHandler CellValueChanged;
+        public event DevExpress.Data.SelectionChangedEventHandler SelectionChanged;
         public event RowClickEventHandler RowClick;
         public event CustomRowCellEditEventHandler CustomRowCellEditForEditing;
+        public event RowCellCustomDrawEventHandler CustomDrawCell;
+        public event RowCellClickEventHandler RowCellClick;
+        /// <summary>A criteria text (CriteriaOperator.ToString()) the shown rows must also meet; applied by ApplyColumnsFilterEx.</summary>
+        private string extraFilter;
 
         public GridView()
         {
@@ -586,7 +632,9 @@ namespace DevExpress.XtraGrid.Views.Grid
                 }
                 int col = Grid.CurrentCell != null ? Grid.CurrentCell.ColumnIndex : firstShownColumn();
                 if (col < 0) return;
-                Grid.CurrentCell = row.Cells[col];
+                // Mono's grid may fail to follow its binding position while it moves the cell;
+                // the row is still focused.
+                try { Grid.CurrentCell = row.Cells[col]; } catch (ArgumentOutOfRangeException) { }
                 row.Selected = true;
             }
         }
@@ -737,7 +785,17 @@ namespace DevExpress.XtraGrid.Views.Grid
         public TextBoxBase ActiveEditor { get { return Grid == null ? null : Grid.EditingControl as TextBoxBase; } }
 
         /// <summary>Ends the edit of the focused row and posts it to the data source.</summary>
-        public void UpdateCurrentRow()
+        public ScrollVisibility HorzScrollVisibility { get; set; }
+        public ScrollVisibility VertScrollVisibility { get; set; }
+        public string GroupPanelText { get; set; }
+
+        /// <summary>Ends the cell edit, keeping the edited value.</summary>
+        public override void CloseEditor()
+        {
+            if (Grid != null) Grid.EndEdit();
+        }
+
+        public override void UpdateCurrentRow()
         {
             if (Grid == null) return;
             Grid.EndEdit();
@@ -799,7 +857,11 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>Hides the rows CustomRowFilter hides (binding held while rows are hidden).</summary>
         internal void ApplyFilter()
         {
-            if (Grid == null || CustomRowFilter == null || Grid.DataSource == null) return;
+            if (Grid == null || (CustomRowFilter == null && string.IsNullOrEmpty(extraFilter)) || Grid.DataSource == null) return;
+            HashSet<DataRow> match = null;
+            DataTable table = Grid.DataSource is DataView ? ((DataView)Grid.DataSource).Table : Grid.DataSource as DataTable;
+            if (!string.IsNullOrEmpty(extraFilter) && table != null)
+                match = new HashSet<DataRow>(table.Select(System.Text.RegularExpressions.Regex.Replace(extraFilter, @"(\[[^\]]+\]) Like", "Convert($1, 'System.String') Like")));
             CurrencyManager cm = currencyManager();
             if (cm != null) cm.SuspendBinding();
             try
@@ -808,8 +870,9 @@ namespace DevExpress.XtraGrid.Views.Grid
                 {
                     if (r.IsNewRow) continue;
                     RowFilterEventArgs a = new RowFilterEventArgs(r.Index);
-                    CustomRowFilter(this, a);
-                    bool visible = !a.Handled || a.Visible;
+                    if (CustomRowFilter != null) CustomRowFilter(this, a);
+                    DataRowView v = r.DataBoundItem as DataRowView;
+                    bool visible = (!a.Handled || a.Visible) && (match == null || (v != null && match.Contains(v.Row)));
                     if (r.Visible != visible)
                     {
                         if (!visible && Grid.CurrentCell != null && Grid.CurrentCell.RowIndex == r.Index) Grid.CurrentCell = null;
@@ -821,6 +884,14 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 if (cm != null) cm.ResumeBinding();
             }
+        }
+
+        /// <summary>Shows again only the rows that meet extraFilter (and CustomRowFilter).</summary>
+        private void ApplyColumnsFilterEx()
+        {
+            if (Grid != null && Grid.DataSource != null)
+                foreach (DataGridViewRow r in Grid.Rows) if (!r.IsNewRow) r.Visible = true;
+            ApplyFilter();
         }
 
         internal void Attach()
@@ -860,9 +931,18 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 if (RowClick != null && e.RowIndex >= 0)
                     RowClick(this, new RowClickEventArgs(new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta), HandleOf(e.RowIndex)));
+                if (RowCellClick != null && e.RowIndex >= 0)
+                    RowCellClick(this, new RowCellClickEventArgs(new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta), HandleOf(e.RowIndex), columnOf(e.ColumnIndex)));
             };
             Grid.KeyUp += delegate (object sender, KeyEventArgs e) { OnKeyUp(e); };
             Grid.MouseUp += delegate (object sender, MouseEventArgs e) { OnMouseUp(e); };
+            Grid.MouseDown += delegate (object sender, MouseEventArgs e) { OnMouseDown(e); };
+            Grid.MouseEnter += delegate (object sender, EventArgs e) { OnMouseEnter(e); };
+            Grid.MouseLeave += delegate (object sender, EventArgs e) { OnMouseLeave(e); };
+            Grid.SelectionChanged += delegate
+            {
+                if (SelectionChanged != null) SelectionChanged(this, new DevExpress.Data.SelectionChangedEventArgs(DevExpress.Data.CollectionChangeAction.Refresh, FocusedRowHandle));
+            };
             ApplyOptions();
         }
 
@@ -950,6 +1030,18 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (a.Font != null) e.CellStyle.Font = a.Font;
             }
             GridColumn column = columnOf(e.ColumnIndex);
+            if (CustomDrawCell != null)
+            {
+                RowCellCustomDrawEventArgs d = new RowCellCustomDrawEventArgs();
+                d.RowHandle = HandleOf(e.RowIndex);
+                d.Column = column;
+                d.CellValue = e.Value;
+                d.Appearance.BackColor = e.CellStyle.BackColor;
+                d.Appearance.ForeColor = e.CellStyle.ForeColor;
+                CustomDrawCell(this, d);
+                e.CellStyle.BackColor = d.Appearance.BackColor;
+                e.CellStyle.ForeColor = d.Appearance.ForeColor;
+            }
             if (CustomColumnDisplayText != null && column != null)
             {
                 CustomColumnDisplayTextEventArgs d = new CustomColumnDisplayTextEventArgs();

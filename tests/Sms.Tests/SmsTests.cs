@@ -52,6 +52,12 @@ namespace Enterprise.Tests
                 return cmd.ExecuteScalar();
         }
 
+        /// <summary>The account's buyers with a phone: the SMS and MMS recipients.</summary>
+        long Phones()
+        {
+            return (long)Sql("SELECT COUNT(DISTINCT 买家) FROM 订单 o JOIN 店铺 d ON d.店铺编号 = o.店铺编号 WHERE d.主帐号 = 'demo' AND IFNULL(联系电话, '') <> ''");
+        }
+
         /// <summary>Opens the window as the main program's 短信彩信 entry does, shown without waiting.</summary>
         static SmsSend Open(string user)
         {
@@ -159,7 +165,7 @@ namespace Enterprise.Tests
             long buyers = (long)Sql("SELECT COUNT(DISTINCT 买家) FROM 订单 o JOIN 店铺 d ON d.店铺编号 = o.店铺编号 WHERE d.主帐号 = 'demo'");
             Assert.Equal("300.0000 元", balance);
             Assert.Equal(buyers + " 个", customers);
-            Assert.Equal("2 个", phones);
+            Assert.Equal(Phones() + " 个", phones);
             Assert.Equal("1 个", emails);
             Assert.Equal("您的资金已低于警戒线！点击充值", warning);
             Assert.True(smsTab);
@@ -187,10 +193,11 @@ namespace Enterprise.Tests
                 Assert.Equal(new[] { "提交成功！", "提交成功！" }, dialogs.Messages.Where(m => m.StartsWith("提交")));
             }
             sms.Close();
-            Assert.Equal("亲，您的订单已发货，请注意查收。【演示淘宝店】|1971-01-01|12", Sql("SELECT Content || '|' || OrderTime || '|' || CAST(Cost AS INT) FROM SMS_OUTBOX WHERE ID = 1"));
+            long phones = Phones();
+            Assert.Equal("亲，您的订单已发货，请注意查收。【演示淘宝店】|1971-01-01|" + phones * 6, Sql("SELECT Content || '|' || OrderTime || '|' || CAST(Cost AS INT) FROM SMS_OUTBOX WHERE ID = 1"));
             Assert.Equal("周末特卖【演示淘宝店】|" + DateTime.Now.AddDays(2).ToString("yyyy-MM-dd") + " 9:5:00", Sql("SELECT Content || '|' || OrderTime FROM SMS_OUTBOX WHERE ID = 2"));
-            Assert.Equal("13800000001,13800000002", Sql("SELECT group_concat(Recipient) FROM (SELECT Recipient FROM SMS_OUTBOX_TO WHERE OutboxID = 2 ORDER BY Recipient)"));
-            Assert.Equal(30000L - 24, Convert.ToInt64(Sql("SELECT Balance FROM SMS_ACCOUNT")));
+            Assert.Equal(phones, (long)Sql("SELECT COUNT(DISTINCT Recipient) FROM SMS_OUTBOX_TO WHERE OutboxID = 2 AND Recipient LIKE '138%'"));
+            Assert.Equal(30000 - 2 * phones * 6, Convert.ToInt64(Sql("SELECT Balance FROM SMS_ACCOUNT")));
         }
 
         [Fact]
@@ -287,7 +294,7 @@ namespace Enterprise.Tests
                 Assert.Contains("提交成功！", dialogs.Messages);
             }
             sms.Close();
-            Assert.Equal("周末彩信|36", Sql("SELECT Title || '|' || CAST(Cost AS INT) FROM SMS_OUTBOX WHERE Kind = 'MMS'"));
+            Assert.Equal("周末彩信|" + Phones() * 18, Sql("SELECT Title || '|' || CAST(Cost AS INT) FROM SMS_OUTBOX WHERE Kind = 'MMS'"));
             List<string> entries = ZipEntries(Path.Combine(data, "files", (string)Sql("SELECT FileName FROM SMS_OUTBOX WHERE Kind = 'MMS'")));
             Assert.Equal(new[] { "1_1.txt", "1_2.jpg", "2_1.txt", "2_2.png" }, entries.Where(e => !e.EndsWith("/")).Select(e => e.Substring(e.IndexOf('/') + 1)).OrderBy(e => e));
         }
@@ -331,11 +338,11 @@ namespace Enterprise.Tests
             Assert.Equal(0L, (long)Sql("SELECT COUNT(*) FROM SMS_OUTBOX"));
 
             // No phone: SMS and MMS are closed, e-mail stays; a user without SmsFlag has no SMS.
-            Sql("UPDATE 订单 SET 买家手机 = NULL");
+            Sql("UPDATE 订单 SET 联系电话 = NULL");
             sms = Open("admin");
             Assert.Equal(new[] { false, true, false }, new[] { "smsControl1", "emailControl1", "mmsControl1" }.Select(n => Find<Control>(sms, n).Enabled));
             sms.Close();
-            Sql("UPDATE 订单 SET 买家手机 = '13800000009'");
+            Sql("UPDATE 订单 SET 联系电话 = '13800000009'");
             sms = Open("clerk");
             Assert.Equal(new[] { false, true, true }, new[] { "smsControl1", "emailControl1", "mmsControl1" }.Select(n => Find<Control>(sms, n).Enabled));
             sms.Close();
@@ -349,7 +356,7 @@ namespace Enterprise.Tests
             using (Dialogs dialogs = new Dialogs())
             {
                 Find<Button>(sms, "btn_SmsSend").PerformClick();
-                Assert.Contains("余额不足了：还需【0.07】元！", dialogs.Messages[0]);
+                Assert.Contains("余额不足了：还需【" + (Phones() * 1 * 6m / 100 - 5m / 100) + "】元！", dialogs.Messages[0]);
                 Assert.Equal("发送失败！", dialogs.Messages[1]);
             }
             sms.Close();

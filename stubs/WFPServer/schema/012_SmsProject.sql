@@ -1,10 +1,10 @@
--- SMS, e-mail and MMS (012): the buyers' phone and e-mail, the account's balance and price,
--- the send lists, templates and help links, and what is sent (the stand-in sends nothing: it
--- keeps each send in SMS_OUTBOX with its recipients, and e-mail and MMS zips in files/).
-ALTER TABLE 订单 ADD COLUMN 买家手机 TEXT;
+-- SMS, e-mail and MMS (012): the buyers' e-mail (their phone is the orders' 联系电话), the
+-- account's balance and price, the send lists, templates and help links, and what is sent (the
+-- stand-in sends nothing: it keeps each send in SMS_OUTBOX with its recipients, and e-mail and
+-- MMS zips in files/).
 ALTER TABLE 订单 ADD COLUMN 买家邮箱 TEXT;
-UPDATE 订单 SET 买家手机 = '13800000001', 买家邮箱 = 'buyer_a@example.com' WHERE 订单编号 = 'T20261201001';
-UPDATE 订单 SET 买家手机 = '13800000002' WHERE 订单编号 = 'T20261201002';
+UPDATE 订单 SET 联系电话 = '13800000011', 买家邮箱 = 'buyer_a@example.com' WHERE 订单编号 = 'T20261201001';
+UPDATE 订单 SET 联系电话 = '13800000012' WHERE 订单编号 = 'T20261201002';
 
 -- Users allowed to send SMS (any non-blank SmsFlag).
 ALTER TABLE SYS_USER ADD COLUMN SmsFlag TEXT;
