@@ -26,6 +26,7 @@ ALTER TABLE 店铺 ADD COLUMN 是否导入服务类产品 TEXT DEFAULT '0';
 ALTER TABLE 店铺 ADD COLUMN 是否加密 TEXT DEFAULT '0';
 ALTER TABLE 店铺 ADD COLUMN 是否启用 TEXT DEFAULT '1';
 ALTER TABLE 店铺 ADD COLUMN 到期时间 TEXT DEFAULT '';
+ALTER TABLE 店铺 ADD COLUMN 软件版本 TEXT DEFAULT '1';
 UPDATE 店铺 SET 操作帐号 = 'admin', key1 = 'demo-app-' || 店铺编号, key2 = 'demo-secret-' || 店铺编号, key3 = 'demo-session-' || 店铺编号;
 
 -- The plug-in (edb_down\dll\文件, class 类, method 方法) each platform's job calls.
@@ -33,7 +34,8 @@ CREATE TABLE 接口_平台插件 (平台类型 TEXT, 功能 TEXT, 文件 TEXT, �
 
 -- The jobs each shop runs, with their settings; 是否暂停 1 puts the shop on the pause list.
 CREATE TABLE 接口_店铺功能 (主帐号 TEXT, 店铺编号 TEXT, 功能 TEXT, 同步间隔 TEXT DEFAULT '10', 同步方式 TEXT DEFAULT '普通',
-  单据状态 TEXT DEFAULT '', 开始时间 TEXT DEFAULT '', 结束时间 TEXT DEFAULT '', 增量开始时间 TEXT DEFAULT '', 是否暂停 INTEGER DEFAULT 0,
+  单据状态 TEXT DEFAULT '', 开始时间 TEXT DEFAULT '2026-12-01 00:00:00', 结束时间 TEXT DEFAULT '2026-12-01 00:00:00',
+  增量开始时间 TEXT DEFAULT '2026-12-01 00:00:00', 状态必传 TEXT DEFAULT '0', 分页条数 TEXT DEFAULT '100', 门店编号 TEXT DEFAULT '', 是否暂停 INTEGER DEFAULT 0,
   PRIMARY KEY (主帐号, 店铺编号, 功能));
 INSERT INTO 接口_店铺功能 (主帐号, 店铺编号, 功能) SELECT 主帐号, 店铺编号, 功能列表 FROM 店铺, 接口_主体功能;
 
