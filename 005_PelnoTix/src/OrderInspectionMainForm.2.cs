@@ -946,6 +946,7 @@ namespace PelnoTix
             ds.Tables[1].TableName = "Product";
             String path = System.IO.Path.Combine(Application.StartupPath, SaveExamineGoodsCompleted);
             XmlDocHelper.SaveExamineGoodsCompletedData(path, ds);
+            this.重新上传订单RToolStripMenuItem.Visible = true;
         }
     }
 }

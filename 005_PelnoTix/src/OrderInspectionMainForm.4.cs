@@ -644,7 +644,7 @@ namespace PelnoTix
                 try
                 {
                     System.Diagnostics.Process Upgrade = new System.Diagnostics.Process();
-                    Upgrade.StartInfo.FileName = "..\\\\手动更新.exe";
+                    Upgrade.StartInfo.FileName = Path.Combine("..", "手动更新.exe");
                     Upgrade.StartInfo.Arguments = "'paramstr1 paramstr2,paramstr3'";
                     Upgrade.Start();
                     // Environment.Exit ends the process without raising FormClosing, so the

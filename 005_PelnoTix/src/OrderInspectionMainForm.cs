@@ -173,7 +173,7 @@ namespace PelnoTix
      
             // The relative path is resolved against the working directory. The upgrade menu
             // appears only if the updater exists one level up from it.
-            if (File.Exists("..\\手动更新.exe"))
+            if (File.Exists(Path.Combine("..", "手动更新.exe")))
             {
                 ///验货软件
                 this.验货升级ToolStripMenuItem.Visible = true;
@@ -182,6 +182,8 @@ namespace PelnoTix
 
             // The grids are cleared before saved layouts are applied, so the columns added by
             // SelectColumnFromLocal are not overwritten by data binding.
+            // Saved orders that could not be submitted are offered for a new upload.
+            this.重新上传订单RToolStripMenuItem.Visible = File.Exists(PelnoTix.View.ManualSubmitDataForm.FileName);
             PurgeGridViewData();//清空表格+重绘GridView
             this.Text = (this.Text + " V:" + Assembly.GetExecutingAssembly().GetName().Version.ToString());
             xtraTabPageBox.PageEnabled = false;

@@ -711,6 +711,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             object row = GetRow(rowHandle);
             PropertyDescriptor p = row == null ? null : TypeDescriptor.GetProperties(row).Find(fieldName, true);
             if (p != null) p.SetValue(row, value);
+            RefreshRow(rowHandle);
         }
 
         public void SetRowCellValue(int rowHandle, GridColumn column, object value)
@@ -854,44 +855,39 @@ namespace DevExpress.XtraGrid.Views.Grid
             return Grid.BindingContext[Grid.DataSource, Grid.DataMember] as CurrencyManager;
         }
 
-        /// <summary>Hides the rows CustomRowFilter hides (binding held while rows are hidden).</summary>
-        internal void ApplyFilter()
+        /// <summary>
+        /// DataGridViewBand's Visible setter, called without the row's override: a bound row
+        /// refuses to hide while it is its list's current item, which a shared list's always is.
+        /// </summary>
+        private static readonly Action<DataGridViewBand, bool> s_SetBandVisible = bandVisibleSetter();
+
+        private static Action<DataGridViewBand, bool> bandVisibleSetter()
         {
-            if (Grid == null || (CustomRowFilter == null && string.IsNullOrEmpty(extraFilter)) || Grid.DataSource == null) return;
-            HashSet<DataRow> match = null;
-            DataTable table = Grid.DataSource is DataView ? ((DataView)Grid.DataSource).Table : Grid.DataSource as DataTable;
-            if (!string.IsNullOrEmpty(extraFilter) && table != null)
-                match = new HashSet<DataRow>(table.Select(System.Text.RegularExpressions.Regex.Replace(extraFilter, @"(\[[^\]]+\]) Like", "Convert($1, 'System.String') Like")));
-            CurrencyManager cm = currencyManager();
-            if (cm != null) cm.SuspendBinding();
-            try
-            {
-                foreach (DataGridViewRow r in Grid.Rows)
-                {
-                    if (r.IsNewRow) continue;
-                    RowFilterEventArgs a = new RowFilterEventArgs(r.Index);
-                    if (CustomRowFilter != null) CustomRowFilter(this, a);
-                    DataRowView v = r.DataBoundItem as DataRowView;
-                    bool visible = (!a.Handled || a.Visible) && (match == null || (v != null && match.Contains(v.Row)));
-                    if (r.Visible != visible)
-                    {
-                        if (!visible && Grid.CurrentCell != null && Grid.CurrentCell.RowIndex == r.Index) Grid.CurrentCell = null;
-                        r.Visible = visible;
-                    }
-                }
-            }
-            finally
-            {
-                if (cm != null) cm.ResumeBinding();
-            }
+            System.Reflection.Emit.DynamicMethod d = new System.Reflection.Emit.DynamicMethod("SetBandVisible", null,
+                new[] { typeof(DataGridViewBand), typeof(bool) }, typeof(GridView).Module, true);
+            System.Reflection.Emit.ILGenerator il = d.GetILGenerator();
+            il.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
+            il.Emit(System.Reflection.Emit.OpCodes.Ldarg_1);
+            il.Emit(System.Reflection.Emit.OpCodes.Call, typeof(DataGridViewBand).GetProperty("Visible").GetSetMethod());
+            il.Emit(System.Reflection.Emit.OpCodes.Ret);
+            return (Action<DataGridViewBand, bool>)d.CreateDelegate(typeof(Action<DataGridViewBand, bool>));
         }
 
-        /// <summary>Shows again only the rows that meet extraFilter (and CustomRowFilter).</summary>
-        private void ApplyColumnsFilterEx()
+        /// <summary>Hides the rows CustomRowFilter hides.</summary>
+        internal void ApplyFilter()
         {
-            if (Grid != null && Grid.DataSource != null)
-                foreach (DataGridViewRow r in Grid.Rows) if (!r.IsNewRow) r.Visible = true;
-            ApplyFilter();
+            if (Grid == null || CustomRowFilter == null || Grid.DataSource == null) return;
+            foreach (DataGridViewRow r in Grid.Rows)
+            {
+                if (r.IsNewRow) continue;
+                RowFilterEventArgs a = new RowFilterEventArgs(r.Index);
+                CustomRowFilter(this, a);
+                bool visible = !a.Handled || a.Visible;
+                if (r.Visible == visible) continue;
+                if (!visible && Grid.CurrentCell != null && Grid.CurrentCell.RowIndex == r.Index) Grid.CurrentCell = null;
+                s_SetBandVisible(r, visible);
+            }
+            Grid.Invalidate();
         }
 
         internal void Attach()
@@ -972,6 +968,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 DataGridViewTextBoxColumn dc = new DataGridViewTextBoxColumn();
                 dc.SortMode = DataGridViewColumnSortMode.Automatic;
+                // Bound by field name as it joins the grid: a bound grid fills its cells then.
+                dc.DataPropertyName = c.FieldName;
                 Grid.Columns.Add(dc);
                 c.Bind(dc);
             }

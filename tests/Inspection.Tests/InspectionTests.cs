@@ -166,6 +166,134 @@ namespace Enterprise.Tests
             Assert.Equal("已验货", Server("SELECT 验货状态 FROM 订单 WHERE 订单编号='T20261202003'"));
         }
 
+        static T Private<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        static void Invoke(object o, string method, params object[] args)
+        {
+            o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        [Fact]
+        public void SubmitWithTheServerDownSavesLocallyThenTheOrderIsUploadedAgain()
+        {
+            Scan("txtExpressWaybill", "YT2000000004");
+            Scan("txtProductBarcode", "6900000000031");
+            server.Stop();
+            // The retry question is answered no: the order is saved beside the program.
+            Scan("txtProductBarcode", "6900000000031");
+            Assert.Contains("是否再次上传", dialogs.Seen);
+            Assert.True(Field<ToolStripMenuItem>("重新上传订单RToolStripMenuItem").Visible);
+            Assert.Contains("Express_T20261202004", File.ReadAllText(PelnoTix.View.ManualSubmitDataForm.FileName));
+            server = new WFPServer.DataServer(data);
+            server.Start(port);
+            Assert.Equal("未验货", Server("SELECT 验货状态 FROM 订单 WHERE 订单编号='T20261202004'"));
+
+            PelnoTix.View.ManualSubmitDataForm manual = PelnoTix.View.ManualSubmitDataForm.GetInstance();
+            manual.CurrentUser = "clerk";
+            manual.ObjName = "WT_USR_T1006_04";
+            manual.Show();
+            Private<DevExpress.XtraGrid.Views.Grid.GridView>(manual, "gvOrder").FocusedRowHandle = 0;
+            Invoke(manual, "sbSubmit_Click", null, EventArgs.Empty);
+            manual.Hide();
+            Assert.Equal("已验货", Server("SELECT 验货状态 FROM 订单 WHERE 订单编号='T20261202004'"));
+            Assert.DoesNotContain("Express_T20261202004", File.ReadAllText(PelnoTix.View.ManualSubmitDataForm.FileName));
+        }
+
+        [Fact]
+        public void ResetLetsAnInspectedOrderBeInspectedAgain()
+        {
+            Scan("txtExpressWaybill", "YT2000000006");
+            Assert.Equal("此订单已验货完成！", Error);
+            dialogs.Answer = DialogResult.Yes;
+            Call("sbReexamineGoods_Click", null, EventArgs.Empty);
+            Assert.Contains("重置验货成功!", dialogs.Seen);
+            Assert.Equal("未验货", Server("SELECT 验货状态 FROM 订单 WHERE 订单编号='T20261202006'"));
+            Scan("txtExpressWaybill", "YT2000000006");
+            Assert.Equal("", Error);
+        }
+
+        [Fact]
+        public void HangingAHalfDoneOrderKeepsItsCountsForTheNextLoad()
+        {
+            Scan("txtExpressWaybill", "YT2000000001");
+            Scan("txtProductBarcode", "6900000000017");
+            // Loading another order hangs the first one.
+            Scan("txtExpressWaybill", "YT2000000004");
+            Assert.Equal("未验货|已挂单", Server("SELECT 验货状态 FROM 订单 WHERE 订单编号='T20261202001'"));
+            Scan("txtExpressWaybill", "YT2000000001");
+            Assert.Equal("", Error);
+            Assert.Equal("1", Examined);
+        }
+
+        [Fact]
+        public void BoxesOfAnInspectedOrderAreSaved()
+        {
+            Scan("txtExpressWaybill", "YT2000000001");
+            foreach (string barcode in new[] { "6900000000017", "6900000000017", "6900000000024" })
+                Scan("txtProductBarcode", barcode);
+            Field<DevExpress.XtraTab.XtraTabControl>("xtraTabProductAndBox").SelectedTabPage = Field<DevExpress.XtraTab.XtraTabPage>("xtraTabPageBox");
+            Call("sbAddOneBox_Click", null, EventArgs.Empty);
+            Field<DevExpress.XtraGrid.GridControl>("gControlBoxProduct").SelectAll();
+            Call("gvBoxProduct_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            Call("sbAddtoBox_Click", null, EventArgs.Empty);
+            Assert.Equal(0, Field<DevExpress.XtraGrid.Views.Grid.GridView>("gvBoxProduct").RowCount);
+            Call("sbSaveBox_Click", null, EventArgs.Empty);
+            Assert.Contains("箱单数据提交成功！", dialogs.Seen);
+            Assert.Equal(2L, Server("SELECT count(*) FROM 箱单 WHERE 订单编号='T20261202001' AND 包装员='clerk'"));
+        }
+
+        [Fact]
+        public void RankingCountsTodaysInspections()
+        {
+            Scan("txtExpressWaybill", "YT2000000004");
+            Scan("txtProductBarcode", "zendazo_qzyhtg");
+            PelnoTix.View.MyRankingList ranking = new PelnoTix.View.MyRankingList { CurrentUser = "clerk", ObjName = "WT_USR_T1006_14" };
+            ranking.Show();
+            Assert.StartsWith("排名第1名,今天共验1单 2个产品", Private<Label>(ranking, "labelControl2").Text);
+            ranking.Close();
+        }
+
+        [Fact]
+        public void GridLayoutIsKeptPerUser()
+        {
+            string file = Path.Combine(TALVENO.Helper.ZendazoPublic.GetConfigPath(), "YH", "clerk_验货订单样式.xml");
+            File.Delete(file);
+            Scan("txtExpressWaybill", "YT2000000001");
+            DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>("gvExpressWaybill");
+            view.OptionsView.ColumnAutoWidth = false;
+            view.Columns["收货人"].Width = 140;
+            view.Columns["运费"].Visible = false;
+            form.Close();
+            Assert.True(File.Exists(file));
+            main.menuModules.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "订单验货").PerformClick();
+            view = Private<DevExpress.XtraGrid.Views.Grid.GridView>(main.MdiChildren.Single(), "gvExpressWaybill");
+            Assert.Equal(140, view.Columns["收货人"].Width);
+            Assert.False(view.Columns["运费"].Visible);
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void CustomSoundsAreSavedAndClearedOneByOne()
+        {
+            PelnoTix.View.CustomSoundForm sounds = PelnoTix.View.CustomSoundForm.GetInstance();
+            sounds.Show();
+            string[] boxes = { "txtSinglePost", "txtSingleNoPost", "txtExamintGoodsComplete", "txtFindOrder", "txtCommitFailed" };
+            foreach (string box in boxes) Private<TextBox>(sounds, box).Text = "/sounds/" + box + ".wav";
+            Private<CheckBox>(sounds, "checkBox1").Checked = false;
+            Invoke(sounds, "SbSave_Click", null, EventArgs.Empty);
+            Assert.Contains("保存成功！", dialogs.Seen);
+            Invoke(sounds, "ClearSoundSet", "sbSinglePostClear");
+            string file = Path.Combine(TALVENO.Helper.ZendazoPublic.GetConfigPath(), "YH", "SoundConfigFile.xml");
+            string saved = File.ReadAllText(file);
+            File.Delete(file);
+            Assert.DoesNotContain("txtSinglePost.wav", saved);
+            Assert.Contains("txtSingleNoPost.wav", saved);
+            Assert.Contains("使用自定义声音", saved);
+        }
+
         /// <summary>Answers the modal dialogs the form opens (message windows and yes/no questions).</summary>
         class Dialogs : IDisposable
         {
