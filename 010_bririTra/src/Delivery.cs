@@ -381,7 +381,7 @@ namespace bririTra
                 // State 1 means the shop was run before and has a tab. The existing tab and text
                 // box are reused. If no tab has that key, rText is null and the log messages are
                 // dropped.
-                if (shop.Value && ShopIsExec(currExecShop, shop.Key) == 1)
+                if (shop.Value && ShopIsExec(currExecShop, shop.Key) == 1 && !BLL.OPDelivery.ThreadExists(shop.Key))
                 {
                     TabPage tPage = tControl.TabPages[shop.Key];
                     RichTextBox rText = GetControl(tPage);

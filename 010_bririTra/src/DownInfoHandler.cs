@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using DortaRo;
+using DortaRo.Common;
 using System.Data;
 using System.Web;
 

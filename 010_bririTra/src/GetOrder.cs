@@ -9,8 +9,6 @@ using bririTra.BLL;
 using midetor.classlibrary;
 
 using bririTra.DEF_Control;
-using bririTra.DownInfo;
-using bririTra.BLL;
 
 namespace bririTra
 {
@@ -383,7 +381,7 @@ namespace bririTra
             OPTrade trade = new OPTrade();
             trade.onProgressMsg_Control += new DownInfoHandler.ProgressMsg_Control(trade_onProgressMsg_Control);
             trade.OnSetTreeView += new OPTrade.SetTreeViewEventHandler(trade_OnSetTreeView);
-            trade.OnSetTabPage += new OPTrade.SetTreeViewEventHandler(trade_OnSetTabPage);
+            trade.OnSetTabPage += new OPTrade.SetTabPageEventHandler(trade_OnSetTabPage);
             DownInfoHandler dh = new DownInfoHandler();
             dh.onProgressMsg_Control += new DownInfoHandler.ProgressMsg_Control(trade_onProgressMsg_Control);
             // This is a static slot, so every new download thread overwrites it with its own

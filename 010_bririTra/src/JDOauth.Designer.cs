@@ -1,17 +1,10 @@
-using ZendazoBLLBase;
-using ZendazoControl;
-using ZendazoModels.MainWindow;
-using ZendazoMidetorLinqModel;
-using JdyHelper;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using QMWFPSdkCommon;
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Web;
 using System.Windows.Forms;
-using MIDETOR.ICBeeSoftware.Common;
 using WFPCSBase;
 using System.Security.Cryptography;
 

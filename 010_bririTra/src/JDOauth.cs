@@ -1,17 +1,10 @@
-using ZendazoBLLBase;
-using ZendazoControl;
-using ZendazoModels.MainWindow;
-using ZendazoMidetorLinqModel;
-using JdyHelper;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using QMWFPSdkCommon;
 using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Web;
 using System.Windows.Forms;
-using MIDETOR.ICBeeSoftware.Common;
 using WFPCSBase;
 using System.Security.Cryptography;
 
@@ -83,9 +76,9 @@ namespace bririTra
             // when the token arrived.
             string time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");//授权时间
             string access_token = jdToken.GetAccessToken(param[0], param[1], param[2], param[3], param[4], param[5], param[6]);
-            // Any reply containing "false" counts as failure; anything else is stored as the token
-            // as it stands.
-            if (access_token.Contains("false"))
+            // An empty reply or one containing "false" counts as failure; anything else is stored as
+            // the token as it stands.
+            if (string.IsNullOrEmpty(access_token) || access_token.Contains("false"))
             {
                 oauth_OnPostMsg("获取AccessToken失败" + access_token);
             }

@@ -79,7 +79,7 @@ namespace bririTra
         /// </summary>
         private void saveConfig()
         {
-            string path = Application.StartupPath + @"\SC_deF_SplitContainer.def";
+            string path = Path.Combine(Application.StartupPath, "SC_deF_SplitContainer.def");
             using (XmlTextWriter xmlWriter = new XmlTextWriter(path, null))
             {
                 xmlWriter.Formatting = Formatting.Indented;
@@ -103,7 +103,7 @@ namespace bririTra
         /// </summary>
         public void LoadConfig()
         {
-            string path = Application.StartupPath + @"\SC_deF_SplitContainer.def";
+            string path = Path.Combine(Application.StartupPath, "SC_deF_SplitContainer.def");
             if (!File.Exists(path))
                 return;
 
@@ -430,6 +430,7 @@ namespace bririTra
                 string tid, seller_nick;
                 
                 BLL.Trade trade = new BLL.Trade();
+                trade.onProgressMsg += new DownInfoHandler.ProgressMsg(SetProgressMsg);
                 ClientTrade clnTrade = new ClientTrade();
                 
                 //参数解析
@@ -589,6 +590,7 @@ namespace bririTra
             {
                 ClientUpDown clnGood = new ClientUpDown();
                 Item item = new Item();
+                item.onProgressMsg += new DownInfoHandler.ProgressMsg(SetProgressMsg);
 
                 //参数读取
                 ShopInfo sh = (ShopInfo)e.Argument;
@@ -788,6 +790,7 @@ namespace bririTra
         {
             ClientUpDown clnGood = new ClientUpDown();
             Item item = new Item();
+            item.onProgressMsg += new DownInfoHandler.ProgressMsg(SetProgressMsg);
 
             //参数读取
             ShopInfo sh = (ShopInfo)e.Argument;
@@ -912,6 +915,7 @@ namespace bririTra
         {
             ClientUpDown clnGood = new ClientUpDown();
             Item item = new Item();
+            item.onProgressMsg += new DownInfoHandler.ProgressMsg(SetProgressMsg);
 
             //参数读取
             ShopInfo sh = (ShopInfo)e.Argument;
@@ -1031,6 +1035,7 @@ namespace bririTra
         {
             ClientUpDown clnGood = new ClientUpDown();
             Item item = new Item();
+            item.onProgressMsg += new DownInfoHandler.ProgressMsg(SetProgressMsg);
 
             //参数读取
             ShopInfo sh = (ShopInfo)e.Argument;
@@ -1260,6 +1265,8 @@ namespace bririTra
                 
                 OPTrade opTrade = new OPTrade();
                 opTrade.onProgressMsg += new DownInfoHandler.ProgressMsg(SetProgressMsg);
+                // The shop runs while it is flagged in OPTrade's list (as GetOrder flags it).
+                OPTrade.SetShopListDic(BaseClass.ShopInfoParse(shopCode).Code, true);
                 // TimerAutoUpOrder is read from the worker thread. It is a snapshot at the moment
                 // Execute is called.
                 opTrade.Execute(shopCode, selday, TimerAutoUpOrder);

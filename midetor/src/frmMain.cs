@@ -29,6 +29,10 @@ namespace midetor
             Controls.Add(menuMain);
             tabbedMdiManager.MdiParent = this;
             AddModule("订单验货", () => new PelnoTix.OrderInspectionMainForm());
+            AddModule("网店工具", () => new bririTra.MainFrame());
+            AddModule("订单同步", () => new bririTra.GetOrder(new bririTra.DAL.ClientTrade().GetShopInfo()));
+            AddModule("批量发货", () => new bririTra.Delivery(new bririTra.DAL.ClientTrade().GetShopInfo()));
+            AddModule("订单查询", () => new bririTra.QueryOrder(new bririTra.DAL.ClientTrade().GetShopInfo()));
             startUpdater();
         }
 

@@ -49,9 +49,9 @@ namespace bririTra.BLL
             shopinfo = new ShopInfo();
 
             // Field order: code|name|platform|key1|key2|key3|key4|dll|status, then optional
-            // key5|key6. With fewer than six fields the ShopInfo is returned with nothing set.
+            // key5|key6. With fewer than nine fields the ShopInfo is returned with nothing set.
             string[] spli = str.Split('|');
-            if (spli.Length > 5)
+            if (spli.Length > 8)
             {
                 shopinfo.Name = spli[1];
                 shopinfo.Code = spli[0];
@@ -62,8 +62,8 @@ namespace bririTra.BLL
                 shopinfo.Key4 = spli[6];
                 shopinfo.DllName = spli[7];
                 shopinfo.Status = spli[8];
-                // Key5 and Key6 are read only when more than nine fields are present.
-                if (spli.Length > 9)
+                // Key5 and Key6 are read only when all eleven fields are present.
+                if (spli.Length > 10)
                 {
                     shopinfo.Key5 = spli[9];
                     shopinfo.Key6 = spli[10];

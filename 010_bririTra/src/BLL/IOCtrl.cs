@@ -19,7 +19,7 @@ namespace bririTra.BLL
         {
             // Adds a trailing separator and the extension only when missing, so both forms of
             // input work.
-            if (!path.EndsWith("\\")) path += "\\";
+            if (!path.EndsWith(Path.DirectorySeparatorChar.ToString())) path += Path.DirectorySeparatorChar;
             if (!name.ToLower().EndsWith(".csv")) name += ".csv";
             StringBuilder csv_String_Head = new StringBuilder();
             StringBuilder csv_String_Text = new StringBuilder();
@@ -95,7 +95,7 @@ namespace bririTra.BLL
         public static string GetDllFilePath()
         {
             string value = Application.StartupPath;
-            if (!value.EndsWith("\\")) value += "\\";
+            if (!value.EndsWith(Path.DirectorySeparatorChar.ToString())) value += Path.DirectorySeparatorChar;
             return value;
         }
     }

@@ -17,7 +17,7 @@ namespace bririTra.BLL
     /// reflection, then loops forever: read waiting orders, ship each through the plug-in, log the
     /// results, sleep, and leave only when a stop is requested.
     /// </summary>
-    class OPDelivery : DownInfoHandler
+    class OPDelivery : bririTra.DownInfoHandler
     {
         private DortaRo.DownLoaderInfo downInfo;
 
@@ -262,7 +262,7 @@ namespace bririTra.BLL
             }
             catch (Exception ex)
             {
-                DortaRo.Common.Log.WriteLogs("", "", "", string.Format("类获取:{0}{1}{2}", filePath, className, ex.ToString()), Application.StartupPath + "\\rundebug.log", false);
+                DortaRo.Common.Log.WriteLogs("", "", "", string.Format("类获取:{0}{1}{2}", filePath, className, ex.ToString()), Path.Combine(Application.StartupPath, "rundebug.log"), false);
             }
             return type;
         }
@@ -363,7 +363,7 @@ namespace bririTra.BLL
         public void Execute(DataRow drShop, MethodInfo men1, string opType, Dictionary<string, string> dic_exit, threadList arr, object obj, Type var, bool isGuard)
         {
             // Each cycle catches and logs its own exceptions, so one failing cycle never ends the
-            // loop. Only stopRun does.
+            // loop. Only a stop does.
             string AdminId = "";
             // Version "1" queries as the operator account, other versions as the main account.
             if (DortaRo.SysInfo.Version == "1") AdminId = drShop["操作帐号"].ToString();
@@ -406,7 +406,7 @@ namespace bririTra.BLL
                     // DeliveryInit runs every cycle before any order, even when none are waiting.
                     initMethod.Invoke(obj, new object[] { drShop, batchCode, tred.errMsg });
                     // Orders come from the second table of the result set.
-                    if (result != null && result.Tables.Count > 0 && result.Tables[1].Rows.Count > 0)
+                    if (result != null && result.Tables.Count > 1 && result.Tables[1].Rows.Count > 0)
                     {
                         SetMsg(shopId, false, string.Format("可发货订单数{0}条", result.Tables[1].Rows.Count.ToString()));
                         for (int i = 0; i < result.Tables[1].Rows.Count; i++)
@@ -438,7 +438,7 @@ namespace bririTra.BLL
                     rm.Dr = drShop;
                     rm.ExcuteEndTime = rm.EndTime = e_time;
                     rm.ExcuteStartTime = rm.StartTime = s_time;
-                    rm.ExcuteRunMsg = string.Format("发货方式{0},待发货条数{1}", opType, result.Tables[1].Rows.Count);
+                    rm.ExcuteRunMsg = string.Format("发货方式{0},待发货条数{1}", opType, result != null && result.Tables.Count > 1 ? result.Tables[1].Rows.Count : 0);
                     rm.ExcuteMsg = string.Format("成功{0},失败{1}", i1, i2);
                     SetMsg(shopId, false, rm.ExcuteRunMsg + ", " + rm.ExcuteMsg);
                     rm.runbatch = batchCode;
@@ -452,7 +452,7 @@ namespace bririTra.BLL
                 }
                 catch (Exception ex)
                 {
-                    DortaRo.Common.Log.WriteLogs("", "", "", "批量发货:" + ex.ToString(), Application.StartupPath + "\\rundebug.log", false);
+                    DortaRo.Common.Log.WriteLogs("", "", "", "批量发货:" + ex.ToString(), Path.Combine(Application.StartupPath, "rundebug.log"), false);
                     SetMsg(shopId, true, string.Format("批量发货失败{0}:", ex.ToString()));
                 }
                 finally
@@ -465,13 +465,14 @@ namespace bririTra.BLL
 
 
                 // Stop is checked only after the sleep, so a stop request takes effect up to one
-                // interval later.
-                if (DortaRo.Common.RunList.stopRun(dic_exit, drShop, opType))
+                // interval later: the pause list, or the shop unchecked (no longer running in
+                // ExecShopList).
+                if (DortaRo.Common.RunList.stopRun(dic_exit, drShop, opType) || ShopIsExec(shopId) != 2)
                 {
                     // Clean up, log to "<opType>.log", then mark the shop idle and drop its thread
                     // before leaving.
                     DortaRo.Common.threadList.Dispose(arr, drShop, opType);
-                    DortaRo.Common.Log.WriteLogs("", "", "", string.Format("{0:yyyy-MM-dd HH:mm:ss}:{1}停止执行!", DateTime.Now, opType), Application.StartupPath + "\\" + opType + ".log", false);
+                    DortaRo.Common.Log.WriteLogs("", "", "", string.Format("{0:yyyy-MM-dd HH:mm:ss}:{1}停止执行!", DateTime.Now, opType), Path.Combine(Application.StartupPath, opType + ".log"), false);
                     SetMsg(shopId, true, string.Format("{0:yyyy-MM-dd HH:mm:ss}:{1}停止执行!", DateTime.Now, opType));
                     SetNoExecShop(shopId);//线程移除
                     break;

@@ -9,7 +9,6 @@ using midetor.classlibrary;
 using DortaRo.Common;
 using System.Data;
 using DortaRo;
-using DortaRo.Plat.Ali;
 using System.IO;
 #endregion
 
@@ -147,7 +146,7 @@ namespace bririTra.BLL
         }
         #endregion
         #region 事件2
-        public event SetTreeViewEventHandler OnSetTabPage;
+        public event SetTabPageEventHandler OnSetTabPage;
         public delegate void SetTabPageEventHandler(string shopId, bool isErr);
         public void SetTabPage(string shopId, bool isErr)
         {
@@ -499,7 +498,7 @@ namespace bririTra.BLL
                             }
                             catch (Exception ex)
                             {
-                                Log.WriteLogs("", "", "GetPageSplit", ex.ToString() + ex.Source + ex.TargetSite + ex.Data, Application.StartupPath + "\\rundebug.log");
+                                Log.WriteLogs("", "", "GetPageSplit", ex.ToString() + ex.Source + ex.TargetSite + ex.Data, Path.Combine(Application.StartupPath, "rundebug.log"));
                                 SetMsg(shopId, true, string.Format("获取分页数据错误:{0}{1}{2}{3}", ex.ToString(), ex.Source, ex.TargetSite, ex.Data));
                             }
                             //读取页数
@@ -515,7 +514,7 @@ namespace bririTra.BLL
                         }
                         catch (Exception ex)
                         {
-                            Log.WriteLogs("", "", "GetPageSplit", ex.ToString() + ex.Source + ex.TargetSite + ex.Data, Application.StartupPath + "\\rundebug.log");
+                            Log.WriteLogs("", "", "GetPageSplit", ex.ToString() + ex.Source + ex.TargetSite + ex.Data, Path.Combine(Application.StartupPath, "rundebug.log"));
                             SetMsg(shopId, true, string.Format("获取分页数据错误:{0}{1}{2}{3}", ex.ToString(), ex.Source, ex.TargetSite, ex.Data));
                         }
 
@@ -659,7 +658,7 @@ namespace bririTra.BLL
                 }
                 catch (Exception ex)
                 {
-                    Log.WriteLogs("", "", "错误", string.Format("{0}:{1}:{2}:{3}:{4}", ex.InnerException, ex, ex.Source, ex.TargetSite, ex.Data), Application.StartupPath + "\\rundebug.log");
+                    Log.WriteLogs("", "", "错误", string.Format("{0}:{1}:{2}:{3}:{4}", ex.InnerException, ex, ex.Source, ex.TargetSite, ex.Data), Path.Combine(Application.StartupPath, "rundebug.log"));
                     SetMsg(shopId, true, string.Format("错误:{0}:{1}:{2}:{3}:{4}", ex.InnerException, ex.ToString(), ex.Source, ex.TargetSite, ex.Data));
                 }
                 finally
@@ -694,7 +693,7 @@ namespace bririTra.BLL
                 runMsg.fileNameList = null;
                 tradeOper.InsertTradeRunMsg(runMsg, opType);
                 errMsg = tradeOper.err;
-                Log.WriteLogs("", "", "", "授权错误!停止执行" + errMsg + opType, string.Format("{0}\\{1}.log", Application.StartupPath, opType));
+                Log.WriteLogs("", "", "", "授权错误!停止执行" + errMsg + opType, Path.Combine(Application.StartupPath, opType + ".log"));
                 SetMsg(shopId, true, "授权错误!停止执行:" + errMsg + ":" + opType);
                 SetNoExecShop(shopId);
                 timer.Stop();
@@ -705,7 +704,7 @@ namespace bririTra.BLL
             {
                 SetMsg(shopId, true, opType + "操作停止执行");
                 SetNoExecShop(shopId);
-                Log.WriteLogs("", "", "", string.Format("{0:yyyy-MM-dd HH:mm:ss}:{1}停止执行!", DateTime.Now, opType), string.Format("{0}\\{1}.log", Application.StartupPath, opType));
+                Log.WriteLogs("", "", "", string.Format("{0:yyyy-MM-dd HH:mm:ss}:{1}停止执行!", DateTime.Now, opType), Path.Combine(Application.StartupPath, opType + ".log"));
                 timer.Stop();
             }
             #endregion
@@ -724,8 +723,8 @@ namespace bririTra.BLL
                 // pages written in quick succession do not overwrite each other. The dots are
                 // removed from the database name.
                 string fileName = DateTime.Now.ToString("yyyyMMddHHmmssffff") + "同步订单" + MIDETORConfig.getDBname().Replace(".", "") + MIDETORConfig.LoginUsr;
-                if (!path.EndsWith("\\"))
-                    path += "\\";
+                if (!path.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                    path += Path.DirectorySeparatorChar;
                 if (ds.Tables.Count > 0)
                 {
                     // Table 0 is the order list and table 1 holds the details. Missing tables are
@@ -776,7 +775,7 @@ namespace bririTra.BLL
             }
             catch (Exception ex)
             {
-                Log.WriteLogs("", "", "", string.Format("类获取:{0}{1}{2}", filePath, className, ex.ToString()), Application.StartupPath + "\\rundebug.log");
+                Log.WriteLogs("", "", "", string.Format("类获取:{0}{1}{2}", filePath, className, ex.ToString()), Path.Combine(Application.StartupPath, "rundebug.log"));
             }
             return theType;
         }

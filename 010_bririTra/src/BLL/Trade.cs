@@ -105,7 +105,7 @@ namespace bririTra.BLL
             }
             catch (Exception ex)
             {
-                Log.WriteLogs("", "", "", string.Format("类获取:{0}{1}{2}", filePath, className, ex.ToString()), Application.StartupPath + "\\rundebug.log", false);
+                Log.WriteLogs("", "", "", string.Format("类获取:{0}{1}{2}", filePath, className, ex.ToString()), Path.Combine(Application.StartupPath, "rundebug.log"), false);
             }
             return var;
         }

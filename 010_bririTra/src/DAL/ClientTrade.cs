@@ -12,7 +12,7 @@ namespace bririTra.DAL
     /// Shop and order requests; each method resets err, parm and updata before adding its own
     /// parameters.
     /// </summary>
-    class ClientTrade : DataConnectionServerDAL
+    public class ClientTrade : DataConnectionServerDAL
     {
         /// <summary>
         /// 获取店铺信息

@@ -8,7 +8,7 @@ namespace bririTra.DAL
     /// Base for the request classes: a method fills parm and updata, then calls one of the two
     /// senders. The state lives on the instance, so one instance serves one request at a time.
     /// </summary>
-    class DataConnectionServerDAL
+    public class DataConnectionServerDAL
     {
         protected Dictionary<string, string> parm = new Dictionary<string, string>();
         public DataSet updata;
