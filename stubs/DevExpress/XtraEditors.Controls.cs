@@ -14,6 +14,23 @@ namespace DevExpress.XtraEditors.Controls
 
     public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
 
+    public enum BestFitMode { None, BestFit, BestFitResizePopup }
+
+    /// <summary>Raised before an editor's value changes; Cancel keeps the old value.</summary>
+    public class ChangingEventArgs : CancelEventArgs
+    {
+        public ChangingEventArgs(object oldValue, object newValue)
+        {
+            OldValue = oldValue;
+            NewValue = newValue;
+        }
+
+        public object OldValue { get; private set; }
+        public object NewValue { get; set; }
+    }
+
+    public delegate void ChangingEventHandler(object sender, ChangingEventArgs e);
+
     public enum PictureSizeMode { Clip, Stretch, Zoom, StretchHorizontal, StretchVertical, Squeeze }
 
     public class EditorButton
@@ -27,6 +44,18 @@ namespace DevExpress.XtraEditors.Controls
 
         public ButtonPredefines Kind { get; set; }
     }
+
+    public class ButtonPressedEventArgs : EventArgs
+    {
+        public ButtonPressedEventArgs(EditorButton button)
+        {
+            Button = button;
+        }
+
+        public EditorButton Button { get; private set; }
+    }
+
+    public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
 
     public class EditorButtonCollection : Collection<EditorButton>
     {
@@ -158,6 +187,13 @@ namespace DevExpress.XtraEditors.Repository
     {
         private TextEditStyles m_TextEditStyle;
 
+        public event ButtonPressedEventHandler ButtonClick;
+
+        internal void OnButtonClick(object editor, ButtonPressedEventArgs e)
+        {
+            if (ButtonClick != null) ButtonClick(editor, e);
+        }
+
         public TextEditStyles TextEditStyle
         {
             get { return m_TextEditStyle; }
@@ -247,6 +283,25 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemProgressBar : RepositoryItem { }
 
+    /// <summary>The settings of a GridLookUpEdit: the rows (DataSource) shown in View, and the fields of the value and text.</summary>
+    public class RepositoryItemGridLookUpEdit : RepositoryItemButtonEdit
+    {
+        private DevExpress.XtraGrid.Views.Grid.GridView m_View = new DevExpress.XtraGrid.Views.Grid.GridView();
+
+        public DevExpress.XtraGrid.Views.Grid.GridView View
+        {
+            get { return m_View; }
+            set { m_View = value ?? new DevExpress.XtraGrid.Views.Grid.GridView(); }
+        }
+
+        public object DataSource { get; set; }
+        public string ValueMember { get; set; }
+        public string DisplayMember { get; set; }
+        public string NullText { get; set; }
+        public bool AutoComplete { get; set; }
+        public DevExpress.XtraEditors.Controls.BestFitMode BestFitMode { get; set; }
+    }
+
     public class RepositoryItemCheckEdit : RepositoryItem
     {
         /// <summary>The check box's text.</summary>
@@ -256,4 +311,10 @@ namespace DevExpress.XtraEditors.Repository
             set { if (Owner != null) Owner.Text = value; }
         }
     }
+
+    public class RepositoryItemHyperLinkEdit : RepositoryItemButtonEdit { }
+
+    public class RepositoryItemMarqueeProgressBar : RepositoryItemProgressBar { }
+
+    public class RepositoryItemFontEdit : RepositoryItemComboBox { }
 }
