@@ -89,7 +89,9 @@ namespace midetor
             DataSource.DBSwitch = userRow.Rows[0]["DBSwitch"].ToString();
             DataSource.Login_Usr = user;
             MIDETORConfig.Login_Usr = user;
-            MIDETORConfig.setDBname(account);
+            // The account database as the modules name it ("demo."): they cut the last character
+            // to get the account ("demo"), or send it whole as the database prefix.
+            MIDETORConfig.setDBname(account + ".");
             MIDETORConfig.WebServiceUrl = server;
             return "";
         }

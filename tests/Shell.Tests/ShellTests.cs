@@ -42,7 +42,7 @@ namespace Enterprise.Tests
 
             Assert.Equal(DialogResult.OK, login.DialogResult);
             Assert.Equal("clerk", MIDETORConfig.LoginUsr);
-            Assert.Equal("demo", MIDETORConfig.getDBname());
+            Assert.Equal("demo.", MIDETORConfig.getDBname());
             Assert.Equal("'AGT_TRAD.','demo'", DataSource.DBSwitch);
             string err;
             // The facade now reaches the server with the session's keys: only the work table is unknown.

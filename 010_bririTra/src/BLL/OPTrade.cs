@@ -636,14 +636,15 @@ namespace bririTra.BLL
                         DataSet ds = tradeOper.GetDelTradeList(dr_ShopList["主帐号"].ToString(), dr_ShopList["店铺编号"].ToString(), "读取", "");
                         errmsg = tradeOper.err;
                         string batchs = "";
-                        if (ds != null && ds.Tables.Count > 0)
+                        // The list is the reply's table 1 (table 0 is the server's header).
+                        if (ds != null && ds.Tables.Count > 1)
                         {
-                            foreach (DataRow drs in ds.Tables[0].Rows)
+                            foreach (DataRow drs in ds.Tables[1].Rows)
                             {
                                 batchs = drs["runbattch"].ToString();
                                 break;
                             }
-                            DortaRo.BaseExcute.WriteDelTradeList(ds.Tables[0], filepath_base + "订单明细", out errmsg);//创建空删除单 到updata Message            
+                            DortaRo.BaseExcute.WriteDelTradeList(ds.Tables[1], filepath_base + "订单明细", out errmsg);//创建空删除单 到updata Message            
                         }
                         tradeOper.GetDelTradeList(dr_ShopList["主帐号"].ToString(), dr_ShopList["店铺编号"].ToString(), "删除", batchs);
                         errmsg = tradeOper.err;

@@ -1,0 +1,24 @@
+-- 010 bririTra, the shop tools: the shops' fifth and sixth keys (key6: when JD's token was
+-- granted), the users who may run the timed order sync (right AGTG080, only for "edb_" log-ins),
+-- a JD shop (no plug-in in the project; its token is renewed through JDOauth), the items the
+-- tools download, their listing log, and the pending-download list's batch.
+ALTER TABLE 店铺 ADD COLUMN key5 TEXT DEFAULT '';
+ALTER TABLE 店铺 ADD COLUMN key6 TEXT DEFAULT '';
+
+INSERT INTO SYS_USER VALUES ('demo', 'edb_sync', 'sync123', '订单同步员', 'sync@example.com');
+INSERT INTO SYS_USER VALUES ('demo', 'edb_clerk', 'clerk123', '网店客服', 'service@example.com');
+CREATE TABLE SYS_USER_RIGHT (Account TEXT, UserName TEXT, 权限 TEXT, PRIMARY KEY (Account, UserName, 权限));
+INSERT INTO SYS_USER_RIGHT VALUES ('demo', 'edb_sync', 'AGTG080');
+
+-- JD: key1 app key, key2 secret, key3 the access token, key6 its grant time (renewed after 28 days).
+INSERT INTO 店铺 (店铺编号, 店铺名称, 平台, 主帐号, 操作帐号, key1, key2, key3, key6)
+VALUES ('S009', '演示京东店', '京东', 'demo', 'admin', 'jd-demo-app', 'jd-demo-secret', 'jd-old-token', '2020-01-01 00:00:00');
+
+-- Items downloaded from a shop (WT_USR_T2018_04, listed by _03) and the stock/listing log (_05).
+CREATE TABLE 接口_网店商品 (主帐号 TEXT, 店铺编号 TEXT, 平台 TEXT, 商品数字id TEXT, 商品属性 TEXT, 品名 TEXT, 条形码 TEXT,
+  库存数量 TEXT, 产品所属 TEXT, 是否主产品 TEXT, 记录时间 TEXT DEFAULT (datetime('now', 'localtime')));
+CREATE TABLE 接口_上下架日志 (主帐号 TEXT, 店铺编号 TEXT, 平台 TEXT, 商品数字id TEXT, 商品属性 TEXT, 条形码 TEXT, 图片库存 TEXT,
+  操作结果 TEXT, 操作员 TEXT, 记录时间 TEXT DEFAULT (datetime('now', 'localtime')));
+
+-- 同步订单 reads the pending-download list under a batch, then clears that batch (WT_USR_T2018_07).
+ALTER TABLE 接口_待下载订单 ADD COLUMN 批次号 TEXT;

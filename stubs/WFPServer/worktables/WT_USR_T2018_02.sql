@@ -1,0 +1,25 @@
+-- 010 shop tools. With a DataSet (订单写入, TradeWrite): the orders a plug-in downloaded (tables
+-- Trade and TradeItem) go into the interface (transit) tables of shop @ShopId, account @Dbname
+-- ("demo"), batch @runbattch, as new (状态 0); an order imported again is replaced.
+--@out
+DELETE FROM 接口_订单明细中转 WHERE 店铺编号 = @ShopId AND 订单编号 IN (SELECT 订单编号 FROM temp.Trade);
+INSERT OR REPLACE INTO 接口_订单中转 (主帐号, 店铺编号, 平台类型, 订单编号, 买家会员名, 收货人姓名, 收货地址, 联系手机, 订单状态,
+  买家实际支付金额, 订单创建时间, 物流单号, 批次号, 状态)
+SELECT @Dbname, @ShopId, @PlatForm, 订单编号, 买家会员名, 收货人姓名, 收货地址, 联系手机, 订单状态, 买家实际支付金额, 订单创建时间,
+  IFNULL(物流单号, ''), @runbattch, 0 FROM temp.Trade;
+INSERT INTO 接口_订单明细中转 (主帐号, 店铺编号, 订单编号, 子订单编号, 商家编码, 购买数量, 价格, 批次号)
+SELECT @Dbname, @ShopId, 订单编号, 子订单编号, 商家编码, 购买数量, 价格, @runbattch FROM temp.TradeItem
+WHERE 订单编号 IN (SELECT 订单编号 FROM temp.Trade);
+SELECT '写入订单' || (SELECT COUNT(*) FROM temp.Trade) || '单' AS 提示;
+--@insert
+-- Without (单据写入商务, TradeToBusiness): the account's (@Dbname "demo.") new transit orders move
+-- into 订单 and 订单明细, as the engine's 读取订单数据 moves them (pr_T接口_订单_中转表写入业务表).
+SELECT '写入业务表' || COUNT(*) || '单' AS 提示 FROM 接口_订单中转 WHERE 状态 = 0 AND 主帐号 || '.' = @Dbname;
+INSERT OR IGNORE INTO 订单 (订单编号, 店铺编号, 买家, 收货人, 快递单号, 订单状态, 金额, 下单时间)
+SELECT 订单编号, 店铺编号, 买家会员名, 收货人姓名, IFNULL(物流单号, ''), 订单状态, 买家实际支付金额, 订单创建时间
+FROM 接口_订单中转 WHERE 状态 = 0 AND 主帐号 || '.' = @Dbname;
+INSERT INTO 订单明细 (订单编号, 产品编号, 数量, 单价)
+SELECT d.订单编号, d.商家编码, d.购买数量, d.价格 FROM 接口_订单明细中转 d
+JOIN 接口_订单中转 t ON t.店铺编号 = d.店铺编号 AND t.订单编号 = d.订单编号 AND t.批次号 = d.批次号
+WHERE t.状态 = 0 AND t.主帐号 || '.' = @Dbname AND NOT EXISTS (SELECT 1 FROM 订单明细 m WHERE m.订单编号 = d.订单编号);
+UPDATE 接口_订单中转 SET 状态 = 1 WHERE 状态 = 0 AND 主帐号 || '.' = @Dbname;
