@@ -33,6 +33,7 @@ namespace midetor
             AddModule("订单同步", () => new bririTra.GetOrder(new bririTra.DAL.ClientTrade().GetShopInfo()));
             AddModule("批量发货", () => new bririTra.Delivery(new bririTra.DAL.ClientTrade().GetShopInfo()));
             AddModule("订单查询", () => new bririTra.QueryOrder(new bririTra.DAL.ClientTrade().GetShopInfo()));
+            AddModule("订单打印", () => new QualeNo.PrintMainForm("", ""));
             startUpdater();
         }
 
