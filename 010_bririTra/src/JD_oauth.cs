@@ -222,15 +222,8 @@ namespace bririTra
             try
             {
                 string http = @"https://auth.360buy.com/oauth/token?" + GetParams(@params);
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(http);
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                Stream resStream = response.GetResponseStream();
-                StreamReader sr = new StreamReader(resStream, Encoding.GetEncoding("utf-8"));
-                string ret = sr.ReadToEnd();
-                sr.Close();
-                resStream.Close();
-                response.Close();
-                return ret;
+                // The GET the plug-ins' gateway calls use: the PlatformApiUrl setting points it elsewhere.
+                return HttpRequestHelper.HttpRequestGet(http);
             }
             catch (Exception Ex)
             {

@@ -300,9 +300,10 @@ namespace bririTra
                     }
                     else
                     {
-                        if (ds!=null&&ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
+                        // Table 0 is the server's header; the message is in table 1.
+                        if (ds!=null&&ds.Tables.Count > 1 && ds.Tables[1].Rows.Count > 0)
                         {
-                            SetProgressMsg(ds.Tables[0].Rows[0][0].ToString());
+                            SetProgressMsg(ds.Tables[1].Rows[0][0].ToString());
                         }
                     }
                 }

@@ -1,6 +1,7 @@
 // Stand-in for the platform gateways (Taobao TOP at /router/rest, PaiPai at /deal/*.xhtml and
-// /item/*.xhtml). It listens on 127.0.0.1 only. Plain-http plug-ins reach it as their HTTP proxy
-// (the request line then holds the gateway's absolute URL); others call it by its own address.
+// /item/*.xhtml, JD's token service at /oauth/token). It listens on 127.0.0.1 only. Plain-http
+// plug-ins reach it as their HTTP proxy (the request line then holds the gateway's absolute URL);
+// others call it by its own address.
 // Either way only the path and the parameters count.
 using System;
 using System.Collections.Generic;
@@ -87,6 +88,7 @@ namespace PlatformApi
                         AddForm(parms, Encoding.UTF8.GetString(body));
                     }
                     string reply = path == "/router/rest" ? new Top(store).Handle(parms)
+                        : path == "/oauth/token" ? new JdOauth(store).Handle(parms)
                         : new PaiPai(store).Handle(path, parms, headers);
                     Write(stream, reply == null ? "404 Not Found" : "200 OK", reply ?? "");
                 }

@@ -112,11 +112,12 @@ namespace bririTra.BLL
                 }
                 else
                 {
-                    if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
+                    if (ds != null && ds.Tables.Count > 1 && ds.Tables[1].Rows.Count > 0)
                     {
                         // When there is no error, the message shown is the first cell of the first
-                        // returned table; an empty or missing result leaves the message empty.
-                        msg = ds.Tables[0].Rows[0][0].ToString();
+                        // table after the server's header; an empty or missing result leaves the
+                        // message empty.
+                        msg = ds.Tables[1].Rows[0][0].ToString();
                     }
                 }
                 if (OnSetInfo != null && rtxtBuss != null)

@@ -5,8 +5,8 @@ namespace bririTra.DEF_Control
 
     /// <summary>
     /// DataGridView that keeps its column widths per user (MIDETORConfig's UI settings):
-    /// LoadConfig reads them, each column that the data brings gets its saved width, and the
-    /// widths are saved when the grid is disposed.
+    /// LoadConfig reads them and gives them to the columns there and to those the data brings,
+    /// and the widths are saved when the grid is disposed.
     /// </summary>
     class DEF_DataGridView : DataGridView
     {
@@ -24,14 +24,21 @@ namespace bririTra.DEF_Control
                 if (eq > 0 && int.TryParse(item.Substring(eq + 1), out width))
                     widths[item.Substring(0, eq)] = width;
             }
+            foreach (DataGridViewColumn column in Columns)
+                SetWidth(column);
         }
 
         protected override void OnColumnAdded(DataGridViewColumnEventArgs e)
         {
-            int width;
-            if (widths.TryGetValue(e.Column.Name, out width))
-                e.Column.Width = width;
+            SetWidth(e.Column);
             base.OnColumnAdded(e);
+        }
+
+        private void SetWidth(DataGridViewColumn column)
+        {
+            int width;
+            if (widths.TryGetValue(column.Name, out width))
+                column.Width = width;
         }
 
         protected override void OnColumnWidthChanged(DataGridViewColumnEventArgs e)
