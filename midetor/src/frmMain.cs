@@ -31,6 +31,10 @@ namespace midetor
             AddModule("订单验货", () => new PelnoTix.OrderInspectionMainForm());
             AddModule("POS收银", () => new PelnoTix.PosOrder());
             AddModule("包装台", () => new PelnoTix.OrderWeightMainForm());
+            AddModule("网店工具", () => new bririTra.MainFrame());
+            AddModule("订单同步", () => new bririTra.GetOrder(new bririTra.DAL.ClientTrade().GetShopInfo()));
+            AddModule("批量发货", () => new bririTra.Delivery(new bririTra.DAL.ClientTrade().GetShopInfo()));
+            AddModule("订单查询", () => new bririTra.QueryOrder(new bririTra.DAL.ClientTrade().GetShopInfo()));
             AddModule("订单打印", () => new QualeNo.PrintMainForm("", ""));
             AddAction("短信彩信", () => new SmsProject.SmsSend(), "WT_NOR_SMSCustomer_01", new MIDETORPublic.MIDETORParameter { Name = "ModeName", Value = "订单客户" });
             startUpdater();
