@@ -758,7 +758,7 @@ namespace SmsProject
                 {
                     IOctrl.busy_Start("正在加载草稿......");
                     // Removes the line break added by WriteLine when the draft was saved.
-                    string newFilePath = File.ReadAllText(UserInfo.emailDraftPath).Replace("\r\n", "");
+                    string newFilePath = File.ReadAllText(UserInfo.emailDraftPath).Replace(Environment.NewLine, "");
 
                     if (File.Exists(Path.Combine(UserInfo.emailHtmlPath, newFilePath)))
                     {

@@ -636,11 +636,11 @@ namespace SmsProject
 
                 if (File.Exists(UserInfo.mmsDraftPath))
                 {
-                    // WriteLine ends each line with CRLF, so replacing it with '*' and splitting
+                    // WriteLine ends each line with the system's line end, so replacing it with '*' and splitting
                     // gives the folder name, the backslash-separated file list and a trailing
                     // empty element. A draft file missing its second line throws at strDft[1], and
                     // the catch then resets to one blank frame.
-                    string strDraftList = File.ReadAllText(UserInfo.mmsDraftPath).Replace("\r\n", "*");
+                    string strDraftList = File.ReadAllText(UserInfo.mmsDraftPath).Replace(Environment.NewLine, "*");
 
                     if (strDraftList.Trim() != "")
                     {

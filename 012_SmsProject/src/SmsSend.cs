@@ -379,7 +379,7 @@ namespace SmsProject
                 string filepath="";
                 string dirPath = "";
                 //delete邮件临时文件及文件夹
-                filepath=File.ReadAllText(UserInfo.emailDraftPath).Replace("\r\n","");
+                filepath=File.ReadAllText(UserInfo.emailDraftPath).Replace(Environment.NewLine,"");
                 // An empty draft skips trimming. A non-empty draft without a '.' makes Substring
                 // throw, and the outer catch then abandons all remaining clean-up.
                 if (filepath.Trim() != "")
@@ -419,7 +419,7 @@ namespace SmsProject
                 }
 
                 //delete彩信临时文件
-                filepath = File.ReadAllText(UserInfo.mmsDraftPath).Replace("\r\n", "");
+                filepath = File.ReadAllText(UserInfo.mmsDraftPath).Replace(Environment.NewLine, "");
                 if (filepath.Trim() != "")
                 {
                     filepath = filepath.Substring(0, filepath.LastIndexOf('.'));

@@ -300,6 +300,39 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void DraftsAreSavedAndLoadedBack()
+        {
+            SmsSend sms = Open("admin");
+            TabControl pages = Find<TabControl>(sms, "tabControl1");
+            Control email = Find<Control>(sms, "emailControl1"), mms = Find<Control>(sms, "mmsControl1");
+            WinHtmlControl.Editor editor = Find<WinHtmlControl.Editor>(sms, "editor1");
+            string picture = Image(files, 20, false);
+            using (Dialogs dialogs = new Dialogs())
+            {
+                pages.SelectedIndex = 1;
+                editor.DocumentText = "<html><body><img src=\"" + picture + "\"></body></html>";
+                Find<Button>(email, "btn_SaveDraft").PerformClick();
+                editor.Clear();
+                Find<Button>(email, "btn_LoadDraft").PerformClick();
+                Assert.Contains("<img src=\"" + UserInfo.emailHtmlPath + Path.DirectorySeparatorChar, editor.DocumentText);
+
+                pages.SelectedIndex = 2;
+                Find<Button>(mms, "btn_AddTabPage").PerformClick();
+                TabControl frames = mms.Controls.OfType<TabControl>().Single();
+                ((MmsItemControl)frames.TabPages[0].Controls[0]).MmsText = "第一帧";
+                ((MmsItemControl)frames.TabPages[1].Controls[0]).MmsImageUrl = picture;
+                Find<Button>(mms, "btn_SaveDraft").PerformClick();
+                Find<Button>(mms, "btn_DelTabPage").PerformClick();
+                Find<Button>(mms, "btn_LoadDraft").PerformClick();
+                Assert.Equal(2, frames.TabPages.Count);
+                Assert.Equal("第一帧", ((MmsItemControl)frames.TabPages[0].Controls[0]).MmsText);
+                Assert.StartsWith(UserInfo.mmsInfoPath, ((MmsItemControl)frames.TabPages[1].Controls[0]).MmsImageUrl);
+                Assert.Equal(new[] { "保存成功！", "加载成功！", "保存草稿成功！", "加载成功！" }, dialogs.Messages.Where(m => m.Contains("成功")));
+            }
+            sms.Close();
+        }
+
+        [Fact]
         public void HelpAndTopUpLinksGoToTheBrowserCommand()
         {
             string bin = Repo.TempDir(), log = Path.Combine(bin, "opened.txt");
