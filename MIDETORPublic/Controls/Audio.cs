@@ -10,13 +10,10 @@ namespace MIDETORPublic
 
         /// <summary>
         /// Plays file; with SND_ASYNC in flags the call returns at once, else when the sound ends.
-        /// False when the file cannot be played (or there is no sound device). hmod is not used (no resource sounds).
+        /// False when the file cannot be played. hmod is not used (no resource sounds).
         /// </summary>
         public static bool PlaySound(string file, int hmod, int flags)
         {
-            // Mono's player never returns where the machine has no sound device.
-            if (Environment.OSVersion.Platform == PlatformID.Unix && !System.IO.Directory.Exists("/dev/snd"))
-                return false;
             try
             {
                 SoundPlayer player = new SoundPlayer(file);
