@@ -34,7 +34,7 @@ CREATE TABLE 接口_平台插件 (平台类型 TEXT, 功能 TEXT, 文件 TEXT, �
 -- The jobs each shop runs, with their settings; 是否暂停 1 puts the shop on the pause list.
 CREATE TABLE 接口_店铺功能 (主帐号 TEXT, 店铺编号 TEXT, 功能 TEXT, 同步间隔 TEXT DEFAULT '10', 同步方式 TEXT DEFAULT '普通',
   单据状态 TEXT DEFAULT '', 开始时间 TEXT DEFAULT '', 结束时间 TEXT DEFAULT '', 增量开始时间 TEXT DEFAULT '', 是否暂停 INTEGER DEFAULT 0,
-  PRIMARY KEY (主帐号, 店铺编号, 功能));
+  状态必传 TEXT DEFAULT '0', 失败重试次数 TEXT DEFAULT '3', 线程数 TEXT DEFAULT '1', PRIMARY KEY (主帐号, 店铺编号, 功能));
 INSERT INTO 接口_店铺功能 (主帐号, 店铺编号, 功能) SELECT 主帐号, 店铺编号, 功能列表 FROM 店铺, 接口_主体功能;
 
 -- Run records (pr_T接口_系统_写入执行结果日志, work table WT_USR_T2018_55).
@@ -62,9 +62,11 @@ ALTER TABLE 订单 ADD COLUMN 合并单号 TEXT DEFAULT '';
 CREATE TABLE 接口_发货日志 (临时表 TEXT, 主帐号 TEXT, sysid TEXT, tid TEXT, out_sid TEXT, company_name TEXT, operation TEXT, runbatch TEXT,
   deliveryresult INTEGER, requeststr TEXT, responeStr TEXT, 记录时间 TEXT DEFAULT (datetime('now', 'localtime')));
 
--- The shops' items on the platforms (同步商品) and their listing (上下架: 上下架状态 上架/下架, 待上下架 1 when the stock asks for a change).
-CREATE TABLE 接口_网店产品 (主帐号 TEXT, 店铺编号 TEXT, 平台类型 TEXT, 商品id TEXT, 商品数字id TEXT, 条形码 TEXT, 品名 TEXT, 规格 TEXT,
-  库存数量 INTEGER, 销售价格 REAL, 上下架状态 TEXT DEFAULT '上架', 待上下架 INTEGER DEFAULT 0, 更新时间 TEXT, PRIMARY KEY (店铺编号, 商品id));
+-- The shops' items on the platforms (同步商品; one row an item, or a SKU of it by 商品属性) and their listing
+-- (上下架: 上下架状态 上架/下架, 待上下架 1 when the stock asks for a change, 图片库存 the stock to push).
+CREATE TABLE 接口_网店产品 (主帐号 TEXT, 店铺编号 TEXT, 平台类型 TEXT, 商品id TEXT, 商品数字id TEXT, 商品属性 TEXT DEFAULT '', 是否主产品 TEXT DEFAULT '1',
+  条形码 TEXT, 品名 TEXT, 规格 TEXT, 库存数量 INTEGER, 销售价格 REAL, 上下架状态 TEXT DEFAULT '上架', 待上下架 INTEGER DEFAULT 0, 图片库存 INTEGER,
+  上次更新数量 TEXT DEFAULT '', 更新时间 TEXT, PRIMARY KEY (店铺编号, 商品id, 商品属性));
 -- Records the other jobs bring in (评价, 退款单, 全链路, 对账单, 服务商, 优惠, 寻仓单 …): one row a record, its kind and key.
 CREATE TABLE 接口_下载记录 (主帐号 TEXT, 店铺编号 TEXT, 类型 TEXT, 单号 TEXT, 内容 TEXT, 批次号 TEXT, 记录时间 TEXT DEFAULT (datetime('now', 'localtime')));
 -- Requests to a platform and their results (插旗, 退款, 退货备注, 开票, 寻仓确认 …), and what waits for one (状态 0).

@@ -1,5 +1,9 @@
 -- 同步订单 (VM): the downloaded orders (tables Trade, TradeItem) go into the transit tables.
-SELECT '写入中转表' || (SELECT COUNT(*) FROM temp.Trade) || '单' AS 提示;
+-- The answer is what 同步订单 records: 下载N,导入N (new),更新N (already there)! and 成功.
+SELECT '下载' || (SELECT COUNT(*) FROM temp.Trade)
+  || ',导入' || (SELECT COUNT(*) FROM temp.Trade t WHERE NOT EXISTS (SELECT 1 FROM 接口_订单中转 z WHERE z.店铺编号 = @ShopId AND z.订单编号 = t.订单编号))
+  || ',更新' || (SELECT COUNT(*) FROM temp.Trade t WHERE EXISTS (SELECT 1 FROM 接口_订单中转 z WHERE z.店铺编号 = @ShopId AND z.订单编号 = t.订单编号))
+  || '!写入中转表成功' AS 提示;
 INSERT OR REPLACE INTO 接口_订单中转 (主帐号, 店铺编号, 平台类型, 订单编号, 买家会员名, 收货人姓名, 收货地址, 联系手机, 订单状态, 买家实际支付金额, 订单创建时间, 物流单号, 批次号, 状态)
 SELECT @Dbname, @ShopId, @PlatForm, 订单编号, 买家会员名, 收货人姓名, 收货地址, 联系手机, 订单状态, 买家实际支付金额, 订单创建时间, 物流单号, @runbattch, 0 FROM temp.Trade;
 DELETE FROM 接口_订单明细中转 WHERE 店铺编号 = @ShopId AND 订单编号 IN (SELECT 订单编号 FROM temp.TradeItem);
