@@ -81,6 +81,7 @@ namespace Enterprise.Tests
         [Fact]
         public void ServiceRunsTheJobOfASeededShopAndWritesItsRunRecord()
         {
+            Sql("DELETE FROM 接口_平台插件 WHERE 功能 = '批量发货'");
             Sql("INSERT INTO 接口_平台插件 VALUES ('淘宝', '批量发货', 'Engine.Tests.dll', 'TestDelivery', 'DeliveryTrade')");
             object toShip = Sql("SELECT COUNT(*) FROM 订单 WHERE 店铺编号 = 'S001' AND 订单状态 = '已付款' AND 快递单号 <> ''");
             StartService("Delivery", run =>
