@@ -17,8 +17,8 @@ namespace PelnoTix
             long _dataSize = OldDataSize;
             String dir = "../UserData/Order/";
             // The file name is built from the service URL up to its first dot without the http
-            // prefix, then the database name with dots turned into underscores.
-            string strSQLiteFileName = MIDETORConfig.WebServiceUrl.Split('.')[0].Replace("http://", "") + "_" + MIDETORConfig.getDBname().Replace(".", "_") + "_order.db";
+            // prefix, then the database name ("demo.") with its dot turned into the underscore.
+            string strSQLiteFileName = MIDETORConfig.WebServiceUrl.Split('.')[0].Replace("http://", "") + "_" + MIDETORConfig.getDBname().Replace(".", "_") + "order.db";
             //判断数据文件是否存在，然后读取大小
             if (File.Exists(dir + strSQLiteFileName))
             {

@@ -204,7 +204,7 @@ namespace PelnoTix
             #region 文件大小验证
             long FileTime = 0;
             string DownPath = "../UserData/Order/";
-            string SqlFileStr = midetor.classlibrary.MIDETORConfig.WebServiceUrl.Split('.')[0].Replace("http://", "") + "_" + midetor.classlibrary.MIDETORConfig.getDBname().Replace(".", "_") + "_order.db";
+            string SqlFileStr = midetor.classlibrary.MIDETORConfig.WebServiceUrl.Split('.')[0].Replace("http://", "") + "_" + midetor.classlibrary.MIDETORConfig.getDBname().Replace(".", "_") + "order.db";
 
             // When not forced, a download is skipped if the existing file is larger than 200000
             // bytes; smaller or missing files are always reloaded.

@@ -464,7 +464,7 @@ namespace PelnoTix
             if (_ds != null && _ds.Tables.Count == 5)
             {
                 XtraReport report = new XtraReport();
-                string path2 = Application.StartupPath + "\\打印模板\\pos.repx";
+                string path2 = Path.Combine(Application.StartupPath, "打印模板", "pos.repx");
                 if (System.IO.File.Exists(path2))
                 {
                     report.LoadLayout(path2);

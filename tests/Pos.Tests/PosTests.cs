@@ -74,7 +74,7 @@ namespace Enterprise.Tests
         {
             Sync();
             SQLiteDBHelpLocalhostDAL local = new SQLiteDBHelpLocalhostDAL();
-            Assert.Equal(3L, local.ExecuteDataTable("select count(*) from WFPUSER_T0304").Rows[0][0]);
+            Assert.Equal(Server("select count(*) from 产品").Rows[0][0], local.ExecuteDataTable("select count(*) from WFPUSER_T0304").Rows[0][0]);
             Assert.Equal(2L, local.ExecuteDataTable("select count(*) from WFPUSER_C1103").Rows[0][0]);
             Assert.True(local.IsIndexExist("T0316TC0013"));
 

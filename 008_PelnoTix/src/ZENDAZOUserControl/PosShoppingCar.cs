@@ -52,7 +52,7 @@ namespace PelnoTix.ZENDAZOUserControl
         /// </summary>
         private void CheckModelData()
         {
-            string pathStr = Application.StartupPath + @"\打印模板\pos.repx";
+            string pathStr = System.IO.Path.Combine(Application.StartupPath, "打印模板", "pos.repx");
             if (!System.IO.File.Exists(pathStr))
             {
                 DowndLoadModelData();
@@ -72,7 +72,7 @@ namespace PelnoTix.ZENDAZOUserControl
         {
             PelnoTix.Helper.Chinese toChina = new Chinese();
 
-            string pathStr = Application.StartupPath + @"\打印模板\pos.repx";
+            string pathStr = System.IO.Path.Combine(Application.StartupPath, "打印模板", "pos.repx");
             // The template is checked again at load, and the download result is not used.
             if (!CheckFilesByPath(pathStr))
             {
@@ -508,7 +508,7 @@ namespace PelnoTix.ZENDAZOUserControl
             //加载本地模版
            
             XtraReport rpx = new XtraReport();
-            string sRpxFileName = Application.StartupPath + @"\打印模板\pos.repx";
+            string sRpxFileName = System.IO.Path.Combine(Application.StartupPath, "打印模板", "pos.repx");
             try
             {
                 // A missing or unreadable layout ends the method with no designer shown. Load
@@ -664,7 +664,7 @@ namespace PelnoTix.ZENDAZOUserControl
         private void PreviewModel()
         {
             XtraReport rpx = new XtraReport();
-            string sRpxFileName = Application.StartupPath + @"\打印模板\pos.repx";
+            string sRpxFileName = System.IO.Path.Combine(Application.StartupPath, "打印模板", "pos.repx");
             // The count includes the sum row, and the detail table below prints it as the last
             // line.
             if (modelt0404.T0408.Count > 0)
@@ -906,14 +906,14 @@ namespace PelnoTix.ZENDAZOUserControl
         protected bool WriteStream(byte[] btBinary)
         {
             bool result = false;
-            string pathStr = Application.StartupPath + @"\打印模板\pos.repx";
+            string pathStr = System.IO.Path.Combine(Application.StartupPath, "打印模板", "pos.repx");
             if (!CheckFilesByPath(pathStr))
             {
                 // The folder must exist before File.Create, or the call throws
                 // DirectoryNotFoundException.
-                if (!System.IO.Directory.Exists(Application.StartupPath + @"\打印模板"))
+                if (!System.IO.Directory.Exists(System.IO.Path.Combine(Application.StartupPath, "打印模板")))
                 {
-                    System.IO.Directory.CreateDirectory(Application.StartupPath + @"\打印模板");
+                    System.IO.Directory.CreateDirectory(System.IO.Path.Combine(Application.StartupPath, "打印模板"));
                 }
                 System.IO.FileStream stream = System.IO.File.Create(pathStr);
                 stream.Close();
@@ -944,7 +944,7 @@ namespace PelnoTix.ZENDAZOUserControl
         }
         private void UpLoad()
         {
-            string pathStr = Application.StartupPath + @"\打印模板\pos.repx";
+            string pathStr = System.IO.Path.Combine(Application.StartupPath, "打印模板", "pos.repx");
             DialogResult result = MessageBox.Show("确定将本地模版文件覆盖服务器端文件?", "提示",
             MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
             // Only OK uploads. The local file overwrites the server copy under a fixed template
