@@ -63,7 +63,7 @@ namespace Enterprise.Tests
         {
             SmsSend sms = new SmsSend();
             ICustomAction action = sms;
-            action.DBSwitch = "demo";
+            action.DBSwitch = midetor.classlibrary.MIDETORConfig.getDBname();
             action.UserName = user;
             action.MIDETORWorkTableName = "WT_NOR_SMSCustomer_01";
             Assert.True(action.Initialize(new MIDETORParameter { Name = "ModeName", Value = "订单客户" }));
