@@ -90,8 +90,31 @@ namespace DevExpress.XtraGrid
                 m_DataSource = value;
                 GridView gv = m_MainView as GridView;
                 if (gv != null) gv.OnDataSourceChanging(value);
+                listenReset(value);
                 base.DataSource = value;
             }
+        }
+
+        private CurrencyManager m_Listened;
+
+        /// <summary>
+        /// Mono's grid moves to the list position while it makes its rows after a reset, before the
+        /// position follows a shorter list: the position is put in range first (this handler is
+        /// added before the grid's own).
+        /// </summary>
+        private void listenReset(object value)
+        {
+            CurrencyManager cm = value == null || BindingContext == null ? null : BindingContext[value] as CurrencyManager;
+            if (cm == m_Listened) return;
+            if (m_Listened != null) m_Listened.ListChanged -= clampPosition;
+            m_Listened = cm;
+            if (cm != null) cm.ListChanged += clampPosition;
+        }
+
+        private static void clampPosition(object sender, ListChangedEventArgs e)
+        {
+            CurrencyManager cm = (CurrencyManager)sender;
+            if (e.ListChangedType == ListChangedType.Reset && cm.Count > 0 && cm.Position >= cm.Count) cm.Position = cm.Count - 1;
         }
 
         /// <summary>The view's columns are made before DataSourceChanged is raised.</summary>

@@ -105,6 +105,9 @@ namespace Enterprise.Tests
             Assert.Equal("未验货", Server("SELECT 验货状态 FROM 订单 WHERE 订单编号='T20261202002'"));
             Scan("txtProductBarcode", "6900000000024");
             Assert.Equal("已验货", Server("SELECT 验货状态 FROM 订单 WHERE 订单编号='T20261202002'"));
+            // The next order loads over the lines of this one (no error shown).
+            Scan("txtExpressWaybill", "YT2000000006");
+            Assert.Empty(dialogs.Seen);
         }
 
         [Fact]
