@@ -56,7 +56,8 @@ namespace WFPServer
         /// The SQL of a work table (or procedure) for one kind of call. A file is split into
         /// sections by lines "--@name"; a file without sections serves every kind. A line
         /// "--@name param=value" starts a section that serves that kind only when the parameter
-        /// has that value (a procedure's IF on a parameter), before the plain "--@name".
+        /// has that value (a procedure's IF on a parameter), before the plain "--@name". Marks on
+        /// consecutive lines share the section below them.
         /// </summary>
         public string Script(string name, params string[] sections)
         {
@@ -97,6 +98,9 @@ namespace WFPServer
                         continue;
                     i %= marks.Count;
                     int start = marks[i].Index + marks[i].Length;
+                    // Marks on consecutive lines share the section below them.
+                    while (i + 1 < marks.Count && text.Substring(start, marks[i + 1].Index - start).Trim().Length == 0)
+                        start = marks[++i].Index + marks[i].Length;
                     int end = i + 1 < marks.Count ? marks[i + 1].Index : text.Length;
                     sql = text.Substring(start, end - start);
                 }

@@ -1,6 +1,7 @@
 -- 同步订单 (VM) and 010's 订单写入 (TradeWrite): with a DataSet, the downloaded orders (tables Trade,
 -- TradeItem) go into the transit tables of shop @ShopId, account @Dbname ("demo"), batch @runbattch.
 -- The answer is what 同步订单 records: 下载N,导入N (new),更新N (already there)! and 成功.
+--@rs
 --@out
 SELECT '下载' || (SELECT COUNT(*) FROM temp.Trade)
   || ',导入' || (SELECT COUNT(*) FROM temp.Trade t WHERE NOT EXISTS (SELECT 1 FROM 接口_订单中转 z WHERE z.店铺编号 = @ShopId AND z.订单编号 = t.订单编号))
