@@ -21,7 +21,7 @@ namespace PlatformApi
             Directory.CreateDirectory(dataDir);
             file = Path.Combine(dataDir, "store.xml");
             if (!File.Exists(file))
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PlatformApi", "seed.xml"), file);
+                File.Copy(Path.Combine(Path.GetDirectoryName(typeof(Store).Assembly.Location), "PlatformApi", "seed.xml"), file);
             Root = XElement.Load(file);
         }
 
