@@ -360,6 +360,7 @@ namespace PelnoTix
                         lblAM0002.Text = dtinfo.Rows[0]["预付款余额"].ToString();
                         modelt0404.TC0348 = dtinfo.Rows[0]["客户等级编号"].ToString();
                         modelt0404.EC0151 = dtinfo.Rows[0]["客户编码"].ToString();
+                        modelt0404.AM0002 = lblAM0002.Text;
                         txtKeyWord.Text = "";
                     }
                     else
@@ -468,6 +469,7 @@ namespace PelnoTix
                     lblAM0002.Text = dtinfo.Rows[0]["预付款余额"].ToString();
                     modelt0404.TC0348 = dtinfo.Rows[0]["客户等级编号"].ToString();
                     modelt0404.EC0151 = dtinfo.Rows[0]["客户编码"].ToString();
+                    modelt0404.AM0002 = lblAM0002.Text;
                     txtKeyWord.Text = "";
                 }
                 else

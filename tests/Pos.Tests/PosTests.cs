@@ -3,8 +3,10 @@ using System.ComponentModel;
 using System.Data;
 using System.Data.SQLite;
 using System.IO;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using TALVENO.Localhost.DAL;
 using TALVENO.MODEL;
 using TALVENO.Server.BLL;
@@ -13,9 +15,10 @@ using Xunit;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// B1–B4, P3 and K2: a cashier's first sync fills the local database, an order with two products
-    /// at the customer's grade price is kept locally and uploaded paid by prepaid balance, and a packer
-    /// records an order's weight; against the data-server stand-in after the main program's log-in.
+    /// B1–B4, P1–P3 and K1–K3 against the data-server stand-in after the main program's log-in: a
+    /// cashier's till syncs the local database and sells two products to a customer at its grade
+    /// price by prepaid balance; the payment's balance, password and role rules; the till's
+    /// warehouse and local order numbers; a local table rebuilt; a packer records an order's weight.
     /// </summary>
     [Collection("session")]
     public class PosTests : IDisposable
@@ -69,52 +72,155 @@ namespace Enterprise.Tests
             Assert.Equal("", sync.err);
         }
 
-        [Fact]
-        public void CashierSyncsAndSellsTwoProductsByPrepaidBalance()
+        static T Field<T>(object form, string name)
         {
-            Sync();
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(form);
+        }
+
+        static void Call(object form, string name, params object[] args)
+        {
+            form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
+        }
+
+        /// <summary>
+        /// Runs an action that opens modal windows: each message box is answered OK (its text kept),
+        /// each other window shown is handed to act, on the test's thread.
+        /// </summary>
+        static List<string> Modal(Action run, Action<Form> act)
+        {
+            List<string> messages = new List<string>();
+            HashSet<Form> seen = new HashSet<Form>();
+            bool busy = false;
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                if (busy) return;
+                busy = true;
+                Form window = null;
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!f.Visible) continue;
+                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (text != null)
+                    {
+                        messages.Add((string)text.GetValue(f));
+                        f.DialogResult = DialogResult.OK;
+                    }
+                    else if (f.Modal && seen.Add(f))
+                        window = f;
+                }
+                busy = false;
+                // Outside the tick (a timer does not tick again inside its own handler): what the
+                // window does may show message boxes of its own.
+                if (window != null) window.BeginInvoke(new Action(() => act(window)));
+            };
+            timer.Start();
+            try { run(); } finally { timer.Dispose(); }
+            return messages;
+        }
+
+        [Fact]
+        public void CashierSellsTwoProductsToACustomerByPrepaidBalance()
+        {
+            DevExpress.XtraPrinting.PrintingSystem.PrintFolder = Path.Combine(data, "printer");
+            // B1, P1: the till opens with the first sync (its loading dialog closes by itself) and a
+            // new order number from the server.
+            PelnoTix.PosOrder pos = null;
+            Modal(() => pos = new PelnoTix.PosOrder(), f => { });
             SQLiteDBHelpLocalhostDAL local = new SQLiteDBHelpLocalhostDAL();
             Assert.Equal(Server("select count(*) from 产品").Rows[0][0], local.ExecuteDataTable("select count(*) from WFPUSER_T0304").Rows[0][0]);
-            Assert.Equal(2L, local.ExecuteDataTable("select count(*) from WFPUSER_C1103").Rows[0][0]);
             Assert.True(local.IsIndexExist("T0316TC0013"));
+            pos.Show();
+            DevExpress.XtraEditors.TextEdit keyWord = Field<DevExpress.XtraEditors.TextEdit>(pos, "txtKeyWord");
 
-            // P1: a new order with the server's number; P2: the customer and two products.
-            WFPUSER_T0404Model order = new PelnoTix.Localhost.BLL.WFPUSER_T0404LocalhostBLL().GetLatestT0404("zendazo_b01");
-            Assert.StartsWith("PS", order.AC0018);
-            DataTable customer = new PelnoTix.Localhost.BLL.WFPUSER_C1103LocalhostBLL().SelectCustomerInfoByCustmoerID("K001");
-            order.EC0151 = "K001";
-            order.TC0348 = customer.Rows[0]["客户等级编号"].ToString();
-            order.AC0016 = "CK01";
-            order.TC0114 = "zendazo_b01";
+            // P2: the customer by code, then two products from the search dialog at the customer's grade price.
+            keyWord.Text = "K001";
+            Call(pos, "txtKeyWord_KeyPress", keyWord, new KeyPressEventArgs('\r'));
             foreach (string code in new[] { "P001", "P002" })
             {
-                PelnoTix.SearchProduct search = new PelnoTix.SearchProduct(order, code);
-                search.Search();
-                search.ChooseProduct();
+                keyWord.Text = code;
+                Modal(() => Call(pos, "txtKeyWord_KeyPress", keyWord, new KeyPressEventArgs('\r')), f =>
+                {
+                    PelnoTix.SearchProduct search = (PelnoTix.SearchProduct)f;
+                    for (int i = 0; i < search.gvProduct.RowCount; i++)
+                        if (search.gvProduct.GetRowCellValue(i, "产品明细编号").ToString() == code) search.gvProduct.FocusedRowHandle = i;
+                    search.ChooseProduct();
+                });
             }
-            Assert.Equal(2, order.T0408.Count);
+            WFPUSER_T0404Model order = Field<WFPUSER_T0404Model>(pos, "modelt0404");
+            Assert.StartsWith("PS", order.AC0018);
             Assert.Equal(50m, order.T0408["P001"].AM0024);   // the VIP grade price, not 59
-            order.AM0060 = 170m;
+            Assert.Equal(170m, order.AM0060);
 
-            // B4 and P3: saved locally, then uploaded paid by the customer's prepaid balance.
-            new PelnoTix.Localhost.BLL.WFPUSER_T0404LocalhostBLL(order).InsertT0404();
-            new PelnoTix.Localhost.BLL.WFPUSER_T0408LocalhostBLL(order).InsertT0408();
-            Assert.Equal(500.0, Convert.ToDouble(new PelnoTix.Server.BLL.WFPUSER_T0102ServerBLL().SelectCustomersBalance("K001", "123456").Tables[1].Rows[0]["AM0002"]));
-            Assert.Equal(0, new PelnoTix.Server.BLL.WFPUSER_T0102ServerBLL().SelectCustomersBalance("K001", "bad").Tables[1].Rows.Count);
-            DataSet upload = new DataSet();
-            upload.Tables.Add(new PelnoTix.Localhost.BLL.WFPUSER_T0404LocalhostBLL().GetAC0018(order.AC0018));
-            upload.Tables.Add(new PelnoTix.Localhost.BLL.WFPUSER_T0408LocalhostBLL().GetACT0408(order.AC0018));
-            DataTable pay = upload.Tables.Add();
-            pay.Columns.Add("订单编号"); pay.Columns.Add("支付方式"); pay.Columns.Add("金额");
-            pay.Rows.Add(order.AC0018, "cash", "170");
-            PelnoTix.Server.BLL.WFPUSER_T0404ServerBLL bll = new PelnoTix.Server.BLL.WFPUSER_T0404ServerBLL();
-            DataSet reply = bll.GetPosUSR_T0906_13(upload);
-            Assert.Equal("下单成功", reply.Tables[1].Rows[0]["提示"]);
-            Assert.Equal(5, reply.Tables.Count);
+            // P3: paid by the customer's prepaid balance with its password; the receipt is printed.
+            List<string> messages = Modal(() => Call(pos, "btnGetPay_Click", pos, EventArgs.Empty), f =>
+            {
+                ComboBox payWay = Field<ComboBox>(f, "ddlPayWay");
+                payWay.Text = "预付款";
+                Call(f, "ddlPayWay_SelectionChangeCommitted", payWay, EventArgs.Empty);
+                Field<TextBox>(f, "txtPwd").Text = "123456";
+                Call(f, "btnSure_Click", f, EventArgs.Empty);
+            });
+            Assert.Contains("付款成功", messages);
+            string paid = Server("select 订单编号 from 订单 where 客户编码='K001' and 收银员='zendazo_b01'").Rows[0][0].ToString();
             Assert.Equal(330.0, Convert.ToDouble(Server("select 预付款余额 from 客户 where 客户编码='K001'").Rows[0][0]));
-            Assert.Equal(2L, Server("select count(*) from 订单明细 where 订单编号='" + order.AC0018 + "'").Rows[0][0]);
-            // The same order again, or more than the balance, is refused.
-            Assert.Equal("订单已存在", bll.GetPosUSR_T0906_13(upload).Tables[1].Rows[0]["提示"]);
+            Assert.Equal(170.0, Convert.ToDouble(Server("select sum(单价*数量) from 订单明细 where 订单编号='" + paid + "'").Rows[0][0]));
+            Assert.Contains("牛仔裤", File.ReadAllText(Directory.GetFiles(Path.Combine(data, "printer"), "*", SearchOption.AllDirectories).Single()));
+            // Paid orders leave the local database.
+            Assert.Equal(0, new PelnoTix.Localhost.BLL.WFPUSER_T0404LocalhostBLL().GetAC0018(paid).Rows.Count);
+            pos.Close();
+        }
+
+        [Fact]
+        public void PrepaidPaymentNeedsTheBalanceAndThePassword()
+        {
+            Sync();
+            WFPUSER_T0404Model order = new WFPUSER_T0404Model { EC0151 = "K001", EC0139 = "zendazo_b01", AM0060 = 170m, AM0002 = "100" };
+            PelnoTix.ZendazoPayCash pay = new PelnoTix.ZendazoPayCash(order);
+            pay.Show();
+            ComboBox payWay = Field<ComboBox>(pay, "ddlPayWay");
+            TextBox password = Field<TextBox>(pay, "txtPwd");
+            // A balance below the amount: prepaid is refused and cash chosen again.
+            payWay.Text = "预付款";
+            Assert.Contains("预付款余额不足，不能使用预付款支付！", Modal(() => Call(pay, "ddlPayWay_SelectionChangeCommitted", payWay, EventArgs.Empty), f => { }));
+            Assert.Equal("现金", payWay.Text);
+
+            // A cashier (zendazo_b) pays with the customer's password: a wrong one is refused.
+            order.AM0002 = "500";
+            payWay.Text = "预付款";
+            Call(pay, "ddlPayWay_SelectionChangeCommitted", payWay, EventArgs.Empty);
+            Assert.True(password.Visible);
+            password.Text = "8888";
+            Assert.Contains("密码错误", Modal(() => Call(pay, "txtPwd_KeyPress", password, new KeyPressEventArgs('\r')), f => { }));
+            Assert.False(Field<Control>(pay, "btnSure").Enabled);
+            password.Text = "123456";
+            Call(pay, "txtPwd_KeyPress", password, new KeyPressEventArgs('\r'));
+            Assert.Equal("500", Field<Control>(pay, "txtYfk").Text);
+
+            // A distributor (zendazo_c) pays from its own balance with its own password.
+            order.EC0139 = "zendazo_c01";
+            password.Text = "8888";
+            Call(pay, "txtPwd_KeyPress", password, new KeyPressEventArgs('\r'));
+            Assert.True(Field<Control>(pay, "btnSure").Enabled);
+            pay.Close();
+        }
+
+        [Fact]
+        public void TillsWarehouseFollowsTheRoleAndOrdersAreNumberedLocallyWithoutTheServer()
+        {
+            Sync();
+            PelnoTix.Localhost.BLL.WFPUSER_T0401LocalhostBLL warehouses = new PelnoTix.Localhost.BLL.WFPUSER_T0401LocalhostBLL();
+            Assert.Equal("CK01", warehouses.GetEdb_PanelInfoByLoginUser("zendazo_b01").Rows[0]["仓库编号"]);
+            Assert.Equal(1, warehouses.GetEdb_PanelInfoByLoginUser("zendazo_a01").Rows.Count);
+            // With the server gone the order number is made locally; the order is kept under it, renumbered.
+            midetor.Server.WFPWS_DataSource.setServerUrl("127.0.0.1:" + Repo.FreePort(), 0);
+            WFPUSER_T0404Model order = new PelnoTix.Localhost.BLL.WFPUSER_T0404LocalhostBLL().GetLatestT0404("zendazo_b01");
+            Assert.StartsWith("loc" + DateTime.Now.ToString("yyMMdd"), order.AC0018);
+            order.AC0016 = "CK01";
+            PelnoTix.Localhost.BLL.WFPUSER_T0404LocalhostBLL held = new PelnoTix.Localhost.BLL.WFPUSER_T0404LocalhostBLL(order);
+            held.InsertT0404();
+            Assert.Equal("", held.Err);
+            Assert.Equal(1, held.GetAC0018(order.AC0018).Rows.Count);
         }
 
         [Fact]
