@@ -171,6 +171,7 @@ namespace QualeNo
             this.splitContainerControl1.Horizontal = false;
             this.splitContainerControl1.Panel1.Controls.Add(this.UCQuery);
             this.splitContainerControl1.Panel2.Controls.Add(this.splitContainerControl2);
+            this.splitContainerControl1.Size = new System.Drawing.Size(1200, 695);
             this.splitContainerControl1.SplitterPosition = 92;
             this.UCQuery.Dock = System.Windows.Forms.DockStyle.Fill;
             this.UCQuery.ClickOkButton += new QualeNo.ClickOkButtonHandle(this.UCQuery_ClickOkButton_1);
@@ -181,6 +182,7 @@ namespace QualeNo
             this.splitContainerControl2.Panel1.Controls.Add(this.panel2);
             this.splitContainerControl2.Panel1.Controls.Add(this.grdOrderList);
             this.splitContainerControl2.Panel2.Controls.Add(this.xtraTabControl1);
+            this.splitContainerControl2.Size = new System.Drawing.Size(1200, 599);
             this.splitContainerControl2.SplitterPosition = 330;
             // grdOrderList
             this.grdOrderList.ContextMenuStrip = this.contextMenuStrip1;

@@ -2,6 +2,7 @@
 // button, check, sub-menu and editor items that raise ItemClick, and the alert control, written
 // from the project's call sites.
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -44,8 +45,18 @@ namespace DevExpress.XtraBars
     {
         public BarDockControl()
         {
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
+            ControlAdded += delegate (object sender, ControlEventArgs e) { e.Control.SizeChanged += delegate { fit(); }; fit(); };
+            DockChanged += delegate { fit(); };
+        }
+
+        /// <summary>As high (or wide) as the bars docked in it.</summary>
+        private void fit()
+        {
+            int across = 0;
+            bool side = Dock == DockStyle.Left || Dock == DockStyle.Right;
+            foreach (Control c in Controls)
+                across += side ? c.Width : c.Height;
+            if (side) Width = across; else Height = across;
         }
     }
 
@@ -71,6 +82,7 @@ namespace DevExpress.XtraBars
         private readonly BarCollection m_Bars = new BarCollection();
         private readonly Collection<BarDockControl> m_DockControls = new Collection<BarDockControl>();
         private Control m_Form;
+        private readonly HashSet<BarDockControl> m_Hooked = new HashSet<BarDockControl>();
 
         public BarManager()
         {
@@ -102,7 +114,12 @@ namespace DevExpress.XtraBars
             DockStyle side = bar.DockStyle == BarDockStyle.Bottom ? DockStyle.Bottom : bar.DockStyle == BarDockStyle.Left ? DockStyle.Left
                 : bar.DockStyle == BarDockStyle.Right ? DockStyle.Right : DockStyle.Top;
             Control host = m_Form;
-            foreach (BarDockControl d in m_DockControls) if (d.Dock == side) host = d;
+            foreach (BarDockControl d in m_DockControls)
+            {
+                // A dock control's side may be set after the bars are added (designer order).
+                if (m_Hooked.Add(d)) d.DockChanged += delegate { foreach (Bar b in m_Bars) Place(b); };
+                if (d.Dock == side) host = d;
+            }
             bar.Strip.Dock = side;
             if (bar.Strip.Parent != host) host.Controls.Add(bar.Strip);
         }
@@ -258,7 +275,14 @@ namespace DevExpress.XtraBars
 
         protected override ToolStripItem CreateStripItem()
         {
-            return new ToolStripControlHost(m_Frame);
+            return new Host(m_Frame);
+        }
+
+        /// <summary>Sized as its frame (Mono sizes a host by its control's preferred size, 0 for a panel).</summary>
+        private class Host : ToolStripControlHost
+        {
+            public Host(Control c) : base(c) { }
+            public override System.Drawing.Size GetPreferredSize(System.Drawing.Size constrainingSize) { return Control.Size; }
         }
 
         public RepositoryItem Edit

@@ -781,6 +781,8 @@ namespace DevExpress.XtraEditors
 
         public SplitContainerControl()
         {
+            // Panel1 keeps its size when the control is resized, as DevExpress's default.
+            base.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
             base.SplitterMoved += delegate
             {
                 OnSplitterPositionChanged();

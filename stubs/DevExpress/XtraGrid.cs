@@ -970,8 +970,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (Grid != null)
             {
-                DataGridViewTextBoxColumn dc = new DataGridViewTextBoxColumn();
+                // A true/false field shows check boxes, as DevExpress's grid does.
+                ITypedList typed = GridControl.DataSource == null ? null : ListOf(GridControl.DataSource) as ITypedList;
+                PropertyDescriptor field = typed == null ? null : typed.GetItemProperties(null).Find(c.FieldName, false);
+                DataGridViewColumn dc = field != null && field.PropertyType == typeof(bool) ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
                 dc.SortMode = DataGridViewColumnSortMode.Automatic;
+                // Named before it is added: Mono binds a column to its field only as it is added.
+                dc.DataPropertyName = c.FieldName;
                 Grid.Columns.Add(dc);
                 c.Bind(dc);
             }

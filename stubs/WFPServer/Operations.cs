@@ -247,6 +247,14 @@ namespace WFPServer
         public bool MIDETOR_SYS_BuildExcelCHK(int WorkAppID, string FilePath, string FileName, DataSet DS, string UserName, string encryptKey1, string encryptKey2)
         {
             Keys(encryptKey1, encryptKey2);
+            string path = store.FilePath(Path.Combine(FilePath ?? "", FileName));
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, ExcelXml(DS));
+            return true;
+        }
+
+        private static string ExcelXml(DataSet DS)
+        {
             StringBuilder sb = new StringBuilder("<?xml version=\"1.0\"?><Workbook xmlns=\"urn:schemas-microsoft-com:office:spreadsheet\" xmlns:ss=\"urn:schemas-microsoft-com:office:spreadsheet\">");
             foreach (DataTable t in DS.Tables)
             {
@@ -264,10 +272,7 @@ namespace WFPServer
                 sb.Append("</Table></Worksheet>");
             }
             sb.Append("</Workbook>");
-            string path = store.FilePath(Path.Combine(FilePath ?? "", FileName));
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllText(path, sb.ToString());
-            return true;
+            return sb.ToString();
         }
 
         #endregion
@@ -323,11 +328,19 @@ namespace WFPServer
 
         /// <summary>
         /// Writes TableName.FieldName of row Objid (a stored file or template) to server file
-        /// FileName and returns that name. The data DataSet sent along is not merged into it.
+        /// FileName and returns that name. When the zipped DataSet sent along holds tables, the
+        /// file is the template filled with them: here an Excel XML workbook, a sheet a table
+        /// (the template's own layout is not drawn: there is no Excel engine).
         /// </summary>
         public string MIDETOR_SYS_DBStreamToFileCHK(string TableName, string FieldName, string FileName, int Objid, string UserName, byte[] MydsByte, string encryptKey1, string encryptKey2)
         {
             Keys(encryptKey1, encryptKey2);
+            DataSet filled = MydsByte == null ? null : DataCtrl.UnzipDataset(MydsByte);
+            if (filled != null && filled.Tables.Count > 0)
+            {
+                File.WriteAllText(store.FilePath(FileName), ExcelXml(filled));
+                return FileName;
+            }
             byte[] data = Sql("SELECT " + Store.Quote(FieldName) + " FROM " + Store.Quote(TableName) + " WHERE rowid=@id", "@id", Objid) as byte[];
             if (data == null)
                 throw new ArgumentException(string.Format("{0}.{1} 中没有 {2} 的数据", TableName, FieldName, Objid));

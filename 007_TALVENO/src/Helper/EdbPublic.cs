@@ -625,14 +625,13 @@ namespace TALVENO.Helper
         /// 确定取消按钮提示模式对话框
         /// </summary>
         /// <param name="message">消息文</param>
-        /// <returns>returnVal = "Yes"--保存并导出,returnVal = "No"--仅保存,returnVal = "Cancel"--取消</returns>
+        /// <returns>returnVal = "1"--确定,returnVal = "0"--取消</returns>
         public static string ShowDialogMsgOKCancel(string message)
         {
             TALVENO.View.MsgOkCanelForm form = new TALVENO.View.MsgOkCanelForm(message);
             SysFailedPlay();
             form.StartPosition = FormStartPosition.CenterParent;
             form.ShowDialog();
-            // Returns the form's IsPrint text; the documented values are "Yes", "No" and "Cancel".
             return form.IsPrint;
         }
 

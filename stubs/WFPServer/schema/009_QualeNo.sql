@@ -11,6 +11,8 @@ ALTER TABLE 订单 ADD COLUMN 收货地址 TEXT DEFAULT '';
 ALTER TABLE 订单 ADD COLUMN 联系电话 TEXT DEFAULT '';
 ALTER TABLE 订单 ADD COLUMN 外接快递打印 TEXT DEFAULT '0';
 ALTER TABLE 订单 ADD COLUMN 打印批次 TEXT DEFAULT '';
+ALTER TABLE WFPSYS_File ADD COLUMN FileVersion INTEGER DEFAULT 1;
+ALTER TABLE WFPSYS_File ADD COLUMN 业务名称 TEXT DEFAULT '';
 CREATE TABLE 快递公司 (快递公司编号 TEXT PRIMARY KEY, 快递公司名称 TEXT, 对应打印模板 TEXT, 联想方式 TEXT);
 CREATE TABLE 打印模板 (模板编号 TEXT PRIMARY KEY, 模板名称 TEXT, 模板类型 TEXT, 模板内容 TEXT);
 CREATE TABLE 单据模板 (模板类型 TEXT PRIMARY KEY, 对应打印模板 TEXT);
@@ -64,6 +66,9 @@ INSERT INTO 打印模板 VALUES ('ECFJ01', '标准二次分拣单', '二次分�
   <Footer></Footer>
 </Report>
 ');
+-- The Excel template of the delivery list (Excel打印): a workbook with a sheet for the orders
+-- (WT_USR_T0934_26) and one for their lines (WT_USR_T0934_28).
+INSERT INTO WFPSYS_File (FileID, FileName, FileData, FileVersion, 业务名称) VALUES (9341, '发货清单', CAST('<?xml version="1.0"?><Workbook xmlns="urn:schemas-microsoft-com:office:spreadsheet" xmlns:ss="urn:schemas-microsoft-com:office:spreadsheet"><Worksheet ss:Name="WT_USR_T0934_26"><Table><Row><Cell><Data ss:Type="String">订单编号</Data></Cell><Cell><Data ss:Type="String">收货人</Data></Cell><Cell><Data ss:Type="String">快递单号</Data></Cell></Row></Table></Worksheet><Worksheet ss:Name="WT_USR_T0934_28"><Table><Row><Cell><Data ss:Type="String">订单编号</Data></Cell><Cell><Data ss:Type="String">产品名称</Data></Cell><Cell><Data ss:Type="String">数量</Data></Cell></Row></Table></Worksheet></Workbook>' AS BLOB), 1, 'WK_USR_T0934');
 INSERT INTO 单据模板 VALUES ('发货单', 'FHD01');
 INSERT INTO 单据模板 VALUES ('汇总单', 'HZD01');
 INSERT INTO 单据模板 VALUES ('二次分拣单', 'ECFJ01');

@@ -1,4 +1,23 @@
 -- 009 order search: the orders matching the query bar, the ticked ones (temp.Table1) kept ticked.
+-- A chosen query scheme (查询方案) adds its saved conditions (语句, as WT_USR_T0934_57 answered:
+-- "and (o.字段 LIKE ☆…☆ and|or o.字段 = ☆…☆ …)"): split at ☆ into joins, fields, operators and
+-- values; "and" binds before "or".
+DROP TABLE IF EXISTS temp.方案条件;
+CREATE TEMP TABLE 方案条件 AS
+WITH RECURSIVE p(i, piece, rest) AS (
+    SELECT -1, '', coalesce((SELECT 语句 FROM 查询方案 WHERE 编号 = CAST(@查询方案 AS INTEGER) AND @查询方案 <> ''), '') || '☆'
+    UNION ALL
+    SELECT i + 1, substr(rest, 1, instr(rest, '☆') - 1), substr(rest, instr(rest, '☆') + 1) FROM p WHERE rest <> '☆' AND rest <> ''
+),
+f AS (
+    SELECT i, CASE WHEN i = 0 THEN 'and ' || trim(substr(trim(piece), 6)) ELSE trim(piece) END AS s FROM p WHERE i >= 0 AND i % 2 = 0
+),
+g AS (
+    SELECT i, substr(s, 1, instr(s, ' ') - 1) AS 连接, substr(s, instr(s, ' ') + 1) AS s FROM f
+)
+SELECT g.i, g.连接, substr(g.s, 1, instr(g.s, ' ') - 1) AS 字段, trim(substr(g.s, instr(g.s, ' '))) AS 运算, v.piece AS 值,
+    (SELECT count(*) FROM g g2 WHERE g2.i <= g.i AND g2.连接 = 'or') AS 组
+FROM g JOIN p v ON v.i = g.i + 1;
 DROP TABLE IF EXISTS temp.打印订单列表;
 CREATE TEMP TABLE 打印订单列表 (选择 BOOLEAN, objid INTEGER, 订单编号 TEXT, 店铺名称 TEXT, 买家ID TEXT, 收货人 TEXT,
     联系电话 TEXT, 收货地址 TEXT, 快递公司名称 TEXT, 快递单号 TEXT, 处理状态 TEXT, 付款状态 TEXT, 发货状态 TEXT,
@@ -34,6 +53,10 @@ WHERE o.下单时间 >= datetime(@开始日期, '+' || @开始时 || ' hours', '
         AND (@关键字2 = '' OR @条件2 = '' OR CASE @条件2 WHEN '订单编号' THEN o.订单编号 WHEN '快递单号' THEN o.快递单号 WHEN '收货人' THEN o.收货人 WHEN '买家ID' THEN o.买家 END
             LIKE CASE @谓词2 WHEN '等于' THEN @关键字2 ELSE '%' || @关键字2 || '%' END)
       END
+  AND (NOT EXISTS (SELECT 1 FROM temp.方案条件) OR EXISTS (SELECT 1 FROM temp.方案条件 a WHERE NOT EXISTS (SELECT 1 FROM temp.方案条件 c
+        WHERE c.组 = a.组 AND NOT coalesce(CASE c.运算
+            WHEN '=' THEN CASE c.字段 WHEN 'o.订单编号' THEN o.订单编号 WHEN 'o.快递单号' THEN o.快递单号 WHEN 'o.收货人' THEN o.收货人 WHEN 'o.买家' THEN o.买家 END = c.值
+            ELSE CASE c.字段 WHEN 'o.订单编号' THEN o.订单编号 WHEN 'o.快递单号' THEN o.快递单号 WHEN 'o.收货人' THEN o.收货人 WHEN 'o.买家' THEN o.买家 END LIKE c.值 END, 0))))
 ORDER BY o.下单时间, o.订单编号
 LIMIT CAST(@显示条数 AS INTEGER);
 SELECT * FROM temp.打印订单列表;
