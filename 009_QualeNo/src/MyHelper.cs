@@ -27,7 +27,11 @@ namespace QualeNo
             MessageBox.Show(msg, title, MessageBoxButtons.OK, cap == "错误" ? MessageBoxIcon.Error : MessageBoxIcon.Information);
         }
 
-        /// <summary>显示或隐藏盖在窗体上的加载面板</summary>
+        /// <summary>
+        /// 显示或隐藏盖在窗体上的加载面板。It is shown from this thread: the panel's own display
+        /// (a modal loop on a thread it aborts) leaves Mono's other forms disabled and its form list
+        /// emptied.
+        /// </summary>
         public static void ShowOrHideLoadPanel(bool show, Form form, string text, int x, int y, int w, int h, string title)
         {
             VelteLioMyProgressbarAidForm panel;
@@ -35,14 +39,19 @@ namespace QualeNo
             if (show)
             {
                 if (panel != null) return;
-                panel = new VelteLioMyProgressbarAidForm(x, y);
+                panel = new VelteLioMyProgressbarAidForm(form.Left + 8, form.Top + 30);
                 loadPanels[form] = panel;
-                panel.ShowOrHideLoadPanel(true, text, form);
+                panel.StartPosition = FormStartPosition.Manual;
+                panel.Size = new System.Drawing.Size(form.Width - 16, form.Height - 36);
+                panel.Text = title;
+                foreach (Control c in panel.Controls) if (c is Label) c.Text = text;
+                panel.Show(form);
+                panel.Refresh();
             }
             else if (panel != null)
             {
                 loadPanels.Remove(form);
-                panel.ShowOrHideLoadPanel(false, text, form);
+                panel.Close();
             }
         }
 

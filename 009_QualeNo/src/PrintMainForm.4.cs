@@ -395,7 +395,7 @@ namespace QualeNo
                 {
                     System.Diagnostics.Process updateProcess = new System.Diagnostics.Process();
                     // The path is relative to the current working directory, not the exe folder.
-                    updateProcess.StartInfo.FileName = "..\\\\手动更新.exe";
+                    updateProcess.StartInfo.FileName = System.IO.Path.Combine("..", "手动更新.exe");
                     updateProcess.StartInfo.Arguments = "'paramstr1 paramstr2,paramstr3'";
                     updateProcess.Start();
                     // The process exits right after the updater starts, without closing forms. If

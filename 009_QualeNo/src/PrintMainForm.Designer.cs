@@ -216,7 +216,6 @@ namespace QualeNo
             this.只显示工具栏文字ToolStripMenuItem.Click += new System.EventHandler(this.只显示工具栏文字ToolStripMenuItem_Click);
             this.订单打印手工升级ToolStripMenuItem.Text = "订单打印手工升级";
             this.订单打印手工升级ToolStripMenuItem.Click += new System.EventHandler(this.订单打印手工升级ToolStripMenuItem_Click);
-            this.订单打印手工升级ToolStripMenuItem.Visible = false;
             // panel2: buyer and service notes of the focused order
             this.panel2.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.panel2.Size = new System.Drawing.Size(300, 130);

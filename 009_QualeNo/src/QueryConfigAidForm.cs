@@ -104,29 +104,32 @@ namespace QualeNo
             return q;
         }
 
-        /// <summary>保存方案，再把它的条件变成查询语句保存</summary>
+        /// <summary>方案的条件先变成查询语句，再保存方案和它的条件、语句</summary>
         public void SaveProgram()
         {
             if (txtName.Text.Trim() == "") return;
             string id = current == null ? "" : current["编号"].ToString();
-            WFPUSER_T2201ServerDAL dal = new WFPUSER_T2201ServerDAL();
-            dal.SaveProgram("WT_USR_T0934_50", id == "" ? "新增" : "修改", txtName.Text.Trim(), id, numOrder.Value.ToString());
-            string err = dal.err;
+            string key = "";
+            PrintQueryServerBLL bll = new PrintQueryServerBLL();
+            string sql = flpCondition.Controls.Count == 0 ? "" : bll.CreateQueryValue(flpCondition, ref key);
+            string err = bll.Err;
             if (err == "")
             {
+                WFPUSER_T2201ServerDAL dal = new WFPUSER_T2201ServerDAL();
+                dal.SaveProgram("WT_USR_T0934_50", id == "" ? "新增" : "修改", txtName.Text.Trim(), id, numOrder.Value.ToString());
+                err = dal.err;
+            }
+            if (err == "")
+            {
+                // The list is read again (a new scheme gets its number there), which shows the
+                // chosen scheme's saved conditions in place of the ones edited.
+                string name = txtName.Text.Trim();
                 SelectProgramList();
                 foreach (DataRow row in dtProgram.Rows)
-                    if (row["方案名称"].ToString() == txtName.Text.Trim()) id = row["编号"].ToString();
-                string key = "";
-                PrintQueryServerBLL bll = new PrintQueryServerBLL();
-                string sql = flpCondition.Controls.Count == 0 ? "" : bll.CreateQueryValue(flpCondition, ref key);
-                err = bll.Err;
-                if (err == "")
-                {
-                    WFPUSER_T2201ServerDAL sqlDal = new WFPUSER_T2201ServerDAL();
-                    sqlDal.SaveSql("WT_USR_T0934_58", key, sql, id);
-                    err = sqlDal.err;
-                }
+                    if (row["方案名称"].ToString() == name) id = row["编号"].ToString();
+                WFPUSER_T2201ServerDAL sqlDal = new WFPUSER_T2201ServerDAL();
+                sqlDal.SaveSql("WT_USR_T0934_58", key, sql, id);
+                err = sqlDal.err;
             }
             if (err != "")
             {

@@ -295,7 +295,7 @@ namespace QualeNo
             {
                 DataTable dt = programs.Tables[1].Copy();
                 DataRow none = dt.NewRow();
-                none["objid"] = "";
+                none["objid"] = DBNull.Value;
                 none["objname"] = "";
                 dt.Rows.InsertAt(none, 0);
                 cboProgram.Items.Clear();

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Enterprise.Tests
 {
-    /// <summary>R1–R7, R11: order printing opened from the main program against the data-server stand-in.</summary>
+    /// <summary>R1–R20: order printing opened from the main program against the data-server stand-in.</summary>
     public class PrintingTests : IDisposable
     {
         readonly string data = Repo.TempDir();
@@ -25,6 +25,10 @@ namespace Enterprise.Tests
 
         public PrintingTests()
         {
+            // The program keeps its user data beside its folder (here the test runner's): each test starts without it.
+            string userData = Path.Combine(Directory.GetParent(Application.StartupPath).FullName, "UserData", "demo");
+            if (Directory.Exists(userData)) Directory.Delete(userData, true);
+            Environment.CurrentDirectory = data;
             server = new WFPServer.DataServer(data);
             server.Start(port);
             DevExpress.XtraPrinting.PrintingSystem.PrintFolder = Path.Combine(data, "printer");
@@ -50,8 +54,16 @@ namespace Enterprise.Tests
             login.txtPassword.Text = "admin123";
             login.Show();
             login.btnOK.PerformClick();
-            frmMain main = new frmMain();
+            main = new frmMain();
             main.Show();
+            Open();
+        }
+
+        frmMain main;
+
+        /// <summary>R1: 模块 → 订单打印 opens the tab, which loads templates and parameters.</summary>
+        void Open()
+        {
             ToolStripItem entry = main.menuModules.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "订单打印");
             entry.PerformClick();
             form = (PrintMainForm)main.MdiChildren.Single(f => f is PrintMainForm);
@@ -68,7 +80,22 @@ namespace Enterprise.Tests
 
         T Field<T>(string name)
         {
-            return (T)typeof(PrintMainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            return Field<T>(form, name);
+        }
+
+        static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        void Call(string handler)
+        {
+            typeof(PrintMainForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
+        }
+
+        int RowOf(string order)
+        {
+            return Enumerable.Range(0, List.RowCount).First(i => List.GetRowCellValue(i, "订单编号").ToString() == order);
         }
 
         static void Wait(Func<bool> done)
@@ -117,10 +144,16 @@ namespace Enterprise.Tests
 
         string PrintState(string order)
         {
+            return Order(order, "打印状态");
+        }
+
+        /// <summary>A column of an order as the stand-in keeps it.</summary>
+        string Order(string order, string column)
+        {
             using (var con = new System.Data.SQLite.SQLiteConnection("Data Source=" + Path.Combine(data, "wfpserver.db")))
             {
                 con.Open();
-                var cmd = new System.Data.SQLite.SQLiteCommand("SELECT 打印状态 FROM 订单 WHERE 订单编号 = @o", con);
+                var cmd = new System.Data.SQLite.SQLiteCommand("SELECT \"" + column + "\" FROM 订单 WHERE 订单编号 = @o", con);
                 cmd.Parameters.AddWithValue("@o", order);
                 return Convert.ToString(cmd.ExecuteScalar());
             }
@@ -188,6 +221,143 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "YT9000000008", "YT9000000009" }, dt.Rows.Cast<DataRow>().Select(r => r["快递单号"].ToString()));
             // The order that had a number keeps it: one number saved.
             Assert.Contains(messages, m => m.Contains("生成快递单号完成：1"));
+        }
+
+        [Fact]
+        public void FocusedOrderShowsItsLinesAndKeepsANewMemo()
+        {
+            SearchAndTick();
+            List.FocusedRowHandle = RowOf("T20261203002");
+            Assert.Equal(2, Field<GridView>("grdwDetail").RowCount);
+            Assert.Equal("buyer_p2", Field<DevExpress.XtraEditors.TextEdit>("txtBuyerId").Text);
+            Field<DevExpress.XtraTab.XtraTabControl>("xtraTabControl1").SelectedTabPage = Field<DevExpress.XtraTab.XtraTabPage>("xtraTabPage2");
+            Field<DevExpress.XtraEditors.MemoEdit>("txtMemoNew").Text = "已核对";
+            Field<DevExpress.XtraEditors.SimpleButton>("btnSaveMemo").PerformClick();
+            Assert.Equal("已核对", Order("T20261203002", "内部便签"));
+        }
+
+        [Fact]
+        public void CancelledMarkLeavesTheOrderUnprinted()
+        {
+            SearchAndTick("T20261203005");
+            Field<BarButtonItem>("barBtnCanceltheprint").PerformClick();
+            Assert.Equal("0", PrintState("T20261203005"));
+        }
+
+        [Fact]
+        public void OrdersAreMarkedForTheExternalCourierModule()
+        {
+            SearchAndTick("T20261203003");
+            Field<BarButtonItem>("barBtnToOtherPrint").PerformClick();
+            Assert.Equal("1", Order("T20261203003", "外接快递打印"));
+            Assert.Equal("0", Order("T20261203002", "外接快递打印"));
+        }
+
+        [Fact]
+        public void TrackingNumberEditedInTheGridIsSaved()
+        {
+            SearchAndTick();
+            DataGridView grid = Field<DevExpress.XtraGrid.GridControl>("grdOrderList");
+            DataGridViewColumn column = grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == "快递单号");
+            grid.Rows[RowOf("T20261203001")].Cells[column.Index].Value = "YT3999999999";
+            Wait(() => Order("T20261203001", "快递单号") == "YT3999999999");
+        }
+
+        [Fact]
+        public void TrackingNumbersAreImportedFromAnXlsFile()
+        {
+            var import = new QualeNo.IntoSingleNumber.VelteLioIntoSingleNumberAidForm();
+            import.Show();
+            Field<DevExpress.XtraEditors.ButtonEdit>(import, "btnEditFilePath").Text = Path.Combine(Repo.Root, "tests", "Printing.Tests", "tracking-numbers.xls");
+            Field<DevExpress.XtraEditors.SimpleButton>(import, "btnImportandpreview").PerformClick();
+            Field<DevExpress.XtraEditors.SimpleButton>(import, "btnImport").PerformClick();
+            Assert.Equal("YT3000000001", Order("T20261203001", "快递单号"));
+        }
+
+        [Fact]
+        public void ExcelPrintFillsTheTemplateWithTheChosenOrders()
+        {
+            var dt = new DataTable();
+            foreach (string c in new[] { "objid", "订单编号", "快递公司", "快递单号", "快递公司名称" }) dt.Columns.Add(c);
+            dt.Rows.Add("1", "T20261203002", "YTO", "YT3000000002", "圆通速递");
+            var excel = new QualeNo.ExcelPrint.VelteLioExcelPrintAidForm(dt);
+            excel.Show();
+            Field<DevExpress.XtraEditors.SimpleButton>(Field<QualeNo.VelteLioExcelPrintUserControl>(excel, "excelPrint1"), "Btn_ExcelPreview").PerformClick();
+            string file = Directory.GetFiles(data, "订单打印admin*.xls").Single();
+            Assert.Contains("林二", File.ReadAllText(file));
+            Assert.Contains("帆布鞋", File.ReadAllText(file));
+        }
+
+        [Fact]
+        public void TabsShowThePrintLogTheSummaryAndTheSecondSort()
+        {
+            SearchAndTick("T20261203002", "T20261203003");
+            Field<BarButtonItem>("btnRemarkPrint").PerformClick();
+            var tabs = Field<DevExpress.XtraTab.XtraTabControl>("xtraTabControl1");
+            tabs.SelectedTabPage = Field<DevExpress.XtraTab.XtraTabPage>("xtraTabPage3");
+            Call("xtraTabControl1_Click");
+            Assert.Equal(2, Field<GridView>("grvPrintLogList").RowCount);
+            Field<VelteLioPrintQueryUserControl>("UCQuery").cboWarehouse.Text = "主仓库";
+            SearchAndTick("T20261203002", "T20261203003");
+            tabs.SelectedTabPage = Field<DevExpress.XtraTab.XtraTabPage>("xtraTabPage4");
+            Call("xtraTabControl1_Click");
+            Assert.Equal(2, Field<GridView>("grvSummaryList").RowCount);
+            tabs.SelectedTabPage = Field<DevExpress.XtraTab.XtraTabPage>("xtraTabPage5");
+            Call("xtraTabControl1_Click");
+            Assert.Equal(3, Field<GridView>("grvSecondarysortingList").RowCount);
+        }
+
+        [Fact]
+        public void SelectAllTicksEveryListedOrder()
+        {
+            SearchAndTick();
+            Field<BarButtonItem>("barBtnSelect1").PerformClick();
+            Assert.All(Enumerable.Range(0, List.RowCount), i => Assert.Equal(true, List.GetRowCellValue(i, "选择")));
+        }
+
+        [Fact]
+        public void SavedQuerySchemeFiltersTheSearch()
+        {
+            var config = new QueryConfigAidForm("查询配置");
+            config.Show();
+            config.txtName.Text = "林姓收货人";
+            QualeNo.UserControls.QueryUserControl condition = config.AddCondition();
+            condition.SetCondition("收货人");
+            condition.SetHandle("包含");
+            condition.SetText("林");
+            config.SaveProgram();
+            VelteLioPrintQueryUserControl query = Field<VelteLioPrintQueryUserControl>("UCQuery");
+            query.SelectAllList();
+            query.cboProgram.SelectedIndex = query.cboProgram.FindStringExact("林姓收货人");
+            SearchAndTick();
+            Assert.Equal(new[] { "T20261203002" }, Enumerable.Range(0, List.RowCount).Select(i => List.GetRowCellValue(i, "订单编号").ToString()));
+        }
+
+        [Fact]
+        public void SortingListHoldsTheLastPrintedBatch()
+        {
+            DownloadTemplate("KD_YTO", "TestPrinter");
+            SearchAndTick("T20261203002");
+            Field<BarButtonItem>("barBtnExpressasingle").PerformClick();
+            var sorting = new VelteLioSortingListAidForm();
+            sorting.Show();
+            Assert.Equal(new[] { "P002", "P003" }, ((DataTable)sorting.grdList.DataSource).Rows.Cast<DataRow>().Select(r => r["产品编号"].ToString()));
+        }
+
+        [Fact]
+        public void PreviewSettingIsKeptForTheNextOpening()
+        {
+            Field<BarCheckItem>("barChkPrintPre").Checked = true;
+            form.Close();
+            Open();
+            Assert.True(Field<BarCheckItem>("barChkPrintPre").Checked);
+        }
+
+        [Fact]
+        public void UpgradeWithoutTheUpdaterSaysSoAndKeepsRunning()
+        {
+            Field<ToolStripMenuItem>("订单打印手工升级ToolStripMenuItem").PerformClick();
+            Assert.Contains(messages, m => m.Contains("手动更新.exe"));
         }
     }
 }

@@ -221,8 +221,8 @@ namespace QualeNo.Helper.VelteLio
                     fName = sfd.FileName;
                     if (fName.Equals(""))
                         return false;
-                    // Only paths containing a colon, i.e. drive-letter paths, go on to be written.
-                    if (fName.IndexOf(":") < 0)
+                    // Only full paths (a drive letter on Windows, "/" on Linux) go on to be written.
+                    if (!Path.IsPathRooted(fName))
                         return false; //被点了取消。fName为空说明
                     StreamWriter sw = null;
 
