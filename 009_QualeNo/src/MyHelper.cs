@@ -72,7 +72,9 @@ namespace QualeNo
             }
             else if (panel != null && !panel.IsDisposed)
             {
-                panel.Hide();
+                // Closed, not hidden: its watch thread activates it again, which shows it on Mono.
+                statusPanels.Remove(form);
+                panel.ShowOrHide(false, title, text);
             }
         }
 

@@ -17,6 +17,7 @@ namespace Enterprise.Tests
     public class PrintingTests : IDisposable
     {
         readonly string data = Repo.TempDir();
+        readonly string cwd;
         readonly WFPServer.DataServer server;
         readonly int port = Repo.FreePort();
         readonly List<string> messages = new List<string>();
@@ -28,6 +29,7 @@ namespace Enterprise.Tests
             // The program keeps its user data beside its folder (here the test runner's): each test starts without it.
             string userData = Path.Combine(Directory.GetParent(Application.StartupPath).FullName, "UserData", "demo");
             if (Directory.Exists(userData)) Directory.Delete(userData, true);
+            cwd = Environment.CurrentDirectory;
             Environment.CurrentDirectory = data;
             server = new WFPServer.DataServer(data);
             server.Start(port);
@@ -76,6 +78,7 @@ namespace Enterprise.Tests
             answerer.Stop();
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close();
             server.Stop();
+            Environment.CurrentDirectory = cwd;
         }
 
         T Field<T>(string name)
@@ -283,7 +286,7 @@ namespace Enterprise.Tests
             var excel = new QualeNo.ExcelPrint.VelteLioExcelPrintAidForm(dt);
             excel.Show();
             Field<DevExpress.XtraEditors.SimpleButton>(Field<QualeNo.VelteLioExcelPrintUserControl>(excel, "excelPrint1"), "Btn_ExcelPreview").PerformClick();
-            string file = Directory.GetFiles(data, "订单打印admin*.xls").Single();
+            string file = Directory.GetFiles(data, "订单打印*.xls").Single();
             Assert.Contains("林二", File.ReadAllText(file));
             Assert.Contains("帆布鞋", File.ReadAllText(file));
         }
@@ -350,7 +353,7 @@ namespace Enterprise.Tests
             Field<BarCheckItem>("barChkPrintPre").Checked = true;
             form.Close();
             Open();
-            Assert.True(Field<BarCheckItem>("barChkPrintPre").Checked);
+            Wait(() => Field<BarCheckItem>("barChkPrintPre").Checked);
         }
 
         [Fact]

@@ -54,13 +54,14 @@ INSERT INTO 打印模板 VALUES ('FHD01', '标准发货单', '发货单', '<Repo
   <Footer>谢谢惠顾</Footer>
 </Report>
 ');
-INSERT INTO 打印模板 VALUES ('HZD01', '标准汇总单', '汇总单', '<Report>
+-- The summary and second-sort prints take the template named as the document (汇总单, 二次分拣单).
+INSERT INTO 打印模板 VALUES ('HZD01', '汇总单', '汇总单', '<Report>
   <Header>汇总单</Header>
   <Detail>  [产品编号]  [产品名称]  合计 [数量]</Detail>
   <Footer></Footer>
 </Report>
 ');
-INSERT INTO 打印模板 VALUES ('ECFJ01', '标准二次分拣单', '二次分拣单', '<Report>
+INSERT INTO 打印模板 VALUES ('ECFJ01', '二次分拣单', '二次分拣单', '<Report>
   <Header>二次分拣单</Header>
   <Detail>  格[分拣号]  [订单编号]  [产品名称] x [数量]</Detail>
   <Footer></Footer>
