@@ -63,7 +63,7 @@ namespace Enterprise.Tests
         {
             SmsSend sms = new SmsSend();
             ICustomAction action = sms;
-            action.DBSwitch = "demo";
+            action.DBSwitch = midetor.classlibrary.MIDETORConfig.getDBname();
             action.UserName = user;
             action.MIDETORWorkTableName = "WT_NOR_SMSCustomer_01";
             Assert.True(action.Initialize(new MIDETORParameter { Name = "ModeName", Value = "订单客户" }));
@@ -297,6 +297,39 @@ namespace Enterprise.Tests
             Assert.Equal("周末彩信|" + Phones() * 18, Sql("SELECT Title || '|' || CAST(Cost AS INT) FROM SMS_OUTBOX WHERE Kind = 'MMS'"));
             List<string> entries = ZipEntries(Path.Combine(data, "files", (string)Sql("SELECT FileName FROM SMS_OUTBOX WHERE Kind = 'MMS'")));
             Assert.Equal(new[] { "1_1.txt", "1_2.jpg", "2_1.txt", "2_2.png" }, entries.Where(e => !e.EndsWith("/")).Select(e => e.Substring(e.IndexOf('/') + 1)).OrderBy(e => e));
+        }
+
+        [Fact]
+        public void DraftsAreSavedAndLoadedBack()
+        {
+            SmsSend sms = Open("admin");
+            TabControl pages = Find<TabControl>(sms, "tabControl1");
+            Control email = Find<Control>(sms, "emailControl1"), mms = Find<Control>(sms, "mmsControl1");
+            WinHtmlControl.Editor editor = Find<WinHtmlControl.Editor>(sms, "editor1");
+            string picture = Image(files, 20, false);
+            using (Dialogs dialogs = new Dialogs())
+            {
+                pages.SelectedIndex = 1;
+                editor.DocumentText = "<html><body><img src=\"" + picture + "\"></body></html>";
+                Find<Button>(email, "btn_SaveDraft").PerformClick();
+                editor.Clear();
+                Find<Button>(email, "btn_LoadDraft").PerformClick();
+                Assert.Contains("<img src=\"" + UserInfo.emailHtmlPath + Path.DirectorySeparatorChar, editor.DocumentText);
+
+                pages.SelectedIndex = 2;
+                Find<Button>(mms, "btn_AddTabPage").PerformClick();
+                TabControl frames = mms.Controls.OfType<TabControl>().Single();
+                ((MmsItemControl)frames.TabPages[0].Controls[0]).MmsText = "第一帧";
+                ((MmsItemControl)frames.TabPages[1].Controls[0]).MmsImageUrl = picture;
+                Find<Button>(mms, "btn_SaveDraft").PerformClick();
+                Find<Button>(mms, "btn_DelTabPage").PerformClick();
+                Find<Button>(mms, "btn_LoadDraft").PerformClick();
+                Assert.Equal(2, frames.TabPages.Count);
+                Assert.Equal("第一帧", ((MmsItemControl)frames.TabPages[0].Controls[0]).MmsText);
+                Assert.StartsWith(UserInfo.mmsInfoPath, ((MmsItemControl)frames.TabPages[1].Controls[0]).MmsImageUrl);
+                Assert.Equal(new[] { "保存成功！", "加载成功！", "保存草稿成功！", "加载成功！" }, dialogs.Messages.Where(m => m.Contains("成功")));
+            }
+            sms.Close();
         }
 
         [Fact]
