@@ -138,6 +138,8 @@ namespace QualeNo
         {
             DataTable all = GetDgvToTable(view, false);
             DataTable res = all.Clone();
+            // Unnamed: the caller puts it in a DataSet after an unnamed table (named Table1 there).
+            res.TableName = "";
             foreach (DataRow row in all.Rows)
             {
                 foreach (DataRow order in dt.Rows)
