@@ -29,6 +29,8 @@ namespace midetor
             Controls.Add(menuMain);
             tabbedMdiManager.MdiParent = this;
             AddModule("订单验货", () => new PelnoTix.OrderInspectionMainForm());
+            AddModule("POS收银", () => new PelnoTix.PosOrder());
+            AddModule("包装台", () => new PelnoTix.OrderWeightMainForm());
             AddModule("网店工具", () => new bririTra.MainFrame());
             AddModule("订单同步", () => new bririTra.GetOrder(new bririTra.DAL.ClientTrade().GetShopInfo()));
             AddModule("批量发货", () => new bririTra.Delivery(new bririTra.DAL.ClientTrade().GetShopInfo()));
