@@ -54,7 +54,8 @@ namespace midetor
             menuModules.DropDownItems.Add(caption, null, delegate
             {
                 MIDETORPublic.ICustomAction action = create();
-                action.DBSwitch = MIDETORConfig.getDBname();
+                // The account ("demo"): the session's database name without its closing dot.
+                action.DBSwitch = MIDETORConfig.getDBname().TrimEnd('.');
                 action.UserName = MIDETORConfig.Login_Usr;
                 action.MIDETORWorkTableName = workTableName;
                 action.MainForm = this;
