@@ -90,8 +90,31 @@ namespace DevExpress.XtraGrid
                 m_DataSource = value;
                 GridView gv = m_MainView as GridView;
                 if (gv != null) gv.OnDataSourceChanging(value);
+                listenReset(value);
                 base.DataSource = value;
             }
+        }
+
+        private CurrencyManager m_Listened;
+
+        /// <summary>
+        /// Mono's grid moves to the list position while it makes its rows after a reset, before the
+        /// position follows a shorter list: the position is put in range first (this handler is
+        /// added before the grid's own).
+        /// </summary>
+        private void listenReset(object value)
+        {
+            CurrencyManager cm = value == null || BindingContext == null ? null : BindingContext[value] as CurrencyManager;
+            if (cm == m_Listened) return;
+            if (m_Listened != null) m_Listened.ListChanged -= clampPosition;
+            m_Listened = cm;
+            if (cm != null) cm.ListChanged += clampPosition;
+        }
+
+        private static void clampPosition(object sender, ListChangedEventArgs e)
+        {
+            CurrencyManager cm = (CurrencyManager)sender;
+            if (e.ListChangedType == ListChangedType.Reset && cm.Count > 0 && cm.Position >= cm.Count) cm.Position = cm.Count - 1;
         }
 
         /// <summary>The view's columns are made before DataSourceChanged is raised.</summary>
@@ -411,6 +434,20 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowGroupPanel { get; set; }
         /// <summary>Kept: there is no filter row; a GridLookUpEdit filters on the text typed.</summary>
         public bool ShowAutoFilterRow { get; set; }
+        /// <summary>Kept: there is no grouping.</summary>
+        public bool ShowGroupedColumns { get; set; }
+    }
+
+    public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
+
+    /// <summary>The colours of a view's rows.</summary>
+    public class GridViewAppearances
+    {
+        private readonly AppearanceObject m_Row = new AppearanceObject();
+        private readonly AppearanceObject m_SelectedRow = new AppearanceObject();
+
+        public AppearanceObject Row { get { return m_Row; } }
+        public AppearanceObject SelectedRow { get { return m_SelectedRow; } }
     }
 
     public class GridOptionsBehavior
@@ -433,6 +470,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public bool MultiSelect { get { return m_MultiSelect; } set { m_MultiSelect = value; View.ApplyOptions(); } }
         public bool EnableAppearanceFocusedRow { get; set; }
+        public bool EnableAppearanceFocusedCell { get; set; }
     }
 
     public class GridOptionsCustomization
@@ -669,6 +707,30 @@ namespace DevExpress.XtraGrid.Views.Grid
             DataRowView v = GetRow(rowHandle) as DataRowView;
             return v == null ? null : v.Row;
         }
+
+        public object GetFocusedRowCellValue(string fieldName)
+        {
+            return GetRowCellValue(FocusedRowHandle, fieldName);
+        }
+
+        /// <summary>Kept: the focused cell is drawn the grid's own way.</summary>
+        public DrawFocusRectStyle FocusRectStyle { get; set; }
+
+        public GridViewAppearances Appearance
+        {
+            get
+            {
+                if (m_Appearance == null)
+                {
+                    m_Appearance = new GridViewAppearances();
+                    m_Appearance.Row.Changed += delegate { if (Grid != null && m_Appearance.Row.Options.UseBackColor) Grid.DefaultCellStyle.BackColor = m_Appearance.Row.BackColor; };
+                    m_Appearance.SelectedRow.Changed += delegate { if (Grid != null && m_Appearance.SelectedRow.Options.UseBackColor) Grid.DefaultCellStyle.SelectionBackColor = m_Appearance.SelectedRow.BackColor; };
+                }
+                return m_Appearance;
+            }
+        }
+
+        private GridViewAppearances m_Appearance;
 
         public DataRow GetFocusedDataRow()
         {
