@@ -31,7 +31,7 @@ namespace QualeNo
             lstProgram.SelectedIndexChanged += delegate { showProgram(); };
             FlowLayoutPanel top = new FlowLayoutPanel();
             top.Dock = DockStyle.Top;
-            top.Height = 32;
+            top.Height = 64;
             top.Controls.Add(new Label { Text = "方案名称", AutoSize = true });
             txtName.Width = 140;
             top.Controls.Add(txtName);
