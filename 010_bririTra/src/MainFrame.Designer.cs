@@ -282,6 +282,8 @@ namespace bririTra
             // 
             this.tool1_txt_seller_nick.Name = "tool1_txt_seller_nick";
             this.tool1_txt_seller_nick.Size = new System.Drawing.Size(100, 25);
+            // Mono lays a tool bar's text box out at its preferred width, which is 0 there.
+            this.tool1_txt_seller_nick.TextBox.MinimumSize = new System.Drawing.Size(100, 0);
             // 
             // toolStripLabel2
             // 
@@ -293,6 +295,7 @@ namespace bririTra
             // 
             this.tool1_txt_tid.Name = "tool1_txt_tid";
             this.tool1_txt_tid.Size = new System.Drawing.Size(200, 25);
+            this.tool1_txt_tid.TextBox.MinimumSize = new System.Drawing.Size(200, 0);
             // 
             // toolStripLabel3
             // 
@@ -640,6 +643,7 @@ namespace bririTra
             // 
             this.tool2_txt_Sku.Name = "tool2_txt_Sku";
             this.tool2_txt_Sku.Size = new System.Drawing.Size(100, 25);
+            this.tool2_txt_Sku.TextBox.MinimumSize = new System.Drawing.Size(100, 0);
             // 
             // tool2_btn_Search
             // 

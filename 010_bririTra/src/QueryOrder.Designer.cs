@@ -302,6 +302,8 @@ namespace bririTra
             // 
             this.tool1_txt_seller_nick.Name = "tool1_txt_seller_nick";
             this.tool1_txt_seller_nick.Size = new System.Drawing.Size(100, 25);
+            // Mono lays a tool bar's text box out at its preferred width, which is 0 there.
+            this.tool1_txt_seller_nick.TextBox.MinimumSize = new System.Drawing.Size(100, 0);
             // 
             // toolStripLabel2
             // 
@@ -313,6 +315,7 @@ namespace bririTra
             // 
             this.tool1_txt_tid.Name = "tool1_txt_tid";
             this.tool1_txt_tid.Size = new System.Drawing.Size(200, 25);
+            this.tool1_txt_tid.TextBox.MinimumSize = new System.Drawing.Size(200, 0);
             // 
             // tool1_btn_IsImport
             // 
