@@ -1028,7 +1028,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (Grid != null)
             {
-                DataGridViewTextBoxColumn dc = new DataGridViewTextBoxColumn();
+                // A true/false field shows check boxes, as DevExpress's grid does.
+                ITypedList typed = GridControl.DataSource == null ? null : ListOf(GridControl.DataSource) as ITypedList;
+                PropertyDescriptor field = typed == null ? null : typed.GetItemProperties(null).Find(c.FieldName, false);
+                DataGridViewColumn dc = field != null && field.PropertyType == typeof(bool) ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
                 dc.SortMode = DataGridViewColumnSortMode.Automatic;
                 // Bound by field name as it joins the grid: a bound grid fills its cells then.
                 dc.DataPropertyName = c.FieldName;
