@@ -224,6 +224,26 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void LiveRefreshBringsServerPricesAndOrdersGoToTheServer()
+        {
+            Sync();
+            // B2: a price changed on the server reaches the local database.
+            Server("update 产品 set 单价 = 66 where 产品编号 = 'P001'");
+            string err = "";
+            new UpdatedinRealtime().Update(ref err);
+            Assert.Equal("", err);
+            Assert.Equal("66", new SQLiteDBHelpLocalhostDAL().ExecuteDataTable("select AM0010 from WFPUSER_T0304 where TC0013 = 'P001'").Rows[0][0].ToString());
+            // B5: an order sent to the server.
+            DataSet order = new DataSet();
+            DataTable t = order.Tables.Add("Table1");
+            t.Columns.Add("订单编号"); t.Columns.Add("金额");
+            t.Rows.Add("B5TEST01", "12.5");
+            WFPUSER_T0404ServerBLL bll = new WFPUSER_T0404ServerBLL();
+            Assert.Equal("添加成功", bll.AddOrders(order).Tables[1].Rows[0]["提示"]);
+            Assert.Equal("未付款", Server("select 订单状态 from 订单 where 订单编号 = 'B5TEST01'").Rows[0][0]);
+        }
+
+        [Fact]
         public void LocalTableIsRebuiltWhenItsColumnsChange()
         {
             TALVENO.Localhost.BLL.OperationLocalDataLocalhostBLL local = new TALVENO.Localhost.BLL.OperationLocalDataLocalhostBLL();
