@@ -68,7 +68,9 @@ namespace Enterprise.Tests
         {
             SynchronizationDataServerBLL sync = new SynchronizationDataServerBLL();
             sync.Synchronizationdata.Add(SynchronizationDataServerBLL.SynchronizationData.OrderPeople);
-            sync.execution(AsyncOperationManager.CreateOperation(null));
+            AsyncOperation operation = AsyncOperationManager.CreateOperation(null);
+            sync.execution(operation);
+            operation.OperationCompleted();
             Assert.Equal("", sync.err);
         }
 
@@ -115,7 +117,10 @@ namespace Enterprise.Tests
                 if (window != null) window.BeginInvoke(new Action(() => act(window)));
             };
             timer.Start();
-            try { run(); } finally { timer.Dispose(); }
+            // As on the program's UI thread: the loading dialog's sync posts its end to the window.
+            System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            try { run(); } finally { timer.Dispose(); System.Threading.SynchronizationContext.SetSynchronizationContext(context); }
             return messages;
         }
 
