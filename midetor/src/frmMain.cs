@@ -29,6 +29,7 @@ namespace midetor
             Controls.Add(menuMain);
             tabbedMdiManager.MdiParent = this;
             AddModule("订单验货", () => new PelnoTix.OrderInspectionMainForm());
+            AddModule("录入订单", () => new PelnoTix.OrderEntryMainForm());
             AddModule("POS收银", () => new PelnoTix.PosOrder());
             AddModule("包装台", () => new PelnoTix.OrderWeightMainForm());
             AddModule("网店工具", () => new bririTra.MainFrame());

@@ -31,6 +31,19 @@ namespace DevExpress.XtraEditors.Controls
 
     public delegate void ChangingEventHandler(object sender, ChangingEventArgs e);
 
+    /// <summary>An editor's text turned into its value (ParseEditValue).</summary>
+    public class ConvertEditValueEventArgs : EventArgs
+    {
+        public object Value { get; set; }
+        public bool Handled { get; set; }
+    }
+
+    /// <summary>A value the editor refused (InvalidValue).</summary>
+    public class InvalidValueExceptionEventArgs : EventArgs
+    {
+        public string ErrorText { get; set; }
+    }
+
     public enum PictureSizeMode { Clip, Stretch, Zoom, StretchHorizontal, StretchVertical, Squeeze }
 
     public class EditorButton

@@ -488,6 +488,22 @@ namespace DevExpress.XtraEditors
             get { return m_ToolTip; }
             set { m_ToolTip = value; Tips.Set(this, value); }
         }
+
+        public event EventHandler EditValueChanged;
+
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            base.OnSelectedIndexChanged(e);
+            OnEditValueChanged();
+        }
+
+        protected virtual void OnEditValueChanged()
+        {
+            if (EditValueChanged != null) EditValueChanged(this, EventArgs.Empty);
+        }
+
+        /// <summary>A list item's action button was clicked (none here).</summary>
+        protected virtual void OnActionItemClick(DevExpress.XtraEditors.Drawing.ListItemActionInfo action) { }
     }
 
     public class CheckEdit : CheckBox
@@ -727,7 +743,14 @@ namespace DevExpress.XtraEditors
     public class XtraForm : Form { }
 
     /// <summary>A captioned frame around controls.</summary>
-    public class GroupControl : GroupBox { }
+    public class GroupControl : GroupBox, ISupportInitialize
+    {
+        public void BeginInit() { }
+        public void EndInit() { }
+
+        /// <summary>Kept: a disabled group is drawn the system's way.</summary>
+        public bool UseDisabledStatePainter { get; set; }
+    }
 
     /// <summary>A text editor with buttons (Properties.Buttons, default one "…"); a click raises Properties.ButtonClick.</summary>
     public class ButtonEdit : TextEdit
@@ -786,9 +809,14 @@ namespace DevExpress.XtraEditors
     public class SplitContainerControl : SplitContainer, ISupportInitialize
     {
         private SplitPanelVisibility m_PanelVisibility;
+        private readonly AppearanceObject m_Appearance = new AppearanceObject();
+        private readonly SplitGroupPanel m_Panel1, m_Panel2;
 
         public SplitContainerControl()
         {
+            m_Panel1 = new SplitGroupPanel(base.Panel1);
+            m_Panel2 = new SplitGroupPanel(base.Panel2);
+            m_Appearance.Changed += delegate { m_Appearance.ApplyTo(this); };
             base.SplitterMoved += delegate
             {
                 OnSplitterPositionChanged();
@@ -825,6 +853,11 @@ namespace DevExpress.XtraEditors
 
         public SplitCollapsePanel CollapsePanel { get; set; }
 
+        public AppearanceObject Appearance { get { return m_Appearance; } }
+
+        public new SplitGroupPanel Panel1 { get { return m_Panel1; } }
+        public new SplitGroupPanel Panel2 { get { return m_Panel2; } }
+
         public SplitPanelVisibility PanelVisibility
         {
             get { return m_PanelVisibility; }
@@ -849,4 +882,42 @@ namespace DevExpress.XtraEditors
         public void BeginInit() { }
         public void EndInit() { }
     }
+}
+
+namespace DevExpress.XtraEditors
+{
+    /// <summary>A panel of SplitContainerControl: its SplitterPanel, with the border set as an editor's.</summary>
+    public class SplitGroupPanel
+    {
+        private readonly SplitterPanel m_Panel;
+
+        internal SplitGroupPanel(SplitterPanel panel)
+        {
+            m_Panel = panel;
+        }
+
+        public static implicit operator SplitterPanel(SplitGroupPanel panel) { return panel.m_Panel; }
+
+        public Control.ControlCollection Controls { get { return m_Panel.Controls; } }
+        public string Text { get { return m_Panel.Text; } set { m_Panel.Text = value; } }
+        public bool AutoScroll { get { return m_Panel.AutoScroll; } set { m_Panel.AutoScroll = value; } }
+        public int Width { get { return m_Panel.Width; } }
+        public int Height { get { return m_Panel.Height; } }
+        public event MouseEventHandler MouseDown { add { m_Panel.MouseDown += value; } remove { m_Panel.MouseDown -= value; } }
+        public void SuspendLayout() { m_Panel.SuspendLayout(); }
+        public void ResumeLayout(bool performLayout) { m_Panel.ResumeLayout(performLayout); }
+        public void PerformLayout() { m_Panel.PerformLayout(); }
+
+        public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle
+        {
+            get { return m_Panel.BorderStyle == System.Windows.Forms.BorderStyle.None ? DevExpress.XtraEditors.Controls.BorderStyles.NoBorder : DevExpress.XtraEditors.Controls.BorderStyles.Default; }
+            set { m_Panel.BorderStyle = value == DevExpress.XtraEditors.Controls.BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
+        }
+    }
+}
+
+namespace DevExpress.XtraEditors.Drawing
+{
+    /// <summary>The action of a list item (OnActionItemClick).</summary>
+    public class ListItemActionInfo { }
 }

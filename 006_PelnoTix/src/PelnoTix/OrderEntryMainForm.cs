@@ -7,12 +7,9 @@ using System.Windows.Forms;
 using TALVENO.MODEL;
 using TALVENO.Helper;
 using TALVENO.Localhost.BLL;
-using TALVENO.MODEL.SimplifiedModel;
 using TALVENO.Server.BLL;
-using TALVENO.Server.DALProxy;
 using System.IO;
 using DevExpress.XtraGrid;
-using midetor.XtraUI;
 using System.Reflection;
 using PelnoTix.View;
 using DevExpress.XtraEditors;
@@ -54,13 +51,13 @@ namespace PelnoTix
             }
             else
             {
-                if (System.IO.File.Exists("..\\UserData\\IsFirstTime.txt"))
+                if (System.IO.File.Exists(ZendazoPublic.GetDataPath() + "../IsFirstTime.txt"))
                 {
-                    TxtOp("..\\UserData\\IsFirstTime.txt", "", "");
+                    TxtOp(ZendazoPublic.GetDataPath() + "../IsFirstTime.txt", "", "");
                 }
                 else
                 {
-                    TxtOp("..\\UserData\\IsFirstTime.txt", "write", DateTime.Now.ToString("yyyy-MM-dd"));
+                    TxtOp(ZendazoPublic.GetDataPath() + "../IsFirstTime.txt", "write", DateTime.Now.ToString("yyyy-MM-dd"));
                     Config.isOpenUpdate = true;
                 }
             }
@@ -321,7 +318,7 @@ namespace PelnoTix
         }
         private string GetNotZro_re(decimal dec)
         {
-            return ZendazoPublic.GetNotZro(new string[] { dec.ToString() });
+            return ZendazoPublic.GetNotZro(dec);
         }
         private void userOrderPeople1_Operachanged(bool _bool)
         {
@@ -534,7 +531,6 @@ namespace PelnoTix
                         MessageBox.Show("请输入正确的订货数量");
                         return;
                     }
-                    gvShoppingCar_AddProduct();
                 }
                 // An empty box counts as 1. AD0001 is rescaled in proportion to the quantity: 30
                 // at quantity 3 becomes 50 at quantity 5. The old EI0734 must be nonzero, or the
@@ -542,6 +538,8 @@ namespace PelnoTix
                 int inputNum2 = int.Parse(txtNum.Text == "" ? "1" : txtNum.Text);
                 t0408.AD0001 = (t0408.AD0001 / (decimal)t0408.EI0734) * (decimal)inputNum2;
                 t0408.EI0734 = inputNum2;
+                // The freight of the new quantity.
+                gvShoppingCar_AddProduct();
                 gvShoppingCar.ReferenceGridView();
             }
         }
@@ -642,7 +640,7 @@ namespace PelnoTix
             {
                 System.Windows.Forms.MessageBox.Show("所属店铺为空，生成订单失败！", "提示");
             }
-            else if (!CheckClass.IsPhoneNumber(modelt0404.EC0514))
+            else if (modelt0404.EC0514 != "" && !CheckClass.IsPhoneNumber(modelt0404.EC0514))
             {
                 MessageBox.Show("收货人手机格式不正确。", "提示");
             }

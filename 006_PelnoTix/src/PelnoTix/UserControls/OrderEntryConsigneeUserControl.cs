@@ -9,7 +9,6 @@ using TALVENO.MODEL;
 using TALVENO.Localhost.BLL;
 using TALVENO.Server.BLL;
 using PelnoTix.View;
-using TALVENO.Utility;
 using TALVENO.Controls;
 
 namespace PelnoTix.UserControls
@@ -53,8 +52,9 @@ namespace PelnoTix.UserControls
         {
             this.Txt_shrshr.Text = "";
             this.modelt0404 = modelt0404;
-            // A login containing "edb_c", in any letter case, cannot edit the internal tag memo.
-            if (EdbPublic.loginuser.ToLower().Contains("edb_c"))
+            // A login containing "zendazo_c" (a distributor), in any letter case, cannot edit the
+            // internal tag memo.
+            if (EdbPublic.loginuser.ToLower().Contains("zendazo_c"))
             {
                 this.txtBianQian.Enabled = false;
             }
@@ -157,7 +157,7 @@ namespace PelnoTix.UserControls
             {
                 DataTable dt = new DataTable();
                 //根据登录用户名关联权限用户获取对应权限内的店铺信息
-                dt = blpublic.DataCode(bll.SelectShopInfoByUserName(OrderEntryPeopleUserControl.edb_cMainAccount));
+                dt = blpublic.DataCode(bll.SelectShopInfoByUserName(OrderEntryPeopleUserControl.zendazo_cMainAccount));
                 // A null table skips the warning and is still bound. Only an empty table clears
                 // AD0527.
                 if (dt != null && dt.Rows.Count == 0)
@@ -182,7 +182,7 @@ namespace PelnoTix.UserControls
         public void BindExpressInfo()
         {
             WFPCODE_TD0006LocalhostBLL bll = new WFPCODE_TD0006LocalhostBLL();
-            DataTable dt=bll.SelectLogisticsListByUserName(OrderEntryPeopleUserControl.edb_cMainAccount);
+            DataTable dt=bll.SelectLogisticsListByUserName(OrderEntryPeopleUserControl.zendazo_cMainAccount);
             this.Txt_shrpswl.DataSource = dt;
             this.Txt_shrpswl.DisplayMember = "objjc";
             this.Txt_shrpswl.ValueMember = "Objname";

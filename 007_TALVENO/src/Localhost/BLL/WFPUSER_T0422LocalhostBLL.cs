@@ -93,7 +93,11 @@ namespace TALVENO.Localhost.BLL
             decimal nextWeight = Convert.ToDecimal(row["续重"]);
             decimal firstFreight = Convert.ToDecimal(row["首重运费"]);
             decimal nextFreight = Convert.ToDecimal(row["续重运费"]);
-            return new decimal(0);
+            // The first weight's fee, then each further (started) unit of 续重 at its fee.
+            decimal freight = firstFreight;
+            if (weight > firstWeight && nextWeight > 0)
+                freight += Math.Ceiling((weight - firstWeight) / nextWeight) * nextFreight;
+            return freight;
         }
 	}
 }
