@@ -817,6 +817,8 @@ namespace DevExpress.XtraEditors
             m_Panel1 = new SplitGroupPanel(base.Panel1);
             m_Panel2 = new SplitGroupPanel(base.Panel2);
             m_Appearance.Changed += delegate { m_Appearance.ApplyTo(this); };
+            // Panel1 keeps its size when the control is resized, as DevExpress's default.
+            base.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
             base.SplitterMoved += delegate
             {
                 OnSplitterPositionChanged();
