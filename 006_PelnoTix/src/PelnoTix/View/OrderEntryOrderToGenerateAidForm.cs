@@ -12,7 +12,8 @@ namespace PelnoTix.View
     /// 生成订单: shows the order to confirm (consignee, carrier, amounts, freight), then keeps it in
     /// the local database and sends it to the server (007's order call WT_USR_T0904_98); once the
     /// server holds it the local copy goes and the form starts a new order. A distributor whose
-    /// account asks for it (IsCheckPwd) pays from its prepaid balance with its password.
+    /// account asks for it (IsCheckPwd) confirms with its prepaid password, its balance covering
+    /// the amount.
     /// Also works out an order's freight (CalculateFreight) for the order-entry form.
     /// </summary>
     public class OrderEntryOrderToGenerateAidForm : Form
@@ -61,7 +62,7 @@ namespace PelnoTix.View
             Load += delegate { txtFreight.Text = ZendazoPublic.GetNotZro(modelt0404.AM0029 ?? 0); ShowOrder(); };
         }
 
-        /// <summary>A distributor pays from its prepaid balance with its password where its account asks for it.</summary>
+        /// <summary>A distributor confirms with its prepaid password where its account asks for it.</summary>
         public bool NeedsPassword
         {
             get { return isCheckPwd && modelt0404.IsCheckPwd && ZendazoPublic.loginuser.Contains("zendazo_c"); }
