@@ -17,8 +17,7 @@ namespace PelnoTix
             // The empty file is created first and then reopened for Append.
             if (!fi.Exists) fi.Create().Close();
             FileStream fss = new FileStream(pathErr, FileMode.Append);
-            // Writes UTF-8 while ReadErrLogs reads with Encoding.Default, so non-ASCII text can
-            // come back changed on systems where the ANSI code page is not UTF-8.
+            // UTF-8, as ReadErrLogs reads it.
             StreamWriter sww = new StreamWriter(fss, Encoding.GetEncoding("utf-8"));
             sww.WriteLine(text);
             sww.Close();

@@ -96,25 +96,47 @@ namespace DevExpress.XtraGrid
         }
 
         private CurrencyManager m_Listened;
+        private bool m_Unbound;
 
         /// <summary>
-        /// Mono's grid moves to the list position while it makes its rows after a reset, before the
-        /// position follows a shorter list: the position is put in range first (this handler is
-        /// added before the grid's own).
+        /// A new list (a new table in a shared BindingSource) tells of its new fields while the
+        /// position still points into the old, longer list, and Mono's grid moves to that position
+        /// as it makes its rows: the grid lets go of the list until the list is reset, by when the
+        /// position is in range (this handler is added before the grid's own).
         /// </summary>
         private void listenReset(object value)
         {
             CurrencyManager cm = value == null || BindingContext == null ? null : BindingContext[value] as CurrencyManager;
             if (cm == m_Listened) return;
-            if (m_Listened != null) m_Listened.ListChanged -= clampPosition;
+            if (m_Listened != null) m_Listened.ListChanged -= onListChanged;
             m_Listened = cm;
-            if (cm != null) cm.ListChanged += clampPosition;
+            m_Unbound = false;
+            if (cm != null) cm.ListChanged += onListChanged;
         }
 
-        private static void clampPosition(object sender, ListChangedEventArgs e)
+        private void onListChanged(object sender, ListChangedEventArgs e)
         {
             CurrencyManager cm = (CurrencyManager)sender;
-            if (e.ListChangedType == ListChangedType.Reset && cm.Count > 0 && cm.Position >= cm.Count) cm.Position = cm.Count - 1;
+            if (m_Unbound && e.ListChangedType == ListChangedType.Reset)
+            {
+                m_Unbound = false;
+                base.DataSource = m_DataSource;
+            }
+            else if (!m_Unbound && cm.Count > 0 && cm.Position >= cm.Count)
+            {
+                m_Unbound = true;
+                base.DataSource = null;
+            }
+        }
+
+        /// <summary>
+        /// Mono's grid scrolls to a new current row by the rows it shows and fails where it shows
+        /// none (too small a window, a tab not shown): there is nothing to scroll then.
+        /// </summary>
+        protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+        {
+            return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick)
+                && (rowIndex < 0 || DisplayedRowCount(false) > 0);
         }
 
         /// <summary>The view's columns are made before DataSourceChanged is raised.</summary>

@@ -35,8 +35,10 @@ namespace Enterprise.Tests
             main.Show();
             main.menuModules.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "订单验货").PerformClick();
             form = (OrderInspectionMainForm)main.MdiChildren.Single();
-            // Uploads run on the UI thread (同步验货上传), so a test sees them finished.
+            // Uploads run on the UI thread (同步验货上传), so a test sees them finished; errors show
+            // as dialogs (quiet mode is kept in the user's settings: the test of it turns it on).
             Field<CheckBox>("checkEdit2").Checked = true;
+            Field<CheckBox>("cedMsg").Checked = false;
         }
 
         public void Dispose()
@@ -118,14 +120,18 @@ namespace Enterprise.Tests
             Field<CheckBox>("cedMsg").Checked = true;
             Scan("txtExpressWaybill", "YT2000000001");
             Scan("txtProductBarcode", "0000000000000");
-            Assert.Contains("没有找到匹配的条形码！", PelnoTix.config.ReadErrLogs());
             Scan("txtProductBarcode", "6900000000017");
             Scan("txtProductBarcode", "6900000000017");
             Scan("txtProductBarcode", "6900000000017");
-            Assert.Contains("验货数量过多！", PelnoTix.config.ReadErrLogs());
             Assert.Equal("2", Examined);
             Assert.Equal("未验货", Server("SELECT 验货状态 FROM 订单 WHERE 订单编号='T20261202001'"));
             Assert.Empty(dialogs.Seen);
+            // The error-log window (验货错误信息) shows both.
+            Field<ToolStripMenuItem>("验货错误信息ToolStripMenuItem").PerformClick();
+            string log = Assert.Single(dialogs.Seen);
+            Assert.Contains("单号：YT2000000001", log);
+            Assert.Contains("没有找到匹配的条形码！", log);
+            Assert.Contains("验货数量过多！", log);
         }
 
         [Fact]
@@ -167,6 +173,52 @@ namespace Enterprise.Tests
             // An order flagged for forced inspection is submitted as it loads.
             Scan("txtExpressWaybill", "YT2000000003");
             Assert.Equal("已验货", Server("SELECT 验货状态 FROM 订单 WHERE 订单编号='T20261202003'"));
+        }
+
+        [Fact]
+        public void UpgradeEntryShowsOnlyWhenTheUpdaterIsThere()
+        {
+            // The updater is looked for one folder above the working directory.
+            string dir = Repo.TempDir(), work = Path.Combine(dir, "WFPCJ"), cwd = Environment.CurrentDirectory;
+            Directory.CreateDirectory(work);
+            Environment.CurrentDirectory = work;
+            try
+            {
+                form.Close();
+                main.menuModules.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "订单验货").PerformClick();
+                Assert.False(Private<ToolStripMenuItem>(main.MdiChildren.Single(), "验货升级ToolStripMenuItem").Available);
+                main.MdiChildren.Single().Close();
+                File.WriteAllText(Path.Combine(dir, "手动更新.exe"), "");
+                main.menuModules.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "订单验货").PerformClick();
+                Assert.True(Private<ToolStripMenuItem>(main.MdiChildren.Single(), "验货升级ToolStripMenuItem").Available);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = cwd;
+            }
+        }
+
+        [Fact]
+        public void HelpOpensItsPageWithTheBrowserCommand()
+        {
+            string bin = Repo.TempDir(), log = Path.Combine(bin, "opened.txt"), path = Environment.GetEnvironmentVariable("PATH");
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" >> " + log + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+            // The page ships beside the program (here the test's folder, not the runner's).
+            midetor.classlibrary.MIDETORConfig.HelpPath = Path.Combine(Repo.Bin, "help");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                Field<ToolStripMenuItem>("帮助HToolStripMenuItem").PerformClick();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+            Assert.True(Repo.WaitForFile(log));
+            string page = File.ReadAllText(log).Trim();
+            Assert.Equal(Path.Combine(Repo.Bin, "help", "订单验货.htm"), page);
+            Assert.Contains("<h1>订单验货</h1>", File.ReadAllText(page));
         }
 
         static T Private<T>(object o, string name)
@@ -297,7 +349,7 @@ namespace Enterprise.Tests
             Assert.Contains("使用自定义声音", saved);
         }
 
-        /// <summary>Answers the modal dialogs the form opens (message windows and yes/no questions).</summary>
+        /// <summary>Answers the modal dialogs the form opens (message windows, yes/no questions, the error log, whose text it keeps).</summary>
         class Dialogs : IDisposable
         {
             public readonly List<string> Seen = new List<string>();
@@ -315,6 +367,12 @@ namespace Enterprise.Tests
                         FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                         if (message != null) Seen.Add(message.lblMessage.Text);
                         else if (text != null) Seen.Add((string)text.GetValue(f));
+                        else if (f is PelnoTix.View.ErrLogDataForm)
+                        {
+                            // Its Load lets this timer run before it fills the box: read on the next round.
+                            if (f.Tag == null) { f.Tag = this; continue; }
+                            Seen.Add(Private<DevExpress.XtraEditors.MemoEdit>(f, "memoEdit1").Text);
+                        }
                         else continue;
                         f.DialogResult = message != null ? DialogResult.OK : Answer;
                     }

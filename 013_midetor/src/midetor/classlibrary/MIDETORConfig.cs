@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 
@@ -34,8 +33,8 @@ namespace midetor.classlibrary
         /// <summary>The last error a module reported for the shell to show.</summary>
         public static string ErrorMsg;
 
-        /// <summary>The folder holding the help pages, one per topic; beside the program folder by default.</summary>
-        public static string HelpPath = Path.Combine(Directory.GetParent(Application.StartupPath).FullName, "help");
+        /// <summary>The folder holding the help pages, one per topic; help/ in the program folder by default.</summary>
+        public static string HelpPath = Path.Combine(Application.StartupPath, "help");
 
         /// <summary>Sets the account database the session works in.</summary>
         public static void setDBname(string dbName)
@@ -48,7 +47,7 @@ namespace midetor.classlibrary
             return m_DBname ?? "";
         }
 
-        /// <summary>Opens the help page of a topic (HelpPath/topic.htm, .html or .chm).</summary>
+        /// <summary>Opens the help page of a topic (HelpPath/topic.htm, .html or .chm) with the system's browser command.</summary>
         public static void help_Start(string topic)
         {
             foreach (string ext in new string[] { ".htm", ".html", ".chm" })
@@ -56,7 +55,7 @@ namespace midetor.classlibrary
                 string file = Path.Combine(HelpPath, topic + ext);
                 if (File.Exists(file))
                 {
-                    Process.Start(file);
+                    MIDETORPublic.IOctrl.OpenIELink(file);
                     return;
                 }
             }
