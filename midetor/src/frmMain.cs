@@ -29,6 +29,8 @@ namespace midetor
             Controls.Add(menuMain);
             tabbedMdiManager.MdiParent = this;
             AddModule("订单验货", () => new PelnoTix.OrderInspectionMainForm());
+            AddModule("POS收银", () => new PelnoTix.PosOrder());
+            AddModule("包装台", () => new PelnoTix.OrderWeightMainForm());
             AddModule("网店工具", () => new bririTra.MainFrame());
             AddModule("订单同步", () => new bririTra.GetOrder(new bririTra.DAL.ClientTrade().GetShopInfo()));
             AddModule("批量发货", () => new bririTra.Delivery(new bririTra.DAL.ClientTrade().GetShopInfo()));
@@ -54,7 +56,8 @@ namespace midetor
             menuModules.DropDownItems.Add(caption, null, delegate
             {
                 MIDETORPublic.ICustomAction action = create();
-                action.DBSwitch = MIDETORConfig.getDBname();
+                // The account ("demo"): the session's database name without its closing dot.
+                action.DBSwitch = MIDETORConfig.getDBname().TrimEnd('.');
                 action.UserName = MIDETORConfig.Login_Usr;
                 action.MIDETORWorkTableName = workTableName;
                 action.MainForm = this;
