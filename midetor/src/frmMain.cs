@@ -27,6 +27,16 @@ namespace midetor
             menuMain.Items.Add(menuSystem);
             MainMenuStrip = menuMain;
             Controls.Add(menuMain);
+            // A module's menu merges into this one, but Mono lays out the module's own menu when
+            // one of its items shows or hides: this one is laid out then.
+            MdiChildActivate += delegate
+            {
+                foreach (ToolStripItem item in menuMain.Items)
+                {
+                    item.VisibleChanged -= layoutMenu;
+                    item.VisibleChanged += layoutMenu;
+                }
+            };
             tabbedMdiManager.MdiParent = this;
             AddModule("订单验货", () => new PelnoTix.OrderInspectionMainForm());
             AddModule("POS收银", () => new PelnoTix.PosOrder());
@@ -65,6 +75,11 @@ namespace midetor
                 if (action.Initialize(parameters))
                     action.DoAction();
             });
+        }
+
+        private void layoutMenu(object sender, EventArgs e)
+        {
+            menuMain.PerformLayout();
         }
 
         public void OpenModule(Form form)

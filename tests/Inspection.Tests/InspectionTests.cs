@@ -234,6 +234,7 @@ namespace Enterprise.Tests
         [Fact]
         public void SubmitWithTheServerDownSavesLocallyThenTheOrderIsUploadedAgain()
         {
+            main.Size = new System.Drawing.Size(1270, 1000);
             Scan("txtExpressWaybill", "YT2000000004");
             Scan("txtProductBarcode", "6900000000031");
             server.Stop();
@@ -244,6 +245,8 @@ namespace Enterprise.Tests
             Assert.Contains("Express_T20261202004", File.ReadAllText(PelnoTix.View.ManualSubmitDataForm.FileName));
             server = new WFPServer.DataServer(data);
             server.Start(port);
+            // Its entry shows at once, laid out in the main window's menu.
+            Assert.NotEqual(0, Field<ToolStripMenuItem>("重新上传订单RToolStripMenuItem").Bounds.X);
             Assert.Equal("未验货", Server("SELECT 验货状态 FROM 订单 WHERE 订单编号='T20261202004'"));
 
             PelnoTix.View.ManualSubmitDataForm manual = PelnoTix.View.ManualSubmitDataForm.GetInstance();
