@@ -174,10 +174,13 @@ namespace PelnoTix.View
 
         /// <summary>
         /// Closing only hides the form, so the single Instance stays usable. Load fires only on
-        /// first show, so SetData does not rerun when the hidden form is shown again.
+        /// first show, so SetData does not rerun when the hidden form is shown again. Shown as a
+        /// dialog it closes as usual, which only hides it too (Mono leaves the owner disabled
+        /// when a dialog hides itself).
         /// </summary>
         private void ParameterSetAidForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (this.Modal) return;
             e.Cancel = true;
             this.Visible = false;
         }

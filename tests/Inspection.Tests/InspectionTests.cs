@@ -156,6 +156,10 @@ namespace Enterprise.Tests
                 Assert.Equal("不是【已财务审核】订单！无法验货。", Error);
                 Scan("txtExpressWaybill", "YT2000000007");
                 Assert.Equal("", Error);
+                // The parameters window, opened from its menu and closed, leaves the main window usable.
+                Field<ToolStripMenuItem>("参数设置PToolStripMenuItem").PerformClick();
+                Assert.Contains("查看参数信息", dialogs.Seen);
+                Assert.True(main.Enabled);
             }
             finally
             {
@@ -370,6 +374,7 @@ namespace Enterprise.Tests
                         FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                         if (message != null) Seen.Add(message.lblMessage.Text);
                         else if (text != null) Seen.Add((string)text.GetValue(f));
+                        else if (f is PelnoTix.View.ParameterSetAidForm) Seen.Add(f.Text);
                         else if (f is PelnoTix.View.ErrLogDataForm)
                         {
                             // Its Load lets this timer run before it fills the box: read on the next round.

@@ -78,13 +78,6 @@ namespace PelnoTix.View
             Controls.Add(gControlProduct);
             Controls.Add(lblInfo);
             Load += delegate { LoadOrders(); };
-            // Closing only hides the form, so the single instance stays usable.
-            FormClosing += delegate (object sender, FormClosingEventArgs e)
-            {
-                if (e.CloseReason != CloseReason.UserClosing) return;
-                e.Cancel = true;
-                Visible = false;
-            };
             VisibleChanged += delegate { if (Visible) LoadOrders(); };
         }
 
