@@ -171,6 +171,7 @@ namespace QualeNo
             this.splitContainerControl1.Horizontal = false;
             this.splitContainerControl1.Panel1.Controls.Add(this.UCQuery);
             this.splitContainerControl1.Panel2.Controls.Add(this.splitContainerControl2);
+            this.splitContainerControl1.Size = new System.Drawing.Size(1200, 695);
             this.splitContainerControl1.SplitterPosition = 92;
             this.UCQuery.Dock = System.Windows.Forms.DockStyle.Fill;
             this.UCQuery.ClickOkButton += new QualeNo.ClickOkButtonHandle(this.UCQuery_ClickOkButton_1);
@@ -181,6 +182,7 @@ namespace QualeNo
             this.splitContainerControl2.Panel1.Controls.Add(this.panel2);
             this.splitContainerControl2.Panel1.Controls.Add(this.grdOrderList);
             this.splitContainerControl2.Panel2.Controls.Add(this.xtraTabControl1);
+            this.splitContainerControl2.Size = new System.Drawing.Size(1200, 599);
             this.splitContainerControl2.SplitterPosition = 330;
             // grdOrderList
             this.grdOrderList.ContextMenuStrip = this.contextMenuStrip1;
@@ -214,7 +216,6 @@ namespace QualeNo
             this.只显示工具栏文字ToolStripMenuItem.Click += new System.EventHandler(this.只显示工具栏文字ToolStripMenuItem_Click);
             this.订单打印手工升级ToolStripMenuItem.Text = "订单打印手工升级";
             this.订单打印手工升级ToolStripMenuItem.Click += new System.EventHandler(this.订单打印手工升级ToolStripMenuItem_Click);
-            this.订单打印手工升级ToolStripMenuItem.Visible = false;
             // panel2: buyer and service notes of the focused order
             this.panel2.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.panel2.Size = new System.Drawing.Size(300, 130);
