@@ -5,7 +5,9 @@ using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using midetor;
 using PelnoTix;
 using PelnoTix.UserControls;
@@ -56,6 +58,7 @@ namespace Enterprise.Tests
             dialogs.Dispose();
             if (main != null) main.Close();
             server.Stop();
+            WindowsFormsSynchronizationContext.AutoInstall = true;
             TALVENO.Helper.ZendazoPublic.loginuser = loginUser;
             TALVENO.Helper.XMLHelper.xmlPath = settings;
         }
@@ -66,6 +69,9 @@ namespace Enterprise.Tests
             Assert.Equal("", frmLogin.Login("127.0.0.1:" + port, "demo", user, password));
             TALVENO.Helper.ZendazoPublic.loginuser = user;
             if (firstSync && File.Exists(SQLiteDBHelpLocalhostDAL.DbFile)) File.Delete(SQLiteDBHelpLocalhostDAL.DbFile);
+            // As on the program's UI thread: the loading dialogs' sync posts its end to this thread.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(new TestThreadContext());
             main = new frmMain();
             main.Show();
             main.menuModules.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "录入订单").PerformClick();
@@ -291,6 +297,27 @@ namespace Enterprise.Tests
             update.Shown += delegate { update.Start(); };
             update.ShowDialog();
             Assert.Equal(3, new SQLiteDBHelpLocalhostDAL().ExecuteDataTable("select * from WFPCODE_TD0006").Rows.Count);
+        }
+
+        /// <summary>
+        /// Posts to this test thread's window queue, as the program's UI thread's context does. Mono's
+        /// WindowsFormsSynchronizationContext posts through one control made on the first thread that
+        /// made a control (an earlier test's, whose queue no one pumps), and installs itself with every
+        /// new control while AutoInstall is on.
+        /// </summary>
+        class TestThreadContext : SynchronizationContext
+        {
+            readonly Control control = new Control();
+
+            public TestThreadContext()
+            {
+                control.CreateControl();
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                control.BeginInvoke(d, new object[] { state });
+            }
         }
 
         /// <summary>Answers the modal windows: message boxes (OK), the generate dialog (confirmed or cancelled).</summary>
