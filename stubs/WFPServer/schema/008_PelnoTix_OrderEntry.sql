@@ -2,11 +2,8 @@
 -- (区运费: first weight and fee, each further weight unit's fee; the default rule of a carrier), the
 -- carriers, warehouse and customer classes the order-entry users may use, and the columns of 订单
 -- an entered order fills.
-ALTER TABLE POS_区运费 ADD COLUMN TC0351 TEXT DEFAULT '1';
-ALTER TABLE POS_区域划分 ADD COLUMN AD0002 TEXT DEFAULT '';
-ALTER TABLE POS_运费分段 ADD COLUMN ti0036 REAL DEFAULT 0;
-INSERT INTO POS_区运费 (objid, rowver, AD0006, AI0016, AI0017, AM0026, AM0027, runtype, TB0050) VALUES (1, 1, 'YTO', 1, 1, 8, 3, 'False', '1');
-INSERT INTO POS_区运费 (objid, rowver, AD0006, AI0016, AI0017, AM0026, AM0027, runtype, TB0050) VALUES (2, 2, 'SF', 1, 1, 12, 5, 'False', '1');
+INSERT INTO POS_区运费 (objid, rowver, AD0006, AI0016, AI0017, AM0026, AM0027, runtype, TB0050, TC0351) VALUES (1, 1, 'YTO', 1, 1, 8, 3, 'False', '1', '1');
+INSERT INTO POS_区运费 (objid, rowver, AD0006, AI0016, AI0017, AM0026, AM0027, runtype, TB0050, TC0351) VALUES (2, 2, 'SF', 1, 1, 12, 5, 'False', '1', '1');
 
 INSERT INTO POS_快递权限 VALUES (2, 2, 'zendazo_a01', 'YTO');
 INSERT INTO POS_快递权限 VALUES (3, 3, 'zendazo_a01', 'SF');
