@@ -247,6 +247,9 @@ namespace Enterprise.Tests
             Assert.False(digit.Handled);
             AddProduct("P001", 1);
             AddProduct("P002", 1);
+            // The box being typed in keeps what is typed ("9." on the way to 9.5).
+            KeyUp("Txt_gwcdpzk", "9.");
+            Assert.Equal("9.", Field<TextBox>(form, "Txt_gwcdpzk").Text);
             // Without 折扣改价 the box is the line's new price.
             Field<CheckBox>(form, "ckbDiscount").Checked = false;
             KeyUp("Txt_gwcdpyh", "100");

@@ -202,9 +202,17 @@ namespace PelnoTix.UserControls
             modelt0404.AM0060 = modelt0404.AM0030 + modelt0404.TM0021 + modelt0404.AM0008 + modelt0404.EM0949;
             modelt0404.EM0934 = modelt0404.AM0060;
             string focused = Convert.ToString(gvShoppingCar.GetFocusedRowCellValue("产品明细编号"));
+            // The focused line stays; the detail panel is shown again only for another line, not
+            // rewritten while the clerk types in it.
+            rebinding = true;
             gcShoppingCar.DataSource = new WFPUSER_T0408LocalhostBLL().TransformationT0408ModelAidToDataTable(modelt0404.T0408);
             FocusLine(focused);
+            rebinding = false;
+            if (Convert.ToString(gvShoppingCar.GetFocusedRowCellValue("产品明细编号")) != focused)
+                ShowFocusedLine();
         }
+
+        private bool rebinding;
 
         private void FocusLine(string code)
         {
@@ -223,7 +231,7 @@ namespace PelnoTix.UserControls
         private void ShowFocusedLine()
         {
             object code = gvShoppingCar.GetFocusedRowCellValue("产品明细编号");
-            if (code != null && modelt0404.T0408.Contains(code.ToString()) && UpdataProductInfos != null)
+            if (!rebinding && code != null && modelt0404.T0408.Contains(code.ToString()) && UpdataProductInfos != null)
                 UpdataProductInfos(code.ToString());
         }
 
