@@ -302,27 +302,6 @@ namespace Enterprise.Tests
             Assert.Equal(3, new SQLiteDBHelpLocalhostDAL().ExecuteDataTable("select * from WFPCODE_TD0006").Rows.Count);
         }
 
-        /// <summary>
-        /// Posts to this test thread's window queue, as the program's UI thread's context does. Mono's
-        /// WindowsFormsSynchronizationContext posts through one control made on the first thread that
-        /// made a control (an earlier test's, whose queue no one pumps), and installs itself with every
-        /// new control while AutoInstall is on.
-        /// </summary>
-        class TestThreadContext : SynchronizationContext
-        {
-            readonly Control control = new Control();
-
-            public TestThreadContext()
-            {
-                control.CreateControl();
-            }
-
-            public override void Post(SendOrPostCallback d, object state)
-            {
-                control.BeginInvoke(d, new object[] { state });
-            }
-        }
-
         /// <summary>Answers the modal windows: message boxes (OK), the generate dialog (confirmed or cancelled).</summary>
         class Dialogs : IDisposable
         {
