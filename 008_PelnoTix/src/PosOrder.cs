@@ -93,6 +93,9 @@ namespace PelnoTix
                 this.Ddl_kxc.hidenColumns.Add("仓库编号");
                 this.Ddl_kxc.hidenColumns.Add("仓库省市编号");
                 this.Ddl_kxc.DisplayMember = "仓库名称";
+                // The customer look-up shows the table its popup fills (Txt_shrgjz_EditDataLookup).
+                Txt_shrgjz.DataSource = model113;
+                Txt_shrgjz.DisplayMember = "客户收货人";
             }catch(System.Exception ex){
                  MessageBox.Show(ex.Message);return;
             }

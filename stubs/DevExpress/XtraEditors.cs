@@ -320,7 +320,15 @@ namespace DevExpress.XtraEditors
         {
             if (IsPopupOpen) return;
             base.ShowPopup();
-            if (IsPopupOpen && Popup != null) Popup(this, EventArgs.Empty);
+            if (!IsPopupOpen || Popup == null) return;
+            Popup(this, EventArgs.Empty);
+            // A table the handler has just given its first columns is bound again: the view makes
+            // its columns from them.
+            if (Properties.View.Columns.Count == 0 && m_Grid.DataSource != null)
+            {
+                m_Grid.DataSource = null;
+                m_Grid.DataSource = Properties.DataSource;
+            }
         }
 
         /// <summary>Makes the focused row of the popup the editor's value.</summary>

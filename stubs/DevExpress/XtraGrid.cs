@@ -994,10 +994,14 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (CellValueChanging != null && e.RowIndex >= 0 && Grid.IsCurrentCellDirty)
                     CellValueChanging(this, new CellValueChangedEventArgs(HandleOf(e.RowIndex), columnOf(e.ColumnIndex), e.FormattedValue));
             };
+            // An edit the user commits is raised once Mono's grid has ended it (and moved on to the
+            // next cell): a handler may then rebind the grid.
             Grid.CellValueChanged += delegate (object sender, DataGridViewCellEventArgs e)
             {
-                if (CellValueChanged != null && e.RowIndex >= 0)
-                    CellValueChanged(this, new CellValueChangedEventArgs(HandleOf(e.RowIndex), columnOf(e.ColumnIndex), Grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value));
+                if (CellValueChanged == null || e.RowIndex < 0) return;
+                MethodInvoker raise = delegate { CellValueChanged(this, new CellValueChangedEventArgs(HandleOf(e.RowIndex), columnOf(e.ColumnIndex), Grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value)); };
+                if (Grid.IsCurrentCellInEditMode && Grid.IsHandleCreated) Grid.BeginInvoke(raise);
+                else raise();
             };
             Grid.CellBeginEdit += delegate (object sender, DataGridViewCellCancelEventArgs e)
             {

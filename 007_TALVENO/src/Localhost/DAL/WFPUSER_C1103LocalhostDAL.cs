@@ -27,8 +27,7 @@ namespace TALVENO.Localhost.DAL
             if (cloginuser.Contains("zendazo_a") || cloginuser.Contains("zendazo_b"))
             {
                 // An empty search text drops the LIKE filter altogether. A null fielder throws
-                // here, because Equals is called on it. The unfiltered query also returns 积分 and
-                // the filtered one does not, so callers must not rely on that column.
+                // here, because Equals is called on it.
                 if (fielder.Equals(""))
                     sql = "select 客户编码,会员卡号,密码,客户收货人,c.objjc 客户类别,b.objjc 客户等级,手机, 联系电话,省,市,县区,收货地址,邮编,买家ID,所属经销商,"
                     + "c.objname 客户类别编号, b.objname 客户等级编号,积分,"
@@ -40,7 +39,7 @@ namespace TALVENO.Localhost.DAL
                     + " Limit " + Number.ToString()  + " offset 0";
                 else
                     sql = "select 客户编码,会员卡号,密码,客户收货人,c.objjc 客户类别,b.objjc 客户等级, 手机,联系电话,省,市,县区,收货地址,邮编,买家ID,所属经销商,"
-                        + "c.objname 客户类别编号, b.objname 客户等级编号,a.objid objid,预付款余额 FROM WFPUSER_C1103 a "
+                        + "c.objname 客户类别编号, b.objname 客户等级编号,积分,a.objid objid,预付款余额 FROM WFPUSER_C1103 a "
                         + " left join WFPUSER_C0110 b "
                         + " on a.客户等级=b.objname "
                         + " left join WFPUSER_C0101 c on a.客户类别=c.objname "
@@ -69,7 +68,7 @@ namespace TALVENO.Localhost.DAL
                     + " Limit " + Number.ToString() + " offset 0";
                 else
                     sql ="select 客户编码,会员卡号,密码,客户收货人,c.objjc 客户类别,b.objjc 客户等级,手机, 联系电话,省,市,县区,收货地址,邮编,买家ID,所属经销商,"
-                        + "c.objname 客户类别编号, b.objname 客户等级编号,a.objid objid,预付款余额 FROM WFPUSER_C1103 a "
+                        + "c.objname 客户类别编号, b.objname 客户等级编号,积分,a.objid objid,预付款余额 FROM WFPUSER_C1103 a "
                         + " left join WFPUSER_C0110 b "
                         + " on a.客户等级=b.objname "
                         + " left join WFPUSER_C0101 c on a.客户类别=c.objname "
