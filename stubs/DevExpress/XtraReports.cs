@@ -98,9 +98,13 @@ namespace DevExpress.XtraReports.UI
         public string DataMember { get; set; }
         public PageList Pages { get { return m_Pages; } }
 
+        /// <summary>The file the layout was loaded from (the designer saves to it).</summary>
+        internal string LayoutFile;
+
         public void LoadLayout(string fileName)
         {
             Layout = File.ReadAllText(fileName, Encoding.UTF8);
+            LayoutFile = fileName;
         }
 
         public void SaveLayout(string fileName)
@@ -366,6 +370,7 @@ namespace DevExpress.XtraReports.UserDesigner
             m_Report = null;
             m_Box.Text = report.Layout.Replace("\r\n", "\n").Replace("\n", "\r\n");
             m_Report = report;
+            Text = report.LayoutFile;
             ReportState = ReportState.Opened;
         }
 
