@@ -15,7 +15,7 @@ using Xunit;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// B1–B4, P1–P3 and K1–K3 against the data-server stand-in after the main program's log-in: a
+    /// B1–B4, P1–P3, P6 reprint, P9 and K1–K3 against the data-server stand-in after the main program's log-in: a
     /// cashier's till syncs the local database and sells two products to a customer at its grade
     /// price by prepaid balance; the payment's balance, password and role rules; the till's
     /// warehouse and local order numbers; a local table rebuilt; a packer records an order's weight.
@@ -178,6 +178,9 @@ namespace Enterprise.Tests
             Assert.Equal(330.0, Convert.ToDouble(Server("select 预付款余额 from 客户 where 客户编码='K001'").Rows[0][0]));
             Assert.Equal(170.0, Convert.ToDouble(Server("select sum(单价*数量) from 订单明细 where 订单编号='" + paid + "'").Rows[0][0]));
             Assert.Contains("牛仔裤", File.ReadAllText(Directory.GetFiles(Path.Combine(data, "printer"), "*", SearchOption.AllDirectories).Single()));
+            // P6: 补打小票 prints the paid order's receipt again from the server's copy.
+            Assert.Equal("", new PelnoTix.PrintOrder().Print(paid));
+            Assert.Equal(2, Directory.GetFiles(Path.Combine(data, "printer"), "*", SearchOption.AllDirectories).Length);
             // Paid orders leave the local database.
             Assert.Equal(0, new PelnoTix.Localhost.BLL.WFPUSER_T0404LocalhostBLL().GetAC0018(paid).Rows.Count);
             pos.Close();
@@ -245,6 +248,9 @@ namespace Enterprise.Tests
             new UpdatedinRealtime().Update(ref err);
             Assert.Equal("", err);
             Assert.Equal("66", new SQLiteDBHelpLocalhostDAL().ExecuteDataTable("select AM0010 from WFPUSER_T0304 where TC0013 = 'P001'").Rows[0][0].ToString());
+            // P9: optimising the local database again (after the sync's) keeps its indexes.
+            new TALVENO.Localhost.BLL.OperationLocalDataLocalhostBLL().OptimizationDb();
+            Assert.True(new SQLiteDBHelpLocalhostDAL().IsIndexExist("indext0301_TD0502"));
         }
 
         [Fact]

@@ -293,7 +293,6 @@ namespace TALVENO.Localhost.DAL
                 localdb.Sqls.Add(new SqlInfo("create index indext0301_ad0521 on WFPUSER_T0301('ad0521')"));
             if (!localdb.IsIndexExist("indext0301_TD0502"))
                 localdb.Sqls.Add(new SqlInfo("create index indext0301_TD0502 on WFPUSER_T0301('TD0502')"));
-            else localdb.Sqls.Add(new SqlInfo("DROP INDEX IF EXISTS indext0301_TD0502"));
             if (localdb.Sqls.Count > 0)
                 localdb.ExecuteNonQuery();
 
