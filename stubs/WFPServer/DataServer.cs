@@ -112,8 +112,15 @@ namespace WFPServer
             ctx.Response.StatusCode = status;
             ctx.Response.ContentType = "text/xml; charset=utf-8";
             ctx.Response.ContentLength64 = bytes.Length;
-            ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            ctx.Response.Close();
+            try
+            {
+                ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                ctx.Response.Close();
+            }
+            catch (IOException)
+            {
+                // The client has gone (closed or timed out): its reply is dropped, the server goes on.
+            }
         }
 
         private string Invoke(Stream body)
