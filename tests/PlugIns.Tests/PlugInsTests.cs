@@ -77,7 +77,7 @@ namespace Enterprise.Tests
             var info = new ProcessStartInfo("mono", "DortaRoService.exe") { UseShellExecute = false, WorkingDirectory = run };
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
             service = Process.Start(info);
-            string records = "SELECT COUNT(*) FROM 接口_执行日志 WHERE 功能 IN ('" + string.Join("', '", jobs) + "')";
+            string records = "SELECT COUNT(DISTINCT 店铺编号 || 功能) FROM 接口_执行日志 WHERE 功能 IN ('" + string.Join("', '", jobs) + "')";
             int expected = Convert.ToInt32(Sql("SELECT COUNT(*) FROM 接口_店铺功能 f JOIN 店铺 s ON s.店铺编号 = f.店铺编号 JOIN 接口_平台插件 p ON p.平台类型 = s.平台 AND p.功能 = f.功能 WHERE f.功能 IN ('" + string.Join("', '", jobs) + "')"));
             for (int waited = 0; Convert.ToInt32(Sql(records)) < expected; waited += 500)
             {
