@@ -15,7 +15,7 @@ using Xunit;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// B1–B4, P1–P3, P6 reprint, P9 and K1–K3 against the data-server stand-in after the main program's log-in: a
+    /// B1–B4, P1–P4, P6 reprint, P9 and K1–K3 against the data-server stand-in after the main program's log-in: a
     /// cashier's till syncs the local database and sells two products to a customer at its grade
     /// price by prepaid balance; the payment's balance, password and role rules; the till's
     /// warehouse and local order numbers; a local table rebuilt; a packer records an order's weight.
@@ -162,6 +162,22 @@ namespace Enterprise.Tests
             WFPUSER_T0404Model order = Field<WFPUSER_T0404Model>(pos, "modelt0404");
             Assert.StartsWith("PS", order.AC0018);
             Assert.Equal(50m, order.T0408["P001"].AM0024);   // the VIP grade price, not 59
+            Assert.Equal(170m, order.AM0060);
+
+            // P4: the sale is held (kept locally with its item count, the cart emptied), then recalled.
+            object cart = Field<object>(pos, "posShoppingCar1");
+            Assert.StartsWith("挂单成功", Modal(() => Call(cart, "HandlOrder"), f => { }).Single());
+            Assert.Empty(order.T0408);
+            object items = null;
+            Modal(() => Call(cart, "TakeOrder"), f =>
+            {
+                Call(f, "btnSearchT0404_Click", f, EventArgs.Empty);
+                DevExpress.XtraGrid.Views.Grid.GridView held = Field<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gvT0404");
+                items = held.GetRowCellValue(0, "产品总条数");
+                Call(f, "gvT0404_RowCellClick", held, new DevExpress.XtraGrid.Views.Grid.RowCellClickEventArgs(new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0), 0, null));
+                Call(f, "btnGetPay_Click", f, EventArgs.Empty);
+            });
+            Assert.Equal("2", items.ToString());
             Assert.Equal(170m, order.AM0060);
 
             // P3: paid by the customer's prepaid balance with its password; the receipt is printed.

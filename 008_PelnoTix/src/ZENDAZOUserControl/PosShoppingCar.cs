@@ -350,7 +350,8 @@ namespace PelnoTix.ZENDAZOUserControl
         /// </summary>
         private void HandlOrder()
         {
-            // The count includes the sum row added by RefreshShoppingCar.
+            // The count includes the sum row added by RefreshShoppingCar, which also counted the
+            // items (TI0110) without it.
             if ((modelt0404.T0408).Count > 0)
             {
                 modelt0404.EQ0722 = System.DateTime.Now;
@@ -373,8 +374,6 @@ namespace PelnoTix.ZENDAZOUserControl
                 modelt0404.AQ0001 = dt;
                 modelt0404.AQ0002 = dt;
                 modelt0404.EQ0147 = dt;
-
-                modelt0404.TI0110 = modelt0404.T0408.AllEI0734();
 
                 WFPUSER_T0404LocalhostBLL t404 = new WFPUSER_T0404LocalhostBLL(modelt0404);
                 WFPUSER_T0408LocalhostBLL bll404 = new WFPUSER_T0408LocalhostBLL(modelt0404);
