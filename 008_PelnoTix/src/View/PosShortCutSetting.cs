@@ -65,7 +65,7 @@ namespace PelnoTix.View
             {
                 sKey = e.KeyCode.ToString();
             }
-            else if ((ModifierKeys & Keys.Control) == 0 && (ModifierKeys & Keys.Alt) == 0)
+            else if ((ModifierKeys & Keys.Control) != 0 && (ModifierKeys & Keys.Alt) != 0 && e.KeyCode.ToString() != "ControlKey" && e.KeyCode.ToString() != "Menu")
             {
                 sKey = "Ctrl+Alt+" + e.KeyCode.ToString();
                 iControlTemp = Convert.ToInt32(Keys.Control | Keys.Alt | e.KeyCode);
