@@ -39,14 +39,7 @@ namespace Enterprise.Tests
 
         object Sql(string sql, params object[] nameValues)
         {
-            using (SQLiteConnection con = new SQLiteConnection("Data Source=" + Path.Combine(data, "wfpserver.db")))
-            using (SQLiteCommand cmd = new SQLiteCommand(sql, con))
-            {
-                con.Open();
-                for (int i = 0; i < nameValues.Length; i += 2)
-                    cmd.Parameters.AddWithValue((string)nameValues[i], nameValues[i + 1]);
-                return cmd.ExecuteScalar();
-            }
+            return ServerDb.Scalar(data, sql, nameValues);
         }
 
         /// <summary>Starts DortaRoService.exe from a copy of the run layout, pointed at the stand-in; returns the copy.</summary>

@@ -68,11 +68,7 @@ namespace Enterprise.Tests
 
         object Server(string sql)
         {
-            using (SQLiteConnection con = new SQLiteConnection("Data Source=" + Path.Combine(data, "wfpserver.db")))
-            {
-                con.Open();
-                return new SQLiteCommand(sql, con).ExecuteScalar();
-            }
+            return ServerDb.Scalar(data, sql);
         }
 
         string Error { get { return Field<Label>("lblErrorMsg").Text; } }

@@ -95,13 +95,7 @@ namespace Enterprise.Tests
 
         DataTable Server(string sql)
         {
-            using (SQLiteConnection con = new SQLiteConnection("Data Source=" + Path.Combine(data, "wfpserver.db")))
-            {
-                con.Open();
-                DataTable t = new DataTable();
-                using (SQLiteDataReader r = new SQLiteCommand(sql, con).ExecuteReader()) t.Load(r);
-                return t;
-            }
+            return ServerDb.Table(data, sql);
         }
 
         /// <summary>Picks a customer in the keyword look-up, as choosing its row does.</summary>
@@ -290,11 +284,7 @@ namespace Enterprise.Tests
             Assert.Equal("3", new TALVENO.Helper.XMLHelper().G_GetXml(TALVENO.Helper.XMLHelper.xmlPath, "更新配置", "自动产品间隔", "10"));
 
             // O8 初始化数据: a carrier the server got since copies into the local database.
-            using (SQLiteConnection con = new SQLiteConnection("Data Source=" + Path.Combine(data, "wfpserver.db")))
-            {
-                con.Open();
-                new SQLiteCommand("insert into POS_快递公司 values (3, 3, 'ZTO', '中通快递')", con).ExecuteNonQuery();
-            }
+            Server("insert into POS_快递公司 values (3, 3, 'ZTO', '中通快递')");
             UpdateDataAidForm update = new UpdateDataAidForm();
             update.lstData.SetItemChecked(update.lstData.Items.IndexOf("物流公司"), true);
             update.Shown += delegate { update.Start(); };

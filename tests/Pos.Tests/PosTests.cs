@@ -55,13 +55,7 @@ namespace Enterprise.Tests
 
         DataTable Server(string sql)
         {
-            using (SQLiteConnection con = new SQLiteConnection("Data Source=" + Path.Combine(data, "wfpserver.db")))
-            {
-                con.Open();
-                DataTable t = new DataTable();
-                using (SQLiteDataReader r = new SQLiteCommand(sql, con).ExecuteReader()) t.Load(r);
-                return t;
-            }
+            return ServerDb.Table(data, sql);
         }
 
         static void Sync()

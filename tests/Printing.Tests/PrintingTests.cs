@@ -153,13 +153,7 @@ namespace Enterprise.Tests
         /// <summary>A column of an order as the stand-in keeps it.</summary>
         string Order(string order, string column)
         {
-            using (var con = new System.Data.SQLite.SQLiteConnection("Data Source=" + Path.Combine(data, "wfpserver.db")))
-            {
-                con.Open();
-                var cmd = new System.Data.SQLite.SQLiteCommand("SELECT \"" + column + "\" FROM 订单 WHERE 订单编号 = @o", con);
-                cmd.Parameters.AddWithValue("@o", order);
-                return Convert.ToString(cmd.ExecuteScalar());
-            }
+            return Convert.ToString(ServerDb.Scalar(data, "SELECT \"" + column + "\" FROM 订单 WHERE 订单编号 = @o", "@o", order));
         }
 
         [Fact]

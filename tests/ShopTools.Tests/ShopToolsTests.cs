@@ -50,12 +50,7 @@ namespace Enterprise.Tests
 
         object Sql(string sql)
         {
-            using (SQLiteConnection con = new SQLiteConnection("Data Source=" + Path.Combine(data, "wfpserver.db")))
-            using (SQLiteCommand cmd = new SQLiteCommand(sql, con))
-            {
-                con.Open();
-                return cmd.ExecuteScalar();
-            }
+            return ServerDb.Scalar(data, sql);
         }
 
         XElement Record(string name, string key, string value)
