@@ -80,6 +80,7 @@ namespace Enterprise.Tests
                 Thread.Sleep(500);
             }
             service.Kill();
+            service.WaitForExit();
         }
 
         string Record(string shop, string job)
