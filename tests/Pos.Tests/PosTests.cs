@@ -137,6 +137,10 @@ namespace Enterprise.Tests
             Assert.Equal(Server("select count(*) from 产品").Rows[0][0], local.ExecuteDataTable("select count(*) from WFPUSER_T0304").Rows[0][0]);
             Assert.True(local.IsIndexExist("T0316TC0013"));
             pos.Show();
+            // A price changed on the server reaches the local database by 更新数据源.
+            Server("update 产品 set 单价 = 66 where 产品编号 = 'P001'");
+            Modal(() => Call(pos, "simpleButton2_Click", pos, EventArgs.Empty), f => { });
+            Assert.Equal("66", local.ExecuteDataTable("select AM0010 from WFPUSER_T0304 where TC0013 = 'P001'").Rows[0][0].ToString());
             DevExpress.XtraEditors.TextEdit keyWord = Field<DevExpress.XtraEditors.TextEdit>(pos, "txtKeyWord");
 
             // P2: the customer by code, then two products from the search dialog at the customer's grade price.
