@@ -139,6 +139,20 @@ namespace DevExpress.XtraGrid
                 && (rowIndex < 0 || DisplayedRowCount(false) > 0);
         }
 
+        /// <summary>
+        /// As DevExpress's grid, Enter goes to the form first (its ProcessDialogKey: a dialog chooses
+        /// the focused row), then to KeyDown; it moves no row, and only ends a cell's edit.
+        /// </summary>
+        protected override bool IsInputKey(Keys keyData)
+        {
+            return (keyData & Keys.KeyCode) != Keys.Enter && base.IsInputKey(keyData);
+        }
+
+        protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+        {
+            return (e.KeyCode != Keys.Enter || IsCurrentCellInEditMode) && base.ProcessDataGridViewKey(e);
+        }
+
         /// <summary>The view's columns are made before DataSourceChanged is raised.</summary>
         protected override void OnDataSourceChanged(EventArgs e)
         {

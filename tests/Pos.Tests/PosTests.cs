@@ -143,7 +143,7 @@ namespace Enterprise.Tests
             Assert.Equal("66", local.ExecuteDataTable("select AM0010 from WFPUSER_T0304 where TC0013 = 'P001'").Rows[0][0].ToString());
             DevExpress.XtraEditors.TextEdit keyWord = Field<DevExpress.XtraEditors.TextEdit>(pos, "txtKeyWord");
 
-            // P2: the customer by code, then two products from the search dialog at the customer's grade price.
+            // P2: the customer by code, then two products chosen by Enter in the search dialog at the customer's grade price.
             keyWord.Text = "K001";
             Call(pos, "txtKeyWord_KeyPress", keyWord, new KeyPressEventArgs('\r'));
             foreach (string code in new[] { "P001", "P002" })
@@ -154,7 +154,9 @@ namespace Enterprise.Tests
                     PelnoTix.SearchProduct search = (PelnoTix.SearchProduct)f;
                     for (int i = 0; i < search.gvProduct.RowCount; i++)
                         if (search.gvProduct.GetRowCellValue(i, "产品明细编号").ToString() == code) search.gvProduct.FocusedRowHandle = i;
-                    search.ChooseProduct();
+                    search.gcProduct.Focus();
+                    Message enter = Message.Create(search.gcProduct.Handle, 0x100, (IntPtr)Keys.Enter, IntPtr.Zero);   // WM_KEYDOWN
+                    if (!search.gcProduct.PreProcessMessage(ref enter)) search.Close();
                 });
             }
             WFPUSER_T0404Model order = Field<WFPUSER_T0404Model>(pos, "modelt0404");
