@@ -320,8 +320,8 @@ namespace DevExpress.XtraEditors
         {
             if (IsPopupOpen) return;
             base.ShowPopup();
-            if (!IsPopupOpen || Popup == null) return;
-            Popup(this, EventArgs.Empty);
+            if (!IsPopupOpen) return;
+            if (Popup != null) Popup(this, EventArgs.Empty);
             // A table the handler has just given its first columns is bound again: the view makes
             // its columns from them.
             if (Properties.View.Columns.Count == 0 && m_Grid.DataSource != null)
@@ -329,6 +329,16 @@ namespace DevExpress.XtraEditors
                 m_Grid.DataSource = null;
                 m_Grid.DataSource = Properties.DataSource;
             }
+            if (Properties.BestFitMode != BestFitMode.BestFitResizePopup) return;
+            // The columns take the width of their contents, and the popup theirs, within the screen.
+            m_Grid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
+            m_Grid.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
+            Form popup = m_Grid.FindForm();
+            Rectangle area = Screen.FromControl(this).WorkingArea;
+            int width = (m_Grid.RowHeadersVisible ? m_Grid.RowHeadersWidth : 0) + SystemInformation.VerticalScrollBarWidth + 4;
+            foreach (DataGridViewColumn c in m_Grid.Columns) if (c.Visible) width += c.Width;
+            popup.Width = Math.Min(area.Width, Math.Max(Width, width));
+            popup.Left = Math.Max(area.Left, Math.Min(popup.Left, area.Right - popup.Width));
         }
 
         /// <summary>Makes the focused row of the popup the editor's value.</summary>
