@@ -11,6 +11,8 @@ namespace midetor
         [STAThread]
         static void Main()
         {
+            // The modules' paths are relative to this program's folder (../UserData/…).
+            Environment.CurrentDirectory = Application.StartupPath;
             Application.EnableVisualStyles();
             using (frmLogin login = new frmLogin())
             {
