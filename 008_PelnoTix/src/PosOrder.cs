@@ -56,6 +56,8 @@ namespace PelnoTix
                 this.Dispose();
                 return;
             }
+            // 定时更新服务器的本地数据库 in the background, as order entry's does.
+            new Thread(new ThreadStart(delegate() { UpdateData(); })) { IsBackground = true }.Start();
 
             WFPUSER_T0401Model posModel = new WFPUSER_T0401Model();
 
