@@ -249,6 +249,9 @@ namespace SmsProject
                 lb_Waring.Location = new Point(5, 209);
                 this.Text = "短彩邮--" + UserInfo.ModeName;
                 lb_Vision.Text = UserInfo.Vision;
+                // The balance and prices shown follow the sends until the window closes.
+                myThread = new Thread(ReflushSmsBalance) { IsBackground = true };
+                myThread.Start();
             }
             catch (Exception ce)
             {
