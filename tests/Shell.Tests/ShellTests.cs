@@ -1,4 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using midetor;
 using midetor.classlibrary;
@@ -7,11 +12,21 @@ using DataSource = midetor.Server.WFPWS_DataSource;
 
 namespace Enterprise.Tests
 {
-    /// <summary>S2: the main program's log-in against the data-server stand-in, and its modules as tabs.</summary>
+    /// <summary>S2: the main program's log-in against the data-server stand-in, its modules as tabs, its working folder.</summary>
     public class ShellTests : IDisposable
     {
         readonly WFPServer.DataServer server = new WFPServer.DataServer(Repo.TempDir());
         readonly int port = Repo.FreePort();
+
+        static ShellTests()
+        {
+            // What midetor.exe.config's binding redirect does for the program: the SQLite version the
+            // sync checks for is the one shipped.
+            AppDomain.CurrentDomain.AssemblyResolve += delegate (object s, ResolveEventArgs e)
+            {
+                return new AssemblyName(e.Name).Name == "System.Data.SQLite" ? typeof(SQLiteConnection).Assembly : null;
+            };
+        }
 
         public ShellTests()
         {
@@ -70,6 +85,71 @@ namespace Enterprise.Tests
                 Assert.NotEqual("", login.lblMessage.Text);
             }
             Assert.Equal(before, MIDETORConfig.Login_Usr);
+        }
+
+        [Fact]
+        public void StartedFromAnotherFolderPosFindsItsLocalDatabaseBesideTheProgram()
+        {
+            // The program (its Main) started in a temporary folder, POS收银 opened twice: the first
+            // open may fill the local database (UserData/ beside the program's folder), the second
+            // finds it there and syncs no more.
+            string cwd = Environment.CurrentDirectory, loginUser = TALVENO.Helper.ZendazoPublic.loginuser;
+            SynchronizationContext context = SynchronizationContext.Current;
+            Environment.CurrentDirectory = Repo.TempDir();
+            // The user as the program sets it (first read after the log-in), for earlier tests' sessions.
+            TALVENO.Helper.ZendazoPublic.loginuser = "zendazo_b01";
+            // As on the program's UI thread: the loading dialog's sync posts its end to this thread.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(new TestThreadContext());
+            HashSet<Form> loading = new HashSet<Form>();
+            List<int> syncs = new List<int>();
+            bool busy = false;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    frmLogin login = f as frmLogin;
+                    frmMain main = f as frmMain;
+                    if (f is PelnoTix.View.OrderEntryLodingAidForm)
+                        loading.Add(f);
+                    else if (login != null && login.Visible && login.txtUser.Text == "")
+                    {
+                        login.txtServer.Text = "127.0.0.1:" + port;
+                        login.txtAccount.Text = "demo";
+                        login.txtUser.Text = "zendazo_b01";
+                        login.txtPassword.Text = "b123";
+                        login.btnOK.PerformClick();
+                    }
+                    else if (main != null && main.Visible && !busy)
+                    {
+                        // Outside the tick: the timer does not tick inside its own handler.
+                        busy = true;
+                        main.BeginInvoke(new Action(() =>
+                        {
+                            if (syncs.Count == 2) { main.Close(); return; }
+                            main.menuModules.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "POS收银").PerformClick();
+                            syncs.Add(loading.Count);
+                            busy = false;
+                        }));
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                typeof(frmMain).Assembly.EntryPoint.Invoke(null, null);
+            }
+            finally
+            {
+                timer.Dispose();
+                Environment.CurrentDirectory = cwd;
+                TALVENO.Helper.ZendazoPublic.loginuser = loginUser;
+                SynchronizationContext.SetSynchronizationContext(context);
+                WindowsFormsSynchronizationContext.AutoInstall = true;
+            }
+            Assert.Equal(2, syncs.Count);
+            Assert.Equal(syncs[0], syncs[1]);
         }
     }
 }
