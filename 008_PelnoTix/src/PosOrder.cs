@@ -56,7 +56,10 @@ namespace PelnoTix
                 this.Dispose();
                 return;
             }
-            // 定时更新服务器的本地数据库 in the background, as order entry's does.
+            // 定时更新服务器的本地数据库 in the background, as order entry's does, with its 更新配置.
+            XMLHelper xml = new XMLHelper();
+            Config.isAutoUpdate = Convert.ToBoolean(xml.G_GetXml(XMLHelper.xmlPath, "更新配置", "自动产品更新", "True"));
+            Config.AutoUpdateNum = Convert.ToInt32(xml.G_GetXml(XMLHelper.xmlPath, "更新配置", "自动产品间隔", "10"));
             new Thread(new ThreadStart(delegate() { UpdateData(); })) { IsBackground = true }.Start();
 
             WFPUSER_T0401Model posModel = new WFPUSER_T0401Model();
@@ -194,6 +197,7 @@ namespace PelnoTix
 
         public void RecordIsUpdated()
         {
+            Config.LastUpdatedTime = DateTime.Now;
         }
 
 
