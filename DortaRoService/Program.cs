@@ -15,10 +15,14 @@ namespace DortaRoService
     /// runs the jobs of that function type (all jobs when none is given) until the process is
     /// stopped (Ctrl+C or a signal). The engine reads the connection from web.config beside the program
     /// (ConfigPath) and its settings from DortaRoService.exe.config; the appSettings dbname,
-    /// isservice and version are handed to ExcuteAllOp.
+    /// isservice and version are handed to ExcuteAllOp. The watchdog (BaseExcute.ThreadGuardByDic, its
+    /// System.Timers.Timer form) runs every 15 minutes, as the thread-pool runner's timer does: a worker
+    /// past its expiry is stopped and removed, and the next shop-list pass starts it again.
     /// </summary>
     public static class Program
     {
+        static System.Timers.Timer guard;
+
         public static int Main(string[] args)
         {
             Start(args.Length > 0 ? args[0] : "");
@@ -36,6 +40,9 @@ namespace DortaRoService
                 EventLog = new EventLog("Application", ".", "DortaRoService")
             };
             engine.ExcuteAllOp(ConfigurationManager.AppSettings["dbname"] ?? "", ConfigurationManager.AppSettings["isservice"] ?? "1", ConfigurationManager.AppSettings["version"] ?? "1");
+            guard = new System.Timers.Timer(900000);
+            guard.Elapsed += engine.ThreadGuardByDic;
+            guard.Start();
             Console.WriteLine("DortaRoService {0} started", string.IsNullOrEmpty(funType) ? "(all jobs)" : funType);
             return engine;
         }

@@ -53,12 +53,14 @@ namespace Enterprise.Tests
 
         /// <summary>
         /// Runs the engine on these jobs only: DortaRoService.exe from a copy of the run layout,
-        /// its data server and platform gateways pointed at the stand-ins; waits for each seeded
-        /// shop's run record of each job.
+        /// its data server and platform gateways pointed at the stand-ins; waits for a new run
+        /// record of each seeded shop's job that is not paused.
         /// </summary>
         void RunJobs(params string[] jobs)
         {
-            Sql("UPDATE 接口_主体功能 SET 是否自动执行 = 0 WHERE 功能列表 NOT IN ('" + string.Join("', '", jobs) + "')");
+            string jobList = "('" + string.Join("', '", jobs) + "')";
+            Sql("UPDATE 接口_主体功能 SET 是否自动执行 = 功能列表 IN " + jobList);
+            object before = Sql("SELECT IFNULL(MAX(ID), 0) FROM 接口_执行日志");
             string run = Repo.TempDir();
             foreach (string file in Directory.GetFiles(Repo.Out("WFPCJ"), "*", SearchOption.AllDirectories))
             {
@@ -72,8 +74,8 @@ namespace Enterprise.Tests
             var info = new ProcessStartInfo("mono", "DortaRoService.exe") { UseShellExecute = false, WorkingDirectory = run };
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
             service = Process.Start(info);
-            string records = "SELECT COUNT(DISTINCT 店铺编号 || 功能) FROM 接口_执行日志 WHERE 功能 IN ('" + string.Join("', '", jobs) + "')";
-            int expected = Convert.ToInt32(Sql("SELECT COUNT(*) FROM 接口_店铺功能 f JOIN 店铺 s ON s.店铺编号 = f.店铺编号 JOIN 接口_平台插件 p ON p.平台类型 = s.平台 AND p.功能 = f.功能 WHERE f.功能 IN ('" + string.Join("', '", jobs) + "')"));
+            string records = "SELECT COUNT(DISTINCT 店铺编号 || 功能) FROM 接口_执行日志 WHERE ID > " + before + " AND 功能 IN " + jobList;
+            int expected = Convert.ToInt32(Sql("SELECT COUNT(*) FROM 接口_店铺功能 f JOIN 店铺 s ON s.店铺编号 = f.店铺编号 JOIN 接口_平台插件 p ON p.平台类型 = s.平台 AND p.功能 = f.功能 WHERE f.是否暂停 = 0 AND f.功能 IN " + jobList));
             for (int waited = 0; Convert.ToInt32(Sql(records)) < expected; waited += 500)
             {
                 Assert.True(waited < 180000, "no run record of " + string.Join(",", jobs));
@@ -101,6 +103,37 @@ namespace Enterprise.Tests
             Assert.Equal("P003", Sql("SELECT 商家编码 FROM 接口_订单明细中转 WHERE 订单编号 = 'T20261201002'"));
             Assert.Equal("孙七", Sql("SELECT 收货人姓名 FROM 接口_订单中转 WHERE 订单编号 = 'FX20261201005'"));
             Assert.Equal(2L, Sql("SELECT 购买数量 FROM 接口_订单明细中转 WHERE 订单编号 = 'FX20261201005'"));
+        }
+
+        [Fact]
+        public void APausedShopsJobIsNotRunWhileTheOtherShopsRun()
+        {
+            Sql("UPDATE 接口_店铺功能 SET 是否暂停 = 1 WHERE 店铺编号 = 'S001' AND 功能 = '同步订单'");
+
+            RunJobs("同步订单");
+
+            Assert.Null(Record("S001", "同步订单"));
+            Assert.Equal(0L, Sql("SELECT COUNT(*) FROM 接口_订单中转 WHERE 订单编号 = 'T20261201003'"));
+            Assert.StartsWith("成功:", Record("S002", "同步订单"));
+        }
+
+        [Fact]
+        public void ADownloadedOrderGivenAWaybillIsShipped()
+        {
+            RunJobs("同步订单");
+            // 读取订单数据 (its worker first waits 10 minutes) as the engine calls it.
+            DortaRo.SysInfo.Version = "1";
+            string err;
+            new DortaRo.Common.ExcuteSql().ReadTradeInfo("demo", "tcp://127.0.0.1:" + remotingPort + "/WFPWS_DataSource.asmx", out err);
+            Assert.Equal("已付款", Sql("SELECT 订单状态 FROM 订单 WHERE 订单编号 = 'T20261201003'"));
+            Assert.Equal("已付款", Sql("SELECT 订单状态 FROM 订单 WHERE 订单编号 = 'FX20261201006'"));
+            Sql("UPDATE 订单 SET 快递单号 = 'YT1000000003' WHERE 订单编号 = 'T20261201003'");
+
+            RunJobs("批量发货");
+
+            Assert.Equal("已发货", Sql("SELECT 订单状态 FROM 订单 WHERE 订单编号 = 'T20261201003'"));
+            Assert.Equal("WAIT_BUYER_CONFIRM_GOODS", Platform("trade", "tid", "T20261201003", "status"));
+            Assert.Equal("YT1000000003", Platform("trade", "tid", "T20261201003", "out_sid"));
         }
 
         [Fact]
@@ -142,12 +175,14 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void TaobaoRatesAreDownloaded()
+        public void TaobaoRatesAreStoredOnceWithTheirShop()
         {
+            RunJobs("同步评价");
             RunJobs("同步评价");
 
             Assert.Equal("成功:VM执行评价1条", Record("S001", "同步评价"));
-            Assert.Equal("good 质量很好", Sql("SELECT 内容 FROM 接口_下载记录 WHERE 类型 = '评价' AND 单号 = 'T20261120001'"));
+            Assert.Equal(1L, Sql("SELECT COUNT(*) FROM 接口_下载记录 WHERE 类型 = '评价'"));
+            Assert.Equal("S001", Sql("SELECT 店铺编号 FROM 接口_下载记录 WHERE 类型 = '评价' AND 单号 = 'T20261120001' AND 内容 = 'good 质量很好'"));
         }
 
         [Fact]

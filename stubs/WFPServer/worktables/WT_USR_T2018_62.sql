@@ -11,6 +11,7 @@ WHERE 店铺编号 IN (SELECT 店铺编号 FROM temp.shopToken);
 INSERT INTO 接口_下载记录 (主帐号, 店铺编号, 类型, 单号, 内容, 批次号) SELECT @dbname, 店铺编号, '授权码', 店铺编号, 到期时间, @temTableName FROM temp.shopToken;
 SELECT '写入成功' AS msg;
 --@out exectype=同步评价
+-- Staged without a shop: pr_T接口_扩展功能_评价信息_插入 files them under theirs.
 INSERT INTO 接口_下载记录 (主帐号, 店铺编号, 类型, 单号, 内容, 批次号) SELECT @dbname, '', '评价', 交易编号, 评价结果 || ' ' || 评价内容, @temTableName FROM temp.TradeRate;
 SELECT '写入成功' AS msg;
 --@out
