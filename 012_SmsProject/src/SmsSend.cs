@@ -341,7 +341,11 @@ namespace SmsProject
             while (true)
             {
                 UserInfo userInfo = new UserInfo();
-                userInfo.GetSmsBalance();
+                // The close's abort waits for a request under way: one cut off keeps its connection busy.
+                try { } finally { userInfo.GetSmsBalance(); }
+                // The labels are set on the window's thread (Mono's X11 driver is not thread-safe).
+                BeginInvoke((MethodInvoker)delegate
+                {
                 lb_Balance.Text =UserInfo.SmsBalance.ToString("0.0000")+" 元";
                 lb_Balance.Refresh();
                 lb_EmailPrice.Text = (UserInfo.SmsPrice / 3).ToString("0.00") + " 分";
@@ -350,6 +354,7 @@ namespace SmsProject
                 lb_MmsPrice.Refresh();
                 lb_SmsPrice.Text=UserInfo.SmsPrice.ToString("0.00") +" 分";
                 lb_SmsPrice.Refresh();
+                });
                 Thread.Sleep(5000);
                 
             }
