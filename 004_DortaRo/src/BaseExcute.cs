@@ -489,9 +489,7 @@ namespace DortaRo
                         {
                             lock (this)
                             {
-                                // The foreach over arr keeps going after arr.Remove. The exception
-                                // that follows is caught by the outer handler and ends this state
-                                // scan.
+                                // Names are one a worker: the scan of arr ends at the worker removed.
                                 foreach (object item in arr)
                                 {
                                     tmpThread = (Thread)item;
@@ -513,6 +511,7 @@ namespace DortaRo
                                         {
                                             Log.WriteLogs("", "", "线程停止，重新启动" + threadName, "线程停止并移除下次重新开始,异常:StackTrace " + err.StackTrace + ";:" + err.ToString(), Application.StartupPath + @"\ThreadGuardByTxt_err");
                                         }
+                                        break;
                                     }
 
                                 }
