@@ -40,6 +40,18 @@ namespace WFPServer
                         {
                             cmd.ExecuteNonQuery();
                         }
+                        // A rowver column is kept as SQL Server keeps a rowversion, from the script that
+                        // makes it on: every insert and update of its row raises the database's one
+                        // counter (行版本) into it.
+                        List<string> versioned = new List<string>();
+                        using (SQLiteCommand cmd = new SQLiteCommand("SELECT m.name FROM sqlite_master m, pragma_table_info(m.name) c WHERE m.type = 'table' AND c.name = 'rowver' AND m.name <> '行版本'", con))
+                        using (SQLiteDataReader r = cmd.ExecuteReader())
+                            while (r.Read()) versioned.Add(r.GetString(0));
+                        foreach (string table in versioned)
+                            foreach (string op in new[] { "INSERT", "UPDATE" })
+                                using (SQLiteCommand cmd = new SQLiteCommand(string.Format("CREATE TRIGGER IF NOT EXISTS \"{0}_{1}\" AFTER {1} ON \"{0}\" BEGIN UPDATE 行版本 SET rowver = rowver + 1; "
+                                    + "UPDATE \"{0}\" SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END", table, op), con))
+                                    cmd.ExecuteNonQuery();
                     }
                 }
             }

@@ -79,8 +79,9 @@ INSERT INTO 客户 VALUES ('K001', '陈会员', 'VIP0001', '123456', '陈会员'
 INSERT INTO 客户 VALUES ('K002', '林顾客', 'PT0002', '654321', '林顾客', 'LB1', 'PT', '13900000002', '', '上海市', '上海市', '徐汇区', '漕溪路2号', 0, 20, '200030', 'buyer_k2', 'zendazo_c01');
 
 -- Row versions, as SQL Server's rowversion: one counter for the database (行版本, above the versions
--- the seed rows carry) that every insert and update of a table the sync copies raises into the row's
--- rowver; the sync work tables (WT_USR_T0904_*) send the rows above the local database's highest.
+-- the seed rows carry) that every insert and update of a table with a rowver column raises into the
+-- row's rowver (the store's triggers); the sync work tables (WT_USR_T0904_*) send the rows above the
+-- local database's highest.
 ALTER TABLE 产品 ADD COLUMN rowver INTEGER;
 ALTER TABLE 店铺 ADD COLUMN rowver INTEGER;
 ALTER TABLE 客户 ADD COLUMN rowver INTEGER;
@@ -89,62 +90,6 @@ UPDATE 店铺 SET rowver = rowid;
 UPDATE 客户 SET rowver = rowid;
 CREATE TABLE 行版本 (rowver INTEGER);
 INSERT INTO 行版本 VALUES (100);
-CREATE TRIGGER 产品_增 AFTER INSERT ON 产品 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE 产品 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER 产品_改 AFTER UPDATE ON 产品 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE 产品 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER 店铺_增 AFTER INSERT ON 店铺 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE 店铺 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER 店铺_改 AFTER UPDATE ON 店铺 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE 店铺 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER 客户_增 AFTER INSERT ON 客户 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE 客户 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER 客户_改 AFTER UPDATE ON 客户 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE 客户 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_分销商_增 AFTER INSERT ON POS_分销商 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_分销商 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_分销商_改 AFTER UPDATE ON POS_分销商 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_分销商 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_分销商分类_增 AFTER INSERT ON POS_分销商分类 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_分销商分类 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_分销商分类_改 AFTER UPDATE ON POS_分销商分类 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_分销商分类 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_员工分销商权限_增 AFTER INSERT ON POS_员工分销商权限 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_员工分销商权限 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_员工分销商权限_改 AFTER UPDATE ON POS_员工分销商权限 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_员工分销商权限 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_品牌等级对照_增 AFTER INSERT ON POS_品牌等级对照 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_品牌等级对照 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_品牌等级对照_改 AFTER UPDATE ON POS_品牌等级对照 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_品牌等级对照 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_无权品牌_增 AFTER INSERT ON POS_无权品牌 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_无权品牌 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_无权品牌_改 AFTER UPDATE ON POS_无权品牌 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_无权品牌 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_分销商等级_增 AFTER INSERT ON POS_分销商等级 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_分销商等级 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_分销商等级_改 AFTER UPDATE ON POS_分销商等级 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_分销商等级 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_分销商仓库_增 AFTER INSERT ON POS_分销商仓库 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_分销商仓库 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_分销商仓库_改 AFTER UPDATE ON POS_分销商仓库 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_分销商仓库 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_仓库_增 AFTER INSERT ON POS_仓库 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_仓库 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_仓库_改 AFTER UPDATE ON POS_仓库 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_仓库 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_区运费_增 AFTER INSERT ON POS_区运费 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_区运费 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_区运费_改 AFTER UPDATE ON POS_区运费 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_区运费 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_区域划分_增 AFTER INSERT ON POS_区域划分 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_区域划分 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_区域划分_改 AFTER UPDATE ON POS_区域划分 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_区域划分 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_运费分段_增 AFTER INSERT ON POS_运费分段 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_运费分段 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_运费分段_改 AFTER UPDATE ON POS_运费分段 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_运费分段 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_发票类型_增 AFTER INSERT ON POS_发票类型 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_发票类型 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_发票类型_改 AFTER UPDATE ON POS_发票类型 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_发票类型 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_产品分类_增 AFTER INSERT ON POS_产品分类 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_产品分类 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_产品分类_改 AFTER UPDATE ON POS_产品分类 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_产品分类 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_系统参数_增 AFTER INSERT ON POS_系统参数 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_系统参数 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_系统参数_改 AFTER UPDATE ON POS_系统参数 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_系统参数 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_客户类别_增 AFTER INSERT ON POS_客户类别 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_客户类别 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_客户类别_改 AFTER UPDATE ON POS_客户类别 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_客户类别 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_客户等级_增 AFTER INSERT ON POS_客户等级 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_客户等级 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_客户等级_改 AFTER UPDATE ON POS_客户等级 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_客户等级 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_客户分类权限_增 AFTER INSERT ON POS_客户分类权限 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_客户分类权限 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_客户分类权限_改 AFTER UPDATE ON POS_客户分类权限 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_客户分类权限 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_促销活动_增 AFTER INSERT ON POS_促销活动 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_促销活动 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_促销活动_改 AFTER UPDATE ON POS_促销活动 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_促销活动 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_促销产品_增 AFTER INSERT ON POS_促销产品 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_促销产品 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_促销产品_改 AFTER UPDATE ON POS_促销产品 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_促销产品 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_促销赠品_增 AFTER INSERT ON POS_促销赠品 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_促销赠品 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_促销赠品_改 AFTER UPDATE ON POS_促销赠品 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_促销赠品 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_省市_增 AFTER INSERT ON POS_省市 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_省市 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_省市_改 AFTER UPDATE ON POS_省市 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_省市 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_公司信息_增 AFTER INSERT ON POS_公司信息 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_公司信息 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_公司信息_改 AFTER UPDATE ON POS_公司信息 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_公司信息 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_支付方式_增 AFTER INSERT ON POS_支付方式 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_支付方式 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_支付方式_改 AFTER UPDATE ON POS_支付方式 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_支付方式 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_分销商等级价格_增 AFTER INSERT ON POS_分销商等级价格 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_分销商等级价格 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_分销商等级价格_改 AFTER UPDATE ON POS_分销商等级价格 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_分销商等级价格 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_客户等级价格_增 AFTER INSERT ON POS_客户等级价格 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_客户等级价格 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
-CREATE TRIGGER POS_客户等级价格_改 AFTER UPDATE ON POS_客户等级价格 BEGIN UPDATE 行版本 SET rowver = rowver + 1; UPDATE POS_客户等级价格 SET rowver = (SELECT rowver FROM 行版本) WHERE rowid = NEW.rowid; END;
 
 -- POS: salespeople, parameters (参数/参数值), shortcuts (键值 = the Keys value), receipt templates.
 CREATE TABLE POS_营业员 (objname TEXT PRIMARY KEY);
