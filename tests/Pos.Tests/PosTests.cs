@@ -29,12 +29,7 @@ namespace Enterprise.Tests
 
         static PosTests()
         {
-            // What midetor.exe.config's binding redirect does for the program: the SQLite version the
-            // sync checks for is the one shipped.
-            AppDomain.CurrentDomain.AssemblyResolve += delegate (object s, ResolveEventArgs e)
-            {
-                return new AssemblyName(e.Name).Name == "System.Data.SQLite" ? typeof(SQLiteConnection).Assembly : null;
-            };
+            SQLiteBinding.Redirect();
         }
 
         public PosTests()

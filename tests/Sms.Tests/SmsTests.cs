@@ -192,13 +192,13 @@ namespace Enterprise.Tests
                 send.PerformClick();
                 Assert.Equal(new[] { "提交成功！", "提交成功！" }, dialogs.Messages.Where(m => m.StartsWith("提交")));
             }
+            long phones = Phones();
             // The balance shown follows the sends (refreshed every 5 seconds while the window is open).
-            string balance = ((30000 - 2 * Phones() * 6) / 100m).ToString("0.0000") + " 元";
+            string balance = ((30000 - 2 * phones * 6) / 100m).ToString("0.0000") + " 元";
             for (DateTime end = DateTime.Now.AddSeconds(15); Find<Label>(sms, "lb_Balance").Text != balance && DateTime.Now < end; System.Threading.Thread.Sleep(100))
                 Application.DoEvents();
             Assert.Equal(balance, Find<Label>(sms, "lb_Balance").Text);
             sms.Close();
-            long phones = Phones();
             Assert.Equal("亲，您的订单已发货，请注意查收。【演示淘宝店】|1971-01-01|" + phones * 6, Sql("SELECT Content || '|' || OrderTime || '|' || CAST(Cost AS INT) FROM SMS_OUTBOX WHERE ID = 1"));
             Assert.Equal("周末特卖【演示淘宝店】|" + DateTime.Now.AddDays(2).ToString("yyyy-MM-dd") + " 9:5:00", Sql("SELECT Content || '|' || OrderTime FROM SMS_OUTBOX WHERE ID = 2"));
             Assert.Equal(phones, (long)Sql("SELECT COUNT(DISTINCT Recipient) FROM SMS_OUTBOX_TO WHERE OutboxID = 2 AND Recipient LIKE '138%'"));
