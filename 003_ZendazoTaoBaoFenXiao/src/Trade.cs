@@ -199,9 +199,45 @@ namespace Zendazo.TaoBao.FenXiao
             return null;
         }
 
+        /// <summary>
+        /// Looks up order tid by the single-order call, or with no tid the orders of buyer
+        /// seller_nick (the distributor) within dr's window. Returns the order and line tables as
+        /// GetTrade does.
+        /// </summary>
         public DataSet GetTradeClient(DataRow dr, string runbatch, string status, string tid, string seller_nick)
         {
-            return new DataSet();
+            if (string.IsNullOrEmpty(tid))
+            {
+                Trade_Result result;
+                this.GetTrade(dr, out result, runbatch, status, false);
+                // The list call has no buyer filter, so the other buyers' orders and their lines
+                // are dropped from what it brought.
+                List<string> others = new List<string>();
+                foreach (DataRow order in this.MyTradeList.Select())
+                {
+                    if (order["买家会员名"].ToString() != seller_nick)
+                    {
+                        others.Add(order["订单编号"].ToString());
+                        this.MyTradeList.Rows.Remove(order);
+                    }
+                }
+                foreach (DataRow line in this.MyTradeInfo.Select())
+                {
+                    if (others.Contains(line["订单编号"].ToString()))
+                    {
+                        this.MyTradeInfo.Rows.Remove(line);
+                    }
+                }
+                downInfoHandler.Progress(base.downLoaderInfo, 1L, 1L, string.Format("买家：{0}，搜索到订单数{1}{2}", seller_nick, this.MyTradeList.Rows.Count, result.errmsg), this.Operation, step1, "", "");
+            }
+            else
+            {
+                this.MyTradeList = DataSchemas.SetTradeDt();
+                this.MyTradeInfo = DataSchemas.SetTradeItemDt();
+                this.ParseTrade(this.GetSingleTrade("taobao.fenxiao.orders.get", this.TradeInit(dr, runbatch), tid, false), false);
+                downInfoHandler.Progress(base.downLoaderInfo, 1L, 1L, string.Format("共下载订单数{0}", this.MyTradeList.Rows.Count), this.Operation, step1, "", "");
+            }
+            return new DataSet { Tables = { this.MyTradeList.Copy(), this.MyTradeInfo.Copy() } };
         }
 
         /// <summary>

@@ -147,6 +147,18 @@ namespace Enterprise.Tests
             Assert.Equal("[淘宝]演示淘宝店二", seen["shop"]);
         }
 
+        [Fact]
+        public void T4_LooksUpADistributionShopsOrderByItsNumberAndImportsIt()
+        {
+            var seen = Run("T4", "edb_sync", "sync123", "S003", "FX20261201006", "演示分销店");
+
+            Assert.Equal("FX20261201006:买家已付款,等待卖家发货", seen["trades"]);
+            Assert.Equal("FX20261201006:保温杯", seen["lines"]);
+            // Imported as 已付款, the state 批量发货 ships.
+            Assert.Equal("S003:已付款", Sql("SELECT 店铺编号 || ':' || 订单状态 FROM 订单 WHERE 订单编号 = 'FX20261201006'"));
+            Assert.Equal(1L, Sql("SELECT COUNT(*) FROM 订单明细 WHERE 订单编号 = 'FX20261201006'"));
+        }
+
         static readonly Assembly tools = typeof(MainFrame).Assembly;
 
         static object Call(string type, string method, params object[] args)

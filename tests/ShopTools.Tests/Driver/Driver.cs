@@ -141,6 +141,7 @@ static class Driver
         F<ToolStripButton>(f, "tool1_btn_IsImport").PerformClick();
         Click(F<ToolStripButton>(f, "tool1_btn_Search"));
         Put("trades", Rows(F<DataGridView>(f, "tool1_gridview_trade"), "订单编号", "订单状态"));
+        Put("lines", Rows(F<DataGridView>(f, "tool1_gridview_tradeinfo"), "订单编号", "标题"));
         Put("log", F<RichTextBox>(f, "com_richTB_Mess").Text);
         using (SQLiteConnection con = new SQLiteConnection("Data Source=" + a[5]))
         using (SQLiteCommand cmd = new SQLiteCommand("UPDATE 店铺 SET 店铺名称 = @name WHERE 店铺编号 = @shop", con))
