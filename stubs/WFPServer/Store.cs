@@ -69,7 +69,8 @@ namespace WFPServer
         /// sections by lines "--@name"; a file without sections serves every kind. A line
         /// "--@name param=value" starts a section that serves that kind only when the parameter
         /// has that value (a procedure's IF on a parameter), before the plain "--@name". Marks on
-        /// consecutive lines share the section below them.
+        /// consecutive lines share the section below them. A line "EXEC name;" stands for the script
+        /// of that procedure (or work table).
         /// </summary>
         public string Script(string name, params string[] sections)
         {
@@ -118,7 +119,7 @@ namespace WFPServer
                 }
             }
             if (sql != null && sql.Trim().Length > 0)
-                return sql;
+                return Regex.Replace(sql, @"^EXEC[ \t]+([\w.\-]+);?[ \t]*\r?$", m => Script(m.Groups[1].Value, parms, sections), RegexOptions.Multiline);
             throw new ArgumentException(string.Format("工作表 {0} 没有 {1} 语句", name, sections[0]));
         }
 

@@ -49,14 +49,6 @@ CREATE TABLE 接口_订单中转 (主帐号 TEXT, 店铺编号 TEXT, 平台类�
   联系手机 TEXT, 订单状态 TEXT, 买家实际支付金额 REAL, 订单创建时间 TEXT, 物流单号 TEXT, 批次号 TEXT, 状态 INTEGER DEFAULT 0,
   PRIMARY KEY (店铺编号, 订单编号));
 CREATE TABLE 接口_订单明细中转 (主帐号 TEXT, 店铺编号 TEXT, 订单编号 TEXT, 子订单编号 TEXT, 商家编码 TEXT, 购买数量 INTEGER, 价格 REAL, 批次号 TEXT);
--- The business state an order moved into 订单 gets for the platform's state (Taobao and its distribution,
--- PaiPai's DS_…): paid and waiting to ship 已付款 (what 批量发货 ships), unpaid 未付款, shipped or done
--- 已发货, closed 交易关闭; any other state is kept as it is.
-CREATE TABLE 接口_订单状态对照 (平台状态 TEXT PRIMARY KEY, 订单状态 TEXT);
-INSERT INTO 接口_订单状态对照 VALUES ('WAIT_SELLER_SEND_GOODS', '已付款'), ('DS_WAIT_SELLER_DELIVERY', '已付款'),
-  ('WAIT_BUYER_PAY', '未付款'), ('TRADE_NO_CREATE_PAY', '未付款'), ('DS_WAIT_BUYER_PAY', '未付款'),
-  ('WAIT_BUYER_CONFIRM_GOODS', '已发货'), ('TRADE_BUYER_SIGNED', '已发货'), ('TRADE_FINISHED', '已发货'), ('DS_WAIT_BUYER_RECEIVE', '已发货'), ('DS_DEAL_END_NORMAL', '已发货'),
-  ('TRADE_CLOSED', '交易关闭'), ('TRADE_CLOSED_BY_TAOBAO', '交易关闭'), ('DS_CLOSED', '交易关闭'), ('DS_DEAL_CANCELLED', '交易关闭');
 INSERT INTO 接口_订单中转 VALUES ('demo', 'S001', '淘宝', 'T20261212001', 'buyer_c', '王五', '广东省 深圳市 南山区 科技园1号', '13800000003', '已付款', 148.0, '2026-12-12 09:00:00', '', 'seed', 0);
 INSERT INTO 接口_订单明细中转 VALUES ('demo', 'S001', 'T20261212001', 'T20261212001-1', 'P001', 1, 59.0, 'seed');
 INSERT INTO 接口_订单明细中转 VALUES ('demo', 'S001', 'T20261212001', 'T20261212001-2', 'P003', 1, 89.0, 'seed');

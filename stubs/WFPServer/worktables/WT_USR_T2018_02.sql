@@ -14,14 +14,5 @@ INSERT INTO 接口_订单明细中转 (主帐号, 店铺编号, 订单编号, �
 SELECT @Dbname, @ShopId, 订单编号, 子订单编号, 商家编码, 购买数量, 价格, @runbattch FROM temp.TradeItem;
 --@insert
 -- Without (010's 单据写入商务, TradeToBusiness): the account's (@Dbname "demo.") new transit orders
--- move into 订单 and 订单明细, as 读取订单数据 moves them (pr_T接口_订单_中转表写入业务表).
-SELECT '写入业务表' || COUNT(*) || '单' AS 提示 FROM 接口_订单中转 WHERE 状态 = 0 AND 主帐号 || '.' = @Dbname;
-INSERT OR IGNORE INTO 订单 (订单编号, 店铺编号, 买家, 收货人, 快递单号, 订单状态, 金额, 下单时间)
-SELECT 订单编号, 店铺编号, 买家会员名, 收货人姓名, IFNULL(物流单号, ''), IFNULL((SELECT s.订单状态 FROM 接口_订单状态对照 s WHERE s.平台状态 = t.订单状态), 订单状态),
-  买家实际支付金额, 订单创建时间
-FROM 接口_订单中转 t WHERE 状态 = 0 AND 主帐号 || '.' = @Dbname;
-INSERT INTO 订单明细 (订单编号, 产品编号, 数量, 单价)
-SELECT d.订单编号, d.商家编码, d.购买数量, d.价格 FROM 接口_订单明细中转 d
-JOIN 接口_订单中转 t ON t.店铺编号 = d.店铺编号 AND t.订单编号 = d.订单编号 AND t.批次号 = d.批次号
-WHERE t.状态 = 0 AND t.主帐号 || '.' = @Dbname AND NOT EXISTS (SELECT 1 FROM 订单明细 m WHERE m.订单编号 = d.订单编号);
-UPDATE 接口_订单中转 SET 状态 = 1 WHERE 状态 = 0 AND 主帐号 || '.' = @Dbname;
+-- move into 订单 and 订单明细, as 读取订单数据 moves them.
+EXEC pr_T接口_订单_中转表写入业务表;
