@@ -296,7 +296,7 @@ namespace SmsProject
                 {
                     // ReflushSmsBalance never returns by itself, so aborting its thread is its
                     // only exit.
-                    myThread.Abort();
+                    lock (this) myThread.Abort();
                 }
                 // Single quotes in TempName are doubled so the value stays inside its quoted
                 // literal.
@@ -342,7 +342,7 @@ namespace SmsProject
             {
                 UserInfo userInfo = new UserInfo();
                 // The close's abort waits for a request under way: one cut off keeps its connection busy.
-                try { } finally { userInfo.GetSmsBalance(); }
+                lock (this) userInfo.GetSmsBalance();
                 // The labels are set on the window's thread (Mono's X11 driver is not thread-safe).
                 BeginInvoke((MethodInvoker)delegate
                 {
