@@ -64,6 +64,7 @@ namespace SolviLio
                     // The string "False" is what a boolean column gives from ToString; an empty
                     // outId makes UpdateSKU leave the barcode unchanged.
                     if (drtemp["是否更新条形码"].ToString() == "False")  outId = "";//是否更新条形码
+                    string prevNum = drtemp["上次更新数量"].ToString();
                     //库存没有变化的不处理
                     if (drtemp["自动上下架状态"].ToString() == "默认更新" && drtemp["上次更新数量"].ToString() == num)
                     {
@@ -72,8 +73,8 @@ namespace SolviLio
                     }
                     else
                     {
-                        // The new quantity is recorded before the call, so a failed update is
-                        // still skipped next run under 默认更新.
+                        // The new quantity is recorded before the call and restored when the
+                        // stock update fails, so it is retried next run under 默认更新.
                         drtemp["上次更新数量"] = num.ToString();
                     }
                     if (drtemp["是否主产品"].ToString() == "True")
@@ -86,7 +87,7 @@ namespace SolviLio
                             itemOpType = UpdateSKU(num_iid, "", num, outId, out errmsg);
                             // The listing goes on sale only after the stock update reports no
                             // error.
-                            if (string.IsNullOrEmpty(errmsg)) itemOpType = UpItem(num_iid, string.Empty, out errmsg);
+                            if (string.IsNullOrEmpty(errmsg)) itemOpType = UpItem(num_iid, string.Empty, out errmsg); else drtemp["上次更新数量"] = prevNum;
                         }
                         else//下架
                         {
@@ -94,7 +95,7 @@ namespace SolviLio
                             // run sees a quantity change.
                             drtemp["上次更新数量"] = "0";
                             itemOpType = UpdateSKU(num_iid, "", "0", outId, out errmsg);
-                            if (string.IsNullOrEmpty(errmsg)) itemOpType = DownItem(num_iid, out errmsg);
+                            if (string.IsNullOrEmpty(errmsg)) itemOpType = DownItem(num_iid, out errmsg); else drtemp["上次更新数量"] = prevNum;
                         }
                     }
                     else
@@ -103,13 +104,13 @@ namespace SolviLio
                         if (drtemp["操作类型"].ToString() == "可以上架")//可以上架
                         {
                             itemOpType = UpdateSKU(num_iid, properties, num, outId, out errmsg);
-                            if (string.IsNullOrEmpty(errmsg)) itemOpType = UpItem(num_iid, string.Empty, out errmsg);
+                            if (string.IsNullOrEmpty(errmsg)) itemOpType = UpItem(num_iid, string.Empty, out errmsg); else drtemp["上次更新数量"] = prevNum;
                         }
                         else//下架
                         {
                             drtemp["上次更新数量"] = "0";
                             itemOpType = UpdateSKU(num_iid, properties, "0", outId, out errmsg);
-                            if (string.IsNullOrEmpty(errmsg)) itemOpType = DownItem(num_iid, out errmsg);
+                            if (string.IsNullOrEmpty(errmsg)) itemOpType = DownItem(num_iid, out errmsg); else drtemp["上次更新数量"] = prevNum;
                         }
                     }
                     // The text of the last call made is stored; when the stock update fails, it is
