@@ -61,13 +61,15 @@ namespace SolviLio
                     if (!string.IsNullOrEmpty(sign)) req.Headers.Add("sign:" + sign);
                     req.KeepAlive = true;
                     req.Timeout = 30000;
-                    HttpWebResponse rsp = (HttpWebResponse)req.GetResponse();
-                    Stream stream = rsp.GetResponseStream();
-                    StreamReader objReader = new StreamReader(stream, System.Text.Encoding.GetEncoding("utf-8"));
-                    result = objReader.ReadToEnd();
-                    objReader.Close();
-                    stream.Close();
-                    rsp.Close();
+                    using (HttpWebResponse rsp = (HttpWebResponse)req.GetResponse())
+                    using (Stream stream = rsp.GetResponseStream())
+                    using (StreamReader objReader = new StreamReader(stream, System.Text.Encoding.GetEncoding("utf-8")))
+                    {
+                        result = objReader.ReadToEnd();
+                        objReader.Close();
+                        stream.Close();
+                        rsp.Close();
+                    }
                 }
                 if (!result.Contains("<errorCode>0</errorCode>"))
                 {
@@ -82,8 +84,10 @@ namespace SolviLio
                 }
                 return result;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                WebException we = ex as WebException;
+                if (we != null && we.Response != null) we.Response.Close();
                 Thread.Sleep(1000);
                 RequestUrl = "";
                 return "";
