@@ -75,6 +75,7 @@ namespace ElraTec
                     string properties = row["商品属性"].ToString(); //属性ID
                     string Updatenum = row["图片库存"].ToString();  //图片店铺库存
                     string outid = row["条形码"].ToString();        //条形码
+                    string lastnum = row["上次更新数量"].ToString();
                     #region 是否更新条形码
                     // When barcode updating is off, the barcode is blanked so UpdateSKU leaves
                     // outer_id out of the request and the stored barcode is kept.
@@ -92,8 +93,8 @@ namespace ElraTec
                     }
                     else
                     {
-                        // Recorded before the calls, so the stored count advances even if the API
-                        // call later fails.
+                        // Recorded before the calls; the previous count is restored below if an
+                        // API call fails.
                         row["上次更新数量"] = Updatenum.ToString();
                     }
                     if (row["是否主产品"].ToString() == "True")//主产品
@@ -104,6 +105,7 @@ namespace ElraTec
                             // the old stock; the first result is overwritten and only the listing
                             // result is kept.
                             result = UpdateSKU(num_iid,"", Updatenum, outid, out errmsg);
+                            if (!string.IsNullOrEmpty(errmsg)) { row["上次更新数量"] = lastnum; }
                             result = UpItem(num_iid, Updatenum, out errmsg);
                         }
                         else
@@ -129,6 +131,7 @@ namespace ElraTec
                         if (row["操作类型"].ToString() == "可以上架")
                         {
                             result = UpdateSKU(num_iid, properties, Updatenum, outid, out errmsg);
+                            if (!string.IsNullOrEmpty(errmsg)) { row["上次更新数量"] = lastnum; }
                             result = UpItem(num_iid, Updatenum, out errmsg);
                         }
                         else
@@ -144,6 +147,7 @@ namespace ElraTec
                     }
                     // Only the last API result of the branch is stored and logged, so an earlier
                     // failure in the pair can be hidden by a later success.
+                    if (!string.IsNullOrEmpty(errmsg)) { row["上次更新数量"] = lastnum; }
                     row["操作结果"] = result;
                     downInfoHandler.PostMsg(downLoaderInfo, "", Operation, "条形码" + outid + "类型" + row["操作类型"].ToString() + "数量" + Updatenum + "结果" + result, "", "");
                 }
