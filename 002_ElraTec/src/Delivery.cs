@@ -171,7 +171,9 @@ namespace ElraTec
             if (string.IsNullOrEmpty(result1) || result1.IndexOf("<error_response>") >= 0)
             {
                 result.resultCode = DeliveryResultCode.OrderwWitdrawn;
-                if (result1.Contains("<sub_msg>"))
+                if (string.IsNullOrEmpty(result1))
+                    result.errMsg = "接口调用错误:返回为空";
+                else if (result1.Contains("<sub_msg>"))
                     result.errMsg = string.Format("接口调用错误:{0}{1}", DataHelper.GetNodeText(result1, "sub_msg"), DataHelper.GetNodeText(result1, "sub_code"));
                 else
                     result.errMsg = string.Format("接口调用错误:{0}{1}", DataHelper.GetNodeText(result1, "msg"), DataHelper.GetNodeText(result1, "code"));
