@@ -318,9 +318,9 @@ namespace ElraTec
         public void UpdateDataRowItem(XmlNode node, DataRow dr)
         {
             string[,] ss= GetCustomerBrand(node.SelectSingleNode("props_name").InnerText);
-            // A 1x2 array has Length 2, so this holds whenever a brand was found. The values
-            // inside can still be null if the property had fewer than 4 parts.
-            if(ss!=null&&ss.Length>1)
+            // A 1x2 array has Length 2, so this holds whenever a brand was found. Values left
+            // null because the property had fewer than 4 parts fall to the else branch.
+            if(ss!=null&&ss.Length>1&&ss[0, 0]!=null&&ss[0, 1]!=null)
             {
                 dr["品牌id"] = ss[0, 0].ToString().Trim();
                 dr["品牌"] = ss[0, 1].ToString().Trim();
