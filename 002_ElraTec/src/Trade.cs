@@ -171,9 +171,6 @@ namespace ElraTec
                 MyTradeList_temp = Common.DataSchemas.SetTradeDt();
                 MyTradeInfo = Common.DataSchemas.SetTradeItemDt();
                 StringBuilder stringBuilder = new StringBuilder("");
-                // Failed list requests from an earlier run are replayed first, so their rows come
-                // before fresh pages in MyTradeList_temp.
-                ExcuteFailRequest(failRequest, MyTradeList_temp, "订单下载");
                 // nodeDic is filled only once per instance, because a second Add of the same key
                 // would throw.
                 if (nodeDic.Count == 0)
@@ -187,6 +184,9 @@ namespace ElraTec
                     nodeDic.Add("联系手机", "receiver_mobile");
                     nodeDic.Add("订单类型", "type");
                 }
+                // Failed list requests from an earlier run are replayed first, so their rows come
+                // before fresh pages in MyTradeList_temp.
+                ExcuteFailRequest(failRequest, MyTradeList_temp, "订单下载");
                 int num2 = 0;
                 if (!string.IsNullOrEmpty(status))
                 {
@@ -300,6 +300,7 @@ namespace ElraTec
                 dictionary.Remove("start_modified");
                 dictionary.Remove("end_modified");
                 dictionary["buyer_nick"] = seller_nick;
+                dictionary.Remove("secrets");
                 dictionary["method"] = text;
                 stringBuilder.Append(TaobaoJsonRestClient.RetryApi(dictionary, "", text, retryMax, secrets, filename, filename_list, null, out text2));
                 if (stringBuilder.Length > 10)
@@ -469,6 +470,12 @@ namespace ElraTec
                     {
                         CanContinue = false;
                         return;
+                    }
+                    if (string.IsNullOrEmpty(singleTrade))
+                    {
+                        Common.Log.WriteLogs(text, "", "", DateTime.Now.ToString() + "Trade.GetTradeInfo 订单明细比较不一致", filepath_base + "\\运行错误", false);
+                        i += ThreadNum;
+                        continue;
                     }
                     stringBuilder.Remove(0, stringBuilder.Length);
                     stringBuilder.Append(singleTrade);
