@@ -318,8 +318,21 @@ namespace ElraTec
                 tidresponse= invokeGetorderMessage(sessionKey, api_key, secrets, tid, out error); 
             }
 
-            // An empty or non-XML response throws here, and nothing in this method catches it.
-            doc.LoadXml(tidresponse);
+            if (!string.IsNullOrEmpty(error))
+            {
+                return;
+            }
+
+            // An empty or non-XML response is handed back as an error, so the caller logs it and goes on.
+            try
+            {
+                doc.LoadXml(tidresponse);
+            }
+            catch (XmlException ex)
+            {
+                error = ex.Message;
+                return;
+            }
 
             // One row is added per order_amount node, with the trade_amount fields repeated on
             // each. A trade with no order_amount node adds no row.
@@ -374,11 +387,11 @@ namespace ElraTec
                 drtmp["AM0077"] = Utils.xmlNodeName(xnlorderdetail[i], "adjust_fee");
                 // Promotion fields are matched by position. Example: 3 lines with 1
                 // promotion_detail fill AM0023 and AC0107 on the first line only. The values are
-                // read from the order_amount node.
+                // read from the promotion_detail node.
                 if (xnlpromotion.Count > i)
                 {
-                    drtmp["AM0023"] = Utils.xmlNodeName(xnlorderdetail[i], "discount_fee");
-                    drtmp["AC0107"] = Utils.xmlNodeName(xnlorderdetail[i], "gift_item_name");
+                    drtmp["AM0023"] = Utils.xmlNodeName(xnlpromotion[i], "discount_fee");
+                    drtmp["AC0107"] = Utils.xmlNodeName(xnlpromotion[i], "gift_item_name");
                 }
                 #endregion
 
