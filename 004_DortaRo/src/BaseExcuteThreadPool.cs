@@ -94,8 +94,8 @@ namespace DortaRo
           
             while (true)
             {
-                // The array is sized before exited tasks are removed, so it can end up longer than
-                // the number of queued items. Any slot left unfilled is null.
+                // A first size is taken here. The array is sized again under the lock after exited
+                // tasks are removed, so it matches the number of queued items.
                 _ManualEvents = new ManualResetEvent[myTaskList.Count];
 
                 // Tasks listed in dic_exit are dropped before each round so they are not queued
@@ -120,6 +120,7 @@ namespace DortaRo
                         break;
                     }
 
+                    _ManualEvents = new ManualResetEvent[myTaskList.Count];
                     int i = 0;
                     foreach (KeyValuePair<string, TaskList> dr in myTaskList)
                     {
@@ -260,6 +261,7 @@ namespace DortaRo
                     if (dtNext != null)
                     {
                         string taskId = string.Empty;
+                        lock (this)
                         foreach (DataRow dr in dtNext.Rows)
                         {
                             // The key is operation type + main account + shop number, with the
