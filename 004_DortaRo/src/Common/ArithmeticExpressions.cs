@@ -91,13 +91,13 @@ namespace DortaRo.Common
                         }
                         else
                         {
-                            // Handles ")" as the last token: pop the operator, drop the "(", then
-                            // flush everything left.
+                            // Handles ")" as the last token: pop the operators down to the "(",
+                            // drop the "(", then flush everything left.
                             if ((i + 1) == exps.Length)
                             {
-                                relist.Add(stack.Pop().ToString()); // 存入 运算符
-                                // This pop is assumed to remove the matching "("; a bracket pair
-                                // with more than one operator inside leaves it on the stack.
+                                while (stack.Count > 0 && stack.Peek().ToString() != "(")
+                                    relist.Add(stack.Pop().ToString()); // 存入 运算符
+                                // This pop removes the matching "(".
                                 stack.Pop();//弹出 ")"
                                 while (stack.Count > 0)
                                     relist.Add(stack.Pop().ToString()); // 存入 剩余符号
@@ -106,7 +106,8 @@ namespace DortaRo.Common
                             }
                             else
                             {
-                                relist.Add(stack.Pop().ToString()); // 存入 运算符
+                                while (stack.Count > 0 && stack.Peek().ToString() != "(")
+                                    relist.Add(stack.Pop().ToString()); // 存入 运算符
                                 stack.Pop(); // 弹出 ")"
                             }
                         }
@@ -119,13 +120,13 @@ namespace DortaRo.Common
                 }
                 else
                 {
-                    // The last operand triggers the final flush; the stack must hold at least one
-                    // operator here, so a single-number expression throws on the Pop.
+                    // The last operand triggers the final flush of any operators left on the stack.
                     if ((i + 1) == exps.Length)
                     {
                         relist.Add(exps[i]);
                         // For "1 + 2" the result is ["1", "2", "+"].
-                        relist.Add(stack.Pop().ToString()); // 存入 运算符
+                        if (stack.Count > 0)
+                            relist.Add(stack.Pop().ToString()); // 存入 运算符
                         //出栈 判断栈里面的元素 直到为0 为止
                         while (stack.Count > 0)
                             relist.Add(stack.Pop().ToString()); // 存入 剩余符号
@@ -174,6 +175,8 @@ namespace DortaRo.Common
                         else
                         {
                             i++;
+                            if (i >= str.Count)
+                                throw new FormatException();
                             continue;
                         }
                         // An operator at index 0 or 1 makes i - 2 negative and throws, which the
