@@ -69,7 +69,7 @@ namespace DortaRo.Common
                 if (File.Exists(cacheFile.fullPath))
                 {
                     string content = string.Empty;
-                    using (System.IO.FileStream fileStream = new System.IO.FileStream(cacheFile.fullPath, FileMode.Open))
+                    using (System.IO.FileStream fileStream = new System.IO.FileStream(cacheFile.fullPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                     {
                         // The cast limits this to files under 2 GB; one Read call is assumed to
                         // fill the buffer.
