@@ -93,7 +93,7 @@ namespace DortaRo.Common
                 {
                     dr[colName_s] = "暂时不发货";
                 }
-                else if (dr[colName].ToString() != CheckData)
+                else if (!string.IsNullOrEmpty(CheckData) && dr[colName].ToString() != CheckData)
                 {
                     dr[colName_s] = "暂时不发货";
                 }
