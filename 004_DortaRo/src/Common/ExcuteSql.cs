@@ -220,6 +220,7 @@ namespace DortaRo.Common
                         if (dt.Rows[i]["功能列表"].ToString() == tempStr)
                         {
                             dt.Rows.Remove(dt.Rows[i]);
+                            i--;
                         }
                     }
                 }
@@ -785,10 +786,9 @@ namespace DortaRo.Common
                 }
                 catch (Exception ex)
                 {
-                    // Only the exception is logged. Err keeps whatever ExcuteSpDataSet set before
-                    // the throw, or stays null, so a caller can see an empty error together with
-                    // an empty DataSet.
+                    // The exception is logged and its message is returned in Err.
                     Log.WriteLogs("", "", "", string.Format("{0}: {1}", pro_Name, ex), Application.StartupPath + "\\sqldebug1154.log");
+                    Err = ex.Message;
                 }
             
             return ds;
@@ -1628,6 +1628,7 @@ namespace DortaRo.Common
             catch (Exception ex)
             {
                 Log.WriteLogs("", "", "", ex.ToString(), Application.StartupPath + "\\sqldebug1151.log");
+                errMsg = ex.Message;
             }
 
         }
@@ -1681,6 +1682,7 @@ namespace DortaRo.Common
 				accesptcityParam, addressParam, linkmanParam, telParam, priceParam);
             } catch (Exception ex) {
                 Log.WriteLogs("", "", "", ex.ToString(), Application.StartupPath + "\\sqldebug1151.log");
+                errMsg = ex.Message;
             }
         }
         /// <summary>
@@ -1951,6 +1953,11 @@ namespace DortaRo.Common
             try
             {
                 MIDETORConnection conn = new MIDETORConnection(connection);
+                if (webUrl != null)
+                {
+                    conn.WebUrl = webUrl;
+                    conn.IsVm = true;
+                }
                 SqlParameter db = new SqlParameter() { ParameterName = "@dbname", Value = dbname };
                 SqlParameter shop = new SqlParameter() { ParameterName = "@shopid", Value = shopid };
                 SqlParameter platty = new SqlParameter() { ParameterName = "@plattype", Value = plattype };
