@@ -186,7 +186,7 @@ namespace DortaRo.Common
                 }
                 else
                 {
-                    string msg = string.Format("[{4}]{0}请求:{1}方法:{2}结果:{3}", Type, Url, DataType, Data, DateTime.Now);
+                    string msg = string.Format("[{4}]{0}请求:{1}方法:{2}结果:{3}", Type, RegexReplace(Url), DataType, Data, DateTime.Now);
                     msg = getEncryptString(encryptDictionary, msg);
                     sw.WriteLine(msg);
                 }
@@ -276,6 +276,8 @@ namespace DortaRo.Common
 
 
         static Dictionary<long, long> lockDic = new Dictionary<long, long>();
+        [ThreadStatic]
+        private static bool inLockFallback;
         /// <summary>
         /// Appends through a byte-range lock at the end of the file, with FileShare.ReadWrite, so
         /// several writers can share one file.
@@ -313,7 +315,10 @@ namespace DortaRo.Common
                             if (lockStart >= fs.Length)
                             {
                                 fs.Lock(lockStart, lockLength);
-                                lockDic[lockStart] = lockLength;
+                                lock (lockDic)
+                                {
+                                    lockDic[lockStart] = lockLength;
+                                }
                                 lockSucceed = false;
                             }
                             else
@@ -327,6 +332,10 @@ namespace DortaRo.Common
                     fs.Seek(lockStart, SeekOrigin.Begin);
 
                     fs.Write(info, 0, info.Length);
+                    lock (lockDic)
+                    {
+                        lockDic.Remove(lockStart);
+                    }
                     fs.Close();
 
                 }
@@ -334,9 +343,20 @@ namespace DortaRo.Common
             }
             catch (Exception ex)
             {
-                // On failure this falls back to WriteLogs, which itself calls WriteLogs_Lock if
-                // its own write fails.
-                WriteLogs("", "", "", "WriteLogs_Lock 方法异常" + ex.ToString() + ex.Source, Application.StartupPath + "\\rundebug.log", false);
+                // On failure this falls back to WriteLogs once per thread; a failure raised again
+                // from inside that fallback is not passed back to WriteLogs.
+                if (!inLockFallback)
+                {
+                    inLockFallback = true;
+                    try
+                    {
+                        WriteLogs("", "", "", "WriteLogs_Lock 方法异常" + ex.ToString() + ex.Source, Application.StartupPath + "\\rundebug.log", false);
+                    }
+                    finally
+                    {
+                        inLockFallback = false;
+                    }
+                }
             }
             finally
             {
@@ -410,29 +430,27 @@ namespace DortaRo.Common
         /// <returns></returns>
         public static string RegexReplace(string data)
         {
-            // Masking only happens when both tables are non-empty. Only the first matching pattern
-            // in each table is applied.
+            // Masking only happens when both tables are non-empty. Every matching pattern
+            // in each table is applied in turn.
             getRegexDic();
             if (keyDic == null || keyDic.Count == 0 || serDic == null || serDic.Count == 0)
                 return data;
             foreach (KeyValuePair<string, string> kp in keyDic)
             {
-                // The pattern consumes exactly 5 characters after the key, so "appkey=abcde12"
-                // becomes "appkey=*******12".
-                Regex reg = new Regex(kp.Key);
+                // The pattern consumes 5 characters after the key and the rest of the value up to
+                // a delimiter, so "appkey=abcde12&v=2" becomes "appkey=*******&v=2".
+                Regex reg = new Regex(kp.Key + @"[^&""<,;|}\s]*");
                 if (reg.IsMatch(data))
                 {
                     data = reg.Replace(data, kp.Value);
-                    break;
                 }
             }
             foreach (KeyValuePair<string, string> kp in serDic)
             {
-                Regex reg = new Regex(kp.Key);
+                Regex reg = new Regex(kp.Key + @"[^&""<,;|}\s]*");
                 if (reg.IsMatch(data))
                 {
                     data = reg.Replace(data, kp.Value);
-                    break;
                 }
             }
             return data;
