@@ -120,9 +120,9 @@ namespace DortaRo.Common
                 string applicationPath = AppDomain.CurrentDomain.BaseDirectory;
                 applicationPath = Path.Combine(applicationPath, "WFPDBConfig");
                 myProcess.StartInfo.FileName = Path.Combine(applicationPath, "WFPDBConfig.exe");
-                // Arguments are space-separated and unquoted, so a config path with spaces splits
-                // into extra arguments.
-                string arguments = string.Format("{0} {1} {2}", serviceName, Environment.MachineName, configFileName);
+                // Arguments are space-separated; the config path is quoted so a path with spaces
+                // stays one argument.
+                string arguments = string.Format("{0} {1} \"{2}\"", serviceName, Environment.MachineName, configFileName);
                 myProcess.StartInfo.Arguments = arguments;
                 myProcess.StartInfo.UseShellExecute = false;
                 myProcess.StartInfo.CreateNoWindow = true;
