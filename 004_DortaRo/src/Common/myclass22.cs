@@ -21,6 +21,7 @@ namespace DortaRo.Common
         /// Holds exactly one entry per platType, so readers use index 0.
         /// </summary>
         static Dictionary<string, List<GetPriorityPoint>> dicErrPriorityList = new Dictionary<string, List<GetPriorityPoint>>();
+        static readonly object dicLock = new object();
 
         //构造初始方法
 
@@ -97,6 +98,8 @@ namespace DortaRo.Common
         /// </summary>
         static void SetConfigMessage()
         {
+            lock (dicLock)
+            {
 
             dicErrMessageList.Clear();
             dicErrPriorityList.Clear();
@@ -165,6 +168,7 @@ namespace DortaRo.Common
                     WriteLog(directoryPath, "DebugLog", err.ToString());
                 }
             }
+            }
         }
 
         /// <summary>
@@ -177,6 +181,7 @@ namespace DortaRo.Common
             string priorityPoint = string.Empty;
             try
             {
+                lock (dicLock)
                 if (dicErrPriorityList.ContainsKey(platType))
                 {
                     List<GetPriorityPoint> getPriorityPoints = dicErrPriorityList[platType];
@@ -191,11 +196,11 @@ namespace DortaRo.Common
                             {
                                 try
                                 {
-                                    // Without a root name, Json.NET needs a single top-level
-                                    // property; otherwise this throws, the error is logged and the
+                                    // A root name is supplied so several top-level properties
+                                    // convert; if this still throws, the error is logged and the
                                     // lookup runs on the unconverted text. The result replaces
                                     // backResponse, so later points search the XML form.
-                                    backResponse = Newtonsoft.Json.JsonConvert.DeserializeXmlNode(backResponse).OuterXml;
+                                    backResponse = Newtonsoft.Json.JsonConvert.DeserializeXmlNode(backResponse, "root").OuterXml;
                                 }
                                 catch (Exception err)
                                 {
@@ -224,6 +229,7 @@ namespace DortaRo.Common
         static List<GetErrMessage> GetErrMessageList(string platType)
         {
             List<GetErrMessage> getErrMessages = new List<GetErrMessage>();
+            lock (dicLock)
             if (dicErrMessageList.ContainsKey(platType))
             {
                 getErrMessages = dicErrMessageList[platType];
