@@ -56,9 +56,14 @@ namespace DortaRo.ElectronicInvoice
 
                         //0.获取未开票信息
                         ds = ElectronicInvoiceExcuteSql.GetData(connection, drShop["主帐号"].ToString(), drShop["店铺编号"].ToString(), out errors);
-                        // Tables are indexed before the null and count check below, so a null
-                        // DataSet or one with fewer than two tables throws here and the rethrow
-                        // ends the whole loop.
+                        // A null DataSet or one with fewer than two tables is recorded as a
+                        // failure before any table is indexed.
+                        if (ds == null || ds.Tables.Count < 2)
+                        {
+                            isSuccess = false;
+                            exception = string.IsNullOrEmpty(errors) ? "获取未开票信息异常,停止开票执行!" : errors;
+                            break;
+                        }
                         DataTable dtData = ds.Tables[0].Copy();
                         DataTable dtConfig = ds.Tables[1].Copy();
                         var dt = new DataTable();
