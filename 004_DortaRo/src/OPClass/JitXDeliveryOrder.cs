@@ -165,6 +165,7 @@ namespace DortaRo.OPClass
                         int.TryParse(queryTimeSpan, out queryTimeSpanint);
                         if (queryTimeSpanint > 29) { queryTimeSpanint = 29; }
                         List<IncrementDateTime> sdates = splitDateTime(start_time, end_time, queryTimeSpanint);
+                        bool has_failed_page = false;
                         foreach (IncrementDateTime sitem in sdates)
                         {
                             string orderstart = sitem.StartTime;
@@ -289,15 +290,15 @@ namespace DortaRo.OPClass
                                       
 
                                             import_orders.InsertTradeRunMsg(connection, run_msg_old_one, opType, out mssql1, webUrl);
-                                            // Only the last page's outcome decides whether the
-                                            // time moves forward, because each page overwrites
-                                            // this flag.
-                                            is_do_change_time = true;
+                                            // The time moves forward only when no page of the
+                                            // round failed.
+                                            is_do_change_time = !has_failed_page;
 
                                         }//修改增量时间
                                         else
                                         {
                                             is_do_change_time = false;
+                                            has_failed_page = true;
                                             run_msg_old_one.ExcuteMsg = message + call_back.errmsg;
                                             run_msg_old_one.Success = "失败";
 
@@ -319,7 +320,7 @@ namespace DortaRo.OPClass
 
                             }
                             //增量时间调整
-                            if (success)
+                            if (success && !has_failed_page)
                             {
                                 string strErrorMessageModifyTime = null;
                                 DortaRo.Common.ExcuteSql.UpdateIncrementTime(connection, dr_New["主帐号"] + ".", dr_New["店铺编号"].ToString(), orderend, opType, out strErrorMessageModifyTime);
