@@ -44,6 +44,7 @@ namespace DortaRo.OPClass
                         break;
                     }
                     #endregion
+                    success = true;
                     string startTime = drShop["开始时间"].ToString();//yyyy-MM-dd HH:mm:ss
 
                     // When it is set, the stored incremental start overrides the plain start time.
@@ -140,8 +141,8 @@ namespace DortaRo.OPClass
                             drShop["结束时间"] = endIncreNewTime;
 
                             string runBatch = Md5.getGUID();
-                            // A reflection failure returns {0:0} with no error, so that slice is
-                            // then downloaded as page 0 to 0.
+                            // A reflection failure returns {0:0} with the exception message as
+                            // the error, so that slice is handled as failed.
                             Dictionary<int, int> dic = GetPayAccountSplitPage(drShop, runBatch, pageSplit, obj, out errMessage);
 
 
@@ -346,11 +347,11 @@ namespace DortaRo.OPClass
                 }
                 return dicInterface;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                errmsg = (ex.InnerException ?? ex).Message;
             }
-            // Any exception is swallowed and the result is one page range {0:0} with an empty
-            // error.
+            // Any exception gives one page range {0:0}, with its message as the error.
             return new Dictionary<int, int>() { { 0, 0 } };
         }
 
