@@ -28,9 +28,10 @@ namespace DortaRo.OPClass
         {
             drNew = null;
             int sleepInterval = 10;
-            // A blank or non-numeric interval makes TryParse write 0, not keep 10, so the thread
-            // then sleeps zero between passes.
-            int.TryParse(drShop["同步间隔"].ToString(), out sleepInterval);
+            // A blank or non-numeric interval makes TryParse write 0, so the default of 10 is
+            // restored in that case.
+            if (!int.TryParse(drShop["同步间隔"].ToString(), out sleepInterval))
+                sleepInterval = 10;
             ImportData objImpData = new ImportData();
             string message = string.Empty;
             bool flag = true;
