@@ -70,9 +70,9 @@ namespace DortaRo.OPClass
 
 
             int intSynInterval = 10;
-            // A non-numeric interval makes TryParse set 0, not the 10 above, so there is no wait
-            // between passes.
-            int.TryParse(syninterval, out intSynInterval);
+            // A non-numeric interval makes TryParse set 0, so the default of 10 is restored.
+            if (!int.TryParse(syninterval, out intSynInterval))
+                intSynInterval = 10;
             // Only ever set to false in this method. Once false, the thread records a failure and
             // exits.
             bool blnSignal = true;
@@ -130,9 +130,10 @@ namespace DortaRo.OPClass
                 {
                     try
                     {
-                        // Reset every pass. After the loop it reflects only the last import that
-                        // was attempted.
+                        // Reset every pass. After the loop it is true only if no import in the
+                        // pass failed.
                         is_succ = false;
+                        bool passFailed = false;
 
                         string uuid = Md5.getGUID();
                         //如果obj是IAuthentication则是edb授权
@@ -225,11 +226,12 @@ namespace DortaRo.OPClass
                                                 runMsg.ExcuteMsg = strSuccess;
                                                 runMsg.Success = "成功";
                                                 importData.InsertTradeRunMsg(connection, runMsg, opType, out debugMsg, webUrl);
-                                                is_succ = true;
+                                                is_succ = !passFailed;
                                             }
                                             else
                                             {
                                                 is_succ = false;
+                                                passFailed = true;
                                                 runMsg.ExcuteMsg = strSuccess + rr.errmsg;
                                                 runMsg.Success = "失败";
                                                 importData.InsertTradeRunMsg(connection, runMsg, opType, out debugMsg, webUrl);
@@ -254,9 +256,9 @@ namespace DortaRo.OPClass
                                 //修改下门的增量开始时间
                                 string countIncrementStartTime = null;
                                 // Stores the window end as the next incremental start once all
-                                // statuses are done. This happens whether or not the imports
-                                // succeeded.
-                                ExcuteSql.UpdateIncrementTime(connection, drs["主帐号"] + ".", drs["店铺编号"].ToString(), endT, opType, out countIncrementStartTime);
+                                // statuses are done, unless an import of the pass failed.
+                                if (!passFailed)
+                                    ExcuteSql.UpdateIncrementTime(connection, drs["主帐号"] + ".", drs["店铺编号"].ToString(), endT, opType, out countIncrementStartTime);
                             }
                         }
                     }
