@@ -66,6 +66,8 @@ namespace DortaRo.OPClass
                 ImportData data = new ImportData();
                 string dr_Type = ordertype;
                 bool successRunTrade = false;
+                bool pageFailed = false;
+                bool shopMixed = false;
                 while (true)
                 {
                     startDate = dr_New["开始时间"].ToString();
@@ -143,6 +145,7 @@ namespace DortaRo.OPClass
                             break;
                         }
                         successRunTrade = false;
+                        pageFailed = false;
                         string authenticateCode = Md5.getGUID();
                         if (obj is IAuthentication)
                         {
@@ -234,6 +237,9 @@ namespace DortaRo.OPClass
                                         catch (Exception e)
                                         {
                                             Log.WriteLogs("", "", "GetPageSplit", logmemo + e + e.Source + e.TargetSite + e.Data, Application.StartupPath + "\\rundebug_分页异常.log", false);
+                                            runmsg = "获取分页订单异常,停止同步执行!";
+                                            right = false;
+                                            break;
                                         }
                                         int.TryParse(args[3].ToString(), out pagecount);
                                         if (args[1] != null && args[1].ToString() != string.Empty)
@@ -343,6 +349,7 @@ namespace DortaRo.OPClass
                                                 }
                                                 Utils.InsertEmail(connection, pid, sid, shopKey, out emailMsg, webUrl);
                                                 Log.WriteLogs("", "", "OPTrade.Execute", "订单串店:两个店铺线程关闭，已经停止" + shopKey, Application.StartupPath + "\\串店记录", false);
+                                                shopMixed = true;
                                                 break;
                                             }
                                             try
@@ -396,11 +403,12 @@ namespace DortaRo.OPClass
                                                 rm.ExcuteMsg = importtextresult;
                                                 rm.Success = "成功";
                                                 data.InsertTradeRunMsg(connection, rm, opType, out break_msg, webUrl);
-                                                successRunTrade = true;
+                                                successRunTrade = !pageFailed;
                                             }
                                             else
                                             {
                                                 successRunTrade = false;
+                                                pageFailed = true;
                                                 rm.ExcuteMsg = importtextresult + tr.errmsg;
                                                 rm.Success = "失败";
                                                 data.InsertTradeRunMsg(connection, rm, opType, out break_msg, webUrl);
@@ -484,23 +492,26 @@ namespace DortaRo.OPClass
                                             break;
                                         }
                                     }
-                                    if (!right)
+                                    if (!right || shopMixed)
                                     {
                                         break;
                                     }
                                 }
-                                if (!right)
+                                if (!right || shopMixed)
                                 {
                                     break;
                                 }
                                 string msg;
                                 // The stored increment time moves forward only after every status
-                                // and page in the slice has finished without !right. A failed
-                                // slice stays where it was so it is fetched again next time.
-                                ExcuteSql.UpdateIncrementTime(connection, dr_New["主帐号"] + ".", dr_New["店铺编号"].ToString(), ePartEndDate, opType, out msg);
+                                // and page in the slice has finished without !right and no page of
+                                // the pass failed. A failed slice stays where it was so it is
+                                // fetched again next time.
+                                if (!pageFailed)
+                                    ExcuteSql.UpdateIncrementTime(connection, dr_New["主帐号"] + ".", dr_New["店铺编号"].ToString(), ePartEndDate, opType, out msg);
                             }
                             // layer counts completed passes and is not read again in this method.
                             layer++;
+                            if (shopMixed) break;
                         }
                     }
                     catch (Exception e)
