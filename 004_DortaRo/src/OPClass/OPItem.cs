@@ -48,9 +48,10 @@ namespace DortaRo.OPClass
             string key3 = drShop["key3"].ToString();
             string key4 = drShop["key4"].ToString();
             int splitTime = 10;
-            // On a parse failure TryParse writes 0, not the default 10. In that case the sleep at
-            // the end of each pass is zero minutes.
-            int.TryParse(drShop["同步间隔"].ToString(), out splitTime);
+            // On a parse failure TryParse writes 0, not the default 10. In that case the default
+            // 10 is set again.
+            if (!int.TryParse(drShop["同步间隔"].ToString(), out splitTime))
+                splitTime = 10;
             ImportData ip = new ImportData();
             #endregion
 
