@@ -26,16 +26,15 @@ namespace DortaRo.OPClass
             string thSynType = drShop["同步方式"].ToString();
             while (true)
             {
-                // The default of 10 minutes applies only when the interval column is missing; a
-                // non-numeric value makes TryParse set it to 0, so there is no wait between
-                // rounds.
+                // The default of 10 minutes applies when the interval column is missing, empty or
+                // non-numeric.
                 int TxSynCount = 10;
                 bool success = true;
                 string failedReson = string.Empty;
                 string fileName = string.Empty;
                 string runbatch = Md5.getGUID();
                 string startTime = drShop["增量开始时间"].ToString();
-                int.TryParse(drShop["同步间隔"].ToString(), out TxSynCount);
+                if (!int.TryParse(drShop["同步间隔"].ToString(), out TxSynCount)) TxSynCount = 10;
                 string opTypeLogs = string.Empty;
                 string shopNo =drShop["店铺编号"].ToString();
                 string zzh = drShop["主帐号"].ToString();
@@ -48,15 +47,22 @@ namespace DortaRo.OPClass
                 ZendazoDataCheck.UpdateRowSource(drShop, endTime, "结束时间");
                 var end = drShop["结束时间"].ToString();
 
-                // The delay column defaults to 5 minutes when it is empty; a non-numeric value
-                // makes int.Parse throw outside the inner try blocks.
+                // The delay column defaults to 5 minutes when it is empty or non-numeric.
                 string strStatus = drShop["订单延时时间"] == null ? "5" : drShop["订单延时时间"].ToString();
-                int intStatusTime = int.Parse(string.IsNullOrEmpty(strStatus) ? "5" : strStatus);
+                int intStatusTime;
+                if (!int.TryParse(string.IsNullOrEmpty(strStatus) ? "5" : strStatus, out intStatusTime)) intStatusTime = 5;
 
                 DataSet dsGetTBOrders = new DataSet();
                 // The window starts earlier than the stored increment start by the delay. Example:
                 // a start of 10:00 with a delay of 5 queries from 09:55.
-                DateTime addTimeStart = DateTime.Parse(drShop["增量开始时间"].ToString()).AddMinutes(-intStatusTime);
+                DateTime addTimeStart;
+                if (!DateTime.TryParse(drShop["增量开始时间"].ToString(), out addTimeStart))
+                {
+                    new ImportData().InsertTradeRunMsg(connection, GetRM(startTime, endTime, "增量开始时间格式错误", runbatch, thSynType, endTime, false, drShop), opType, out failedReson);
+                    threadList.Dispose(arr, drShop, opType);
+                    break;
+                }
+                addTimeStart = addTimeStart.AddMinutes(-intStatusTime);
                 string strIncTime = addTimeStart.ToString("yyyy-MM-dd HH:mm:ss");
 
                 ImportData importData = new ImportData();
