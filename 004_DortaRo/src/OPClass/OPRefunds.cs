@@ -51,9 +51,10 @@ namespace DortaRo.OPClass
             string runmsg_start = string.Format("主账号{0},平台类型{1},操作类型{2},店铺编号{3},", data_dr["主帐号"], data_dr["平台类型"], opType, data_dr["店铺编号"]);
 
             int intervalTime_mi = 10;//间隔时间
-            // If 同步间隔 is not an integer, TryParse sets the value to 0 and the wait between rounds
-            // becomes zero.
+            // If 同步间隔 is not an integer, the default of 10 minutes is kept.
             bool int_bool = int.TryParse(intervalTime, out intervalTime_mi);
+            if (!int_bool)
+                intervalTime_mi = 10;
             bool he_bool = true;
             int trueNumber = 0;   //计数作用
             ImportData db = new ImportData();
@@ -284,6 +285,11 @@ namespace DortaRo.OPClass
                     // Empty page numbers become "0" so typed page columns accept the value.
                     if ((tableColums == "开始页码" || tableColums == "结束页码") && tableValue == "")
                         tableValue = "0";
+                    else if (dtt_new.Columns[i].DataType != typeof(string))
+                    {
+                        dr_var[tableColums] = tableRow[tableColums];
+                        continue;
+                    }
                     dr_var[tableColums] = tableValue;
                 }
                 // The row is added to its table so that it counts as attached, not detached.
