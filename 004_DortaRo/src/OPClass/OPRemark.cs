@@ -22,9 +22,11 @@ namespace DortaRo.OPClass
         {
 
             int sleepTime = 10;
-            // If the interval column does not parse, TryParse leaves sleepTime at 0, so the loop
-            // then sleeps zero minutes between passes rather than the default 10.
-            int.TryParse(drShop["同步间隔"].ToString(), out sleepTime);
+            // If the interval column does not parse, sleepTime falls back to the default 10.
+            if (!int.TryParse(drShop["同步间隔"].ToString(), out sleepTime))
+            {
+                sleepTime = 10;
+            }
 
             ImportData importData = new ImportData();
             string error = string.Empty;
