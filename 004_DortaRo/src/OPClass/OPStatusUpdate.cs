@@ -25,9 +25,11 @@ namespace DortaRo.OPClass
             string shopid = Dr["店铺编号"].ToString();
             string mainNumber = Dr["主帐号"].ToString();
             int interval = 10;
-            // A non-numeric interval makes TryParse set it to 0, not 10, so the loop then runs
-            // without any pause.
-            int.TryParse(Dr["同步间隔"].ToString(), out interval);
+            // A non-numeric interval keeps the default of 10 minutes.
+            if (!int.TryParse(Dr["同步间隔"].ToString(), out interval))
+            {
+                interval = 10;
+            }
             while (true)
             {
                 if (men1 == null)
