@@ -55,8 +55,8 @@ namespace DortaRo.OPClass
                 String error = string.Format("主账号{0},平台类型{1},操作类型{2},店铺编号{3},", dr_New["主帐号"], dr_New["平台类型"], opType, dr_New["店铺编号"]);
                 String[] col = { "订单备注", "买家留言" };
                 int intervalInt = 10;
-                // If interval does not parse, TryParse sets intervalInt to 0, not 10.
-                int.TryParse(interval, out intervalInt); ;
+                // If interval does not parse, intervalInt falls back to 10.
+                if (!int.TryParse(interval, out intervalInt)) intervalInt = 10;
                 DateTime precessDate = DateTime.Now;
                 StringBuilder stringBuilder = new StringBuilder("执行方法时间" + precessDate.ToString("yyyy-MM-dd HH:mm:ss"));
                 bool exprieFlag = true;
@@ -411,9 +411,8 @@ namespace DortaRo.OPClass
                                                         key, RunModel, importData);
                                                 }
                                             }
-                                            // Both sides compare with "淘宝", so logistics orders
-                                            // are handled for 淘宝 only.
-                                            if (flat.Trim() == "淘宝" || flat.Trim() == "淘宝")
+                                            // Logistics orders are handled for 淘宝 and 天猫.
+                                            if (flat.Trim() == "淘宝" || flat.Trim() == "天猫")
                                             {
                                                 if (ds != null && ds.Tables.Count > 4 && ds.Tables[4] != null)
                                                 {
@@ -470,8 +469,8 @@ namespace DortaRo.OPClass
                             {
                                 Log.WriteLogs("", "", "", "休眠:" + errMsg + opType + " 账号:" + userId + " 店铺:" + sources + " 平台:" + flat + ";休眠时间" + intervalInt + "分钟 ", string.Format("{0}\\{1}.log", Application.StartupPath, "线程休眠_同步订单"));
                                 // intervalInt is in minutes; the default of 10 gives 10 * 1000 *
-                                // 60 = 600000 ms. If the text does not parse, TryParse leaves 0
-                                // and there is no sleep.
+                                // 60 = 600000 ms. If the text does not parse, the default of 10
+                                // is used.
                                 Thread.Sleep(intervalInt * 1000 * 60);//线程休眠 
                             }
 
