@@ -36,6 +36,7 @@ namespace DortaRo.OPClass
             while (!IsVM)
             {
                 string dsMsg = "";
+                bool done = false;
                 try
                 {
                     // Both bounds are cut to dates, so consecutive windows overlap by a whole day
@@ -50,6 +51,7 @@ namespace DortaRo.OPClass
                     {
                         importData.InsertTradeInfo(connection, tmpDs, dr, out dsMsg);
                     }
+                    done = true;
                 }
                 catch (Exception ex)
                 {
@@ -62,9 +64,10 @@ namespace DortaRo.OPClass
                     Console.WriteLine("订单信息同步：开始时间：" + DateTime.Now.ToString() + "同步次数：" + count.ToString());
                     Console.WriteLine("订单信息时间：开始时间：" + start + "结束时间：" + end);
                     Console.WriteLine("订单信息同步msg+-----------------------------------");
-                    // Advancing happens in finally, so a failed window is skipped rather than
+                    // The window advances only after a successful pass, so a failed window is
                     // retried.
-                    start = end;
+                    if (done)
+                        start = end;
                     if (!IsVM)
                         Thread.Sleep(1000 * 60 * 10);
                     end = DateTime.Now.ToString();
