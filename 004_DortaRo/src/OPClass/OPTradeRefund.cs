@@ -32,9 +32,11 @@ namespace DortaRo.OPClass
         public void Execute(string connection, DataRow drShop, MethodInfo men1, string opType, Dictionary<string, string> dic_exit, threadList arr, object obj, Type type, string webUrl = null)
         {
             int SyncInterval = 10;
-            // If the setting does not parse, TryParse leaves the interval at 0, not 10, and the
-            // loop then runs with no pause.
-            int.TryParse(drShop["同步间隔"].ToString(), out SyncInterval);
+            // If the setting does not parse, the interval falls back to 10 minutes.
+            if (!int.TryParse(drShop["同步间隔"].ToString(), out SyncInterval))
+            {
+                SyncInterval = 10;
+            }
             ImportData importData = new ImportData();
             string msgname = string.Empty;
 
