@@ -29,6 +29,8 @@ namespace DortaRo.OPClass
             // during the loop never reach the caller's row; the values read below are the baseline
             // used to detect a settings change.
             dr = DataCopy(Dr);
+            if (dr == null)
+                return;
             string dp_code = dr["店铺编号"].ToString();
             string main_account = dr["主帐号"].ToString();
             string op_account = dr["操作帐号"].ToString();
@@ -46,9 +48,9 @@ namespace DortaRo.OPClass
                 string logorder = $"主账号{dr["主帐号"]},平台类型{dr["平台类型"]},操作类型{opType},店铺编号{dr["店铺编号"]},";
                 string[] memoList = new string[] { "订单备注", "买家留言" };
                 int sleep_time = 10;
-                // If the interval is not a number, TryParse leaves sleep_time at 0, so the loop
-                // sleeps zero minutes between runs instead of keeping 10.
-                int.TryParse(frequency, out sleep_time);
+                // If the interval is not a number, sleep_time keeps the default of 10 minutes.
+                if (!int.TryParse(frequency, out sleep_time))
+                    sleep_time = 10;
                 bool isloop = true;
                 int sccount = 0;
                 ImportData importData = new ImportData();
@@ -370,6 +372,11 @@ namespace DortaRo.OPClass
                     string val = tableRow[dtnew.Columns[i].ColumnName].ToString();
                     if ((colum == "开始页码" || colum == "结束页码") && val == "")
                         val = "0";
+                    else if (dtnew.Columns[i].DataType != typeof(string))
+                    {
+                        dropyRow[colum] = tableRow[colum];
+                        continue;
+                    }
                     dropyRow[colum] = val;
                 }
                 cdtnew.Rows.Add(dropyRow);
