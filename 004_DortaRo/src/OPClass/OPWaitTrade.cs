@@ -58,6 +58,15 @@ namespace DortaRo.OPClass
                         WaitTradeUpLoad wait = new WaitTradeUpLoad();
 
                         Dictionary<string, int> tids = new Dictionary<string, int>(); //订单号列表，如果大于多少上传待发货
+
+                        int lastItemRow = -1; //最后一条有商品的订单行
+                        for (int i = 0; i < dsCount; i++)
+                        {
+                            if (ds.Tables[1].Select("订单编号='" + ds.Tables[0].Rows[i]["订单编号"].ToString().Replace("'", "''") + "'").Length > 0)
+                            {
+                                lastItemRow = i;
+                            }
+                        }
                        
                         for (int row = 0; row < ds.Tables[0].Rows.Count; row++)
                         {
@@ -79,10 +88,9 @@ namespace DortaRo.OPClass
                                     tids.Add(tid, row);
                                 }
 
-                                // Sends when the batch reaches 50, or on the last row. If the last
-                                // row has no items, this branch is skipped and a partial batch is
-                                // never uploaded.
-                                if (tids.Count != 0 && ((tids.Count % 50 == 0) || (row + 1) == dsCount))
+                                // Sends when the batch reaches 50, or on the last row that has
+                                // items.
+                                if (tids.Count != 0 && ((tids.Count % 50 == 0) || row == lastItemRow))
                                 {
                                     dsResult = wait.WaitTrade(drShop, ds.Tables[0], ds.Tables[1], tids, out error, runBatch);
                                     // Success is detected by substring in the response text, not
@@ -99,8 +107,8 @@ namespace DortaRo.OPClass
                                         foreach (KeyValuePair<string, int> kp in tids)
                                         {
                                             // When the response already contains "失败:", each row
-                                            // gets the current row's result value, not its own.
-                                            ds.Tables[0].Rows[kp.Value]["操作结果"] = dsResult.Contains("失败:")==true ? dr["操作结果"] : "失败：" + dsResult;
+                                            // gets the response text as it is.
+                                            ds.Tables[0].Rows[kp.Value]["操作结果"] = dsResult.Contains("失败:")==true ? dsResult : "失败：" + dsResult;
                                         }
                                     }
                                     // Cleared after every upload, so the next batch starts from
