@@ -30,6 +30,7 @@ namespace DortaRo.OPClass
             while (!IsVM)
             {
                 DataSet dataSet1 = new DataSet();
+                bool roundOk = false;
                 try
                 {
                     
@@ -41,6 +42,7 @@ namespace DortaRo.OPClass
                     // Results are inserted against dr, the same row object as row, which has its
                     // time window moved in the finally block.
                     importData.InsertSalesRet(connection, dataSet1, dr, out str);
+                    roundOk = true;
 
                 }
                 catch (Exception ex)
@@ -57,10 +59,13 @@ namespace DortaRo.OPClass
                     Console.WriteLine("销售数据时间：开始时间：" + row["开始时间"].ToString() + "结束时间：" + row["结束时间"].ToString());
                     Console.WriteLine("订单信息同步msg+-----------------------------------");
 
-                    // The window slides whether or not the round succeeded: the old end becomes
+                    // The window slides only when the round succeeded: the old end becomes
                     // the new start, and the end is set to now after the 10-minute wait, so a
-                    // failed window is not retried.
-                    row["开始时间"] = row["结束时间"].ToString();
+                    // failed window is retried within the next, wider range.
+                    if (roundOk)
+                    {
+                        row["开始时间"] = row["结束时间"].ToString();
+                    }
 
                     if (!IsVM)
                     {
