@@ -41,8 +41,8 @@ namespace DortaRo.OPClass
     {
         /// <summary>
         /// This loop runs forever for one shop. Each pass waits for the configured hour, then
-        /// splits the configured range into days and downloads and imports each slice. It ends only
-        /// when authorisation fails.
+        /// splits the configured range into days and downloads and imports each slice. It ends when
+        /// authorisation fails or a stop is requested.
         /// </summary>
         public void ExecutePayAccount(string connection, DataRow drShop, object obj, System.Reflection.MethodInfo men1, string opType,Dictionary<string,string> dic_exit,threadList arr,string webUrl=null,System.Type var=null)
         {
@@ -77,9 +77,8 @@ namespace DortaRo.OPClass
 
 
                             // DateTime.Now.Hour.ToString() gives "0" to "23" with no leading zero.
-                            // A configured value such as "03" therefore never matches, and the
-                            // loop waits forever.
-                            if (hour == exectime.Trim())
+                            // A configured value such as "03" is matched against the padded hour.
+                            if (hour == exectime.Trim() || hour.PadLeft(2, '0') == exectime.Trim())
                             {
                                 break;
                             }
@@ -267,6 +266,7 @@ namespace DortaRo.OPClass
                 {
                     //释放连接池列表中的对象
                     threadList.Dispose(arr, drShop, opType);
+                    break;
                 }
             }
         }
@@ -342,19 +342,19 @@ namespace DortaRo.OPClass
                 string ex_msg = string.Empty;
                 string errmsg = string.Empty;
 
-                // The sixth argument is not read back after the call. execResult depends only on
-                // the ex_msg set by ImportPayAccount.
+                // The sixth argument is read back after the call. execResult depends on the
+                // download error or the ex_msg set by ImportPayAccount.
                 object[] dr = new object[] { drShop, runbatch, kv.Key, kv.Value, filepath, ex_msg };
                 //下载支付宝对账单
                 DataSet ds = (DataSet)PayAccountM.Invoke(obj, dr);
+                if (dr[5] != null) { ex_msg = dr[5].ToString(); errmsg = ex_msg; }
 
                 //通过存储过程向数据库中导入数据
                 if (ds != null && ds.Tables[0] != null)
                 {
                     //导入订单
                     errmsg = idata.ImportPayAccount(connection, ds, drShop, "", null, out ex_msg, webUrl);
-                    // countbill stays 0 when the download returns null, and the run is still
-                    // logged as successful.
+                    // countbill stays 0 when the download returns null.
                     countbill = ds.Tables[0].Rows.Count;
                 }
 
