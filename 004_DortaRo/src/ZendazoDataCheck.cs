@@ -277,11 +277,10 @@ namespace DortaRo
         /// <param name="dr"></param>
         public static void UpdateStartEndDate(DataRow dr)
         {
-            // If "结束时间" does not parse, TryParse overwrites EndTime with DateTime.MinValue. The
-            // default of now minus 5 minutes is therefore never the value that is actually used.
+            // If "结束时间" does not parse, the default of now minus 5 minutes is used.
             DateTime EndTime = DateTime.Now.AddMinutes(-5);
 
-            DateTime.TryParse(dr["结束时间"].ToString(), out EndTime);
+            if (!DateTime.TryParse(dr["结束时间"].ToString(), out EndTime)) EndTime = DateTime.Now.AddMinutes(-5);
             try
             {
                 // The new window starts 2 minutes before the previous end. This overlap keeps
@@ -306,9 +305,8 @@ namespace DortaRo
             // Any interval below 5 minutes is replaced with 12. For example, min 3 makes the start
             // 12 minutes before the previous end.
             if (min < 5) min = 12;
-            // A failed parse leaves EndTime at DateTime.MinValue. EndTime.AddMinutes(-min) then
-            // underflows and throws outside the try block.
-            DateTime.TryParse(dr["结束时间"].ToString(), out EndTime);
+            // A failed parse falls back to now minus 2 minutes.
+            if (!DateTime.TryParse(dr["结束时间"].ToString(), out EndTime)) EndTime = DateTime.Now.AddMinutes(-2);
 
             // The variable is named strEnd, but it holds the new start time: the previous end
             // minus min. For example, a previous end of 10:00 with min 12 gives 09:48.
