@@ -62,10 +62,17 @@ namespace PelnoTix.Helper
             {
                 if (lstBoxNum.Count > 0)
                 {
-                    // Sorting here reorders only lstBoxNum and not lstRowIndex, which breaks the
-                    // positional pairing between the two lists.
-                    lstBoxNum.Sort();
-                    return lstBoxNum[lstBoxNum.Count - 1];
+                    // The largest number is found without reordering lstBoxNum, so the
+                    // positional pairing with lstRowIndex is kept.
+                    int max = lstBoxNum[0];
+                    foreach (int num in lstBoxNum)
+                    {
+                        if (num > max)
+                        {
+                            max = num;
+                        }
+                    }
+                    return max;
                 }
                 return -1;
             }
