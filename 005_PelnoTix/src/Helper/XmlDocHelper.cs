@@ -51,10 +51,9 @@ namespace PelnoTix.Helper
                     XmlNode xn = xe.SelectSingleNode(xp);
                     if (xn == null)
                     {
-                        // Fallback lookup by tracking number. The path "快递单号" only matches direct
-                        // children of the root, so it finds nothing when the tracking number is
-                        // stored deeper inside an Order element.
-                        XmlNodeList xnList = xe.SelectNodes("快递单号");
+                        // Fallback lookup by tracking number, which is stored inside the Order
+                        // element of each record.
+                        XmlNodeList xnList = xe.SelectNodes("*/Order/快递单号");
                         foreach (XmlNode n in xnList)
                         {
                             if (n.InnerText == order)
@@ -274,7 +273,7 @@ namespace PelnoTix.Helper
                     XmlNode xn = xmlDoc.DocumentElement.SelectSingleNode(xp);
                     if (xn == null)
                     {
-                        XmlNodeList xnList = xmlDoc.DocumentElement.SelectNodes("快递单号");
+                        XmlNodeList xnList = xmlDoc.DocumentElement.SelectNodes("*/Order/快递单号");
                         foreach (XmlNode n in xnList)
                         {
                             if (n.InnerText == order)
