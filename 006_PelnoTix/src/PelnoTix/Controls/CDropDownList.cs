@@ -67,7 +67,7 @@ namespace PelnoTix.Controls
         {
             set
             {
-                _valueColumnName = _valueColumnName == null ? "objjc" : _valueColumnName;
+                _valueColumnName = _valueColumnName == null ? "objname" : _valueColumnName;
                 _displayColumnName = value;
                 OperaDataTable();
             }
