@@ -230,10 +230,14 @@ namespace PelnoTix.UserControls
             try
             {
                 WFPUSER_T1121LocalhostBLL bll = new WFPUSER_T1121LocalhostBLL();
-                this.Txt_shrshss.DataSource = blpublic.DataCode(bll.SelectAdministrativeDivision());
+                DataTable dtProvinces = blpublic.DataCode(bll.SelectAdministrativeDivision());
+                if (dtProvinces != null)
+                {
+                    dtProvinces.Rows.Add(dtProvinces.NewRow());
+                }
+                this.Txt_shrshss.DataSource = dtProvinces;
                 this.Txt_shrshss.DisplayMember = "objjc";
                 this.Txt_shrshss.ValueMember = "Objname";
-                this.Txt_shrshss.Items.Add("");
                 this.Txt_shrshss.SelectedIndex = -1;
             }
             catch (Exception)
