@@ -34,7 +34,7 @@ namespace PelnoTix.View
             this.Name = "OrderEntryLodingAidForm";
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "ZendazoOrderLoding";
-            this.Load += new EventHandler(this.OrderEntryLodingAidForm_Load);
+            this.Shown += new EventHandler(this.OrderEntryLodingAidForm_Load);
             this.ResumeLayout(false);
 
         }
