@@ -60,6 +60,12 @@ namespace TALVENO.Controls
             m_TreeView.Parent = null;
 
             LostFocus += new EventHandler(TreeComboBox_LostFocus);
+            SizeChanged += new EventHandler(TreeComboBox_SizeChanged);
+        }
+
+        private void TreeComboBox_SizeChanged(object sender, EventArgs e)
+        {
+            LayoutControls();
         }
 
         private void LayoutControls()
@@ -276,8 +282,8 @@ namespace TALVENO.Controls
         }
 
         /// <summary>
-        /// Nodes are added to the existing tree on every set, never cleared first, so assigning
-        /// twice duplicates the roots. A table without objname and objjc loads nothing.
+        /// Existing nodes are cleared on every set before the table is loaded. A table without
+        /// objname and objjc loads nothing.
         /// </summary>
         public DataTable DataSource
         {
@@ -285,6 +291,7 @@ namespace TALVENO.Controls
             set
             {
                 _datasource = value;
+                this.m_TreeView.Nodes.Clear();
                 if (_datasource.Columns.Contains("objname")
                     && _datasource.Columns.Contains("objjc"))
                 {
@@ -337,8 +344,8 @@ namespace TALVENO.Controls
         }
 
         /// <summary>
-        /// Only a setter is given, and it hides the base Size, so layout is recalculated only
-        /// through this reference.
+        /// Only a setter is given, and it hides the base Size; layout is also recalculated on any
+        /// size change.
         /// </summary>
         public new Size Size
         {
@@ -361,9 +368,8 @@ namespace TALVENO.Controls
             }
             set
             {
-                // The value is placed into the filter expression unquoted-escaped, so a quote in
-                // it breaks the lookup.
-                DataRow[] rows = _datasource.Select("objname='" + value + "'");
+                // The value is placed into the filter expression with quotes doubled.
+                DataRow[] rows = _datasource.Columns.Contains("objname") ? _datasource.Select("objname='" + (value ?? "").Replace("'", "''") + "'") : new DataRow[0];
                 if (rows.Length > 0 && _datasource.Columns.Contains("objjc"))
                 {
                     m_ComboBox.Text = rows[0]["objjc"].ToString();
@@ -407,9 +413,8 @@ namespace TALVENO.Controls
             set
             {
                 this.m_TreeView.SelectedNode = value;
-                // This passes the node's display text into Text, which looks it up by objname; it
-                // matches only when the two are equal.
-                if (value != null) Text = value.Text;
+                // This passes the node's stored name into Text, which looks it up by objname.
+                if (value != null) Text = value.Name;
             }
         }
         public int MaxDropDownItems
