@@ -292,12 +292,28 @@ namespace TALVENO.Helper
             urlNews.Append(gateway);
             for (i = 0; i < Sort2.Length; i++)
             {
-                urlNews.Append(Sort2[i] + "&");
+                int p = Sort2[i].IndexOf('=');
+                urlNews.Append(Sort2[i].Substring(0, p + 1) + UrlEncodeValue(Sort2[i].Substring(p + 1)) + "&");
             }
             urlNews.Append("sign=" + prestr + "&sign_type=" + sign_type);
             return urlNews.ToString();
         }
 
         public string err = "";
+
+        // 对参数值进行URL编码（与签名使用相同的字符集）
+        private static string UrlEncodeValue(string s)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (byte b in Encoding.GetEncoding("gb2312").GetBytes(s))
+            {
+                char c = (char)b;
+                if ((c >= 'a' && c <= 'z') || (c >= 'A' && c <= 'Z') || (c >= '0' && c <= '9') || c == '-' || c == '_' || c == '.')
+                    sb.Append(c);
+                else
+                    sb.Append('%').Append(b.ToString("X2"));
+            }
+            return sb.ToString();
+        }
     }
 }
