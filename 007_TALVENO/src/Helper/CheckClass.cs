@@ -10,10 +10,9 @@ namespace TALVENO.Helper
         /// <param name="number">测试的字符串</param>
         public static bool IsPhoneNumber(string number)
         {
-            // The pattern is anchored only at the end, so text before the number still passes:
-            // "x13812345678" matches. The commas in [3,5,8] are literal characters too. Null input
-            // throws.
-            Regex re = new Regex(@"(1[3,5,8][0-9])\d{8}$");
+            // The pattern is anchored at both ends: "1", then 3, 5 or 8, then nine more digits,
+            // e.g. "13812345678". Null input throws.
+            Regex re = new Regex(@"^(1[358][0-9])\d{8}$");
             if (re.IsMatch(number))
             {
                 return true;
