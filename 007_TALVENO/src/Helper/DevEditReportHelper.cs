@@ -56,6 +56,7 @@ namespace TALVENO.Helper
                     catch (Exception e)
                     {
                         _err = e.ToString();
+                        return;
                     }
 
 
