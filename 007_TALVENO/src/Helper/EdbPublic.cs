@@ -149,6 +149,7 @@ namespace TALVENO.Helper
             }
             catch
             {
+                throw;
             }
         }
         /// <summary>
@@ -171,7 +172,9 @@ namespace TALVENO.Helper
 
             }
 
-            // AllTable is still null when the file does not exist, so this loop then throws.
+            // AllTable is still null when the file does not exist, so null is returned then.
+            if (AllTable == null)
+                return null;
             for (int i = 0; i < AllTable.Rows.Count; i++)
             {
 
@@ -215,9 +218,10 @@ namespace TALVENO.Helper
             // Default name is yyyyMMdd-HHmmss, for example 20240305-091502 for 5 March at
             // 09:15:02.
             saveFileDialog.FileName = nowdatetime.Year.ToString().PadLeft(2) + nowdatetime.Month.ToString().PadLeft(2, '0') + nowdatetime.Day.ToString().PadLeft(2, '0') + "-" + nowdatetime.Hour.ToString().PadLeft(2, '0') + nowdatetime.Minute.ToString().PadLeft(2, '0') + nowdatetime.Second.ToString().PadLeft(2, '0');
-            saveFileDialog.ShowDialog();
+            if (saveFileDialog.ShowDialog() != DialogResult.OK)
+                return;
             System.IO.Stream myStream;
-            // OpenFile is reached even when the dialog is cancelled.
+            // OpenFile is reached only when the dialog is confirmed.
             myStream = saveFileDialog.OpenFile();
             // Writes tab-separated gb2312 text under an .xls name; Excel opens it as delimited
             // text, not as a real workbook.
@@ -282,7 +286,8 @@ namespace TALVENO.Helper
             saveFileDialog.Title = "导出Excel文件到";
             DateTime nowdatetime = System.DateTime.Now;
             saveFileDialog.FileName = nowdatetime.Year.ToString().PadLeft(2) + nowdatetime.Month.ToString().PadLeft(2, '0') + nowdatetime.Day.ToString().PadLeft(2, '0') + "-" + nowdatetime.Hour.ToString().PadLeft(2, '0') + nowdatetime.Minute.ToString().PadLeft(2, '0') + nowdatetime.Second.ToString().PadLeft(2, '0');
-            saveFileDialog.ShowDialog();
+            if (saveFileDialog.ShowDialog() != DialogResult.OK)
+                return;
             System.IO.Stream myStream;
             myStream = saveFileDialog.OpenFile();
             StreamWriter sw = new StreamWriter(myStream, Encoding.GetEncoding("gb2312"));
@@ -345,7 +350,7 @@ namespace TALVENO.Helper
 
             int rowCount = 0;
             int sheetCount = 1;
-            excelDoc.Write("<xml version> <Workbook xmlns=\"urn:schemas-microsoft-com:office:spreadsheet\"  xmlns:o=\"urn:schemas-microsoft-com:office:office\"  xmlns:x=\"urn:schemas-    microsoft-com:office:excel\"  xmlns:ss=\"urn:schemas-microsoft-com:office:spreadsheet\">  <Styles>  <Style ss:ID=\"Default\" ss:Name=\"Normal\">  <Alignment ss:Vertical=\"Bottom\"/>  <Borders/>  <Font/>  <Interior/>  <NumberFormat/>  <Protection/>  </Style>  <Style ss:ID=\"BoldColumn\">  <Font x:Family=\"Swiss\" ss:Bold=\"1\"/>  </Style>  <Style     ss:ID=\"StringLiteral\">  <NumberFormat ss:Format=\"@\"/>  </Style>  <Style ss:ID=\"Decimal\">  <NumberFormat ss:Format=\"0.0000\"/>  </Style>  <Style ss:ID=\"Integer\">  <NumberFormat ss:Format=\"0\"/>  </Style>  <Style ss:ID=\"DateLiteral\">  <NumberFormat ss:Format=\"mm/dd/yyyy;@\"/>  </Style>  </Styles>  ");
+            excelDoc.Write("<?xml version=\"1.0\"?> <Workbook xmlns=\"urn:schemas-microsoft-com:office:spreadsheet\"  xmlns:o=\"urn:schemas-microsoft-com:office:office\"  xmlns:x=\"urn:schemas-    microsoft-com:office:excel\"  xmlns:ss=\"urn:schemas-microsoft-com:office:spreadsheet\">  <Styles>  <Style ss:ID=\"Default\" ss:Name=\"Normal\">  <Alignment ss:Vertical=\"Bottom\"/>  <Borders/>  <Font/>  <Interior/>  <NumberFormat/>  <Protection/>  </Style>  <Style ss:ID=\"BoldColumn\">  <Font x:Family=\"Swiss\" ss:Bold=\"1\"/>  </Style>  <Style     ss:ID=\"StringLiteral\">  <NumberFormat ss:Format=\"@\"/>  </Style>  <Style ss:ID=\"Decimal\">  <NumberFormat ss:Format=\"0.0000\"/>  </Style>  <Style ss:ID=\"Integer\">  <NumberFormat ss:Format=\"0\"/>  </Style>  <Style ss:ID=\"DateLiteral\">  <NumberFormat ss:Format=\"mm/dd/yyyy;@\"/>  </Style>  </Styles>  ");
             excelDoc.Write("<Worksheet ss:Name=\"Sheet" + sheetCount + "\">");         
             excelDoc.Write("<Table>");         
             excelDoc.Write("<Row>");
