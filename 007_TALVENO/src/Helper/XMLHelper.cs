@@ -61,9 +61,8 @@ namespace TALVENO.Helper
                 XmlElement xe = (XmlElement)xnlist.Item(i);
                 if (xe.Name.Equals(StringName) == true)
                 {
-                    // The element is found under one segment but removed from another, so
-                    // RemoveChild throws unless it is a child of that second segment.
-                    xn.SelectSingleNode("打印模板打印机设置").RemoveChild(xe);
+                    // The element is removed from the same segment it was found under.
+                    xn.SelectSingleNode("信息").RemoveChild(xe);
                     break;
                 }
             }
@@ -110,6 +109,8 @@ namespace TALVENO.Helper
             // Null becomes an empty string, so the null branch further down never runs and a key
             // is never removed here.
             if (strValue == null) strValue = "";
+            char c = strKey[0];
+            if (c > '/' && c < ':') strKey = "EDB_" + strKey;
             //检查主节点的名称合法性
             if (!G_CheckXMLName(strSegment)) return "XML中存在不符合语法的字符！";
             //检查子节点的名称合法性
@@ -197,6 +198,7 @@ namespace TALVENO.Helper
             if (!File.Exists(strFileName))
             {
                 G_CreateXML(strFileName);
+                if (!File.Exists(strFileName)) return strAnyString;
                 // G_CreateXML already puts the new document into xmlDoc; this reload reads back
                 // the same content.
                 xmlDoc.Load(strFileName);
