@@ -64,6 +64,29 @@ namespace TALVENO.Helper
                 }
             }
 
+            private static string Esc(object s)
+            {
+                string v = Convert.ToString(s);
+                if (v == null) return "";
+                System.Text.StringBuilder e = new System.Text.StringBuilder();
+                foreach (char c in v)
+                {
+                    switch (c)
+                    {
+                        case '"': e.Append("\\\""); break;
+                        case '\\': e.Append("\\\\"); break;
+                        case '\n': e.Append("\\n"); break;
+                        case '\r': e.Append("\\r"); break;
+                        case '\t': e.Append("\\t"); break;
+                        default:
+                            if (c < ' ') e.Append("\\u" + ((int)c).ToString("x4"));
+                            else e.Append(c);
+                            break;
+                    }
+                }
+                return e.ToString();
+            }
+
             public override string ToString()
             {
                 System.Text.StringBuilder sb = new System.Text.StringBuilder();
@@ -75,10 +98,10 @@ namespace TALVENO.Helper
                     {
                         var rows = parm.Select("key='" + key.Replace("'", "''") + "'");
                         if (rows.Length == 1)
-                            sb.Append("\"" + key + "\":" + (this[key] != null ? this[key].ToString() : "\"" + parmkey[key] + "\""));
+                            sb.Append("\"" + Esc(key) + "\":" + (this[key] != null ? this[key].ToString() : "\"" + Esc(parmkey[key]) + "\""));
                         else
                         {
-                            sb.Append("\"" + key + "\":");
+                            sb.Append("\"" + Esc(key) + "\":");
                             //json对象
                             if (this[key] != null)
                                 sb.Append(this[key].ToString());
@@ -89,9 +112,9 @@ namespace TALVENO.Helper
                                 for (int j = 0; j < rows.Length; j++)
                                 {
                                     if (j + 1 == rows.Length)
-                                        arrjson.Append("\"" + rows[j]["value"] + "\"");
+                                        arrjson.Append("\"" + Esc(rows[j]["value"]) + "\"");
                                     else
-                                        arrjson.Append("\"" + rows[j]["value"] + "\",");
+                                        arrjson.Append("\"" + Esc(rows[j]["value"]) + "\",");
                                 }
                                 arrjson.Append("]");
                                 sb.Append(arrjson.ToString());
