@@ -125,8 +125,9 @@ namespace TALVENO.Localhost.BLL
                         modelt0404.IsCheckPwd = chkpwd;
                         modelt0404.AC0018 = newacOrdrid == "" ? "loc" + DateTime.Now.ToString("yyMMdd") + SelectOrderRowCount() : newacOrdrid;
                     }
-                    catch(Exception)
+                    catch(Exception ex)
                     {
+                        err = ex.Message;
                     }
                 }
             }
