@@ -104,8 +104,7 @@ namespace TALVENO.Localhost.DAL
             DataTable dt;
             string sql = "";
             // With empty search text the account is matched case-insensitively. The search branch
-            // compares 账号 exactly, so a login whose case differs from the stored account finds
-            // nothing once text is typed.
+            // matches 账号 case-insensitively as well.
             if (fielder.Equals(""))
                 sql = "select distinct 客户编码,会员卡号,密码,客户收货人,c.objjc 客户类别, b.objjc 客户等级,手机,联系电话,省,市,县区,收货地址,邮编,买家ID,所属经销商, "
                 + "c.objname 客户类别编号,b.objname 客户等级编号,a.objid objid,预付款余额 FROM WFPUSER_C1103 a "
@@ -118,7 +117,7 @@ namespace TALVENO.Localhost.DAL
             else
                 sql = "select distinct 客户编码,会员卡号,密码,客户收货人,c.objjc 客户类别,b.objjc 客户等级,手机,联系电话,省,市,县区,收货地址,邮编,买家ID,所属经销商,"
                     + "c.objname 客户类别编号,b.objname 客户等级编号,a.objid objid,预付款余额 FROM WFPUSER_C1103 a "
-                    + " join WFPUSER_C0102 d on d.账号='" + EscapeSql(TALVENO.Helper.ZendazoPublic.loginuser) + "' and a.客户类别=d.分类编号"
+                    + " join WFPUSER_C0102 d on LOWER(d.账号)='" + EscapeSql(TALVENO.Helper.ZendazoPublic.loginuser.ToLower()) + "' and a.客户类别=d.分类编号"
                         + " left join WFPUSER_C0110 b "
                         + " on a.客户等级=b.objname "
                         + " left join WFPUSER_C0101 c on a.客户类别=c.objname "
