@@ -79,8 +79,8 @@ namespace TALVENO.Localhost.DAL
                 ec0139 = ec0139dt.Rows[0][0].ToString();
             }
 
-            // Retries until an insert succeeds; any exception, not only a duplicate key, causes
-            // another attempt, so a failure that persists loops forever.
+            // Retries with a new order number while the insert fails on a duplicate key; any
+            // other failure is left in err for the caller.
             while (true)
             {
             try
@@ -136,8 +136,13 @@ namespace TALVENO.Localhost.DAL
 
                 ExecuteNonQuery(strSql, parameter);
             }
-            catch (Exception)
+            catch (SQLiteException ex)
             {
+                if (ex.Message.IndexOf("unique", StringComparison.OrdinalIgnoreCase) < 0)
+                {
+                    err = ex.Message;
+                    break;
+                }
 
                 // Keeps the first 9 characters, strips any 'S' from the rest, parses it as a
                 // number, adds 5, and appends the result. Example: a suffix of "S0012" gives 12 +
