@@ -66,7 +66,7 @@ namespace MIDETORDataSource
                         }
                     }
 
-                    if (value.Length > 21)
+                    if (_ServerUrl.Length > 21)
                     {
                         //已经包含接口不需再修改
                         if (string.Compare(_ServerUrl.Substring(_ServerUrl.Length - 22, 21), "WFPWS_DataSource.asmx", true) != 0)
