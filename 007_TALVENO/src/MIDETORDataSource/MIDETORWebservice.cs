@@ -34,7 +34,7 @@ namespace MIDETORDataSource
                 if (!string.IsNullOrEmpty(value))
                 {
                     value = value.Trim();
-                    if (value.Length >= 7 && string.Compare(value.Substring(0, 7), "http://", true) == 0)
+                    if ((value.Length >= 7 && string.Compare(value.Substring(0, 7), "http://", true) == 0) || (value.Length >= 8 && string.Compare(value.Substring(0, 8), "https://", true) == 0))
                         _ServerUrl = value;
                     else
                         _ServerUrl = ("http://" + value);
