@@ -55,8 +55,8 @@ namespace TALVENO.ModelAid
             // throw, and only one line per key is expected.
             foreach (WFPUSER_T0408Model par in List)
             {
-                // This throws if any line checked before the match has a null TC0013.
-                if (par.TC0013.Equals(value))
+                // Lines with a null TC0013 are skipped and never match.
+                if (par.TC0013 != null && par.TC0013.Equals(value))
                 {
                     Remove(par);
                     break;
@@ -171,15 +171,14 @@ namespace TALVENO.ModelAid
         public void SetAllTM0037(decimal zkyh)
         {
             // The denominator is the total wholesale amount over all lines. If that total is 0, or
-            // a line's EI0734 rounds to 0, the division throws DivideByZeroException.
+            // a line's EI0734 is 0, the division throws DivideByZeroException.
             decimal allNam0100 = AllNAM0100();
 
             foreach (WFPUSER_T0408Model item in List)
             {
                 // Example: TM0030 100, AM0100 20, EI0734 3, zkyh 30, total 400 gives
-                // 80*3*30/(400*3) = 6 per unit. The two quantities cancel only when EI0734 is a
-                // whole number.
-                item.TM0037 = (item.TM0030 - item.AM0100) * item.EI0734 * zkyh / (allNam0100*Convert.ToInt32(item.EI0734));//与单据金额相一致
+                // 80*3*30/(400*3) = 6 per unit. The two quantities cancel.
+                item.TM0037 = (item.TM0030 - item.AM0100) * item.EI0734 * zkyh / (allNam0100*item.EI0734);//与单据金额相一致
             }
         }
         /// <summary>
