@@ -46,7 +46,7 @@ namespace TALVENO.Server.BLL
             TALVENO.Server.DAL.WFPUSER_T0404ServerDAL myDAL = new TALVENO.Server.DAL.WFPUSER_T0404ServerDAL();
             myst2 = myDAL.SelectNewOrderAC0018();
 
-            if (string.IsNullOrEmpty(myDAL.err) && myst2 != null && myst2.Tables.Count > 3 && myst2.Tables[1].Rows.Count == 1)
+            if (string.IsNullOrEmpty(myDAL.err) && myst2 != null && myst2.Tables.Count > 2 && myst2.Tables[1].Rows.Count == 1)
             {
                 ac0018 = myst2.Tables[1].Rows[0][0].ToString();
                 // Flags arrive as "1"/"0" and are mapped to "True"/"False" for Convert.ToBoolean,
@@ -54,7 +54,7 @@ namespace TALVENO.Server.BLL
                 // incomplete.
                 showOutofStock = Convert.ToBoolean(myst2.Tables[2].Rows[0][0].ToString().Replace("1", "True").Replace("0", "False"));
 
-                if (myst2.Tables[3].Rows.Count > 0)
+                if (myst2.Tables.Count > 3 && myst2.Tables[3].Rows.Count > 0)
                 {
                     if (myst2.Tables[3].Rows[0][0]!=null&& myst2.Tables[3].Rows[0][0].ToString() != "")
                         isCheckPwd = Convert.ToBoolean(myst2.Tables[3].Rows[0][0].ToString().Replace("1", "True").Replace("0", "False"));
