@@ -49,7 +49,10 @@ namespace TALVENO.Server.DAL
                     {
                         HttpContext.Current.Session["MainAccount"] = "agt_Trad";
                     }
-                    if (mainaccount != null && mainaccount != "")
+                    if (mainaccount != null && mainaccount != ""
+                        && HttpContext.Current.User != null && HttpContext.Current.User.Identity != null
+                        && HttpContext.Current.User.Identity.IsAuthenticated
+                        && string.Equals(HttpContext.Current.User.Identity.Name, mainaccount, StringComparison.Ordinal))
                     {
                         if (mainaccount != HttpContext.Current.Session["MainAccount"].ToString())
                         {
