@@ -93,10 +93,11 @@ namespace PelnoTix.Controls
             // loading.
             myds = DelegateSelectOrders(KeyWord, FromTime, ToTime, page_size.ToString(), page_num.ToString()) as DataSet;
 
+            this.DataSource = null;
             if (myds != null)
             {
-                // Only a result with exactly two tables is used; otherwise DataSource keeps the
-                // previous page and that page is appended again.
+                // Only a result with exactly two tables is used; otherwise DataSource stays empty
+                // and nothing is appended.
                 if (myds.Tables.Count == 2)
                 {
                     this.DataSource = myds.Tables[1];
