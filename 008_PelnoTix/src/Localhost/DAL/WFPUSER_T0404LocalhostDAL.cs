@@ -133,9 +133,9 @@ namespace PelnoTix.Localhost.DAL
 
                 base.ExecuteNonQuery(strSQL, parament0404);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
- 
+                err = ex.ToString();
             }
         }
         //获取最后一次订单
