@@ -69,11 +69,10 @@ namespace PelnoTix.Localhost.DAL
                             "a.TM0030 [单价]," +
                             "a.EI0734 [数量]," +
                             "a.AC2037 [条形码]," +
-                            "c.EI0734*c.TM0030 as [小计] " +
+                            "a.EI0734*a.TM0030 as [小计] " +
                             "FROM WFPUSER_T0408 a LEFT JOIN WFPUSER_T0304 b ON a.TC0013=b.TC0013 " +
-                            "left join WFPUSER_T0408 c  on a.TC0013=c.TC0013 where a.AC0018=@ac0018";
-            // Self-joining on TC0013 repeats each detail row once per row sharing that TC0013; the
-            // subtotal comes from the joined row.
+                            "where a.AC0018=@ac0018";
+            // Each detail row appears once; the subtotal comes from the row itself.
             zendazo = base.ExecuteDataTable(strSql, parameters);
             
             ds.Tables.Add(zendazo);
@@ -81,10 +80,9 @@ namespace PelnoTix.Localhost.DAL
             // A separate parameter array is used for the second query.
             SQLiteParameter[] parameters2 = { new SQLiteParameter("@ac0018", ac0018 ?? "") };
 
-            // Total quantity is always the literal '0' here, unlike the editing query, which reads
-            // TI0110.
+            // Total quantity is read from TI0110, as in the editing query.
             string strSql2 = "select  [EC0151] as [会员编号]," +
-                            "a.TC0011 as [操作员],[AM0030] as [合计],'0' as [总件数],AC0018 订单编号" +
+                            "a.TC0011 as [操作员],[AM0030] as [合计],a.[TI0110] as [总数量],AC0018 订单编号" +
                             "  from WFPUSER_T0404 a where AC0018=@ac0018";
             DataTable zendazo2 = new DataTable();
             zendazo2 = base.ExecuteDataTable(strSql2, parameters2);
