@@ -62,10 +62,10 @@ namespace PelnoTix.View
             DataTable dtblOrderT0404 = new DataTable();
             PelnoTix.Localhost.BLL.WFPUSER_T0404LocalhostBLL t0404 = new PelnoTix.Localhost.BLL.WFPUSER_T0404LocalhostBLL();
             string myDateTimeTo = "";
-            // Picker values carry a time of day, so they are equal only when both hold the same
-            // instant. In that case the upper bound becomes the next day's bare date. The lower
+            // Picker values carry a time of day, so only their dates are compared. When both fall
+            // on the same day, the upper bound becomes the next day's bare date. The lower
             // bound is always a bare date.
-            if (dateFrom.Value == dateTo.Value)
+            if (dateFrom.Value.Date == dateTo.Value.Date)
             {
                 myDateTimeTo = dateTo.Value.AddDays(1).ToString("yyyy-MM-dd");
             }
@@ -147,17 +147,25 @@ namespace PelnoTix.View
             {
                 PelnoTix.Localhost.BLL.WFPUSER_T0404LocalhostBLL bll = new PelnoTix.Localhost.BLL.WFPUSER_T0404LocalhostBLL();
                 string err = "";
-                // Deleting the held order before copying still works, because the lines come from
-                // the grid and not the database.
-                bll.DeleteLocalOrderByAC0018(mAc0018);
-                err = bll.Err;
                 this.modelT0404.refresh();
                 // Cleared so the recalled lines are not appended to lines already in the sale.
                 this.modelT0404.T0408.Clear();
                 
                 // The row click sets the grid together with mAc0018, so these lines belong to that
                 // order.
-                InitializateModelT0408(gvT0408.RowCount);
+                try
+                {
+                    InitializateModelT0408(gvT0408.RowCount);
+                }
+                catch (FormatException)
+                {
+                    this.modelT0404.T0408.Clear();
+                    MessageBox.Show("订单明细数据有误。", "提示");
+                    return;
+                }
+                // The held order is deleted only after its lines are copied into the sale.
+                bll.DeleteLocalOrderByAC0018(mAc0018);
+                err = bll.Err;
 
                 this.Close();
             }
