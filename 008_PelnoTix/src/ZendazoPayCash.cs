@@ -180,7 +180,8 @@ namespace PelnoTix
             if (string.IsNullOrEmpty(txtBankCard.Text)) txtBankCard.Text = "0";
 
             CheckNumber();
-            if (txtZL.Text != Convert.ToString(double.Parse(txtDiscount.Text) + double.Parse(txtYfk.Text) + double.Parse(txtBankCard.Text) + double.Parse(txtPayCash.Text) - double.Parse(txtCash.Text)))
+            if (txtPayCash.Text == "" || txtDiscount.Text == "" || txtYfk.Text == "" || txtBankCard.Text == "") return;
+            if (txtZL.Text != Convert.ToString(decimal.Parse(txtDiscount.Text) + decimal.Parse(txtYfk.Text) + decimal.Parse(txtBankCard.Text) + decimal.Parse(txtPayCash.Text) - decimal.Parse(txtCash.Text)))
             {
                 zhaoling();
             }
@@ -195,7 +196,7 @@ namespace PelnoTix
         }
         private void zhaoling()
         {
-            txtZL.Text = Convert.ToString(double.Parse(txtPayCash.Text.Equals("") ? "0" : txtPayCash.Text) + double.Parse(txtYfk.Text.Equals("") ? "0" : txtYfk.Text) + double.Parse(txtBankCard.Text.Equals("") ? "0" : txtBankCard.Text) + double.Parse(txtDiscount.Text.Equals("") ? "0" : txtDiscount.Text) - double.Parse(txtCash.Text.Equals("") ? "0" : txtCash.Text));
+            txtZL.Text = Convert.ToString(decimal.Parse(txtPayCash.Text.Equals("") ? "0" : txtPayCash.Text) + decimal.Parse(txtYfk.Text.Equals("") ? "0" : txtYfk.Text) + decimal.Parse(txtBankCard.Text.Equals("") ? "0" : txtBankCard.Text) + decimal.Parse(txtDiscount.Text.Equals("") ? "0" : txtDiscount.Text) - decimal.Parse(txtCash.Text.Equals("") ? "0" : txtCash.Text));
         }
 
         private void CheckNumber()
