@@ -99,7 +99,15 @@ namespace QualeNo.Helper.VelteLio
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 //创建Excel对象
-                ApplicationClass excel = new ApplicationClass();
+                ApplicationClass excel = null;
+                try
+                {
+                    excel = new ApplicationClass();
+                }
+                catch (COMException)
+                {
+                    excel = null;
+                }
                 if (excel == null)
                 {
                     System.Windows.Forms.MessageBox.Show("导出表格失败，请检查电脑是否已安装Excel。", "提示");
@@ -173,6 +181,9 @@ namespace QualeNo.Helper.VelteLio
                 catch (Exception ex)
                 {
                     System.Windows.Forms.MessageBox.Show(ex.ToString(), "提示");
+                    int pid = 0;
+                    GetWindowThreadProcessId(new IntPtr(excel.Hwnd), out pid);
+                    System.Diagnostics.Process.GetProcessById(pid).Kill();
                     return false;
                 }
                 if (excel != null)
