@@ -78,6 +78,7 @@ namespace QualeNo.IntoSingleNumber
                 MyHelper.ShowMessage("请先选择要导入的文件再预览");
                 return;
             }
+            isPreview = false;
             string msg = simpleButton1_Click(sender,e);
             DataTable dt = grdList.DataSource as DataTable;
             // A first row whose first cell is blank counts as no data, the same as a missing or
