@@ -23,8 +23,8 @@ namespace QualeNo.PrintConfig
         {
             if (!CanHandleCommand(command)) return;
             Save();
-            // handled stays false, so the designer still runs its own handling after this save.
-            handled = false;
+            // handled is set, so the designer does not run its own handling after this save.
+            handled = true;
         }
         public virtual bool CanHandleCommand(ReportCommand command)
         {
