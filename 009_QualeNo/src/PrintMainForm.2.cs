@@ -237,8 +237,9 @@ namespace QualeNo
             }
             catch (Exception ex)
             {
-                // After an exception, strErr keeps whatever it held at that moment.
+                // After an exception, strErr carries the exception message so callers treat it as a failure.
                 MessageBox.Show("订单是否符合打印条件 异常:" + ex.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                strErr = "订单是否符合打印条件 异常:" + ex.Message;
             }
             return strErr;
         }
@@ -442,6 +443,7 @@ namespace QualeNo
                 dtPrint.Columns.Add(new DataColumn("intIsPrint", System.Type.GetType("System.Int32")));
                 if (strErr != "")
                 {
+                    MyHelper.ShowOrHideLoadPanelStatus(false, this, "", "");
                     System.Windows.Forms.MessageBox.Show("加载订单打印列表时发生错误!" + strErr, "提示", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                     return;
                 }
@@ -546,11 +548,13 @@ namespace QualeNo
                 }
                 else
                 {
+                    MyHelper.ShowOrHideLoadPanelStatus(false, this, "", "");
                     MessageBox.Show("查询结果为空", "提示");
                 }
             }
             catch (Exception ex)
             {
+                MyHelper.ShowOrHideLoadPanelStatus(false, this, "", "");
                 MessageBox.Show("执行打印快递单方法异常：" + ex.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
