@@ -207,6 +207,7 @@ namespace QualeNo
                     return "发货单模板[" + this.barEditItem1.EditValue.ToString() + "]没有下载打印模板，请在模板设置中下载后再操作。";
                 }
                 XtraReport rpInvoice = new XtraReport();
+                rpInvoice.PrinterName = strPrinter;
                 XtraReport oReport = new XtraReport();
                 oReport.LoadLayout(fileName);
                 oReport.PrinterName = strPrinter;
@@ -227,6 +228,10 @@ namespace QualeNo
             catch (Exception ex)
             {
                 MyHelper.ShowMessage("错误", "实际打印发货单错误：\r\n" + ex.Message, "错误");
+            }
+            finally
+            {
+                MyHelper.ShowOrHideLoadPanelStatus(false, this, "", "");
             }
             return "";
         }
