@@ -40,7 +40,7 @@ namespace QualeNo.Server.BLL
             {
 
                 //按照文件流方式读取文件
-                FileStream FS = new FileStream(ofd1.FileName, FileMode.OpenOrCreate);
+                FileStream FS = new FileStream(ofd1.FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 // The whole file is read into memory at once, FS.Length bytes.
                 byte[] buffer = new byte[FS.Length];
                 BinaryReader br = new BinaryReader(FS);
@@ -202,13 +202,14 @@ namespace QualeNo.Server.BLL
                             FS.Write(buffer, 0, buffer.Length);
                             FS.Close();
                         }
-                        // This name is returned even when the shared download gave null and no
-                        // file was written.
+                        else
+                            throw new FileNotFoundException(ExcelFileName1);
+                        // This name is returned only after the shared file was written.
                         return ExcelFileName1;
                     }
                     catch
                     {
-                        // Reached only when the shared download or its write throws.
+                        // Reached when the shared download throws or returns nothing, or its write throws.
                         try
                         {
                             //初始化
