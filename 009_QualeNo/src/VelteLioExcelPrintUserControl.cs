@@ -52,12 +52,14 @@ namespace QualeNo
         {
             cmbTemplateList.Items.Clear();
             string re_Err = "";
-            // An empty re_Err means success. On any error text the method returns before the 无
-            // placeholder is added.
+            // An empty re_Err means success. On any error text the method adds only the 无
+            // placeholder and returns.
             DataSet dt = sd.SelectListTemplates(ref re_Err);
             if (!re_Err.Equals(""))
             {
                 MyHelper.ShowMessage("错误", re_Err, "错误");
+                cmbTemplateList.Items.Add("无");
+                cmbTemplateList.SelectedIndex = 0;
                 return;
             }
             if (dt != null && dt.Tables.Count > 1)
