@@ -17,6 +17,8 @@ namespace QualeNo
         Form form = null;       //PP主窗体
         Thread td = null;       //显示用的线程
         Thread tdd = null;      //判断用的线程
+        readonly object sync = new object();
+        bool hideRequested = false;
 
 
 
@@ -78,6 +80,7 @@ namespace QualeNo
                 pictureBox1.SetBounds(Width / 2 - pictureBox1.Width / 2,
                         label1.Top+label1.Height + 3,
                         pictureBox1.Width, pictureBox1.Height);
+                lock (sync) { hideRequested = false; }
                 //启动线程用于显示
                 td = new Thread(ShowForm);
                 td.Start();
@@ -87,9 +90,8 @@ namespace QualeNo
             }
             else//隐藏
             {
-                // Closes the overlay, then aborts the display and watch threads.
-                Close();
-                if (td != null) td.Abort();
+                // Closes the overlay on its own thread, then aborts the watch thread.
+                CloseOnOwnThread();
                 if (tdd != null) tdd.Abort();
                 
             }
@@ -97,6 +99,21 @@ namespace QualeNo
         private void MyProgressbarFrm_Load(object sender, EventArgs e)
         {
             Location = new Point(x, y);
+            lock (sync)
+            {
+                if (hideRequested)
+                    BeginInvoke(new MethodInvoker(Close));
+            }
+        }
+
+        private void CloseOnOwnThread()
+        {
+            lock (sync)
+            {
+                hideRequested = true;
+                if (IsHandleCreated && !IsDisposed)
+                    BeginInvoke(new MethodInvoker(Close));
+            }
         }
         /// <summary>
         /// 线程用 显示窗体
@@ -121,14 +138,13 @@ namespace QualeNo
                 //当父窗体被关闭时 关闭进度条面板 
                 if (form.IsDisposed)
                 {
-                    Close();
-                    td.Abort();
+                    CloseOnOwnThread();
                     tdd.Abort();
                 }
                 //当前激活窗体是PP窗体时 本窗体要Activate激活
-                if (Form.ActiveForm == form)
+                if (Form.ActiveForm == form && IsHandleCreated && !IsDisposed)
                 {
-                    Activate();
+                    BeginInvoke(new MethodInvoker(Activate));
                 }
                 Thread.Sleep(100); //100毫秒
             }
