@@ -28,6 +28,7 @@ namespace QualeNo.View
             this.Text = title;
             this.form = from;
             this.tdd = new Thread(new ThreadStart(this.Check));
+            this.tdd.IsBackground = true;
             this.tdd.Start();
         }
 
@@ -47,16 +48,19 @@ namespace QualeNo.View
 
         private void Check()
         {
-            while (true)
+            while (!this.IsDisposed)
             {
                 if (this.form.IsDisposed)
                 {
-                    this.Close();
+                    if (this.IsHandleCreated)
+                    {
+                        this.BeginInvoke(new MethodInvoker(this.Close));
+                    }
                     this.tdd.Abort();
                 }
-                if (VelteLioMyProgressbarAidForm1.ActiveForm == this.form)
+                if (VelteLioMyProgressbarAidForm1.ActiveForm == this.form && this.IsHandleCreated)
                 {
-                    this.Activate();
+                    this.BeginInvoke(new MethodInvoker(this.Activate));
                 }
                 Thread.Sleep(100);
             }
