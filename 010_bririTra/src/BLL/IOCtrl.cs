@@ -60,6 +60,7 @@ namespace bririTra.BLL
                     }
                     catch
                     {
+                        throw;
                     }
                 }
                 //流关闭
@@ -67,6 +68,7 @@ namespace bririTra.BLL
             }
             catch (System.Exception)
             {
+                throw;
             }
             finally
             {
