@@ -97,8 +97,7 @@ namespace bririTra.BLL
             try
             {
                 // The timer is stopped first so a slow push cannot overlap the next tick; it is
-                // restarted only at the end of the try, so an exception here leaves the push timer
-                // stopped.
+                // restarted in finally while the push thread is still held.
                 TimerBus.Stop();
                 bririTra.DAL.ClientTrade oper = new bririTra.DAL.ClientTrade();
                 DataSet ds = oper.TradeToBusiness();
@@ -124,11 +123,17 @@ namespace bririTra.BLL
                 {
                     OnSetInfo(rtxtBuss, msg);
                 }
-                TimerBus.Interval =(tradeBusSplit * 60 * 1000);
-                TimerBus.Start();
             }
             catch
             {
+            }
+            finally
+            {
+                if (ThreadBus != null)
+                {
+                    TimerBus.Interval =(tradeBusSplit * 60 * 1000);
+                    TimerBus.Start();
+                }
             }
 
         }
@@ -291,6 +296,7 @@ namespace bririTra.BLL
                 {
                     // ThreadBus may already be null or finished. The inner catch keeps that from
                     // making the whole call return false.
+                    if (TimerBus != null) TimerBus.Stop();
                     ThreadBus.Abort();
                     ThreadBus = null;
                 }
@@ -400,8 +406,13 @@ namespace bririTra.BLL
                     obj = Activator.CreateInstance(var);
                     men1 = var.GetMethod("GetTrade");
                 }
-                // If no type named "Trade" is found, var is null and this line throws.
                 // GetTypeByClassName returns null both on a failed load and on a missing type.
+                if (var == null)
+                {
+                    SetMsg(shopInfo.Code, true, string.Format("[{0}]文件中未找到Trade类!退出同步订单操作", filePath));
+                    SetNoExecShop(shopInfo.Code);
+                    return;
+                }
                 var.GetProperty("RTxt").SetValue(obj, rText, null);
 
                 dr_ShopList = BaseClass.GetSysDr();
