@@ -236,7 +236,7 @@ namespace bririTra
             // Only the last 10 characters are kept. Items built by Set_sel_Daytime end in a
             // yyyy/MM/dd date, which is exactly 10 characters. Text shorter than that is used
             // whole. If it fails to parse, the start falls back to today at 00:00:00.
-            str_st = str_st.Substring(str_st.Length > 10 ? str_st.Length - 10 : str_st.Length);
+            str_st = str_st.Substring(str_st.Length > 10 ? str_st.Length - 10 : 0);
             if (DateTime.TryParse(str_st, out startTime))
                 str_st = startTime.ToString("yyyy-MM-dd HH:mm:ss");//2012-03-01 10:00:00;
             else
