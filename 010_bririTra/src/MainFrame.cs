@@ -211,7 +211,7 @@ namespace bririTra
                 {
                     SetProgressMsg(clnTrade.err);
                 }
-                if (ds_shopType != null && ds_shopType.Tables.Count > 0)
+                if (ds_shopType != null && ds_shopType.Tables.Count > 1)
                 {
                     // Table 1 of the shop info feeds all three shop lists, each getting its own
                     // copy so the selections are independent. Setting SelectedIndex to 0 assumes
@@ -813,7 +813,7 @@ namespace bririTra
             DataTable dt = ((DataView)tool2_gridview_goodslist.DataSource).Table;
             // AcceptChanges commits the checkbox edits into the table. The copy then carries the
             // current selection as unchanged rows.
-            dt.AcceptChanges();
+            this.Invoke(new MethodInvoker(dt.AcceptChanges));
             DataSet ds_write = new DataSet();//提供商品的更新方法
             // Item.UpdateStore receives a copy of the whole table and returns the rows it acted
             // on. An empty result means nothing was selected, and the log step is skipped.
@@ -935,7 +935,7 @@ namespace bririTra
 
 
             DataTable dt = ((DataView)tool2_gridview_goodslist.DataSource).Table;
-            dt.AcceptChanges();
+            this.Invoke(new MethodInvoker(dt.AcceptChanges));
             DataSet ds_write = new DataSet();//提供商品的更新方法
             // Same flow as the update path, but routed through Item.DeListing.
             ds_write.Tables.Add(item.DeListing(sh, dt.Copy()).Copy());//装配数据
@@ -1055,7 +1055,7 @@ namespace bririTra
 
 
             DataTable dt = ((DataView)tool2_gridview_goodslist.DataSource).Table;
-            dt.AcceptChanges();
+            this.Invoke(new MethodInvoker(dt.AcceptChanges));
             DataSet ds_write = new DataSet();//提供商品的更新方法
             // Same flow as the update path, but routed through Item.Listing.
             ds_write.Tables.Add(item.Listing(sh, dt.Copy()).Copy());//装配数据
