@@ -588,10 +588,10 @@ namespace SmsProject
                     {
                         File.Delete(Path.Combine(directoryPath, imageNameChange));
                     }
-                    // Only sources containing "http:" are downloaded. Every other source is
+                    // Only sources containing "http:" or "https:" are downloaded. Every other source is
                     // treated as a local path. The backslashes added when the list was built are
                     // turned back into slashes for the URL.
-                    if (item.ToString().IndexOf("http:") != -1)
+                    if (item.ToString().IndexOf("http:") != -1 || item.ToString().IndexOf("https:") != -1)
                     {
                         WebClient webClient = new WebClient();
                         webClient.DownloadFile(item.ToString().Replace(@"\", "/"), Path.Combine(directoryPath, imageNameChange));
