@@ -22,9 +22,8 @@ namespace SmsProject
         {
             try
             {
-                // OpenOrCreate turns a missing path into an empty file, so zero bytes get
-                // uploaded.
-                FileStream fs = new FileStream(zipPath, FileMode.OpenOrCreate);
+                // Open requires the archive to exist; a missing path throws FileNotFoundException.
+                FileStream fs = new FileStream(zipPath, FileMode.Open);
                 byte[] file = new byte[fs.Length];
                 BinaryReader rf = new BinaryReader(fs);
                 rf.Read(file, 0, file.Length);
