@@ -225,12 +225,12 @@ namespace SmsProject
         /// </summary>
         public static string CheckStr(string html)
         {
-            // [\s\S]+ is greedy. It removes from the first opening tag to the last closing tag,
-            // including any text between two separate blocks. A null html throws.
-            Regex regex1 = new Regex(@"<script[\s\S]+</script *>", RegexOptions.IgnoreCase);
-            Regex regex2 = new Regex(@"<style[\s\S]+</style *>", RegexOptions.IgnoreCase);
-            Regex regex3 = new Regex(@"<iframe[\s\S]+</iframe *>", RegexOptions.IgnoreCase);
-            Regex regex4 = new Regex(@"<frameset[\s\S]+</frameset *>", RegexOptions.IgnoreCase);
+            // [\s\S]+? is lazy. Each block is removed from its opening tag to the nearest closing
+            // tag, so text between two separate blocks is kept. A null html throws.
+            Regex regex1 = new Regex(@"<script[\s\S]+?</script *>", RegexOptions.IgnoreCase);
+            Regex regex2 = new Regex(@"<style[\s\S]+?</style *>", RegexOptions.IgnoreCase);
+            Regex regex3 = new Regex(@"<iframe[\s\S]+?</iframe *>", RegexOptions.IgnoreCase);
+            Regex regex4 = new Regex(@"<frameset[\s\S]+?</frameset *>", RegexOptions.IgnoreCase);
             // Link tags have no closing tag, so a lazy match stops at the first '>'.
             Regex regex5 = new Regex(@"<link[\s\S]*?>", RegexOptions.IgnoreCase);
             html = regex1.Replace(html, ""); //过滤<script></script>标记
