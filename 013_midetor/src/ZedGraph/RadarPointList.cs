@@ -59,7 +59,7 @@ namespace ZedGraph
                 if (index == count - 1) // last one must be equal to the first one to form a closed curve
                     index = 0;
 
-                if (index < 0 || index >= count)
+                if (index < 0 || index >= base.Count)
                     return null;
 
                 PointPair basedPair = base[index];
