@@ -413,6 +413,14 @@ namespace midetor.classlibrary.BASC
         {
             // rgrc0 holds the proposed client rectangle; taking 30 off its right edge reserves the
             // button strip. Keep this equal to btnWidth in getBtnBounds.
+            // When wParam is false, lParam points to a single RECT; its right edge is at byte 8.
+            if (m.WParam == IntPtr.Zero)
+            {
+                Marshal.WriteInt32(m.LParam, 8, Marshal.ReadInt32(m.LParam, 8) - 30);
+                m.Result = IntPtr.Zero;
+                return;
+            }
+
             NCCALCSIZE_PARAMS ncsize = (NCCALCSIZE_PARAMS)Marshal.PtrToStructure(m.LParam,
                     typeof(NCCALCSIZE_PARAMS));
 
