@@ -81,9 +81,13 @@ namespace midetor.classlibrary.BASC
         void startTest()
         {
             // For levels 1 and 2, calculateToolTip pings an outside host synchronously, which can
-            // hold the calling thread up to the 10 000 ms timeout.
-            string ss=calculateToolTip();
-            setToolTip(ss);
+            // hold the calling thread up to the 10 000 ms timeout, so those levels are left to
+            // the polling worker.
+            if (m_NetValue == 0 || m_NetValue > 2)
+            {
+                string ss=calculateToolTip();
+                setToolTip(ss);
+            }
             if (m_Invoker != null)
             {
                 if (m_Invoker.IsBusy)
