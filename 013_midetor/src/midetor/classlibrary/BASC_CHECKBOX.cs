@@ -23,6 +23,7 @@ namespace midetor.classlibrary
         private LableLayout m_Layout;
         private Boolean m_AutoLayoutLable;
         private Label m_TitleLabel;
+        private Boolean m_Writing;
         #endregion
 
         #region 构造函数
@@ -100,8 +101,20 @@ namespace midetor.classlibrary
                 e.Value = bVal ? 1 : 0;
             }
             this.Text = bVal.ToString();
-            // Writes only the first binding; if there are none, this indexer throws.
-            this.DataBindings[0].WriteValue();
+            // Writes the binding that raised Parse, once; nested Parse calls do not write again.
+            Binding bind = sender as Binding;
+            if (bind != null && !m_Writing)
+            {
+                m_Writing = true;
+                try
+                {
+                    bind.WriteValue();
+                }
+                finally
+                {
+                    m_Writing = false;
+                }
+            }
         }
         #endregion
 
