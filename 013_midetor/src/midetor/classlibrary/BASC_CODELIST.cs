@@ -514,14 +514,15 @@ namespace midetor.classlibrary
 
         /// <summary>
         /// Suppresses the suggestion list for this assignment and records the value as committed.
-        /// The flag goes back on afterwards even if suggestions were already off.
+        /// The flag goes back to its previous state afterwards.
         /// </summary>
         private void setEditValue(object value)
         {
+            bool enabled = m_EanbleChanged;
             m_EanbleChanged = false;
             this.EditValue = value;
             this.m_TextValue = this.EditValue;
-            m_EanbleChanged = true;
+            m_EanbleChanged = enabled;
         }
 
         protected override void OnMouseEnter(EventArgs e)
@@ -549,7 +550,7 @@ namespace midetor.classlibrary
                         return;
                     }
                     break;
-                // Up and Down move through suggestions while open, or open the tree when closed.
+                // Up and Down move through suggestions while open, or open the tree or grid when closed.
                 case System.Windows.Forms.Keys.Down://用来判断是否按下方向键
                     e.Handled = true;
                     changeGuessList(false);
@@ -838,7 +839,7 @@ namespace midetor.classlibrary
             else
             {
                 this.popupContainerControl1.Controls.Clear();
-                this.popupContainerControl1.Controls.Add(m_TreeView);
+                this.popupContainerControl1.Controls.Add(this.m_DropControlType == 1 ? (Control)m_GridControl : m_TreeView);
                 this.ShowPopup();
             }
         }
