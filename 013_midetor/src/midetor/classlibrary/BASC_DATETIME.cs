@@ -25,6 +25,7 @@ namespace midetor.classlibrary
 
         public BASC_DATETIME(int MaxLength, DataTable DT)
 		{ 
+          InitializeComponent();
           // Starts on today at midnight, so a required picker passes validation until the value is
           // cleared.
           this.EditValue = DateTime.Today; 
@@ -126,7 +127,10 @@ namespace midetor.classlibrary
         #region Method
         void  BASC_DATETIME_DateTimeChanged(object sender, EventArgs e)
         {
-            this.DataBindings[0].WriteValue(); 
+            if (this.DataBindings.Count > 0)
+            {
+                this.DataBindings[0].WriteValue();
+            }
         }
         
         protected override void OnEnter(EventArgs e)
