@@ -564,7 +564,8 @@ namespace midetor.classlibrary
         public MIDETORPublic.ValidatedType PerformValidate()
         {
             // invalid, error
-            if (!this.parseValue(this.Text))
+            // 未聚焦时显示的是由 m_Value 格式化的文本，无需再次解析
+            if ((this.Focused || this.m_InvalidValue) && !this.parseValue(this.Text))
                 return MIDETORPublic.ValidatedType.ValidatedError;
             // missing, warning
             if (this.m_Mustable && string.IsNullOrEmpty(this.Text))
