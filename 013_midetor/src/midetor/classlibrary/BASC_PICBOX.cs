@@ -73,6 +73,8 @@ namespace midetor.classlibrary
                 // getter returns only the string, and because loading is asynchronous, Image may
                 // still be null right after this.
                 Str_Text = value; LoadAsync(value);
+                EventHandler handler = onTextChanged;
+                if (handler != null) handler(this, EventArgs.Empty);
             }
         }
 
