@@ -329,9 +329,9 @@ namespace midetor.classlibrary
             tf.FormClosed += new FormClosedEventHandler(Richform_Closed);
 
 
-            // The int constructor is used so the copy also accepts Tab and Enter. A limit of 100
-            // also becomes the copy's MaxLength, so the copied text is limited by that value.
-            myrtext = new BASC_RICHTEXT(100, null);
+            // The int constructor is used so the copy also accepts Tab and Enter. The original's
+            // limit also becomes the copy's MaxLength, so the copied text is limited by that value.
+            myrtext = new BASC_RICHTEXT(this.MaxLength, null);
             myrtext.Name = "rtf_fullsrceen";
             myrtext.Dock = DockStyle.Fill;
             myrtext.Text = this.Text;
@@ -348,6 +348,8 @@ namespace midetor.classlibrary
         }
         private void Richform_Closed(object sender, FormClosedEventArgs e)
         {
+            if (myrtext != null)
+            { this.Text = myrtext.Text; }
             // Only a close by the user or by the owner form makes the original visible again. Any
             // other close reason leaves it hidden.
             if (e.CloseReason == CloseReason.FormOwnerClosing || e.CloseReason == CloseReason.UserClosing)
