@@ -16,7 +16,7 @@ namespace midetor.classlibrary
         public BASC_SMSTextBox(int MaxLength, DataTable DT)
         {
             InitializeComponent();
-            SmsText.MaxLength = 343;
+            SmsText.MaxLength = MaxLength < 0 ? 343 : MaxLength;
             ModifyMessage();
         }
 
