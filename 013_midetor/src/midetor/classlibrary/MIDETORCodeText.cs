@@ -130,6 +130,12 @@ namespace midetor.classlibrary
                 if (value.Columns.Contains("objname") && value.Columns.Contains("objjc") && value.Columns.Contains("group"))
                 {
                     dataCode = value;
+                    // Pages from an earlier assignment are released before the new ones are built.
+                    for (int i = midetorTabControl1.Controls.Count - 1; i >= 0; i--)
+                    {
+                        if (midetorTabControl1.Controls[i] is MIDETORTabPage)
+                            midetorTabControl1.Controls[i].Dispose();
+                    }
                     // One row per distinct group value, so each group gets exactly one tab.
                     DataTable dt = dataCode.DefaultView.ToTable(true, "group");
                     MIDETORTabPage tabpage = null;
