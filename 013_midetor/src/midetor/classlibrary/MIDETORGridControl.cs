@@ -514,7 +514,7 @@ namespace midetor.classlibrary
         /// </summary>
         public int SetFocusedRowHandle(string fieldname, string value, bool ignoreCase)
         {
-            for (int i = 0; i < this.gridView1.RowCount; i++)
+            for (int i = 0; i < this.gridView1.DataRowCount; i++)
             {
                 if (string.Compare(this.gridView1.GetRowCellValue(i, fieldname) as string, value, ignoreCase) == 0)
                 {
