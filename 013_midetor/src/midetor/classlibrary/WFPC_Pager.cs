@@ -206,7 +206,7 @@ namespace midetor.classlibrary
             string PageCounts = "0";
             if (RowCounts > 0)
             {
-                PageCounts = (Convert.ToDouble(RowCounts) / Convert.ToDouble(PageSizes)).ToString();
+                PageCounts = (Convert.ToDouble(RowCounts) / Convert.ToDouble(PageSizes)).ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             // A quotient with no fractional part prints without a decimal point, so it is already
             // the page count.
