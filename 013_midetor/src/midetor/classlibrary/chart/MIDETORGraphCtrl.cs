@@ -208,7 +208,7 @@ namespace midetor.classlibrary.chart
             // every row tied at the maximum is dropped.
             if (mydts.Columns.Contains("@xu.Hao"))
             {
-                labels = new string[rowcount - 1];
+                labels = new string[rowcount];
                 bck = true;
                 ckmax = mydts.Compute("max([@xu.Hao])", "").ToString();
             }
@@ -262,16 +262,16 @@ namespace midetor.classlibrary.chart
                             }
                             ZedGraph.LineItem myCurve = pane.AddCurve(sz, list, Color.Blue);
                             // The colour comes from the column index ndx. A column at position 0
-                            // or 12 gets Color.Empty, and a column at position 13 or higher makes
-                            // the array index throw.
-                            Color[] brs = { Color.White, barcolor[ndx] };
+                            // or 12 gets Color.Empty, and positions from 13 on wrap round the
+                            // palette.
+                            Color[] brs = { Color.White, barcolor[ndx % barcolor.Length] };
                             myCurve.Line.Fill = new ZedGraph.Fill(brs);
                             // Setting FillType.None after the gradient is created turns the area
                             // fill off, so only the line and the filled symbols are drawn.
                             myCurve.Line.Fill.Type = ZedGraph.FillType.None;
                             myCurve.Line.IsAntiAlias = true;
                             myCurve.Symbol.Size = 4f;
-                            myCurve.Symbol.Fill = new ZedGraph.Fill(barcolor[ndx]);
+                            myCurve.Symbol.Fill = new ZedGraph.Fill(barcolor[ndx % barcolor.Length]);
                         }
                     }
                 }
@@ -325,12 +325,12 @@ namespace midetor.classlibrary.chart
                                 pane.XAxis.Type = ZedGraph.AxisType.Text;
                                 j = 1;
                             }
-                            Color[] brs = { (Color)barscolor[ndx], (Color)barcolor[ndx] };
-                            ZedGraph.LineItem myCurve = pane.AddCurve(sz, list, barcolor[ndx],ZedGraph.SymbolType.Circle);
+                            Color[] brs = { (Color)barscolor[ndx % barscolor.Length], (Color)barcolor[ndx % barcolor.Length] };
+                            ZedGraph.LineItem myCurve = pane.AddCurve(sz, list, barcolor[ndx % barcolor.Length],ZedGraph.SymbolType.Circle);
                             myCurve.Line.Fill = new ZedGraph.Fill(brs, 90F);
                             myCurve.Symbol.Size = 4f;
                             myCurve.Line.Fill.Type = ZedGraph.FillType.None;
-                            myCurve.Symbol.Fill = new ZedGraph.Fill(barcolor[ndx]);
+                            myCurve.Symbol.Fill = new ZedGraph.Fill(barcolor[ndx % barcolor.Length]);
                         }
                     }
                 }
@@ -435,11 +435,10 @@ namespace midetor.classlibrary.chart
                                 if (!isck || mydts.Rows[i]["@xu.Hao"].ToString() != ckmax)
                                 {
                                     qf = mydts.Rows[i][vloc_x].ToString();
-                                    // When isDelSum is true no row passes this test, so every bar
-                                    // series and the label list come out empty.
-                                    if (!isDelSum)
+                                    // When isDelSum is true the total row 总计 is left out.
+                                    if (!isDelSum || qf != "总计")
                                     {
-                                        x = i + 1;
+                                        x = list.Count + 1;
                                         y = DataCtrl.StrToDec(mydts.Rows[i][ndx]);
                                         z = i / 4.0;
                                         list.Add(x, y, z, sz + ":" + y.ToString());
@@ -463,7 +462,7 @@ namespace midetor.classlibrary.chart
                             
                             // Each bar gets a vertical gradient from the light to the strong
                             // palette colour of its column index.
-                            Color[] brs = { barscolor[ndx], barcolor[ndx] };
+                            Color[] brs = { barscolor[ndx % barscolor.Length], barcolor[ndx % barcolor.Length] };
                             myBar.Bar.Fill = new ZedGraph.Fill(brs, 90F);
                             myBar.Bar.Fill.Type = ZedGraph.FillType.Brush;
                         }
@@ -495,9 +494,9 @@ namespace midetor.classlibrary.chart
                                 if (!isck || mydts.Rows[i]["@xu.Hao"].ToString() != ckmax)
                                 {
                                     qf = mydts.Rows[i][vloc_x].ToString();
-                                    if (!isDelSum)
+                                    if (!isDelSum || qf != "总计")
                                     {
-                                        x = i + 1;
+                                        x = list.Count + 1;
                                         y = DataCtrl.StrToDec(mydts.Rows[i][ndx]);
                                         z = i / 4.0;
                                         list.Add(x, y, z, sz + ":" + y.ToString());
