@@ -266,7 +266,7 @@ namespace midetor.classlibrary
                         {
                             dt.DefaultView.Sort = "objorder";
                         }
-                        for (int i = 0; i < dt.Rows.Count; i++)
+                        for (int i = 0; i < dt.DefaultView.Count; i++)
                         {
                             if (!string.IsNullOrEmpty(dt.DefaultView[i]["objname"].ToString()))
                             {
