@@ -185,6 +185,10 @@ namespace midetor.classlibrary.flash
                     myxmldoc.Save(xmlfile);
                 }
             }
+            else if (mydt1 != null)
+            {
+                CreateXml();            //生成假片
+            }
         } 
         #endregion
 
