@@ -154,8 +154,8 @@ namespace midetor.classlibrary.flash
         {
             #region
             // The setter has already made this check, but ShowCharts calls in here directly. An
-            // empty table that comes through ShowCharts writes nothing and leaves the existing
-            // file as it is.
+            // empty table that comes through ShowCharts writes a chart that holds only the
+            // settings.
             if (mydt1 != null && mydt1.Rows.Count > 0)  //如果数据表存在
             {
                 // If any of the three columns is missing, the file is written with settings only.
@@ -269,6 +269,10 @@ namespace midetor.classlibrary.flash
                     xl.AppendChild(mycategories);
                     mydoc.Save(xmlfile);
                 }
+            }
+            else if (mydt1 != null)
+            {
+                CreateXml();
             }
             #endregion
         }
