@@ -163,9 +163,8 @@ namespace MIDETORClient
             {
                 string updateFile = updateFiles[i];
 
-                // Since Normal is ORed with the existing attributes, this leaves flags such as
-                // ReadOnly in place.
-                File.SetAttributes(updateFile, File.GetAttributes(updateFile) | FileAttributes.Normal);
+                // Resetting the attributes to Normal clears flags such as ReadOnly.
+                File.SetAttributes(updateFile, FileAttributes.Normal);
 
                 FileInfo info_new = new FileInfo(updateFile);
                 string relativePath = Path.Combine(midetorRootPath, "JaldaVia\\");
