@@ -134,6 +134,7 @@ namespace DrabeTra.CheckItemBox
             public bool Cancel
             {
                 get { return m_Cancel; }
+                set { m_Cancel = value; }
             }
 
             public CheckChanggingEventArgs(bool checkedValue)
@@ -265,6 +266,7 @@ namespace DrabeTra.CheckItemBox
             if (m_UpdateCount == 0)
             {
                 calculateItems();
+                layoutScrollBars();
                 Invalidate();
             }
         }
@@ -534,7 +536,7 @@ namespace DrabeTra.CheckItemBox
                         {
                             // internalSetCheck is used so these rows do not go back through
                             // ItemChecked, which would repeat the spread for every selected row.
-                            m_Items[i].internalSetCheck(!checkItem.Checked);
+                            m_Items[i].internalSetCheck(checkItem.Checked);
                             Invalidate(getItemBounds(i));
                             raiseChckChanged(m_Items[i]);
                         }
@@ -692,7 +694,8 @@ namespace DrabeTra.CheckItemBox
             // Converts the pointer Y to a row index; e.g. Y 45 at 20 px per row with top row 10
             // gives row 12. The border width is not subtracted.
             int tmpIndex = (int)(e.Y / m_RowHeight) + m_vScrollValue;
-            // Stores the unclamped row as the anchor for drag selection in doMouesMove.
+            // Stores the row as the anchor for drag selection in doMouesMove; it is clamped below
+            // when the list has items.
             m_LastRowIndex = tmpIndex;
             if (m_Items.Count > 0)
             {
@@ -700,6 +703,7 @@ namespace DrabeTra.CheckItemBox
                     tmpIndex = 0;
                 else if (tmpIndex >= m_Items.Count)
                     tmpIndex = m_Items.Count - 1;
+                m_LastRowIndex = tmpIndex;
 
                 //修改条目选择状态
                 if (e.X > this.m_CheckBoxWidth)
@@ -941,6 +945,8 @@ namespace DrabeTra.CheckItemBox
                         // A plain Up with several rows selected starts from the top selected row
                         // instead of the current row.
                         int upIndex = getUpIndex() - 1;
+                        if (upIndex < 0)
+                            upIndex = 0;
                         setRowIndex(upIndex, Action.ByKeys);
                         m_Items.SelecteRows(new int[] { upIndex });
                     }
@@ -972,6 +978,8 @@ namespace DrabeTra.CheckItemBox
                         // A plain Down with several rows selected starts from the bottom selected
                         // row.
                         int downIndex = getDownIndex() + 1;
+                        if (downIndex > m_Items.Count - 1)
+                            downIndex = m_Items.Count - 1;
                         setRowIndex(downIndex, Action.ByKeys);
                         m_Items.SelecteRows(new int[] { downIndex });
                     }
@@ -1193,8 +1201,8 @@ namespace DrabeTra.CheckItemBox
 
         private void layoutScrollBars()
         {
-            // Layout is skipped while an update batch is open; EndUpdate recomputes widths and
-            // repaints, but only layouts that run later will refresh the bars.
+            // Layout is skipped while an update batch is open; EndUpdate recomputes widths, lays
+            // out the bars and repaints.
             if (m_UpdateCount > 0)
                 return;
 
