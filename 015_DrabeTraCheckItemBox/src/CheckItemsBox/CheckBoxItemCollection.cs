@@ -598,7 +598,7 @@ namespace DrabeTra.CheckItemBox.CheckItemsBox
 
         /// <summary>
         /// The new state comes from the clicked row. If that row is selected, every selected row
-        /// takes the same state, even rows whose AllowChecked is false. Only rows that actually
+        /// takes the same state, except rows whose AllowChecked is false. Only rows that actually
         /// change raise a notice.
         /// </summary>
         internal void CheckSelectData(int rowIndex)
@@ -627,7 +627,7 @@ namespace DrabeTra.CheckItemBox.CheckItemsBox
 
             for (int i = 0; i < m_InnerList.Count; i++)
             {
-                if (m_InnerList[i].Selected)
+                if (m_InnerList[i].Selected && m_InnerList[i].AllowChecked)
                 {
                     CheckItem item = m_InnerList[i];
                     if (item.Checked != checkValue)
