@@ -34,9 +34,9 @@ namespace MIDETORDataSource
                     value = value.Trim();
                     if (value.StartsWith("ftp://", StringComparison.OrdinalIgnoreCase))//如果是ftp资源
                     {
-                        _ServerUrl = value.Substring(7);
+                        value = value.Substring(6);
                     }
-                    if (value.StartsWith("http://", StringComparison.OrdinalIgnoreCase))
+                    if (value.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || value.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
                     {
                         _ServerUrl = value;
                     }
