@@ -476,8 +476,11 @@ namespace JaldaVia
                             }
                             serverEnable = ((bool)(address.Enable));
                         }
-                        m_DownloadServer = address.ServerUrl;
-                        return m_DownloadServer;
+                        if (address.Enable == null || address.Enable.Value)
+                        {
+                            m_DownloadServer = address.ServerUrl;
+                        }
+                        return address.ServerUrl;
                     }
                     else
                     {
@@ -978,7 +981,7 @@ namespace JaldaVia
                             FileData fileData = doUpdateFile(fileName, version, pos);
                             if (fileData == null || fileData.Data == null)//文件已经不存在了
                             {
-                                fileNotExists = true;
+                                fileNotExists = !m_PauseDowndload;
                                 break;
                             }
                             else
@@ -1006,6 +1009,7 @@ namespace JaldaVia
                                 {
                                     version = fileData.Version;
                                     pos = 0;
+                                    fs.SetLength(0);
                                 }
 
                                 int pos2 = pos;
