@@ -298,8 +298,11 @@ namespace JaldaVia
                         return;
                     }
                                       
-                    // Reached only when the download did not finish and was not paused.
-                    item.IsError = true;
+                    else
+                    {
+                        // Reached only when the download did not finish and was not paused.
+                        item.IsError = true;
+                    }
                 }
                 downLoadNextFile();
             });
