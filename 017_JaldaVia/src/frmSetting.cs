@@ -210,7 +210,7 @@ namespace JaldaVia
 			this.txtDownLoadPort.Name = "txtDownLoadPort";
 			this.txtDownLoadPort.Size = new Size(69, 21);
 			this.txtDownLoadPort.TabIndex = 5;
-			base.AcceptButton = this.btnCancel;
+			base.AcceptButton = this.btnOK;
 			base.AutoScaleDimensions = new SizeF(6f, 12f);
 			base.AutoScaleMode = AutoScaleMode.Font;
 			base.ClientSize = new System.Drawing.Size(402, 222);
