@@ -42,13 +42,15 @@ namespace SolviLio
                     req.ContentLength = postBytes.Length;
                     Stream reqStream = req.GetRequestStream();
                     reqStream.Write(postBytes, 0, postBytes.Length);
-                    HttpWebResponse rsp = (HttpWebResponse)req.GetResponse();
-                    Stream stream = rsp.GetResponseStream();
-                    StreamReader objReader = new StreamReader(stream, System.Text.Encoding.GetEncoding("utf-8"));
-                    result = objReader.ReadToEnd();
-                    objReader.Close();
-                    stream.Close();
-                    rsp.Close();
+                    using (HttpWebResponse rsp = (HttpWebResponse)req.GetResponse())
+                    using (Stream stream = rsp.GetResponseStream())
+                    using (StreamReader objReader = new StreamReader(stream, System.Text.Encoding.GetEncoding("utf-8")))
+                    {
+                        result = objReader.ReadToEnd();
+                        objReader.Close();
+                        stream.Close();
+                        rsp.Close();
+                    }
                 }
                 else
                 {
