@@ -58,13 +58,10 @@ namespace ElraTec
                 // 20000 ms is a 20 s limit. A timeout throws WebException and is handled by the
                 // catch below.
                 req.Timeout = 20000;
-                HttpWebResponse rsp = (HttpWebResponse)req.GetResponse();
-                Stream stream = rsp.GetResponseStream();
-                StreamReader reader = new StreamReader(stream);
-                string response = reader.ReadToEnd();
-                reader.Close();
-                stream.Close();
-                rsp.Close();
+                string response;
+                using (HttpWebResponse rsp = (HttpWebResponse)req.GetResponse())
+                using (StreamReader reader = new StreamReader(rsp.GetResponseStream()))
+                    response = reader.ReadToEnd();
                 //api超时或连接超时时
                 if (response.Contains(@"API调用服务超时") || response.ToLower().Contains("remote connection error") || response.ToLower().Contains("remote service timeout"))
                 {
@@ -83,6 +80,8 @@ namespace ElraTec
             {
                 // Any exception, including HTTP error statuses raised by GetResponse, gives "" and
                 // a null RequestUrl.
+                WebException we = ex as WebException;
+                if (we != null && we.Response != null) we.Response.Close();
                 DortaRo.Common.Log.WriteLogs(method, "", MethodName, string.Format("Message:\r\n{0}\r\nSource:\r\n{1}\r\nStackTrace:\r\n{2}", ex.Message, ex.Source, ex.StackTrace), filename, false);
                 Thread.Sleep(1000);
                 RequestUrl = null;
