@@ -175,6 +175,30 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void AStockPushThePlatformRefusesIsNotRecordedAsPushed()
+        {
+            lock (store.Sync)
+                store.Root.Add(new XElement("fault", new XAttribute("method", "taobao.item.update"), new XAttribute("code", "isv.item-update-service-error"), new XAttribute("count", 1)));
+
+            RunJobs("上下架");
+
+            // The listing call after it succeeds, but the stock of 45 never reached the platform.
+            Assert.Equal("onsale", Platform("item", "num_iid", "520000002", "approve_status"));
+            Assert.NotEqual("45", Sql("SELECT 上次更新数量 FROM 接口_网店产品 WHERE 商品id = '520000002'"));
+        }
+
+        [Fact]
+        public void AnItemWhoseBrandHasNoValueNameIsStillDownloaded()
+        {
+            lock (store.Sync)
+                store.Root.Descendants("item").First(i => (string)i.Element("num_iid") == "520000002").Element("props_name").Value = "20000:3275069:品牌";
+
+            RunJobs("同步商品");
+
+            Assert.Equal(1L, Sql("SELECT COUNT(*) FROM 接口_网店产品 WHERE 商品id = '520000002' AND 更新时间 IS NOT NULL"));
+        }
+
+        [Fact]
         public void TaobaoRatesAreStoredOnceWithTheirShop()
         {
             RunJobs("同步评价");
