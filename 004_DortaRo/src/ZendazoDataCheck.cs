@@ -335,7 +335,7 @@ namespace DortaRo
             EndTime = NowTime.AddMinutes(-2);
             // preEndDate is never read. The start becomes the previous end minus 1 minute, and the
             // end is pushed min minutes into the future.
-            DateTime.TryParse(dr["结束时间"].ToString(), out EndTime);
+            if (!DateTime.TryParse(dr["结束时间"].ToString(), out EndTime)) EndTime = NowTime.AddMinutes(-2);
             try
             {
                 UpdateRowSource(dr, EndTime.AddMinutes(-1).ToString("yyyy-MM-dd HH:mm:ss"), "开始时间");
@@ -418,7 +418,7 @@ namespace DortaRo
             // If parsing fails, the value becomes DateTime.MinValue. The +6h default is not used
             // when the parse fails.
             DateTime.TryParse(dr["开始时间"].ToString(), out BeginTime);
-            DateTime.TryParse(dr["结束时间"].ToString(), out EndTime);
+            if (!DateTime.TryParse(dr["结束时间"].ToString(), out EndTime)) EndTime = DateTime.Now;
             BeginTime = BeginTime.AddMinutes(splitTime);
             EndTime = EndTime.AddMinutes(splitTime);
             if (BeginTime > NowTime)
