@@ -142,6 +142,28 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void AWindowWithNoEndTimeYetMovesOnFromNow()
+        {
+            DataTable shop = new DataTable();
+            shop.Columns.Add("店铺编号");
+            shop.Columns.Add("开始时间");
+            shop.Columns.Add("结束时间");
+            DataRow s001 = shop.Rows.Add("S001", "", "");
+
+            ZendazoDataCheck.UpdateStartEndDate(s001, 10);
+
+            Assert.InRange(DateTime.Parse((string)s001["开始时间"]), DateTime.Now.AddMinutes(-13), DateTime.Now.AddMinutes(-11));
+            Assert.InRange(DateTime.Parse((string)s001["结束时间"]), DateTime.Now.AddMinutes(-1), DateTime.Now);
+        }
+
+        [Fact]
+        public void LogsMaskEachSecretWholeAndKeepTheRestOfTheRequest()
+        {
+            Assert.Equal("http://127.0.0.1/router?appkey=*******&method=taobao.trades.sold.get&session=**********&v=2.0",
+                Log.RegexReplace("http://127.0.0.1/router?appkey=12345678&method=taobao.trades.sold.get&session=6100a1b2c3d4e5f6&v=2.0"));
+        }
+
+        [Fact]
         public void ShopListCacheServesTheListUntilItExpires()
         {
             DataTable shops = new DataTable();
