@@ -109,7 +109,7 @@ namespace PelnoTix.Helper
                     XmlNode xn = xe.SelectSingleNode(xp);
                     if (xn == null)
                     {
-                        XmlNodeList xnList = xe.SelectNodes("快递单号");
+                        XmlNodeList xnList = xe.SelectNodes("*/Order/快递单号");
                         foreach (XmlNode n in xnList)
                         {
                             if (n.InnerText == order)
@@ -162,7 +162,7 @@ namespace PelnoTix.Helper
                 XmlNode xn = xe.SelectSingleNode(xp);
                 if (xn == null)
                 {
-                    XmlNodeList xnList = xe.SelectNodes("快递单号");
+                    XmlNodeList xnList = xe.SelectNodes("*/Order/快递单号");
                     foreach (XmlNode n in xnList)
                     {
                         if (n.InnerText == order)
@@ -322,7 +322,7 @@ namespace PelnoTix.Helper
                     XmlNode xn = xmlDoc.DocumentElement.SelectSingleNode(xp);
                     if (xn == null)
                     {
-                        XmlNodeList xnList = xmlDoc.DocumentElement.SelectNodes("快递单号");
+                        XmlNodeList xnList = xmlDoc.DocumentElement.SelectNodes("*/Order/快递单号");
                         foreach (XmlNode n in xnList)
                         {
                             if (n.InnerText == order)
@@ -369,7 +369,7 @@ namespace PelnoTix.Helper
                     XmlNode xn = xmlDoc.DocumentElement.SelectSingleNode(xp);
                     if (xn == null)
                     {
-                        XmlNodeList xnList = xmlDoc.DocumentElement.SelectNodes("快递单号");
+                        XmlNodeList xnList = xmlDoc.DocumentElement.SelectNodes("*/Order/快递单号");
                         foreach (XmlNode n in xnList)
                         {
                             if (n.InnerText == order)
@@ -415,7 +415,7 @@ namespace PelnoTix.Helper
                     XmlNode xn = xmlDoc.DocumentElement.SelectSingleNode(xp);
                     if (xn == null)
                     {
-                        XmlNodeList xnList = xmlDoc.DocumentElement.SelectNodes("快递单号");
+                        XmlNodeList xnList = xmlDoc.DocumentElement.SelectNodes("*/Order/快递单号");
                         foreach (XmlNode n in xnList)
                         {
                             if (n.InnerText == order)
