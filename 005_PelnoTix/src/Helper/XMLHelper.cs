@@ -71,6 +71,8 @@ namespace PelnoTix.Helper
             {
                 strValue ="";
             }
+            char Mychar = strKey[0];
+            if ((Mychar > '/') && (Mychar < ':')) strKey = "ZENDAZO_" + strKey;
             //获取名称后检查合法性
             if (this.G_CheckXMLName(strSegment) == false)
             {
@@ -148,17 +150,18 @@ namespace PelnoTix.Helper
             // Only the first character is checked, so an empty key throws IndexOutOfRangeException
             // here, before the try block, and reaches the caller.
             char Mychar = strKey[0];
-            // The range check is '0' to '9', so a key like "5" becomes "ZENDAZO_5" for the read;
-            // G_WriteXML does no such prefixing and rejects a leading digit instead.
+            // The range check is '0' to '9', so a key like "5" becomes "ZENDAZO_5", as in
+            // G_WriteXML.
             if ((Mychar > '/') && (Mychar < ':'))
             {
                 strKey = "ZENDAZO_" + strKey;
             }
-            // The missing-file path runs outside the try, so a failure while creating or loading
-            // the file reaches the caller instead of the message box.
+            // The missing-file path runs outside the try; when the file cannot be created,
+            // G_CreateXML shows the error and the default is returned.
             if (File.Exists(strFileName) == false)
             {
                 this.G_CreateXML(strFileName);
+                if (File.Exists(strFileName) == false) return strAnyString;
                 xmlDoc.Load(strFileName);
                 this.G_InsertSegment(strFileName, strSegment);
                 this.G_InsertValue(strFileName, strSegment, strKey, strAnyString);
