@@ -304,6 +304,39 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void ABoxEmptiedAndFilledAgainKeepsItsProducts()
+        {
+            Scan("txtExpressWaybill", "YT2000000001");
+            foreach (string barcode in new[] { "6900000000017", "6900000000017", "6900000000024" })
+                Scan("txtProductBarcode", barcode);
+            Field<DevExpress.XtraTab.XtraTabControl>("xtraTabProductAndBox").SelectedTabPage = Field<DevExpress.XtraTab.XtraTabPage>("xtraTabPageBox");
+            DevExpress.XtraGrid.Views.Grid.GridView boxes = Field<DevExpress.XtraGrid.Views.Grid.GridView>("gvBox");
+            DevExpress.XtraGrid.Views.Grid.GridView products = Field<DevExpress.XtraGrid.Views.Grid.GridView>("gvBoxProduct");
+            string first = products.GetDataRow(0)["产品明细编号"].ToString();
+            Action<int, bool> fill = (box, all) =>
+            {
+                boxes.FocusedRowHandle = box;
+                Field<DevExpress.XtraGrid.GridControl>("gControlBoxProduct").ClearSelection();
+                for (int h = 0; h < products.RowCount; h++)
+                    if (all || products.GetDataRow(h)["产品明细编号"].ToString() == first) products.SelectRow(h);
+                Call("gvBoxProduct_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Call("sbAddtoBox_Click", null, EventArgs.Empty);
+            };
+            // Box 0 takes the first product and box 1 the rest; box 0 is emptied (取消加箱) and filled
+            // again, and one more box is added before saving.
+            Call("sbAddOneBox_Click", null, EventArgs.Empty);
+            fill(0, false);
+            Call("sbAddOneBox_Click", null, EventArgs.Empty);
+            fill(1, true);
+            boxes.FocusedRowHandle = 0;
+            Call("sbCancelAddBox_Click", null, EventArgs.Empty);
+            fill(0, false);
+            Call("sbAddOneBox_Click", null, EventArgs.Empty);
+            Call("sbSaveBox_Click", null, EventArgs.Empty);
+            Assert.Equal("0", Server("SELECT 箱单号 FROM 箱单 WHERE 订单编号='T20261202001' AND 产品明细编号='" + first + "'").ToString());
+        }
+
+        [Fact]
         public void RankingCountsTodaysInspections()
         {
             Scan("txtExpressWaybill", "YT2000000004");
