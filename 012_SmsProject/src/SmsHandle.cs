@@ -34,9 +34,8 @@ namespace SmsProject
       try
       {
 
-        // OpenOrCreate makes a missing path an empty file, so a wrong path uploads zero bytes
-        // instead of failing.
-        System.IO.FileStream s = new System.IO.FileStream(zipPath, System.IO.FileMode.OpenOrCreate);
+        // Open requires the archive to exist; a missing path throws FileNotFoundException.
+        System.IO.FileStream s = new System.IO.FileStream(zipPath, System.IO.FileMode.Open);
         byte[] fd = new byte[s.Length];
         System.IO.BinaryReader br = new System.IO.BinaryReader(s);
         br.Read(fd, 0, fd.Length);
