@@ -509,6 +509,7 @@ namespace QualeNo
                     PrintingSystem printingsystem = new PrintingSystem();
                     //打印容器
                     DevExpress.XtraReports.UI.XtraReport xtraReport1 = new DevExpress.XtraReports.UI.XtraReport();
+                    xtraReport1.PrinterName = strRepSet;
 
                     //加载模板文件
                     DevExpress.XtraReports.UI.XtraReport xt = new DevExpress.XtraReports.UI.XtraReport();
