@@ -232,6 +232,38 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void MixedPaymentCoveringTheTotalGivesNoChangeAndTextInAnAmountIsRefused()
+        {
+            WFPUSER_T0404Model order = new WFPUSER_T0404Model { EC0151 = "K001", EC0139 = "zendazo_b01", AM0060 = 20.3m };
+            PelnoTix.ZendazoPayCash pay = new PelnoTix.ZendazoPayCash(order);
+            pay.Show();
+            // 0.4 by card and 19.9 in cash pay 20.3 exactly: the change is zero, not a tiny negative.
+            Field<Control>(pay, "txtBankCard").Text = "0.4";
+            Field<Control>(pay, "txtPayCash").Text = "19.9";
+            Assert.Equal(0.0, double.Parse(Field<Control>(pay, "txtZL").Text));
+            // A discount that is not a number is cleared and the payment waits for a new one.
+            Field<Control>(pay, "txtDiscount").Text = "abc";
+            Assert.Contains("请输入数字", Modal(() => Call(pay, "btnSure_Click", pay, EventArgs.Empty), f => { }));
+            Assert.Equal("", Field<Control>(pay, "txtDiscount").Text);
+            pay.Close();
+        }
+
+        [Fact]
+        public void HeldOrdersOfTheDayAreFoundWhateverTheTimesInThePickers()
+        {
+            Sync();
+            WFPUSER_T0404Model order = new PelnoTix.Localhost.BLL.WFPUSER_T0404LocalhostBLL().GetLatestT0404("zendazo_b01");
+            order.EQ0722 = DateTime.Now;
+            new PelnoTix.Localhost.BLL.WFPUSER_T0404LocalhostBLL(order).InsertT0404();
+            PelnoTix.View.PosGetOrder recall = new PelnoTix.View.PosGetOrder(new WFPUSER_T0404Model());
+            Field<DateTimePicker>(recall, "dateFrom").Value = DateTime.Today;
+            Field<DateTimePicker>(recall, "dateTo").Value = DateTime.Today.AddSeconds(1);
+            Call(recall, "btnSearchT0404_Click", recall, EventArgs.Empty);
+            Assert.Equal(1, Field<DevExpress.XtraGrid.Views.Grid.GridView>(recall, "gvT0404").RowCount);
+            recall.Dispose();
+        }
+
+        [Fact]
         public void TillsWarehouseFollowsTheRoleAndOrdersAreNumberedLocallyWithoutTheServer()
         {
             Sync();
