@@ -88,9 +88,9 @@ namespace Zendazo.TaoBao.FenXiao
                             continue;
                         }
 
-                        // The new quantity is recorded before the calls are made. A failed update
-                        // therefore still counts as pushed, and the next run in 默认更新 mode will
-                        // skip that row.
+                        // The new quantity is recorded before the calls are made; the previous one
+                        // is restored below if a call fails, so the next run pushes it again.
+                        string lastnum = row["上次更新数量"].ToString();
                         row["上次更新数量"] = num.ToString();
 
                         // Only the exact text "True" selects the product-level update path. Any
@@ -103,6 +103,7 @@ namespace Zendazo.TaoBao.FenXiao
                                 // keeps only the UpItem result, so an error from the stock update
                                 // is not written to 操作结果.
                                 responeXml = UpdateSKU(num_iid, "", num, outer_id, out errmsg);
+                                if (!string.IsNullOrEmpty(errmsg)) { row["上次更新数量"] = lastnum; }
                                 responeXml = UpItem(num_iid, num, out errmsg);
                             }
                             else
@@ -130,6 +131,7 @@ namespace Zendazo.TaoBao.FenXiao
                             if (row["操作类型"].ToString() == "可以上架")
                             {
                                 responeXml = UpdateSku_Zi(num_iid, property, num, outer_id, out errmsg);
+                                if (!string.IsNullOrEmpty(errmsg)) { row["上次更新数量"] = lastnum; }
                                 responeXml = UpItem(num_iid, num, out errmsg);
                             }
                             else
@@ -148,6 +150,7 @@ namespace Zendazo.TaoBao.FenXiao
                         }
                         // 操作结果 holds only the last call's result text, either the success text or
                         // an error code.
+                        if (!string.IsNullOrEmpty(errmsg)) { row["上次更新数量"] = lastnum; }
                         row["操作结果"] = responeXml;
                         Log.WriteLogs("淘宝分销", "淘宝分销上下架", "淘宝分销上下架", "淘宝分销上下架", filepath1, true);
                         downInfoHandler.PostMsg(downLoaderInfo, "", this.Operation,
