@@ -95,7 +95,15 @@ namespace DrameVan
             savefiledialog.FileName = sTime + ".xls";
             if (savefiledialog.ShowDialog() == DialogResult.OK)
             {
-                Excel.Application xlApp = new Excel.ApplicationClass();
+                Excel.Application xlApp = null;
+                try
+                {
+                    xlApp = new Excel.ApplicationClass();
+                }
+                catch (COMException)
+                {
+                    xlApp = null;
+                }
                 if (xlApp == null)
                 {
                     MessageBox.Show("导出表格失败，请检查电脑是否已安装Excel。", "提示");
@@ -161,6 +169,9 @@ namespace DrameVan
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.ToString(), "提示");
+                    int pid = 0;
+                    GetWindowThreadProcessId(new IntPtr(xlApp.Hwnd), out pid);
+                    Process.GetProcessById(pid).Kill();
                     return false;
                 }
                 // The workbook is never closed. Ending the process found from the Excel window is
