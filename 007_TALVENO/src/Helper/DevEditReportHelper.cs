@@ -143,7 +143,7 @@ namespace TALVENO.Helper
             {
                 if (!CanHandleCommand(command)) return;
                 Save();
-                handled = false;
+                handled = true;
             }
             public virtual bool CanHandleCommand(DevExpress.XtraReports.UserDesigner.ReportCommand command)
             {
