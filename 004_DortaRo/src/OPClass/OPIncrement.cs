@@ -60,6 +60,11 @@ namespace DortaRo.OPClass
                     string val = tableRow[dtnew.Columns[i].ColumnName].ToString();
                     if ((colum == "开始页码" || colum == "结束页码") && val == "")
                         val = "0";
+                    else if (dtnew.Columns[i].DataType != typeof(string))
+                    {
+                        dropyRow[colum] = tableRow[colum];
+                        continue;
+                    }
                     dropyRow[colum] = val;
                 }
                 cdtnew.Rows.Add(dropyRow);
