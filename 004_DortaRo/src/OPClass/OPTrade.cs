@@ -715,8 +715,8 @@ namespace DortaRo.OPClass
         }
 
         /// <summary>
-        /// Copies the row into a clone of its table, turning every value into a string; empty page
-        /// fields become "0". Returns null when any column rejects its value.
+        /// Copies the row into a clone of its table, turning every value of a text column into a
+        /// string; empty page fields become "0". Returns null when any column rejects its value.
         /// </summary>
         public DataRow DataCopy(DataRow tableRow)
         {
@@ -733,6 +733,11 @@ namespace DortaRo.OPClass
                     string val = tableRow[oldDataTable.Columns[i].ColumnName].ToString();
                     if ((columnName == "开始页码" || columnName == "结束页码") && val == "")
                         val = "0";
+                    else if (oldDataTable.Columns[i].DataType != typeof(string))
+                    {
+                        newdr[columnName] = tableRow[columnName];
+                        continue;
+                    }
                     newdr[columnName] = val;
                 }
                 newDataTable.Rows.Add(newdr);
