@@ -72,9 +72,9 @@ namespace DortaRo.OPClass
 
                 string[] cols = { "订单备注", "买家留言" };
                 int sleepminite = 10;
-                // A failed parse leaves sleepminite at 0, not 10, so an empty or non-numeric
-                // interval makes the rounds run back to back.
-                int.TryParse(syncIntervalTime, out sleepminite);
+                // An empty or non-numeric interval keeps the default of 10.
+                if (!int.TryParse(syncIntervalTime, out sleepminite))
+                    sleepminite = 10;
                 bool success = true;
                 ImportData import_orders = new ImportData();
                 string states_old = states;
