@@ -32,9 +32,9 @@ namespace DortaRo.OPClass
             // 这个方法每次用之前先清空
             drNew = null;
             int Speed = 10;
-            // If 同步间隔 does not parse, TryParse leaves Speed at 0, so the sleep in finally becomes
-            // zero and the loop polls without pausing.
-            int.TryParse(drShop["同步间隔"].ToString(), out Speed);
+            // If 同步间隔 does not parse, Speed keeps the default of 10.
+            if (!int.TryParse(drShop["同步间隔"].ToString(), out Speed))
+                Speed = 10;
             ImportData ide = new ImportData();
             string ErrorMsg = string.Empty;
             bool isContinue = true;
