@@ -19,7 +19,8 @@ namespace DortaRo.OPClass
         public void GetTradeRates(string connection, DataRow drShop, MethodInfo men1, string opType, Dictionary<string, string> dic_exit, threadList arr, object obj, bool isGuard, string webUrl = null)
         {
             int sleepTime = 10;
-            int.TryParse(drShop["同步间隔"].ToString(), out sleepTime);
+            if (!int.TryParse(drShop["同步间隔"].ToString(), out sleepTime))
+                sleepTime = 10;
             ImportData importData = new ImportData();
             while (true)
             {
