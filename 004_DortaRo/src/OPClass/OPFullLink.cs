@@ -20,8 +20,9 @@ namespace DortaRo.OPClass
         public void TradeSellerFullLink(string connection, DataRow drShop, System.Reflection.MethodInfo men1, string opType, Dictionary<string, string> dic_exit, threadList arr, object obj)
         {
             int sleepInterval = 30;
-            // As with delivery, an unparsable interval becomes 0 minutes, not the default 30.
-            int.TryParse(drShop["同步间隔"].ToString(), out sleepInterval);
+            // An unparsable interval keeps the default of 30.
+            if (!int.TryParse(drShop["同步间隔"].ToString(), out sleepInterval))
+                sleepInterval = 30;
             bool flag = true;
             while (true)
             {            
