@@ -57,9 +57,9 @@ namespace DortaRo.OPClass
                 string logmemo = string.Format("主账号{0},平台类型{1},操作类型{2},店铺编号{3},", dr_New["主帐号"], dr_New["平台类型"], opType, dr_New["店铺编号"]);
                 string[] ordermemo = { "订单备注", "买家留言" };
                 int synctimes = 10;
-                // A failed parse here also sets synctimes to 0, not 10, so the later sleep becomes
-                // zero minutes.
-                int.TryParse(syncIntervalTime, out synctimes);
+                // A failed parse here keeps the default of 10 minutes.
+                if (!int.TryParse(syncIntervalTime, out synctimes))
+                    synctimes = 10;
                 bool right = true;
                 int layer = 0;
 
