@@ -266,7 +266,8 @@ namespace DortaRo.OPClass
             // Here splitTime has two meanings. In interval mode it is minutes between passes;
             // otherwise it is a clock time in HHmm form, for example 930 means 09:30.
             int splitTime = 10;
-            int.TryParse(drShop["同步间隔"].ToString(), out splitTime);
+            if (!int.TryParse(drShop["同步间隔"].ToString(), out splitTime))
+                splitTime = 10;
             string ExecuteHour = string.Empty;
             ImportData ip = new ImportData();
             #endregion
