@@ -36,7 +36,8 @@ namespace DortaRo.OPClass
         public void TradeReleaseInfo(string connection, DataRow drShop, MethodInfo men1, string opType, Dictionary<string, string> dic_exit, threadList arr, object obj, string webUrl = null)
         {
             int MakeUpTimer = 30;
-            int.TryParse(drShop["同步间隔"].ToString(), out MakeUpTimer);
+            if (!int.TryParse(drShop["同步间隔"].ToString(), out MakeUpTimer))
+                MakeUpTimer = 30;
             ImportData importData = new ImportData();
             while (true)
             {
