@@ -24,7 +24,8 @@ namespace DortaRo.OPClass
 
             int sleepTime = 10;
 
-            int.TryParse(drShop["同步间隔"].ToString(), out sleepTime);
+            if (!int.TryParse(drShop["同步间隔"].ToString(), out sleepTime))
+                sleepTime = 10;
 
             ImportData importData = new ImportData();
 
