@@ -189,14 +189,16 @@ namespace DortaRo.OPClass
                                     try
                                     {
                                         MethodInfo menpage = var.GetMethod("GetJITXPageSplit");
-                                        // If the reflection call throws, page stays empty and is
-                                        // defaulted to a single page below, so the download is
-                                        // still tried once.
+                                        // If the reflection call throws, syncing stops as for an
+                                        // error message.
                                         page = (Dictionary<int, int>)menpage.Invoke(obj, parmpage);
                                     }
                                     catch (Exception ex)
                                     {
                                         Log.WriteLogs("", "", "GetJITXPageSplit", accountmess + ex.ToString() + ex.Source + ex.TargetSite + ex.Data, System.Windows.Forms.Application.StartupPath + "\\rundebug_分页异常.log", false);
+                                        runbatchOne = "获取寻仓订单分页异常,停止同步执行!";
+                                        success = false;
+                                        goto Label;
                                     }
                                     if (parmpage[1]!=null && parmpage[1].ToString()!=string.Empty)
                                     {
