@@ -120,6 +120,43 @@ namespace Enterprise.Tests
             Assert.Equal(0L, Sql("SELECT COUNT(*) FROM 接口_订单中转 WHERE 状态 = 0"));
         }
 
+        /// <summary>A download plug-in: page 1 reports 5 orders but brings none, page 2 reports none.</summary>
+        public class TwoPageTrade
+        {
+            public Dictionary<int, int> GetPageSplit(DataRow dr, ref string err, string status, ref int pages, int size)
+            {
+                return new Dictionary<int, int> { { 1, 1 }, { 2, 2 } };
+            }
+
+            public DataSet GetTrades(DataRow dr, ref Trade_Result tr, string batch, string status, bool guard)
+            {
+                tr.runmsg = dr["开始页码"].ToString() == "1" ? "共5条订单" : "共0条订单";
+                DataSet ds = new DataSet();
+                ds.Tables.Add("订单");
+                ds.Tables.Add("订单明细");
+                return ds;
+            }
+        }
+
+        [Fact]
+        public void AFailedPageKeepsTheIncrementTimeOfTheOrderDownload()
+        {
+            SysInfo.Version = "1";
+            DataTable shop = new DataTable();
+            foreach (string col in new[] { "店铺编号", "主帐号", "操作帐号", "平台类型", "key1", "key2", "key3", "key4", "同步方式", "同步间隔", "单据状态", "状态必传", "开始时间", "订单延时时间", "结束时间", "分页条数", "增量开始时间", "开始页码", "结束页码" })
+                shop.Columns.Add(col);
+            DateTime from = DateTime.Now.AddHours(-2);
+            string start = from.ToString("yyyy-MM-dd HH:mm:ss");
+            shop.Rows.Add("S001", "demo", "demo", "淘宝", "", "", "", "", "增量", "10", "", "0", start, "0", from.AddHours(1).ToString("yyyy-MM-dd HH:mm:ss"), "100", start, "", "");
+            var job = new DortaRo.OPClass.OPIncrementTrade { Dr = shop.Rows[0], IsVM = true };
+            DataRow after;
+            job.Execute(url, typeof(TwoPageTrade), out after, new TwoPageTrade(), typeof(TwoPageTrade).GetMethod("GetTrades"), "同步订单", new Dictionary<string, string>(), new threadList(), false, new Dictionary<string, bool>(), new Dictionary<string, ThreadRun>(), "360", url);
+
+            // Page 1 failed, so neither the stored nor the next pass's start moves past it.
+            Assert.Equal(0L, Sql("SELECT COUNT(*) FROM 接口_增量时间 WHERE 店铺编号 = 'S001' AND 类型 = '同步订单'"));
+            Assert.Equal(start, after["增量开始时间"]);
+        }
+
         [Fact]
         public void PauseListStopsOnlyThePausedJobOfTheShop()
         {
