@@ -1275,7 +1275,7 @@ namespace JaldaVia
                             FileData fileData = doSpecialFile(fileName, version, pos);
                             if (fileData == null || fileData.Data == null)//文件已经不存在了
                             {
-                                fileNotExists = true;
+                                fileNotExists = !m_PauseDowndload;
                                 break;
                             }
                             data = fileData.Data;
@@ -1291,6 +1291,7 @@ namespace JaldaVia
                             {
                                 version = fileData.Version;
                                 pos = 0;
+                                fs.SetLength(0);
                             }
 
                             int pos2 = pos;
