@@ -93,7 +93,7 @@ namespace midetor.classlibrary.flash
 
         /// <summary>
         /// Rebuilds the file from scratch on each call. If locx, locy or value is missing it falls
-        /// back to flashfun.CreateXml. With zero rows the file is left untouched.
+        /// back to flashfun.CreateXml. With zero rows only the settings are written.
         /// </summary>
         private void CreateXml(DataTable mydt1)
         {
@@ -230,6 +230,10 @@ namespace midetor.classlibrary.flash
                     doc.Save(xmlfile);
                 }
             }
+            else if (mydt1 != null)
+            {
+                flashfun.CreateXml(xmlfile, mydttag);
+            }
         }
 
         /// <summary>
@@ -253,7 +257,7 @@ namespace midetor.classlibrary.flash
 
         /// <summary>
         /// With no data table set, returns a message and does not navigate. Otherwise navigates and
-        /// returns "". An empty table still navigates, with the XML file left as it was.
+        /// returns "". An empty table still navigates, to a chart of the settings only.
         /// </summary>
         public string ShowCharts()
         {
