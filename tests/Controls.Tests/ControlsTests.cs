@@ -91,6 +91,16 @@ namespace Controls.Tests
             Assert.Equal(-3m, num.Value);
         }
 
+        /// <summary>An unfocused box shows its value formatted, and validating keeps the value.</summary>
+        [Fact]
+        public void FormattedNumberPassesValidation()
+        {
+            BASC_NUMTEXT num = new BASC_NUMTEXT(20, null) { TextFormat = "N2" };
+            num.Value = 1234.5m;
+            Assert.Equal(ValidatedType.Ok, num.PerformValidate());
+            Assert.Equal(1234.5m, num.Value);
+        }
+
         [Fact]
         public void LabelsFollowTheirInput()
         {
@@ -214,6 +224,24 @@ namespace Controls.Tests
             }
         }
 
+        [Fact]
+        public void PagerCountsPagesWhereTheDecimalSeparatorIsAComma()
+        {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                WFPC_Pager pager = new WFPC_Pager();
+                pager.RowCount = 25;
+                pager.PageSize = 10;
+                Assert.Equal(3, pager.PageCount);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         /// <summary>The shell's use: module forms opened as MDI children become tabs.</summary>
         [Fact]
         public void ChildFormsOpenAsTabsThatSwitchAndClose()
@@ -272,6 +300,16 @@ namespace Controls.Tests
             }
         }
 
+        /// <summary>A code list given a code before it was ever entered takes a new value set directly.</summary>
+        [Fact]
+        public void CodeListTakesAValueBeforeItIsEntered()
+        {
+            BASC_CODELIST list = new BASC_CODELIST(100, Areas());
+            list.Text = "SH";
+            list.EditValue = "广州";
+            Assert.Equal("广州", list.EditValue);
+        }
+
         [Fact]
         public void TabsAndSplitterBehaveAsTheirWinFormsNamesSay()
         {
@@ -325,6 +363,29 @@ namespace Controls.Tests
             Assert.Equal("", pie.ShowPie(t));
             Assert.Equal("web", pie.Series[0].ValueDataMembers[0]);
             Assert.IsType<DevExpress.XtraCharts.SimpleDiagram3D>(pie.Diagram);
+        }
+
+        /// <summary>isDelSum leaves only the total row out of a bar chart; the top @xu.Hao row is left out of a line chart.</summary>
+        [Fact]
+        public void ChartsLeaveOutTheTotalAndTheLastSequenceRow()
+        {
+            DataTable t = new DataTable();
+            t.Columns.Add("month");
+            t.Columns.Add("web", typeof(decimal));
+            t.Rows.Add("1月", 10m);
+            t.Rows.Add("总计", 30m);
+            t.Rows.Add("2月", 20m);
+            MIDETORGraphCtrl bar = new MIDETORGraphCtrl { isDelSum = true };
+            Assert.Equal("", bar.Show_BarAny(t, null));
+            Assert.Equal(new[] { "1月", "2月" }, bar.GraphPane.XAxis.Scale.TextLabels);
+            Assert.Equal(2.0, bar.GraphPane.CurveList[0].Points[1].X);
+
+            t.Columns.Add("@xu.Hao", typeof(int));
+            for (int i = 0; i < 3; i++)
+                t.Rows[i]["@xu.Hao"] = 3 - i;
+            MIDETORGraphCtrl line = new MIDETORGraphCtrl();
+            Assert.Equal("", line.Show_LineAny(t, null));
+            Assert.Equal(1, line.GraphPane.CurveList[0].Points.Count);
         }
 
         /// <summary>The ping indicator, pointed at loopback, shows a good network in its tip.</summary>

@@ -132,6 +132,24 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void UnfinishedDownloadOfAnOlderVersionIsReplacedWhole()
+        {
+            byte[] data = new byte[8000];
+            new Random(8).NextBytes(data);
+            File.WriteAllBytes(Path.Combine(m_Served, "c.dll"), data);
+            File.SetLastWriteTime(Path.Combine(m_Served, "c.dll"), New);
+            string staged = Path.Combine(m_Root, "JaldaVia", "c.dll");
+            Directory.CreateDirectory(Path.GetDirectoryName(staged));
+            File.WriteAllBytes(staged + ".udptmp", new byte[20000]);
+            File.SetLastWriteTime(staged + ".udptmp", Old);
+
+            Start("JaldaVia.exe", true, LoginUrl);
+
+            Assert.True(Repo.WaitForFile(staged, 60000), Log());
+            Assert.Equal(data, File.ReadAllBytes(staged));
+        }
+
+        [Fact]
         public void DisabledServerStagesNothing()
         {
             Repo.WriteFile(m_Served, "a.dll", "new a", New);
