@@ -2,7 +2,7 @@ using System.Drawing;
 
 namespace midetor.classlibrary.Properties
 {
-    /// <summary>The library's images, embedded from 013_midetor/resources.</summary>
+    /// <summary>The library's images, embedded from midetor.classlibrary/resources.</summary>
     internal static class Resources
     {
         /// <summary>The browser icon that BASC_WEBROWSER shows for "open in the browser".</summary>
