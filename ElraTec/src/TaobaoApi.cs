@@ -117,27 +117,27 @@ namespace ElraTec
         public string body(Dictionary<string, string> req_params, out string err)
         {
             err = "";
-            string text = "";
-            string text2 = "";
-            string text3 = "";
-            text2 = "";
-            text3 = TaobaoJsonRestClient.RetryApi(req_params, this._method, this._methodName, TaobaoApi.retrymax, this._secrets, this._filename, null, null, out text);
-            if (Error.TryParseException(text3, out text2))
+            string requestUrl = "";
+            string errorInfo = "";
+            string response = "";
+            errorInfo = "";
+            response = TaobaoJsonRestClient.RetryApi(req_params, this._method, this._methodName, TaobaoApi.retrymax, this._secrets, this._filename, null, null, out requestUrl);
+            if (Error.TryParseException(response, out errorInfo))
             {
-                if (!string.IsNullOrEmpty(text2))
+                if (!string.IsNullOrEmpty(errorInfo))
                 {
-                    err = text2;
+                    err = errorInfo;
                 }
                 else
                 {
-                    return text3;
+                    return response;
                 }
             }
             else
             {
-                err = text2;
+                err = errorInfo;
             }
-            return text3;
+            return response;
         }
 
         private string _appKey = "";
