@@ -89,8 +89,8 @@ namespace ElraTec
                 split_Time = (split_TimeB = 0);
                 return dictionary2;
             }
-            string text = null;
-            dictionary.TryGetValue("method", out text);
+            string method = null;
+            dictionary.TryGetValue("method", out method);
             // The secret is dropped from the request parameters and passed to RetryApi separately.
             dictionary.Remove("secrets");
             StringBuilder stringBuilder = new StringBuilder("");
@@ -98,17 +98,17 @@ namespace ElraTec
             {
                 dictionary.Add("status", status);
             }
-            string text2 = null;
+            string requestUrl = null;
             dictionary.Add("page_no", page_now.ToString());
             // This page-count probe retries ten times as often as a normal page request.
-            stringBuilder.Append(TaobaoJsonRestClient.RetryApi(dictionary, "", text, retryMax * 10, secrets, filename, filename_list, null, out text2));
-            int num = 0;
+            stringBuilder.Append(TaobaoJsonRestClient.RetryApi(dictionary, "", method, retryMax * 10, secrets, filename, filename_list, null, out requestUrl));
+            int totalCount = 0;
             if (stringBuilder.Length > 10)
             {
-                num = ZendazoDataCheck.Gettotalcount(stringBuilder.ToString(), "total_results");
+                totalCount = ZendazoDataCheck.Gettotalcount(stringBuilder.ToString(), "total_results");
                 // Integer division plus one: 45 results gives 45/20+1 = 3 pages, and 40 results
                 // also gives 3, so an exact multiple of 20 asks for one empty trailing page.
-                page_Max = num / 20 + 1;
+                page_Max = totalCount / 20 + 1;
                 stringBuilder.Remove(0, stringBuilder.Length);
             }
             string splitPATTEN = string.Empty;
@@ -116,7 +116,7 @@ namespace ElraTec
             {
                 splitPATTEN = "增量";
             }
-            dictionary2 = ZendazoDataCheck.PageSplit(num, 20, splitPATTEN, out split_Time, out split_TimeB);
+            dictionary2 = ZendazoDataCheck.PageSplit(totalCount, 20, splitPATTEN, out split_Time, out split_TimeB);
             return dictionary2;
         }
 
@@ -134,8 +134,8 @@ namespace ElraTec
                 result.filepath = filepath;
                 Common.FileIO.CreateFilePath(filepath);
                 Dic();
-                int num = 0;
-                int.TryParse(ZendazoDataCheck.getRowColValue(dr, "开始页码"), out num);
+                int startPage = 0;
+                int.TryParse(ZendazoDataCheck.getRowColValue(dr, "开始页码"), out startPage);
                 int.TryParse(ZendazoDataCheck.getRowColValue(dr, "结束页码"), out page_Max_do);
                 // A zero end page, whether unset or unparsable, means no upper limit until the
                 // real page count caps it below.
@@ -144,15 +144,15 @@ namespace ElraTec
                     page_Max_do = 999999;
                 }
                 // A start page of 0 is treated as page 1.
-                if (num == 0)
+                if (startPage == 0)
                 {
-                    num = 1;
+                    startPage = 1;
                 }
                 dictionary.Add("page_size", 20.ToString());
                 result.filepath_base = filepath_base;
                 Check.CheckRight(app_key, secrets, session, seller_nick, out result.errmsg);
-                string text = null;
-                dictionary.TryGetValue("method", out text);
+                string method = null;
+                dictionary.TryGetValue("method", out method);
                 if (!string.IsNullOrEmpty(result.errmsg))
                 {
                     return null;
@@ -187,53 +187,53 @@ namespace ElraTec
                 // Failed list requests from an earlier run are replayed first, so their rows come
                 // before fresh pages in MyTradeList_temp.
                 ExcuteFailRequest(failRequest, MyTradeList_temp, "订单下载");
-                int num2 = 0;
+                int totalCount = 0;
                 if (!string.IsNullOrEmpty(status))
                 {
                     dictionary.Add("status", status);
                 }
-                string text2 = null;
+                string requestUrl = null;
                 dictionary.Add("page_no", page_now.ToString());
-                stringBuilder.Append(TaobaoJsonRestClient.RetryApi(dictionary, "", text, retryMax, secrets, filename, filename_list, null, out text2));
-                int num3 = 0;
+                stringBuilder.Append(TaobaoJsonRestClient.RetryApi(dictionary, "", method, retryMax, secrets, filename, filename_list, null, out requestUrl));
+                int pageCount = 0;
                 if (stringBuilder.Length > 10)
                 {
-                    num2 = ZendazoDataCheck.Gettotalcount(stringBuilder.ToString(), "total_results");
-                    num3 = num2 / 20 + 1;
+                    totalCount = ZendazoDataCheck.Gettotalcount(stringBuilder.ToString(), "total_results");
+                    pageCount = totalCount / 20 + 1;
                     stringBuilder.Remove(0, stringBuilder.Length);
                 }
                 // The end page is capped at the actual page count: with 3 real pages and an end
                 // page of 10, only pages 3 down to 1 are fetched.
-                if (num3 < page_Max_do)
+                if (pageCount < page_Max_do)
                 {
-                    page_Max_do = num3;
+                    page_Max_do = pageCount;
                 }
                 // page_no is removed before each Add because Dictionary.Add throws on an existing
                 // key.
                 dictionary.Remove("page_no");
-                for (int i = page_Max_do; i > num - 1 && i > 0; i--)
+                for (int i = page_Max_do; i > startPage - 1 && i > 0; i--)
                 {
-                    string text3 = null;
+                    string pageRequestUrl = null;
                     dictionary.Add("page_no", i.ToString());
-                    stringBuilder.Append(TaobaoJsonRestClient.RetryApi(dictionary, "", text, retryMax, secrets, filename, filename_list, null, out text3));
+                    stringBuilder.Append(TaobaoJsonRestClient.RetryApi(dictionary, "", method, retryMax, secrets, filename, filename_list, null, out pageRequestUrl));
                     if (stringBuilder.ToString().Contains(CanContinueMsg))
                     {
                         CanContinue = false;
                         // Setting i to the start page ends the loop after this iteration, since
                         // the decrement takes i below the bound.
-                        i = num;
+                        i = startPage;
                     }
                     // Responses of 10 characters or fewer are treated as empty and add no rows.
                     if (stringBuilder.Length > 10)
                     {
                         ZendazoDataCheck.AddList(MyTradeList_temp, stringBuilder.ToString(), "trade", nodeDic);
-                        downInfoHandler.Progress(downLoaderInfo, (long)num, i, string.Format("单据状态:{0}{1}", string.IsNullOrEmpty(status) ? "默认状态" : status, string.Format("共{0}条订单,开始页码{1},结束页码{2},时间段内共{3}页，第{4}页。", num2, num, page_Max_do, num3, i)), Operation, step1, text3, stringBuilder.ToString());
-                        downInfoHandler.PostMsg(downLoaderInfo, string.Format("单据状态:{0}{1}", string.IsNullOrEmpty(status) ? "默认状态" : status, string.Format("共{0}条订单,开始页码{1},结束页码{2},时间段内共{3}页，第{4}页。", num2, num, page_Max_do, num3, i)), Operation, step1, text3, stringBuilder.ToString());
+                        downInfoHandler.Progress(downLoaderInfo, (long)startPage, i, string.Format("单据状态:{0}{1}", string.IsNullOrEmpty(status) ? "默认状态" : status, string.Format("共{0}条订单,开始页码{1},结束页码{2},时间段内共{3}页，第{4}页。", totalCount, startPage, page_Max_do, pageCount, i)), Operation, step1, pageRequestUrl, stringBuilder.ToString());
+                        downInfoHandler.PostMsg(downLoaderInfo, string.Format("单据状态:{0}{1}", string.IsNullOrEmpty(status) ? "默认状态" : status, string.Format("共{0}条订单,开始页码{1},结束页码{2},时间段内共{3}页，第{4}页。", totalCount, startPage, page_Max_do, pageCount, i)), Operation, step1, pageRequestUrl, stringBuilder.ToString());
                         stringBuilder.Remove(0, stringBuilder.Length);
                     }
                     dictionary.Remove("page_no");
                 }
-                result.runmsg = string.Format("同步方式:{0},共{1}条订单,开始页码{2},结束页码{3},时间段内共{4}页,每页{5}条", string.IsNullOrEmpty(dr["同步方式"].ToString()) ? "普通" : dr["同步方式"].ToString(), num2, num, page_Max_do, num3, 20);
+                result.runmsg = string.Format("同步方式:{0},共{1}条订单,开始页码{2},结束页码{3},时间段内共{4}页,每页{5}条", string.IsNullOrEmpty(dr["同步方式"].ToString()) ? "普通" : dr["同步方式"].ToString(), totalCount, startPage, page_Max_do, pageCount, 20);
                 if (!is_Guard)
                 {
                     GetTradesInfo();
