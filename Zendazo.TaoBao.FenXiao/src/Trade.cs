@@ -90,7 +90,7 @@ namespace Zendazo.TaoBao.FenXiao
         {
             string method, requestUrl;
             int delCount;
-            int res2 = 0;
+            int totalCount = 0;
             result = new Trade_Result();
             // The tables are reused between calls and only cleared, so rows from an earlier call
             // never leak into this result.
@@ -133,8 +133,8 @@ namespace Zendazo.TaoBao.FenXiao
                 {
                     dic.Add("status", status);
                 }
-                int res = 0;
-                int.TryParse(ZendazoDataCheck.getRowColValue(dr, "开始页码"), out res);
+                int startPage = 0;
+                int.TryParse(ZendazoDataCheck.getRowColValue(dr, "开始页码"), out startPage);
                 int.TryParse(ZendazoDataCheck.getRowColValue(dr, "结束页码"), out this.page_Max_do);
                 // A missing or zero end page means no upper limit. The total page count below then
                 // caps it.
@@ -146,22 +146,22 @@ namespace Zendazo.TaoBao.FenXiao
                 dic.TryGetValue("method", out method);
                 // Page 1 is fetched first only to read total_results.
                 string str = TaobaoJsonRestClient.RetryApi(dic, "", method, retryMax, this.secrets, filename, filename_list, null, out requestUrl);
-                int num4 = 0;
+                int pageCount = 0;
                 if (str.Length > 10)
                 {
-                    res2 = ZendazoDataCheck.Gettotalcount(str, "total_results");
-                    num4 = (res2 + page_size - 1) / page_size;
+                    totalCount = ZendazoDataCheck.Gettotalcount(str, "total_results");
+                    pageCount = (totalCount + page_size - 1) / page_size;
                 }
                 // The end page may not exceed the real page count. Example: 45 results make 3
                 // pages, so an end page of 10 becomes 3.
-                if (num4 < this.page_Max_do)
+                if (pageCount < this.page_Max_do)
                 {
-                    this.page_Max_do = num4;
+                    this.page_Max_do = pageCount;
                 }
-                int num6 = this.page_Max_do;
-                if (res2 == 0)
+                int page = this.page_Max_do;
+                if (totalCount == 0)
                 {
-                    downInfoHandler.PostMsg(base.downLoaderInfo, string.Format("单据状态:{0}{1}", string.IsNullOrEmpty(status) ? "默认状态" : status, string.Format("共{0}条订单,开始页码{1},结束页码{2},时间段内共{3}页，第{4}页。", new object[] { res2, res, this.page_Max_do, num4, num6 })), this.Operation, step1, requestUrl, str);
+                    downInfoHandler.PostMsg(base.downLoaderInfo, string.Format("单据状态:{0}{1}", string.IsNullOrEmpty(status) ? "默认状态" : status, string.Format("共{0}条订单,开始页码{1},结束页码{2},时间段内共{3}页，第{4}页。", new object[] { totalCount, startPage, this.page_Max_do, pageCount, page })), this.Operation, step1, requestUrl, str);
                 }
                 else
                 {
@@ -169,22 +169,22 @@ namespace Zendazo.TaoBao.FenXiao
                     // start page itself is skipped. With a start page of 0, page 1 is the last one
                     // read. A page whose response is 10 characters or fewer is skipped without a
                     // retry here.
-                    while (num6 > res && num6 > 0)
+                    while (page > startPage && page > 0)
                     {
-                        dic["page_no"] = num6.ToString();
+                        dic["page_no"] = page.ToString();
                         str = TaobaoJsonRestClient.RetryApi(dic, "", method, retryMax, this.secrets, filename, filename_list, null, out requestUrl);
                         if (str.Length > 10)
                         {
                             this.ParseTrade(str, is_Guard);
-                            downInfoHandler.PostMsg(base.downLoaderInfo, string.Format("单据状态:{0}{1}", string.IsNullOrEmpty(status) ? "默认状态" : status, string.Format("共{0}条订单,开始页码{1},结束页码{2},时间段内共{3}页，第{4}页。", new object[] { res2, res, this.page_Max_do, num4, num6 })), this.Operation, step1, requestUrl, str);
-                            downInfoHandler.Progress(base.downLoaderInfo, (long)res, (long)num6, string.Format("单据状态:{0}{1}", string.IsNullOrEmpty(status) ? "默认状态" : status, string.Format("共{0}条订单,开始页码{1},结束页码{2},时间段内共{3}页，第{4}页。", new object[] { res2, res, this.page_Max_do, num4, num6 })), this.Operation, step1, requestUrl, str);
+                            downInfoHandler.PostMsg(base.downLoaderInfo, string.Format("单据状态:{0}{1}", string.IsNullOrEmpty(status) ? "默认状态" : status, string.Format("共{0}条订单,开始页码{1},结束页码{2},时间段内共{3}页，第{4}页。", new object[] { totalCount, startPage, this.page_Max_do, pageCount, page })), this.Operation, step1, requestUrl, str);
+                            downInfoHandler.Progress(base.downLoaderInfo, (long)startPage, (long)page, string.Format("单据状态:{0}{1}", string.IsNullOrEmpty(status) ? "默认状态" : status, string.Format("共{0}条订单,开始页码{1},结束页码{2},时间段内共{3}页，第{4}页。", new object[] { totalCount, startPage, this.page_Max_do, pageCount, page })), this.Operation, step1, requestUrl, str);
                         }
-                        num6--;
+                        page--;
                     }
                 }
                 // The reported start page is shifted by one whenever there are results, matching
                 // the exclusive lower bound of the loop.
-                result.runmsg = string.Format("同步方式:{0},共{1}条订单,开始页码{2},结束页码{3},时间段内共{4}页,每页{5}条", new object[] { (string.IsNullOrEmpty(dr["同步方式"].ToString()) ? "普通" : dr["同步方式"].ToString()), res2, res + (res2 > 0 ? 1 : 0), this.page_Max_do, num4, page_size });
+                result.runmsg = string.Format("同步方式:{0},共{1}条订单,开始页码{2},结束页码{3},时间段内共{4}页,每页{5}条", new object[] { (string.IsNullOrEmpty(dr["同步方式"].ToString()) ? "普通" : dr["同步方式"].ToString()), totalCount, startPage + (totalCount > 0 ? 1 : 0), this.page_Max_do, pageCount, page_size });
                 return new DataSet { Tables = { this.MyTradeList.Copy(), this.MyTradeInfo.Copy() } };
             }
             catch (Exception exception)
