@@ -1217,7 +1217,7 @@ namespace DortaRo
                 {
                     try
                     {
-                        iWebServiceProxy = (object)Activator.CreateInstance(type);
+                        iWebServiceProxy = Activator.CreateInstance(type);
                         // The method name comes from the row's "方法" column. If creating the object
                         // or finding the method fails, both may stay null, and the handlers are
                         // called with them anyway.

@@ -25,7 +25,7 @@ namespace DortaRo.ElectronicInvoice
                 MIDETORConnection con = ExcuteSql.InitCon(connection, webUrl);
 
                 // A non-null webUrl switches the connection into VM mode using that URL.
-                if ((object)webUrl != null)
+                if (webUrl != null)
                 {
                     con.WebUrl = webUrl;
                     con.IsVm = true;
@@ -73,7 +73,7 @@ namespace DortaRo.ElectronicInvoice
 
                             MIDETORConnection con = ExcuteSql.InitCon(connection, webUrl);
 
-                            if ((object)webUrl != null)
+                            if (webUrl != null)
                             {
                                 con.WebUrl = webUrl;
                                 con.IsVm = true;
