@@ -63,7 +63,7 @@ namespace bririTra
                     }
                     if (var.Key.Contains("time"))
                     {
-                        time = (string)var.Value.ToString();
+                        time = var.Value.ToString();
                         dt = Convert.ToDateTime(PhpTimeToWinTime(time));
                     }
                 }
