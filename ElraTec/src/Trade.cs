@@ -227,7 +227,7 @@ namespace ElraTec
                     if (stringBuilder.Length > 10)
                     {
                         ZendazoDataCheck.AddList(MyTradeList_temp, stringBuilder.ToString(), "trade", nodeDic);
-                        downInfoHandler.Progress(downLoaderInfo, (long)startPage, i, string.Format("单据状态:{0}{1}", string.IsNullOrEmpty(status) ? "默认状态" : status, string.Format("共{0}条订单,开始页码{1},结束页码{2},时间段内共{3}页，第{4}页。", totalCount, startPage, page_Max_do, pageCount, i)), Operation, step1, pageRequestUrl, stringBuilder.ToString());
+                        downInfoHandler.Progress(downLoaderInfo, startPage, i, string.Format("单据状态:{0}{1}", string.IsNullOrEmpty(status) ? "默认状态" : status, string.Format("共{0}条订单,开始页码{1},结束页码{2},时间段内共{3}页，第{4}页。", totalCount, startPage, page_Max_do, pageCount, i)), Operation, step1, pageRequestUrl, stringBuilder.ToString());
                         downInfoHandler.PostMsg(downLoaderInfo, string.Format("单据状态:{0}{1}", string.IsNullOrEmpty(status) ? "默认状态" : status, string.Format("共{0}条订单,开始页码{1},结束页码{2},时间段内共{3}页，第{4}页。", totalCount, startPage, page_Max_do, pageCount, i)), Operation, step1, pageRequestUrl, stringBuilder.ToString());
                         stringBuilder.Remove(0, stringBuilder.Length);
                     }

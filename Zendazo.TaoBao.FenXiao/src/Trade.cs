@@ -177,7 +177,7 @@ namespace Zendazo.TaoBao.FenXiao
                         {
                             this.ParseTrade(str, is_Guard);
                             downInfoHandler.PostMsg(base.downLoaderInfo, string.Format("单据状态:{0}{1}", string.IsNullOrEmpty(status) ? "默认状态" : status, string.Format("共{0}条订单,开始页码{1},结束页码{2},时间段内共{3}页，第{4}页。", new object[] { totalCount, startPage, this.page_Max_do, pageCount, page })), this.Operation, step1, requestUrl, str);
-                            downInfoHandler.Progress(base.downLoaderInfo, (long)startPage, (long)page, string.Format("单据状态:{0}{1}", string.IsNullOrEmpty(status) ? "默认状态" : status, string.Format("共{0}条订单,开始页码{1},结束页码{2},时间段内共{3}页，第{4}页。", new object[] { totalCount, startPage, this.page_Max_do, pageCount, page })), this.Operation, step1, requestUrl, str);
+                            downInfoHandler.Progress(base.downLoaderInfo, startPage, page, string.Format("单据状态:{0}{1}", string.IsNullOrEmpty(status) ? "默认状态" : status, string.Format("共{0}条订单,开始页码{1},结束页码{2},时间段内共{3}页，第{4}页。", new object[] { totalCount, startPage, this.page_Max_do, pageCount, page })), this.Operation, step1, requestUrl, str);
                         }
                         page--;
                     }
