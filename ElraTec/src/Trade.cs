@@ -108,7 +108,7 @@ namespace ElraTec
                 totalCount = ZendazoDataCheck.Gettotalcount(stringBuilder.ToString(), "total_results");
                 // Integer division plus one: 45 results gives 45/20+1 = 3 pages, and 40 results
                 // also gives 3, so an exact multiple of 20 asks for one empty trailing page.
-                page_Max = totalCount / 20 + 1;
+                page_Max = totalCount / page_size + 1;
                 stringBuilder.Remove(0, stringBuilder.Length);
             }
             string splitPATTEN = string.Empty;
@@ -116,7 +116,7 @@ namespace ElraTec
             {
                 splitPATTEN = "增量";
             }
-            dictionary2 = ZendazoDataCheck.PageSplit(totalCount, 20, splitPATTEN, out split_Time, out split_TimeB);
+            dictionary2 = ZendazoDataCheck.PageSplit(totalCount, page_size, splitPATTEN, out split_Time, out split_TimeB);
             return dictionary2;
         }
 
@@ -148,7 +148,7 @@ namespace ElraTec
                 {
                     startPage = 1;
                 }
-                dictionary.Add("page_size", 20.ToString());
+                dictionary.Add("page_size", page_size.ToString());
                 result.filepath_base = filepath_base;
                 Check.CheckRight(app_key, secrets, session, seller_nick, out result.errmsg);
                 string method = null;
@@ -199,7 +199,7 @@ namespace ElraTec
                 if (stringBuilder.Length > 10)
                 {
                     totalCount = ZendazoDataCheck.Gettotalcount(stringBuilder.ToString(), "total_results");
-                    pageCount = totalCount / 20 + 1;
+                    pageCount = totalCount / page_size + 1;
                     stringBuilder.Remove(0, stringBuilder.Length);
                 }
                 // The end page is capped at the actual page count: with 3 real pages and an end
@@ -233,7 +233,7 @@ namespace ElraTec
                     }
                     dictionary.Remove("page_no");
                 }
-                result.runmsg = string.Format("同步方式:{0},共{1}条订单,开始页码{2},结束页码{3},时间段内共{4}页,每页{5}条", string.IsNullOrEmpty(dr["同步方式"].ToString()) ? "普通" : dr["同步方式"].ToString(), totalCount, startPage, page_Max_do, pageCount, 20);
+                result.runmsg = string.Format("同步方式:{0},共{1}条订单,开始页码{2},结束页码{3},时间段内共{4}页,每页{5}条", string.IsNullOrEmpty(dr["同步方式"].ToString()) ? "普通" : dr["同步方式"].ToString(), totalCount, startPage, page_Max_do, pageCount, page_size);
                 if (!is_Guard)
                 {
                     GetTradesInfo();
