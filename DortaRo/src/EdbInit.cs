@@ -55,21 +55,21 @@ namespace DortaRo
         public static Dictionary<string, string> GetDic(string parms)
         {
             // Throws NullReferenceException on null input.
-            string[] p1 = parms.Split('&');
+            string[] pairs = parms.Split('&');
 
             Dictionary<string, string> dic = new Dictionary<string, string>();
-            string pstr1, pstr2;
-            foreach (string p3 in p1)
+            string key, value;
+            foreach (string pair in pairs)
             {
-                if (p3.Contains("="))
+                if (pair.Contains("="))
                 {
                     // Only text between the first and second '=' is kept, so "a=b=c" yields value
                     // "b"; "a=" yields "".
-                    pstr1 = p3.Split('=')[0];
-                    pstr2 = p3.Split('=')[1];
+                    key = pair.Split('=')[0];
+                    value = pair.Split('=')[1];
                     // First occurrence wins on duplicate keys.
-                    if (!dic.ContainsKey(pstr1))
-                        dic.Add(pstr1, pstr2);
+                    if (!dic.ContainsKey(key))
+                        dic.Add(key, value);
                 }
                 else
                 {
