@@ -268,7 +268,7 @@ namespace DortaRo.OPClass
                                         run_msg_old_one.runbatch = runbatch;
                                         run_msg_old_one.RunModel = modetype;
 
-                                        string mssql1 = null;
+                                        string runMsgErr = null;
                                         int runStatus = 0;
                                         // A page counts as successful only when there is no error
                                         // and the message reports success or zero downloads.
@@ -291,7 +291,7 @@ namespace DortaRo.OPClass
 
                                       
 
-                                            import_orders.InsertTradeRunMsg(connection, run_msg_old_one, opType, out mssql1, webUrl);
+                                            import_orders.InsertTradeRunMsg(connection, run_msg_old_one, opType, out runMsgErr, webUrl);
                                             // The time moves forward only when no page of the
                                             // round failed.
                                             is_do_change_time = !has_failed_page;
@@ -306,11 +306,11 @@ namespace DortaRo.OPClass
 
                                        
 
-                                            import_orders.InsertTradeRunMsg(connection, run_msg_old_one, opType, out mssql1, webUrl);
+                                            import_orders.InsertTradeRunMsg(connection, run_msg_old_one, opType, out runMsgErr, webUrl);
                                         }
-                                        if (!string.IsNullOrEmpty(mssql1))
+                                        if (!string.IsNullOrEmpty(runMsgErr))
                                         {
-                                            Log.WriteLogs("", "", "", accountmess + string.Format("增量寻仓订单下载{0}{1}", call_back.errmsg, mssql1), System.Windows.Forms.Application.StartupPath + "\\runinsertdebug.log", false);
+                                            Log.WriteLogs("", "", "", accountmess + string.Format("增量寻仓订单下载{0}{1}", call_back.errmsg, runMsgErr), System.Windows.Forms.Application.StartupPath + "\\runinsertdebug.log", false);
                                         }
                                     }
                                     finally

@@ -61,7 +61,7 @@ namespace DortaRo.OPClass
 
             string starttime = drs["开始时间"].ToString();
             string endtime = drs["结束时间"].ToString();
-            int num = 0;
+            int runCount = 0;
             string modeltype = "";
 
             string strMsg1 = "主账号{0},平台类型{1},操作类型{2},店铺编号{3},";
@@ -119,9 +119,9 @@ namespace DortaRo.OPClass
 
 
                 //增加执行次数
-                num = num + 1;
+                runCount = runCount + 1;
                 Log.WriteLogs_Lock("", "", "OPRefunds.Execute", string.Format("主账号:{0},平台类型:{1},操作类型:{2},店铺编号:{3},appkey:{4},key2:{5},key3:{6},key4:{7},执行次数:【{8}】",
-                    drs["主帐号"], drs["平台类型"], opType, drs["店铺编号"], drs["key1"], drs["key2"], drs["key3"], drs["key4"], num), Application.StartupPath + "\\同步退款单记录", true);
+                    drs["主帐号"], drs["平台类型"], opType, drs["店铺编号"], drs["key1"], drs["key2"], drs["key3"], drs["key4"], runCount), Application.StartupPath + "\\同步退款单记录", true);
                 //拆分获取多个状态的订单
                 string[] sArray = docstatus.Split(',');
                 RunMsg runMsg = new RunMsg();
