@@ -652,8 +652,7 @@ namespace DortaRo
                 xmlDoc.LoadXml(responeXml);
                 // The lookup matches every element with this tag name at any depth, not only
                 // direct children of the root.
-                XmlNodeList xnl = xmlDoc.GetElementsByTagName(nodeName);
-                return xnl;
+                return xmlDoc.GetElementsByTagName(nodeName);
             }
             catch (System.Xml.XmlException e)
             {

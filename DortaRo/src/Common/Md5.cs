@@ -40,8 +40,7 @@ namespace DortaRo.Common
             System.Guid guid = new System.Guid();
             guid = System.Guid.NewGuid();
             // Format "N" gives 32 hex digits without hyphens.
-            string str = guid.ToString("N");
-            return str;
+            return guid.ToString("N");
         }
         #endregion
 
