@@ -39,8 +39,7 @@ namespace bririTra.BLL
             td.Columns.Add("操作类型", System.Type.GetType("System.String"));
             td.Columns.Add("单据状态", System.Type.GetType("System.String"));
             td.Columns.Add("订单状态", System.Type.GetType("System.String"));
-            DataRow dr = td.NewRow();
-            return dr;
+            return td.NewRow();
         }
 
         public static ShopInfo ShopInfoParse(string str)
