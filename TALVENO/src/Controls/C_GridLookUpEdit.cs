@@ -69,7 +69,7 @@ namespace TALVENO.Controls
                 {
                     // Refreshes the shown text from the row already chosen, so it follows the new
                     // member.
-                    this.Text = (string)this.SelectRow[displaymember].ToString();
+                    this.Text = this.SelectRow[displaymember].ToString();
                 }
             }
         }
@@ -95,7 +95,7 @@ namespace TALVENO.Controls
                             // An empty or null table leaves SelectRow as it was.
                             this.SelectRow = datasource.Rows[0];
                             if (!string.IsNullOrEmpty(displaymember))
-                                this.Text = (string)this.SelectRow[displaymember].ToString();
+                                this.Text = this.SelectRow[displaymember].ToString();
                         }
                     }
                 }

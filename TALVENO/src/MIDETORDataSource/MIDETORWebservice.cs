@@ -229,7 +229,7 @@ namespace MIDETORDataSource
                 if (data != null)
                 {
                     DataSet MyDs = DataCtrl.UnzipDataset(data);
-                    return (DataSet)MyDs;
+                    return MyDs;
                 }
                 else
                     return null;
@@ -260,7 +260,7 @@ namespace MIDETORDataSource
                 if (data != null)
                 {
                     DataSet MyDs = DataCtrl.UnzipDataset(data);
-                    return (DataSet)MyDs;
+                    return MyDs;
                 }
                 else
                     return null;
@@ -292,7 +292,7 @@ namespace MIDETORDataSource
                 if (data != null)
                 {
                     DataSet MyDs = DataCtrl.UnzipDataset(data);
-                    return (DataSet)MyDs;
+                    return MyDs;
                 }
                 else
                     return null;
@@ -399,7 +399,7 @@ namespace MIDETORDataSource
                     if (data != null)
                     {
                         DataSet MyDs = DataCtrl.UnzipDataset(data);
-                        return (DataSet)MyDs;
+                        return MyDs;
                     }
                     else
                         return null;
@@ -595,7 +595,7 @@ namespace MIDETORDataSource
                     if (data != null)
                     {
                         DataSet MyDs = DataCtrl.UnzipDataset(data);
-                        return (DataSet)MyDs;
+                        return MyDs;
                     }
                     else
                         return null;
@@ -631,7 +631,7 @@ namespace MIDETORDataSource
                     if (data != null)
                     {
                         DataSet MyDs = DataCtrl.UnzipDataset(data);
-                        return (DataSet)MyDs;
+                        return MyDs;
                     }
                     else
                         return null;
