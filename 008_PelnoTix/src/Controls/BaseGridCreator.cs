@@ -80,7 +80,7 @@ namespace PelnoTix.Controls
         {
             this.dataSource.TableName = "mygrid";
             this.grid = myGrid;
-            ((DevExpress.XtraGrid.Views.Grid.GridView)(object)grid.MainView).CustomDrawCell += new RowCellCustomDrawEventHandler(GridCreatorCustomDrawCell);
+            ((DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView).CustomDrawCell += new RowCellCustomDrawEventHandler(GridCreatorCustomDrawCell);
         }
 
         /// <summary>
