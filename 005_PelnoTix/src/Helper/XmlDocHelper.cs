@@ -479,10 +479,10 @@ namespace PelnoTix.Helper
 
                 // Strips the angle brackets from the opening tag to get the bare element name used
                 // for the XPath lookup.
-                string sasx = ord1.TrimStart('<').TrimEnd('>');
+                string orderElementName = ord1.TrimStart('<').TrimEnd('>');
                 XmlNode xn = xmlDoc.DocumentElement;
-                XmlNode ss = xn.SelectSingleNode(sasx);
-                if (CreateElementByDataSet(xmlDoc, ss, ds))
+                XmlNode orderNode = xn.SelectSingleNode(orderElementName);
+                if (CreateElementByDataSet(xmlDoc, orderNode, ds))
                 {
                     // The file is written only after every child was added, so a failed build
                     // leaves nothing on disk.
