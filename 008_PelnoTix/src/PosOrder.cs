@@ -177,8 +177,8 @@ namespace PelnoTix
             while (true)
             {
                 TimeSpan span = System.DateTime.Now.Subtract(Config.LastUpdatedTime);
-                int mimite = (int)span.TotalMinutes;
-                if (Config.isAutoUpdate && mimite >= Config.AutoUpdateNum)
+                int minutes = (int)span.TotalMinutes;
+                if (Config.isAutoUpdate && minutes >= Config.AutoUpdateNum)
                 {
                     UpdatedinRealtime u = new UpdatedinRealtime();
                     string ErrDB = "";
