@@ -91,13 +91,13 @@ namespace QualeNo.Server.BLL
         /// </summary>
         /// <param name="dstUp"></param>
         /// <returns></returns>
-        public string CalculateSingleNumber(string ched,DataSet dstUp)
+        public string CalculateSingleNumber(string isUpdate,DataSet dstUp)
         {
             string rtnFalseNum = "0";
             try
             {
                 WFPUSER_T0404ServerDAL ServerDal = new WFPUSER_T0404ServerDAL();
-                DataSet DSPlant = ServerDal.CalculateSingleNumber(ched, this.WorkTableName5, dstUp);
+                DataSet DSPlant = ServerDal.CalculateSingleNumber(isUpdate, this.WorkTableName5, dstUp);
                 this.Err = ServerDal.err;
 
                 // Unlike the other calls, this reads the last table, not the second, so extra

@@ -123,12 +123,12 @@ namespace QualeNo.Server.DAL
         /// </summary>
         /// <param name="WorkTableName"></param>
         /// <param name="dstUp"></param>
-        /// <param name="ched"></param>
+        /// <param name="isUpdate"></param>
         /// <returns></returns>
-        public DataSet CalculateSingleNumber(string ched, string WorkTableName, DataSet dstUp)
+        public DataSet CalculateSingleNumber(string isUpdate, string WorkTableName, DataSet dstUp)
         {
             parm.Add("WFPUSER", TALVENO.Helper.EdbPublic.loginuser);
-            parm.Add("是否更新", ched);
+            parm.Add("是否更新", isUpdate);
             updata = dstUp;
             DataSet ds = base.MIDETOR_SYS_ExeWTSelectSQLOut(WorkTableName);
             return ds;
