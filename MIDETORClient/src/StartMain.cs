@@ -93,18 +93,18 @@ namespace MIDETORClient
         }
 
         /// <summary>
-        /// The first parameter is the WFPCJ run folder, despite its name. A newer update file
+        /// runPath is the WFPCJ run folder. A newer update file
         /// replaces the existing one, an older or equal one is discarded, and an update file with
         /// no counterpart is simply moved in.
         /// </summary>
-        void renameUpdate(string midetorRootPath, string updatePath)
+        void renameUpdate(string runPath, string updatePath)
         {
             string[] updateFiles = new string[] { "JaldaVia.exe", "MIDETORUtility.dll", "DrabeTras.dll" };
             for (int i = 0; i < updateFiles.Length; i++)
             {
                 string updateFileName = updateFiles[i];
                 string updateFilePath = Path.Combine(updatePath, updateFileName);
-                string newFileName = Path.Combine(midetorRootPath, updateFileName);
+                string newFileName = Path.Combine(runPath, updateFileName);
                 if (File.Exists(updateFilePath))
                 {
                     if (File.Exists(newFileName))
@@ -115,7 +115,7 @@ namespace MIDETORClient
                         {
                             string name = Path.GetFileNameWithoutExtension(newFileName);
                             string ext = Path.GetExtension(newFileName);
-                            string newFileName_o = Path.Combine(midetorRootPath, name + "_o" + ext);
+                            string newFileName_o = Path.Combine(runPath, name + "_o" + ext);
 
                             // The first replacement keeps the old file under an _o name. If that
                             // backup already exists, the file is overwritten in place instead, and
