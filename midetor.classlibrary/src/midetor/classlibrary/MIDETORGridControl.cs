@@ -294,27 +294,27 @@ namespace midetor.classlibrary
                 {
                     column.Visible = result;
                 }
-                int num = -1;
-                if (int.TryParse(reader.GetAttribute("DisplayIndex"), out num))
+                int displayIndex = -1;
+                if (int.TryParse(reader.GetAttribute("DisplayIndex"), out displayIndex))
                 {
-                    column.VisibleIndex = num;
+                    column.VisibleIndex = displayIndex;
                 }
-                int num2 = 0;
-                if (int.TryParse(reader.GetAttribute("Width"), out num2))
+                int width = 0;
+                if (int.TryParse(reader.GetAttribute("Width"), out width))
                 {
-                    column.Width = num2;
+                    column.Width = width;
                 }
-                int num3 = 0;
+                int foreColor = 0;
                 // A hex parse into int wraps, so "FFFF0000" gives -65536. FromArgb(0xff, ...) then
                 // forces the colour to be opaque.
-                if (int.TryParse(reader.GetAttribute("ForeColor"), NumberStyles.HexNumber, null, out num3))
+                if (int.TryParse(reader.GetAttribute("ForeColor"), NumberStyles.HexNumber, null, out foreColor))
                 {
-                    column.AppearanceCell.ForeColor = Color.FromArgb(0xff, Color.FromArgb(num3));
+                    column.AppearanceCell.ForeColor = Color.FromArgb(0xff, Color.FromArgb(foreColor));
                 }
-                int num4 = 0;
-                if (int.TryParse(reader.GetAttribute("BackColor"), NumberStyles.HexNumber, null, out num4))
+                int backColor = 0;
+                if (int.TryParse(reader.GetAttribute("BackColor"), NumberStyles.HexNumber, null, out backColor))
                 {
-                    column.AppearanceCell.BackColor = Color.FromArgb(0xff, Color.FromArgb(num4));
+                    column.AppearanceCell.BackColor = Color.FromArgb(0xff, Color.FromArgb(backColor));
                 }
                 // The caption is assigned without a parse check. A missing HeaderText attribute
                 // gives null.
@@ -562,12 +562,12 @@ namespace midetor.classlibrary
             {
                 // The rows come back in the same order as the handles from GetSelectedRows.
                 int[] selectedRows = this.gridView1.GetSelectedRows();
-                DataRow[] rowArray2 = new DataRow[selectedRows.Length];
-                for (int i = 0; i < rowArray2.Length; i++)
+                DataRow[] rows = new DataRow[selectedRows.Length];
+                for (int i = 0; i < rows.Length; i++)
                 {
-                    rowArray2[i] = this.gridView1.GetDataRow(selectedRows[i]);
+                    rows[i] = this.gridView1.GetDataRow(selectedRows[i]);
                 }
-                return rowArray2;
+                return rows;
             }
         }
 
