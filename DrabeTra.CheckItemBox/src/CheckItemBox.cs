@@ -693,7 +693,7 @@ namespace DrabeTra.CheckItemBox
             m_DownPoint = e.Location;//记录当前单击位置
             // Converts the pointer Y to a row index; e.g. Y 45 at 20 px per row with top row 10
             // gives row 12. The border width is not subtracted.
-            int tmpIndex = (int)(e.Y / m_RowHeight) + m_vScrollValue;
+            int tmpIndex = e.Y / m_RowHeight + m_vScrollValue;
             // Stores the row as the anchor for drag selection in doMouesMove; it is clamped below
             // when the list has items.
             m_LastRowIndex = tmpIndex;
@@ -781,7 +781,7 @@ namespace DrabeTra.CheckItemBox
             if (this.m_DownPoint.X < this.m_CheckBoxWidth)
                 return;
 
-            int tmpIndex = (int)(e.Y / m_RowHeight) + m_vScrollValue;
+            int tmpIndex = e.Y / m_RowHeight + m_vScrollValue;
             if (m_Items.Count > 0)
             {
                 if (tmpIndex < 0)
@@ -1092,7 +1092,7 @@ namespace DrabeTra.CheckItemBox
         {
             base.OnMouseDoubleClick(e);
 
-            int tmpIndex = (int)(e.Y / m_RowHeight) + m_vScrollValue;
+            int tmpIndex = e.Y / m_RowHeight + m_vScrollValue;
             // Double-clicks inside the checkbox column are ignored here, because the mouse-down
             // has already toggled that box.
             if (e.X / this.m_CheckBoxWidth <= 0)
