@@ -798,10 +798,10 @@ namespace midetor.classlibrary
         #region 交互属性
 
         /// <summary>
-        /// flag true moves up, false moves down, wrapping at both ends. With 5 items, Down from 4
+        /// up true moves up, false moves down, wrapping at both ends. With 5 items, Down from 4
         /// goes to 0 and Up from 0 or -1 goes to 4. Each move writes the item into the box at once.
         /// </summary>
-        private void changeGuessList(bool flag)
+        private void changeGuessList(bool up)
         {
             if (this.IsPopupOpen)
             {
@@ -811,7 +811,7 @@ namespace midetor.classlibrary
                 if (ctrl is ListBoxControl)
                 {
                     ListBoxControl lstCtrl = ctrl as ListBoxControl;
-                    if (flag)
+                    if (up)
                     {
                         if (lstCtrl.SelectedIndex > 0)
                         {
