@@ -218,10 +218,10 @@ namespace midetor.classlibrary.flash
                     foreach (DataRow mydr in mydt.Rows)
                     {
                         //skip empty rows (this may happen if there are empty rows in the DB)
-                        string str1 = mydr[col_locx].ToString();
+                        string seriesName = mydr[col_locx].ToString();
 
                         // Null cells give "" from ToString, so those rows are skipped here too.
-                        if (!string.IsNullOrEmpty(str1))
+                        if (!string.IsNullOrEmpty(seriesName))
                         {
                             XmlElement mydataset = mydoc.CreateElement("dataset");
                             mydataset.SetAttribute("seriesName", mydr[col_locx].ToString());
@@ -233,12 +233,12 @@ namespace midetor.classlibrary.flash
                             foreach (DataRow mydrtmp in mydtgroup.Rows)
                             {
                                 //跳过合计行
-                                string str2 = mydrtmp[col_locy].ToString();
-                                if (!str2.Trim().Replace(" ", "").Contains("合计"))
+                                string category = mydrtmp[col_locy].ToString();
+                                if (!category.Trim().Replace(" ", "").Contains("合计"))
                                 {
                                     // Single quotes are doubled so that a label containing ' still
                                     // forms a valid filter expression.
-                                    DataRow[] drs = mydt1.Select(col_locy + "='" + str2.Replace("'", "''") + "' and " + col_locx + "='" + str1.Replace("'", "''") + "'");
+                                    DataRow[] drs = mydt1.Select(col_locy + "='" + category.Replace("'", "''") + "' and " + col_locx + "='" + seriesName.Replace("'", "''") + "'");
                                     XmlElement mynode = mydoc.CreateElement("set");
                                     // A missing row/column pair writes 0 to keep its place in the
                                     // sequence of sets.
