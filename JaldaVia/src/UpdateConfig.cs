@@ -121,8 +121,7 @@ namespace JaldaVia
 				string fileName = Path.Combine(Application.StartupPath, "UpdateFiles.xml");
 				if (!File.Exists(fileName))
 				{
-					bool result = true;
-					return result;
+					return true;
 				}
 				if (this.m_Configs == null)
 				{
