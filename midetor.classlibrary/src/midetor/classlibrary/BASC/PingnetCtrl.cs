@@ -85,8 +85,7 @@ namespace midetor.classlibrary.BASC
             // the polling worker.
             if (m_NetValue == 0 || m_NetValue > 2)
             {
-                string ss=calculateToolTip();
-                setToolTip(ss);
+                setToolTip(calculateToolTip());
             }
             if (m_Invoker != null)
             {
