@@ -61,6 +61,10 @@ namespace WFPServer
         {
             SQLiteConnection con = new SQLiteConnection("Data Source=" + dbPath);
             con.Open();
+            // Calls run at once on their own connections: one waits for another's lock, as a
+            // database server does, instead of failing with "database is locked".
+            using (SQLiteCommand c = new SQLiteCommand("PRAGMA busy_timeout = 30000", con))
+                c.ExecuteNonQuery();
             return con;
         }
 
