@@ -109,17 +109,21 @@ namespace WFPServer
                 }
             }
             byte[] bytes = Encoding.UTF8.GetBytes(reply);
-            ctx.Response.StatusCode = status;
-            ctx.Response.ContentType = "text/xml; charset=utf-8";
-            ctx.Response.ContentLength64 = bytes.Length;
             try
             {
+                ctx.Response.StatusCode = status;
+                ctx.Response.ContentType = "text/xml; charset=utf-8";
+                ctx.Response.ContentLength64 = bytes.Length;
                 ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
                 ctx.Response.Close();
             }
             catch (IOException)
             {
                 // The client has gone (closed or timed out): its reply is dropped, the server goes on.
+            }
+            catch (ObjectDisposedException)
+            {
+                // The server was stopped while the call ran: its reply is dropped.
             }
         }
 
