@@ -66,25 +66,7 @@ namespace TALVENO.Helper
 
             private static string Esc(object s)
             {
-                string v = Convert.ToString(s);
-                if (v == null) return "";
-                System.Text.StringBuilder e = new System.Text.StringBuilder();
-                foreach (char c in v)
-                {
-                    switch (c)
-                    {
-                        case '"': e.Append("\\\""); break;
-                        case '\\': e.Append("\\\\"); break;
-                        case '\n': e.Append("\\n"); break;
-                        case '\r': e.Append("\\r"); break;
-                        case '\t': e.Append("\\t"); break;
-                        default:
-                            if (c < ' ') e.Append("\\u" + ((int)c).ToString("x4"));
-                            else e.Append(c);
-                            break;
-                    }
-                }
-                return e.ToString();
+                return System.Web.HttpUtility.JavaScriptStringEncode(Convert.ToString(s));
             }
 
             public override string ToString()
