@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using MIDETORPublic;
@@ -26,37 +27,51 @@ namespace WFPServer
 
         #region keys and parameters
 
-        /// <summary>A key set of SYS_KEYSET: the two key codes and the three text keys.</summary>
+        /// <summary>The text keys of SYS_KEYSET's sets, a list for each of the three.</summary>
         private class KeySet
         {
-            public string EncKey1, EncKey2, EncKey3;
+            public List<string> EncKey1 = new List<string>(), EncKey2 = new List<string>(), EncKey3 = new List<string>();
         }
 
         /// <summary>
-        /// Finds the key set whose codes encryptKey1/encryptKey2 carry (each is a code encrypted
-        /// with the set's key). A call with other codes is refused.
+        /// Checks that encryptKey1 and encryptKey2 each carry a code of a key set (encrypted with
+        /// the set's key) and gives the text keys of every set: the parts of one process share the
+        /// facade's static key settings, which DortaRo's shop threads set to two sets at once, so a
+        /// call may carry the codes of one set and texts of another. Other codes are refused.
         /// </summary>
         private KeySet Keys(string encryptKey1, string encryptKey2)
         {
+            KeySet k = new KeySet();
+            bool code1 = false, code2 = false;
             using (SQLiteConnection con = store.Open())
             using (SQLiteCommand cmd = new SQLiteCommand("SELECT Code1, Code2, EncryptKey, EncKey1, EncKey2, EncKey3 FROM SYS_KEYSET", con))
             using (SQLiteDataReader r = cmd.ExecuteReader())
             {
                 while (r.Read())
                 {
-                    if (encryptMeg.Decrypt(encryptKey1, r.GetString(2)) == r.GetString(0)
-                        && encryptMeg.Decrypt(encryptKey2, r.GetString(2)) == r.GetString(1))
-                        return new KeySet { EncKey1 = r.GetString(3), EncKey2 = r.GetString(4), EncKey3 = r.GetString(5) };
+                    code1 |= encryptMeg.Decrypt(encryptKey1, r.GetString(2)) == r.GetString(0);
+                    code2 |= encryptMeg.Decrypt(encryptKey2, r.GetString(2)) == r.GetString(1);
+                    k.EncKey1.Add(r.GetString(3));
+                    k.EncKey2.Add(r.GetString(4));
+                    k.EncKey3.Add(r.GetString(5));
                 }
             }
-            throw new UnauthorizedAccessException("密钥错误，拒绝访问");
+            if (!code1 || !code2)
+                throw new UnauthorizedAccessException("密钥错误，拒绝访问");
+            return k;
         }
 
-        private static string Dec(string text, string key)
+        /// <summary>The text decrypted with the first of the keys that made it, else null.</summary>
+        private static string Plain(string text, List<string> keys)
+        {
+            return keys.Select(key => encryptMeg.Decrypt(text, key)).FirstOrDefault(p => p != null);
+        }
+
+        private static string Dec(string text, List<string> keys)
         {
             if (text == null)
                 return null;
-            string plain = encryptMeg.Decrypt(text, key);
+            string plain = Plain(text, keys);
             if (plain == null)
                 throw new UnauthorizedAccessException("参数解密失败，密钥错误");
             return plain;
@@ -369,7 +384,7 @@ namespace WFPServer
         public byte[] MIDETOR_SYS_CheckUser(string Nname, string Nkey1, string Nkey2, string Nkey3, string Nparam, string sign)
         {
             KeySet k = Keys(Nkey1, Nkey2);
-            string password = encryptMeg.Decrypt(Nkey3, k.EncKey3);
+            string password = Plain(Nkey3, k.EncKey3);
             DataSet ds = new DataSet("WFPWS");
             using (SQLiteConnection con = store.Open())
             using (SQLiteCommand cmd = new SQLiteCommand("SELECT u.UserName, u.DisplayName, u.Account FROM SYS_USER u JOIN SYS_ACCOUNT a ON a.Account=u.Account WHERE u.Account=@a AND u.UserName=@u AND u.Password=@p", con))
