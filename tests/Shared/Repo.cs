@@ -47,14 +47,29 @@ namespace Enterprise.Tests
             return path;
         }
 
-        /// <summary>A loopback port that no one listens on, for a server a test starts.</summary>
+        static int lastPort = 20000 + new Random().Next(10000);
+
+        /// <summary>
+        /// A loopback port that no one listens on, for a server a test starts. The ports are taken
+        /// in turn below the system's range for outgoing connections (32768 up), so that neither a
+        /// connection nor another test's server takes one before its server binds it.
+        /// </summary>
         public static int FreePort()
         {
-            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
+            while (true)
+            {
+                int port = 20000 + Interlocked.Increment(ref lastPort) % 12000;
+                var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, port);
+                try
+                {
+                    listener.Start();
+                    listener.Stop();
+                    return port;
+                }
+                catch (System.Net.Sockets.SocketException)
+                {
+                }
+            }
         }
 
         /// <summary>Runs a managed exe under Mono and waits for it to end.</summary>
