@@ -47,7 +47,7 @@ namespace Enterprise.Tests
             return path;
         }
 
-        static int lastPort = 20000 + new Random().Next(10000);
+        static int lastPort = new Random().Next(12000);
 
         /// <summary>
         /// A loopback port that no one listens on, for a server a test starts. The ports are taken
