@@ -695,6 +695,8 @@ namespace DortaRo
             string isservice = ar[1];
             string version = ar[2];
             string connection = ar[3];
+            // What this connection's last read listed, so a job resumed since leaves dic_exit.
+            List<string> listed = new List<string>();
             while (true)
             {
                 try
@@ -708,16 +710,26 @@ namespace DortaRo
                     else
                     {
                         string tmpExitInfo;
-                        foreach (DataRow dr in dtsExitList.Tables[0].Rows)
+                        List<string> paused = new List<string>();
+                        // The threads of the other connections and the workers (RunList.stopRun)
+                        // change dic_exit too.
+                        lock (dic_exit)
                         {
-                            // The key is job + main account + shop number with no separator. It
-                            // must be built the same way wherever dic_exit is looked up.
-                            tmpExitInfo = dr["功能"].ToString() + dr["主帐号"].ToString() + dr["店铺编号"].ToString();
-                            if (!dic_exit.ContainsKey(tmpExitInfo))
+                            foreach (DataRow dr in dtsExitList.Tables[0].Rows)
                             {
-                                dic_exit.Add(tmpExitInfo, tmpExitInfo);
+                                // The key is job + main account + shop number with no separator. It
+                                // must be built the same way wherever dic_exit is looked up.
+                                tmpExitInfo = dr["功能"].ToString() + dr["主帐号"].ToString() + dr["店铺编号"].ToString();
+                                paused.Add(tmpExitInfo);
+                                if (!dic_exit.ContainsKey(tmpExitInfo))
+                                {
+                                    dic_exit.Add(tmpExitInfo, tmpExitInfo);
+                                }
                             }
+                            foreach (string resumed in listed)
+                                if (!paused.Contains(resumed)) dic_exit.Remove(resumed);
                         }
+                        listed = paused;
 
                     }
                 }
@@ -788,10 +800,16 @@ namespace DortaRo
                         {
                             // The key is connection + job, so each job gets exactly one ExcuteRun
                             // loop per database for the life of the process. A job removed later
-                            // from the table keeps its loop.
-                            if (!RunOpDic.ContainsKey(connection + dr["功能列表"].ToString()))
+                            // from the table keeps its loop. The threads of the other connections
+                            // add to RunOpDic too.
+                            bool added;
+                            lock (RunOpDic)
                             {
-                                RunOpDic.Add(connection + dr["功能列表"].ToString(), "");
+                                added = !RunOpDic.ContainsKey(connection + dr["功能列表"].ToString());
+                                if (added) RunOpDic.Add(connection + dr["功能列表"].ToString(), "");
+                            }
+                            if (added)
+                            {
                                 ExcuteSingleOp(dr["功能列表"].ToString(), dbname, isservice, version, connection);
                                 // Spaces out new job loops by 10 seconds, so they do not all hit
                                 // the database at once.
@@ -1017,9 +1035,12 @@ namespace DortaRo
                             }
                         }
                     }
-                    if (!dic_Lock.ContainsKey(dr["主帐号"].ToString()))
+                    lock (dic_Lock)
                     {
-                        dic_Lock.Add(dr["主帐号"].ToString(), false);
+                        if (!dic_Lock.ContainsKey(dr["主帐号"].ToString()))
+                        {
+                            dic_Lock.Add(dr["主帐号"].ToString(), false);
+                        }
                     }
                     // The thread name is job + main account + shop number, so there is one worker
                     // per shop per job. The guards and ThreadExists find threads by this name.
@@ -1540,25 +1561,29 @@ namespace DortaRo
                 keyName.Append(dr["到期时间"] == null ? "" : dr["到期时间"].ToString());
             }
 
-            if (dicCheckShopInfo.ContainsKey(key))
+            // The ExcuteRun loops of every job and connection check shops at the same time.
+            lock (dicCheckShopInfo)
             {
-                if (dicCheckShopInfo[key] == keyName.ToString())
+                if (dicCheckShopInfo.ContainsKey(key))
                 {
-                    return true;
+                    if (dicCheckShopInfo[key] == keyName.ToString())
+                    {
+                        return true;
+                    }
+                    else
+                    {
+                        Log.WriteLogs_Lock("", key, ":店铺信息更新:", string.Format(@"原来:{0};新的{1}", dicCheckShopInfo[key], keyName.ToString()), Application.StartupPath + @"\CheckShopInfo_change.log");
+                        dicCheckShopInfo[key] = keyName.ToString();
+                        return false;
+                    }
                 }
                 else
                 {
-                    Log.WriteLogs_Lock("", key, ":店铺信息更新:", string.Format(@"原来:{0};新的{1}", dicCheckShopInfo[key], keyName.ToString()), Application.StartupPath + @"\CheckShopInfo_change.log");
-                    dicCheckShopInfo[key] = keyName.ToString();
-                    return false;
+                    // The first sighting counts as unchanged, so a thread that has just started is not
+                    // disposed right away.
+                    dicCheckShopInfo.Add(key, keyName.ToString());
+                    return true;
                 }
-            }
-            else
-            {
-                // The first sighting counts as unchanged, so a thread that has just started is not
-                // disposed right away.
-                dicCheckShopInfo.Add(key, keyName.ToString());
-                return true;
             }
         }
     }

@@ -101,6 +101,7 @@ namespace DortaRo
                 // Tasks listed in dic_exit are dropped before each round so they are not queued
                 // again.
                 lock (this)
+                lock (dic_exit)
                 {
                     foreach (KeyValuePair<string, string> exitdic in dic_exit)
                     {

@@ -415,9 +415,8 @@ namespace DortaRo
             DateTime BeginTime = DateTime.Now.AddHours(6);
             DateTime EndTime = DateTime.Now;
             DateTime NowTime = DateTime.Now;
-            // If parsing fails, the value becomes DateTime.MinValue. The +6h default is not used
-            // when the parse fails.
-            DateTime.TryParse(dr["开始时间"].ToString(), out BeginTime);
+            // An empty or unparsable start keeps the +6h default.
+            if (!DateTime.TryParse(dr["开始时间"].ToString(), out BeginTime)) BeginTime = DateTime.Now.AddHours(6);
             if (!DateTime.TryParse(dr["结束时间"].ToString(), out EndTime)) EndTime = DateTime.Now;
             BeginTime = BeginTime.AddMinutes(splitTime);
             EndTime = EndTime.AddMinutes(splitTime);

@@ -95,96 +95,96 @@ namespace DortaRo
         /// <param name="split">分隔符，可能为'~' '—' '-' ' '空格，0C</param>
         public static string proviceFormat(string data, Char split)
         {
-            // The lock only guards table initialisation. The matching below reads the shared
-            // DefaultView filters without holding the lock.
+            // The lock guards the table initialisation and the matching below, which sets the
+            // shared DefaultView filters.
             lock (obj)
             {
                 proviceInit();
-            }
 
-            Console.WriteLine("转换前:" + data);
+                Console.WriteLine("转换前:" + data);
 
-            #region 解析过程
-            string newAddress = "";
+                #region 解析过程
+                string newAddress = "";
 
-            // Separators are turned into '\0' first and then removed, so any of the listed
-            // separator characters are removed from the address.
-            data = data.Replace(split, '\0');
-            data = data.Replace("\0", "");
-            data = data.Replace(" ", "");//防止全角格式地址，半角格式其他解析不受影响
+                // Separators are turned into '\0' first and then removed, so any of the listed
+                // separator characters are removed from the address.
+                data = data.Replace(split, '\0');
+                data = data.Replace("\0", "");
+                data = data.Replace(" ", "");//防止全角格式地址，半角格式其他解析不受影响
 
-            for (int i = 0; i < dtProvice.Rows.Count; i++)
-            {
-                string noProvice = dtProvice.Rows[i]["name"].ToString();              
-                bool blnProvice = false;
-                string prvnmcp = string.Empty;
-                // Each call may shorten data. A failed compare hands back the address unchanged
-                // and an empty prefix, so trying the next province is unaffected.
-                blnProvice = compareData(noProvice, data, out data, out prvnmcp);
-                newAddress += prvnmcp;
-                
-                if (blnProvice)
+                for (int i = 0; i < dtProvice.Rows.Count; i++)
                 {
-                    // The shared DefaultView filter is reset on every call. Rows are visited in
-                    // table order, and the first city or area whose leading characters match is
-                    // the one taken.
-                    dtCity.DefaultView.RowFilter = "pid=" + dtProvice.Rows[i]["id"];
-
-                    for (int j = 0; j < dtCity.DefaultView.Count; j++)
+                    string noProvice = dtProvice.Rows[i]["name"].ToString();              
+                    bool blnProvice = false;
+                    string prvnmcp = string.Empty;
+                    // Each call may shorten data. A failed compare hands back the address unchanged
+                    // and an empty prefix, so trying the next province is unaffected.
+                    blnProvice = compareData(noProvice, data, out data, out prvnmcp);
+                    newAddress += prvnmcp;
+                
+                    if (blnProvice)
                     {
-                        string noCity = dtCity.DefaultView[j]["name"].ToString();
-                        bool blnCity = false;
-                        blnCity = compareData(noCity, data, out data, out prvnmcp);
-                        newAddress += prvnmcp;
+                        // The shared DefaultView filter is reset on every call. Rows are visited in
+                        // table order, and the first city or area whose leading characters match is
+                        // the one taken.
+                        dtCity.DefaultView.RowFilter = "pid=" + dtProvice.Rows[i]["id"];
 
-                        // For the last city under a province of the same name, the match is
-                        // accepted even when the city text is absent. The province name is then
-                        // written again as the city.
-                        if (blnCity || ((j + 1 == dtCity.DefaultView.Count) && (noProvice==noCity)))
+                        for (int j = 0; j < dtCity.DefaultView.Count; j++)
                         {
-                            if (!blnCity) //类似北京北京市： 北京+北京市，但是 本身很少出现这种错误，只是考虑如此
-                            {
-                                newAddress = newAddress + noProvice  + " ";
-                            }
+                            string noCity = dtCity.DefaultView[j]["name"].ToString();
+                            bool blnCity = false;
+                            blnCity = compareData(noCity, data, out data, out prvnmcp);
+                            newAddress += prvnmcp;
 
-                            dtArea.DefaultView.RowFilter = "pid=" + dtCity.DefaultView[j]["id"];
-                            string noArea = string.Empty;
-                            bool blnArea = false;
-                            for (int k = 0; k < dtArea.DefaultView.Count; k++)
+                            // For the last city under a province of the same name, the match is
+                            // accepted even when the city text is absent. The province name is then
+                            // written again as the city.
+                            if (blnCity || ((j + 1 == dtCity.DefaultView.Count) && (noProvice==noCity)))
                             {
-                                noArea = dtArea.DefaultView[k]["name"].ToString();
-                                blnArea = false;
-                                blnArea = compareData(noArea, data, out data, out prvnmcp);
-                                newAddress += prvnmcp;
-                                if (blnArea)
+                                if (!blnCity) //类似北京北京市： 北京+北京市，但是 本身很少出现这种错误，只是考虑如此
                                 {
-                                    break;
-                                }                               
+                                    newAddress = newAddress + noProvice  + " ";
+                                }
+
+                                dtArea.DefaultView.RowFilter = "pid=" + dtCity.DefaultView[j]["id"];
+                                string noArea = string.Empty;
+                                bool blnArea = false;
+                                for (int k = 0; k < dtArea.DefaultView.Count; k++)
+                                {
+                                    noArea = dtArea.DefaultView[k]["name"].ToString();
+                                    blnArea = false;
+                                    blnArea = compareData(noArea, data, out data, out prvnmcp);
+                                    newAddress += prvnmcp;
+                                    if (blnArea)
+                                    {
+                                        break;
+                                    }                               
+                                }
+                                if(!blnArea)
+                                {
+                                    // If no district matches, the city name is tried once more at the
+                                    // area level, so the city part can be stripped a second time.
+                                    noArea = noCity;                                //市辖区或者市辖县和市一样的匹配
+                                    blnArea = compareData(noArea, data, out data, out prvnmcp);
+                                    newAddress += prvnmcp;
+                                }
+                                break;
                             }
-                            if(!blnArea)
-                            {
-                                // If no district matches, the city name is tried once more at the
-                                // area level, so the city part can be stripped a second time.
-                                noArea = noCity;                                //市辖区或者市辖县和市一样的匹配
-                                blnArea = compareData(noArea, data, out data, out prvnmcp);
-                                newAddress += prvnmcp;
-                            }
-                            break;
                         }
+                        // Only the first matching province is used. Whatever text is left over is
+                        // appended as the street detail.
+                        break;
                     }
-                    // Only the first matching province is used. Whatever text is left over is
-                    // appended as the street detail.
-                    break;
                 }
+
+                newAddress += data;
+                #endregion
+
+                Console.WriteLine("转换后:" + newAddress);
+                Console.WriteLine();
+
+                return newAddress;
             }
-
-            newAddress += data;
-            #endregion
-
-            Console.WriteLine("转换后:" + newAddress);
-            Console.WriteLine();
-
-            return newAddress;
         }
 
         #endregion    

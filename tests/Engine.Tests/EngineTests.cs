@@ -4,7 +4,10 @@ using System.Data;
 using System.Data.SQLite;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
 using System.Threading;
+using System.Threading.Tasks;
+using System.Web;
 using DortaRo;
 using DortaRo.Common;
 using Xunit;
@@ -191,6 +194,44 @@ namespace Enterprise.Tests
 
             Assert.InRange(DateTime.Parse((string)s001["开始时间"]), DateTime.Now.AddMinutes(-13), DateTime.Now.AddMinutes(-11));
             Assert.InRange(DateTime.Parse((string)s001["结束时间"]), DateTime.Now.AddMinutes(-1), DateTime.Now);
+            // The order download's window with no start yet: the start is six hours on.
+            s001["开始时间"] = "";
+            ZendazoDataCheck.UpdateTradeStartEndDate(s001, 10);
+            Assert.InRange(DateTime.Parse((string)s001["开始时间"]), DateTime.Now.AddHours(5), DateTime.Now.AddHours(7));
+        }
+
+        [Fact]
+        public void AnUnreadableErrorListLeavesAPlatformErrorAsItCame()
+        {
+            // The first load makes the list's folder (a list of another root element is written in it).
+            CheckInterfaceMessage.UpdateConfigMessage();
+            File.WriteAllText(AppDomain.CurrentDomain.BaseDirectory + @"config\configErrMessage\PlatErrConfig.xml", "<errResponse />");
+            CheckInterfaceMessage.UpdateConfigMessage();
+            string reply = "<platResponse><platCode>isv.x</platCode></platResponse>";
+
+            Assert.Equal(reply, CheckInterfaceMessage.backInterfaceMessage(reply, "同步订单").errCode);
+        }
+
+        [Fact]
+        public void AnOrderPushSendsItsParametersWhole()
+        {
+            string address = "http://127.0.0.1:" + Repo.FreePort() + "/";
+            HttpListener http = new HttpListener();
+            http.Prefixes.Add(address);
+            http.Start();
+            string body = null;
+            Task serve = http.GetContextAsync().ContinueWith(t =>
+            {
+                using (StreamReader r = new StreamReader(t.Result.Request.InputStream)) body = r.ReadToEnd();
+                t.Result.Response.OutputStream.Write(new byte[] { (byte)'{', (byte)'}' }, 0, 2);
+                t.Result.Response.Close();
+            });
+            string requestUrl;
+
+            Assert.Equal("{}", DortaRo.Interface.PushMessage.OrderPushMessageRest.InvokeAPI(address, "data", "", new DortaRo.Interface.PushMessage.Model.APIRestParameters("", "demo", "淘宝", "S&1+2%", "", "", "", "1", "100"), Path.Combine(data, "push"), out requestUrl));
+            serve.Wait();
+            http.Stop();
+            Assert.Contains("\"shopId\":\"S&1+2%\"", HttpUtility.ParseQueryString(body)["requestJson"]);
         }
 
         [Fact]
@@ -209,6 +250,20 @@ namespace Enterprise.Tests
             Assert.Same(shops, ShopListCache.GetCache("engine-test-shops"));
             Thread.Sleep(600);
             Assert.Null(ShopListCache.GetCache("engine-test-shops"));
+        }
+
+        [Fact]
+        public void OfTwoCachedFilesTheOneEditedIsReloaded()
+        {
+            string dir = Repo.TempDir();
+            File.WriteAllText(Path.Combine(dir, "engine-test-a.xml"), "a1");
+            File.WriteAllText(Path.Combine(dir, "engine-test-b.xml"), "b1");
+            CacheData.UpdateConfigMessage(dir, "engine-test-a", "xml");
+            CacheData.UpdateConfigMessage(dir, "engine-test-b", "xml");
+
+            File.WriteAllText(Path.Combine(dir, "engine-test-a.xml"), "a2");
+
+            Assert.True(WaitFor(() => (string)CacheData.GetCache("engine-test-a") == "a2", 10000));
         }
     }
 }

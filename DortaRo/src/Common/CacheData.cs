@@ -7,8 +7,8 @@ using System.IO;
 namespace DortaRo.Common
 {
     /// <summary>
-    /// All members are static and share one cacheFile and one watcher, so a later
-    /// UpdateConfigMessage call replaces the earlier target.
+    /// All members are static and share one cacheFile and one watcher field; a changed file is
+    /// made the target again before it is reloaded.
     /// </summary>
     public class CacheData
     {
@@ -139,6 +139,7 @@ namespace DortaRo.Common
             //调用更新方法
             if (e.ChangeType == WatcherChangeTypes.Changed)
             {
+                InitFilePath(Path.GetDirectoryName(e.FullPath), Path.GetFileNameWithoutExtension(e.FullPath), Path.GetExtension(e.FullPath).TrimStart('.'));
                 SetCacheData();
             }
         }

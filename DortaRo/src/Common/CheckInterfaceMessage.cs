@@ -12,8 +12,8 @@ namespace DortaRo.Common
         static System.IO.FileSystemWatcher watch;            //监控文件修改
 
         /// <summary>
-        /// This is replaced on every reload. It stays an empty list when the file is missing and
-        /// becomes null if deserialization fails.
+        /// This is replaced on every reload. It stays an empty list when the file is missing or
+        /// cannot be read.
         /// </summary>
         public static HoldMessageList configMessageList;
         static void InitFilePath()
@@ -93,7 +93,7 @@ namespace DortaRo.Common
                 try
                 {
                     dom.Load(fullPath);
-                    configMessageList = Deserialize<HoldMessageList>(dom.InnerXml);
+                    configMessageList = Deserialize<HoldMessageList>(dom.InnerXml) ?? new HoldMessageList();
                 }
                 catch (Exception err)
                 {

@@ -30,7 +30,7 @@ namespace DortaRo.Common
         /// </summary>
         [XmlArrayItem("errMsg")]
         [XmlArray("errResult")]
-        public List<ErrMsg> errMsg { get; set; }
+        public List<ErrMsg> errMsg { get; set; } = new List<ErrMsg>();
     }
     /// <summary>
     /// One error entry; every field is kept as a string, so flags such as isSuccess need parsing by

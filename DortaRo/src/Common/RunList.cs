@@ -60,12 +60,16 @@ namespace DortaRo.Common
             // Key includes op, unlike the account+shop keys added by RunShopExists, so the two
             // only match if op is part of the stored key.
             string threadName = op + dr["主帐号"].ToString() + ((dr.Table.Columns.Contains("店铺编号")) ? dr["店铺编号"].ToString() : "");
-            if (dic.ContainsKey(threadName))
+            // BaseExcute's StopRunList threads fill the same dictionary.
+            lock (dic)
             {
-                dic.Remove(threadName);
-                return true;
+                if (dic.ContainsKey(threadName))
+                {
+                    dic.Remove(threadName);
+                    return true;
+                }
+                else return false;
             }
-            else return false;
         }
 
         public static void UpdateRl(RunList rl, string key, Dictionary<string, string> dic)

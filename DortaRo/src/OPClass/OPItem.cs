@@ -370,16 +370,19 @@ namespace DortaRo.OPClass
                             }
 
                             filePath = fileTypeName;
+                            // The import's error text is kept apart, so webPath stays the path of
+                            // the next page's call.
+                            string errMsg = string.Empty;
                             // Each page is imported in its own try, so one failing page is logged
                             // and the remaining pages still run.
                             try
                             {
-                                msg = ip.ImportUpDownData(connection, upDownProdNew, drShop, null, fileTypeName, exGuid, opType, out webPath, webUrl);
+                                msg = ip.ImportUpDownData(connection, upDownProdNew, drShop, null, fileTypeName, exGuid, opType, out errMsg, webUrl);
                                 InsertUpDownRunMsg(connection, drShop, listWebPath[i], opType, startRunTime, msg);
                             }
                             catch (Exception ex)
                             {
-                                Log.WriteLogs("", "", "", "上下架A:" + ex.ToString() + ";StackTrace：" + ex.StackTrace + ";filePath:" + filePath + "errorMsg:" + webPath + ";ExcuteMsg" + msg + "ds数量:" + (upDownProdNew == null ? "null" : upDownProdNew.Tables == null ? "tnull" : upDownProdNew.Tables.Count.ToString()), Application.StartupPath + @"\rundebug_上下架.log");
+                                Log.WriteLogs("", "", "", "上下架A:" + ex.ToString() + ";StackTrace：" + ex.StackTrace + ";filePath:" + filePath + "errorMsg:" + errMsg + ";ExcuteMsg" + msg + "ds数量:" + (upDownProdNew == null ? "null" : upDownProdNew.Tables == null ? "tnull" : upDownProdNew.Tables.Count.ToString()), Application.StartupPath + @"\rundebug_上下架.log");
                             }
 
                         }

@@ -18,9 +18,9 @@ namespace DortaRo.Interface.PushMessage
             RequestUrl = "";
             try
             {
-                // The JSON is sent as the raw value of the requestJson form field without URL
-                // encoding, so an & or + in the payload changes what the server parses.
-                String json = "requestJson=" + JsonConvert.SerializeObject(apiRestParameters);
+                // The JSON is the URL-encoded value of the requestJson form field, so an & or + in
+                // the payload reaches the server as it stands.
+                String json = "requestJson=" + System.Web.HttpUtility.UrlEncode(JsonConvert.SerializeObject(apiRestParameters));
                 String address = url + method;
 
 
