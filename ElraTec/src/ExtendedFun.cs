@@ -166,7 +166,7 @@ namespace ElraTec
                 // Add throws if the key is already in the dictionary. The catch below then returns
                 // null.
                 dictionary.Add("method", method);
-                dictionary.Add("fields", "tid,oid,role,nick,result,created,rated_nick,item_title,item_price,content,reply,num_iid");
+                dictionary.Add("fields", "tid,oid,role,nick,result,created,rated_nick,item_title,item_price,content,reply,valid_score,num_iid");
                 dictionary.Add("rate_type", "get");
                 dictionary.Add("role", "buyer");
                 // The loop below stops on has_next, so this flag has to stay in the request.

@@ -331,7 +331,7 @@ namespace SolviLio
                 "数值:itemAdjustPrice,/,100",
                 "数值:itemDealPrice,/,100","数值:(,itemDealPrice,*,itemDealCount,+,itemAdjustPrice ,),/,(,100,*,itemDealCount,)",
                 "stockAttr","itemCode","itemLocalCode",
-                "stockLocalCode","stockLocalCode","itemDiscountFee"
+                "stockLocalCode","stockLocalCode","数值:itemDiscountFee,/,100"
             };
             //商品信息的中文对应参数名称
             string[] itemname_key = new[] { 
