@@ -236,11 +236,15 @@ namespace Enterprise.Tests
             Assert.False(digit.Handled);
             AddProduct("P001", 1);
             AddProduct("P002", 1);
-            // The box being typed in keeps what is typed ("9." on the way to 9.5).
+            // The box being typed in keeps what is typed ("9." on the way to 9.5, or a point first).
             KeyUp("Txt_gwcdpzk", "9.");
             Assert.Equal("9.", Field<TextBox>(form, "Txt_gwcdpzk").Text);
+            KeyUp("Txt_gwcdpzk", ".");
+            KeyUp("txtAllDiscount", ".");
+            Assert.Equal(".", Field<TextBox>(form, "txtAllDiscount").Text);
             // Without 折扣改价 the box is the line's new price.
             Field<CheckBox>(form, "ckbDiscount").Checked = false;
+            KeyUp("Txt_gwcdpyh", "1o");
             KeyUp("Txt_gwcdpyh", "100");
             Assert.Equal(39m, Order.T0408["P002"].AM0100);
             // The whole order at 8折: the 31.8 taken off 159 is spread by each line's amount.
@@ -248,6 +252,16 @@ namespace Enterprise.Tests
             Assert.Equal(11.8m, Order.T0408["P001"].TM0037);
             Assert.Equal(20m, Order.T0408["P002"].TM0037);
             Assert.Equal(127.2m, Order.AM0030);
+        }
+
+        [Fact]
+        public void ProductListsTurnTheirPages()
+        {
+            Open("zendazo_a01", "a123");
+            WFPUSER_T0304LocalhostDAL products = new WFPUSER_T0304LocalhostDAL(Order);
+            products.SelectProductRowCount("", "全部");
+            Assert.NotEqual(products.SelectAdminiProductInfo(1, 1, true).Rows[0]["产品明细编号"], products.SelectAdminiProductInfo(1, 2, true).Rows[0]["产品明细编号"]);
+            Assert.NotEqual(products.SelectDistributorProductInfo(1, 1, true).Rows[0]["产品明细编号"], products.SelectDistributorProductInfo(1, 2, true).Rows[0]["产品明细编号"]);
         }
 
         [Fact]

@@ -483,12 +483,14 @@ namespace PelnoTix
         {
             // This handler is shared by Txt_gwcdpzk and Txt_gwcdpyh, and Enter (13) is ignored.
             // With ckbDiscount checked, the input is a rate in tenths and an empty box counts as
-            // 10. For example, TM0030 = 50 with input 8 gives 40 and AM0100 = 10.
+            // 10. For example, TM0030 = 50 with input 8 gives 40 and AM0100 = 10. Text that is not
+            // yet a number (a point typed first) changes nothing.
             if (e.KeyValue != 13)
             {
                 if (ckbDiscount.Checked)
                 {
-                    decimal inputNum = Convert.ToDecimal(Txt_gwcdpzk.Text == "" ? "10" : Txt_gwcdpzk.Text);
+                    decimal inputNum;
+                    if (!decimal.TryParse(Txt_gwcdpzk.Text == "" ? "10" : Txt_gwcdpzk.Text, out inputNum)) return;
                         Txt_gwcdpyh.Text = ZendazoPublic.GetNotZro(t0408.TM0030 * inputNum / 10).ToString(); ;
                         t0408.AM0100 = t0408.TM0030 - (t0408.TM0030 * inputNum / 10);
                 }
@@ -497,7 +499,9 @@ namespace PelnoTix
                     // Unchecked, the box holds the final unit price, so AM0100 is the difference
                     // from TM0030. An empty box counts as 0, which makes AM0100 the whole TM0030.
                     if (Txt_gwcdpyh.Text.Equals("")) Txt_gwcdpyh.Text = "0";
-                    t0408.AM0100 = t0408.TM0030 - Convert.ToDecimal(Txt_gwcdpyh.Text);
+                    decimal price;
+                    if (!decimal.TryParse(Txt_gwcdpyh.Text, out price)) return;
+                    t0408.AM0100 = t0408.TM0030 - price;
                 }
                 JsYh();
                 gvShoppingCar.ReferenceGridView();
@@ -566,8 +570,10 @@ namespace PelnoTix
             if (e.KeyValue != 13)
             {
                 // Whole-order rate in tenths, where an empty box counts as 10. With AllNAM0100() =
-                // 200 and input 9, the box shows 180 and SetAllTM0037 receives 20.
-                decimal inputNum = Convert.ToDecimal(txtAllDiscount.Text == "" ? "10" : txtAllDiscount.Text);
+                // 200 and input 9, the box shows 180 and SetAllTM0037 receives 20. Text that is not
+                // yet a number changes nothing.
+                decimal inputNum;
+                if (!decimal.TryParse(txtAllDiscount.Text == "" ? "10" : txtAllDiscount.Text, out inputNum)) return;
                 decimal dec = modelt0404.T0408.AllNAM0100();
                 Txt_gwcsscpzj.Text = ZendazoPublic.GetNotZro(dec * inputNum / 10).ToString();
                 modelt0404.T0408.SetAllTM0037(dec - (dec * inputNum / 10));

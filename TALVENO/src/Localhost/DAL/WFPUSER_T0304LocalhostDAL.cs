@@ -159,7 +159,7 @@ namespace TALVENO.Localhost.DAL
   + " left join WFPUSER_T0310 AS d on t.TC0013=d.TC0013 and d.AC0016='" + SqlText(modelt0404.AC0016) + "'";
                  // page_size is concatenated into the SQL as an integer. A negative value means no
                  // limit in SQLite.
-                 strSql = strSql2 + " Limit " + page_size + " offset 0";
+                 strSql = strSql2 + " Limit " + page_size + " offset " + (page_num - 1) * page_size;
 
                  dt = ExecuteDataTable(strSql, null);
              }
@@ -184,7 +184,7 @@ namespace TALVENO.Localhost.DAL
                + "(LOWER(t.AC2037) like '%" + SqlText(cpfilter.ToLower()) + "%' or LOWER(a.EC0104) like '%" + SqlText(cpfilter.ToLower())
                  + "%' or LOWER(a.Objpy)  like '%" + SqlText(cpfilter.ToLower()) + "%' or LOWER(t.EC0123)  like '%" + SqlText(cpfilter.ToLower())
                  + "%' or  LOWER(t.TC0013) = '" + SqlText(cpfilter.ToLower()) + "' or  LOWER(a.AC0012) like '%" + SqlText(cpfilter.ToLower()) + "%' ) ";
-                 strSql = strSql2 + " Limit " + page_size + " offset 0";
+                 strSql = strSql2 + " Limit " + page_size + " offset " + (page_num - 1) * page_size;
                  dt = ExecuteDataTable(strSql, null);
              }
              return dt;
@@ -231,7 +231,7 @@ namespace TALVENO.Localhost.DAL
                     + " left join WFPUSER_T0316 f2 on t.[TC0013]=f2.[tc0013] and f2.ad0502='" + SqlText(modelt0404.AD0502) + "' "
                    + " left join WFPUSER_T0310 AS d on t.TC0013=d.TC0013 and d.AC0016='" + SqlText(modelt0404.AC0016) + "'"
                + " where f1.objid is null ";
-                 strSql = strSql2 + " Limit " + page_size + " offset 0";
+                 strSql = strSql2 + " Limit " + page_size + " offset " + (page_num - 1) * page_size;
                  dt = ExecuteDataTable(strSql, null);
              }
              else if (!cpfilter.Equals(""))
@@ -255,7 +255,7 @@ namespace TALVENO.Localhost.DAL
                  + "%' or LOWER(a.Objpy)  like '%" + SqlText(cpfilter.ToLower()) + "%' or LOWER(t.EC0123)  like '%" + SqlText(cpfilter.ToLower())
                  + "%' or  LOWER(t.TC0013) = '" + SqlText(cpfilter.ToLower()) + "' or  LOWER(a.AC0012) like '%" + SqlText(cpfilter.ToLower())
                  + "%')";
-                 strSql = strSql2 + " Limit " + page_size + " offset 0";
+                 strSql = strSql2 + " Limit " + page_size + " offset " + (page_num - 1) * page_size;
                  dt = ExecuteDataTable(strSql, null);
              }
              return dt;
@@ -307,7 +307,7 @@ namespace TALVENO.Localhost.DAL
                      + " left join WFPUSER_T0107 f1 on b.[Objname]=f1.AD0506 and f1.ec0139='" + SqlText(ec0139) + "' "
                     + " left join WFPUSER_T0316 f2 on t.[TC0013]=f2.[tc0013] and f2.ad0502='" + SqlText(modelt0404.AD0502) + "' "
                    + "left join  WFPUSER_T0310 AS d on t.TC0013=d.TC0013 and d.AC0016='" + SqlText(modelt0404.AC0016) + "'";
-                 strSql = strSql2 + " Limit " + page_size + " offset 0";
+                 strSql = strSql2 + " Limit " + page_size + " offset " + (page_num - 1) * page_size;
                  dt = ExecuteDataTable(strSql, null);
              }
              else
@@ -332,7 +332,7 @@ namespace TALVENO.Localhost.DAL
                        + "left join  WFPUSER_T0310 AS d on t.TC0013=d.TC0013 and d.AC0016='" + SqlText(modelt0404.AC0016) + "'"
                             + "  where "
                   + " (( c.objname='" + SqlText(tzfl) + "' or '全部'='" + SqlText(tzfl) + "') and c.ac0016 like '%" + SqlText(modelt0404.AC0016) + "%' and AI0520='1' and TD0521!='原料') " + " and ( LOWER(t.AC2037) like '%" + SqlText(tzfilter.ToLower()) + "%' or a.EC0104 like '%" + SqlText(tzfilter.ToLower()) + "%' or LOWER(a.Objpy)  like '%" + SqlText(tzfilter.ToLower()) + "%' or LOWER(t.EC0123)  like '%" + SqlText(tzfilter.ToLower()) + "%' or  LOWER(t.TC0013) = '" + SqlText(tzfilter.ToLower()) + "' or  LOWER(a.AC0012) like '%" + SqlText(tzfilter.ToLower()) + "%') ";
-                 strSql = strSql2 + " Limit " + page_size + " offset 0";
+                 strSql = strSql2 + " Limit " + page_size + " offset " + (page_num - 1) * page_size;
                  dt = ExecuteDataTable(strSql, null);
              }
              return dt;
