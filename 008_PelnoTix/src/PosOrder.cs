@@ -145,8 +145,8 @@ namespace PelnoTix
             try
             {
                 // Resumes the operator's latest order and stamps the operator, creator and
-                // warehouse onto it. If this fails, the local data is forced to reload, and
-                // modelt0404 may stay null, which breaks every later handler.
+                // warehouse onto it. If this fails, the local data is forced to reload and the
+                // window closes when it loads, to be opened again.
                 modelt0404 = posBLL.GetLatestT0404( EdbPublic.loginuser);
                 modelt0404.EC0139 = EdbPublic.loginuser;
                 modelt0404.TC0011 = EdbPublic.loginuser;
@@ -157,6 +157,7 @@ namespace PelnoTix
             catch (System.Exception ex)
             {
                 MessageBox.Show(ex.Message + "。尝试重新加载数据后再进入软件，请勿中断。", "数据异常");
+                modelt0404 = null;
                 if (!InitializeServerDb(true))
                 {
                     this.Close();
@@ -510,6 +511,13 @@ namespace PelnoTix
 
         private void PosOrder_Load(object sender, EventArgs e)
         {
+            // With no order loaded (the warehouses, shops or latest order failed above), the
+            // window does not stay open.
+            if (modelt0404 == null)
+            {
+                Close();
+                return;
+            }
             Chinese ch = new Chinese();
 
 

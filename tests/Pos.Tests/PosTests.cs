@@ -74,10 +74,10 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// Runs an action that opens modal windows: each message box is answered OK (its text kept),
+        /// Runs an action that opens modal windows: each message box is answered (OK unless told; its text kept),
         /// each other window shown is handed to act, on the test's thread.
         /// </summary>
-        static List<string> Modal(Action run, Action<Form> act)
+        static List<string> Modal(Action run, Action<Form> act, DialogResult answer = DialogResult.OK)
         {
             List<string> messages = new List<string>();
             HashSet<Form> seen = new HashSet<Form>();
@@ -95,7 +95,7 @@ namespace Enterprise.Tests
                     if (text != null)
                     {
                         messages.Add((string)text.GetValue(f));
-                        f.DialogResult = DialogResult.OK;
+                        f.DialogResult = answer;
                     }
                     else if (f.Modal && seen.Add(f))
                         window = f;
@@ -259,8 +259,48 @@ namespace Enterprise.Tests
             Field<DateTimePicker>(recall, "dateFrom").Value = DateTime.Today;
             Field<DateTimePicker>(recall, "dateTo").Value = DateTime.Today.AddSeconds(1);
             Call(recall, "btnSearchT0404_Click", recall, EventArgs.Empty);
-            Assert.Equal(1, Field<DevExpress.XtraGrid.Views.Grid.GridView>(recall, "gvT0404").RowCount);
+            DevExpress.XtraGrid.Views.Grid.GridView held = Field<DevExpress.XtraGrid.Views.Grid.GridView>(recall, "gvT0404");
+            Assert.Equal(1, held.RowCount);
             recall.Dispose();
+
+            // Deleting the held order leaves the sale in progress as it is.
+            WFPUSER_T0404Model sale = new WFPUSER_T0404Model { AC0018 = "PS-current" };
+            sale.T0408.Add(new WFPUSER_T0408Model { TC0013 = "P001", EI0734 = 1 });
+            recall = new PelnoTix.View.PosGetOrder(sale);
+            Field<DateTimePicker>(recall, "dateFrom").Value = DateTime.Today;
+            Call(recall, "btnSearchT0404_Click", recall, EventArgs.Empty);
+            held = Field<DevExpress.XtraGrid.Views.Grid.GridView>(recall, "gvT0404");
+            Call(recall, "gvT0404_RowCellClick", held, new DevExpress.XtraGrid.Views.Grid.RowCellClickEventArgs(new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0), 0, null));
+            Assert.Contains("删除订单成功。", Modal(() => Call(recall, "btnDeleteOrder_Click", recall, EventArgs.Empty), f => { }));
+            Assert.Equal(0, held.RowCount);
+            Assert.Equal(1, sale.T0408.Count);
+            recall.Dispose();
+        }
+
+        [Fact]
+        public void TheTillClosesWhenItsWarehousesCannotBeRead()
+        {
+            // A till opened once (the first sync), then its operators' warehouses lost here and on the server.
+            PelnoTix.PosOrder pos = null;
+            Modal(() => pos = new PelnoTix.PosOrder(), f => { });
+            pos.Dispose();
+            new SQLiteDBHelpLocalhostDAL().ExecuteDataTable("drop table WFPUSER_T1104");
+            Server("drop table POS_仓库操作员");
+            Assert.NotEmpty(Modal(() => pos = new PelnoTix.PosOrder(), f => { }));
+            Exception failed = null;
+            System.Threading.ThreadExceptionEventHandler onError = (s, e) => failed = e.Exception;
+            Application.ThreadException += onError;
+            pos.Show();
+            Application.ThreadException -= onError;
+            Assert.Null(failed);
+            Assert.True(pos.IsDisposed);
+        }
+
+        [Fact]
+        public void NoToThePublicTemplateDownloadsTheUsersOwn()
+        {
+            PelnoTix.ZENDAZOUserControl.PosShoppingCar cart = new PelnoTix.ZENDAZOUserControl.PosShoppingCar();
+            Assert.Contains("下载【用户自定义】模板成功！", Modal(() => Call(cart, "DownLoad"), f => { }, DialogResult.No));
         }
 
         [Fact]

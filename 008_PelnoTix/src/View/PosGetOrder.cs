@@ -196,8 +196,12 @@ namespace PelnoTix.View
                     string err = "";
                     bll.DeleteLocalOrderByAC0018(mAc0018);
                     err = bll.Err;
-                    this.modelT0404.refresh();
-                    this.modelT0404.T0408.Clear();
+                    // The sale in progress is emptied only when it is the order deleted.
+                    if (this.modelT0404.AC0018 == mAc0018)
+                    {
+                        this.modelT0404.refresh();
+                        this.modelT0404.T0408.Clear();
+                    }
 
                     if (string.IsNullOrEmpty(err))
                     {

@@ -827,17 +827,16 @@ namespace PelnoTix.ZENDAZOUserControl
                    MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             WFPUSER_T1818ServerBLL mob = new WFPUSER_T1818ServerBLL();
             string downLoadType = "";
-            // Only Yes marks a public-template download. With No, dset stays a DataSet with no
-            // tables, so nothing is written and no message is shown.
+            // Yes downloads the public template, No the user's own.
             if (result == DialogResult.Yes)
             {
                 downLoadType = "1";
                 dset= mob.DownLoadSystemModel(new DataSet());
             }
 
-            if (result == DialogResult.Cancel)
+            if (result == DialogResult.No)
             {
-                dset = mob.DownLoadSystemModel(new DataSet());
+                dset = mob.DownLoadPosModel(new DataSet());
             }
             if (result == DialogResult.Cancel)
             {
