@@ -311,6 +311,14 @@ namespace Controls.Tests
         }
 
         [Fact]
+        public void RadioGroupBoundAgainShowsEachOptionOnce()
+        {
+            MIDETORRadioGroup radio = new MIDETORRadioGroup(0, Areas());
+            radio.DataSoure = Areas();
+            Assert.Equal(4, radio.Properties.Items.Count);
+        }
+
+        [Fact]
         public void TabsAndSplitterBehaveAsTheirWinFormsNamesSay()
         {
             using (Form f = new Form())

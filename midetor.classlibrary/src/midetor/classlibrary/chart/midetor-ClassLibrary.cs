@@ -266,6 +266,8 @@ namespace midetor.classlibrary
                         {
                             dt.DefaultView.Sort = "objorder";
                         }
+                        // A new table replaces the options of the one before.
+                        this.Properties.Items.Clear();
                         for (int i = 0; i < dt.DefaultView.Count; i++)
                         {
                             if (!string.IsNullOrEmpty(dt.DefaultView[i]["objname"].ToString()))
