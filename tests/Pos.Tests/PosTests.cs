@@ -280,12 +280,9 @@ namespace Enterprise.Tests
         [Fact]
         public void TheTillClosesWhenItsWarehousesCannotBeRead()
         {
-            // A till opened once (the first sync), then its operators' warehouses lost here and on the server.
-            PelnoTix.PosOrder pos = null;
-            Modal(() => pos = new PelnoTix.PosOrder(), f => { });
-            pos.Dispose();
-            new SQLiteDBHelpLocalhostDAL().ExecuteDataTable("drop table WFPUSER_T1104");
+            // The operators' warehouses are missing on the server, so the till's sync brings none.
             Server("drop table POS_仓库操作员");
+            PelnoTix.PosOrder pos = null;
             Assert.NotEmpty(Modal(() => pos = new PelnoTix.PosOrder(), f => { }));
             Exception failed = null;
             System.Threading.ThreadExceptionEventHandler onError = (s, e) => failed = e.Exception;
