@@ -255,13 +255,20 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void ProductListsTurnTheirPages()
+        public void ProductListsTurnTheirPagesAndLeaveOutBrandsTheBuyerMayNotSell()
         {
             Open("zendazo_a01", "a123");
             WFPUSER_T0304LocalhostDAL products = new WFPUSER_T0304LocalhostDAL(Order);
             products.SelectProductRowCount("", "全部");
             Assert.NotEqual(products.SelectAdminiProductInfo(1, 1, true).Rows[0]["产品明细编号"], products.SelectAdminiProductInfo(1, 2, true).Rows[0]["产品明细编号"]);
             Assert.NotEqual(products.SelectDistributorProductInfo(1, 1, true).Rows[0]["产品明细编号"], products.SelectDistributorProductInfo(1, 2, true).Rows[0]["产品明细编号"]);
+
+            // Two suits, one of a brand the buyer's distributor may not sell: the suit list leaves it out.
+            products.ExecuteNonQuery("insert into WFPUSER_T0301 (TI0106, EC0104, ad0521, AD0520, TD0502, objid, rowver) values ('S1', '套装甲', 'C01', '1', '演示', -1, -1), ('S2', '套装乙', 'C01', '1', '其他', -2, -2)");
+            products.ExecuteNonQuery("insert into WFPUSER_T0107 (AD0506, ec0139, objid, rowver) values ('演示', 'FX001', 1, 1)");
+            Order.EC0139 = "zendazo_c01";
+            products.SelectSuitRowCount("", "全部");
+            Assert.Equal(new[] { "套装乙" }, products.SelectSuitInfo(500, 1, true).Rows.Cast<DataRow>().Select(r => r["产品品名"].ToString()));
         }
 
         [Fact]

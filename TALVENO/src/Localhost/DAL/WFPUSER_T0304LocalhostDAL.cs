@@ -306,16 +306,16 @@ namespace TALVENO.Localhost.DAL
                    + "  left JOIN   WFPUSER_T0304 AS t ON a.TI0106 = t.TI0106 and t.tb0042 !='True' left JOIN   WFPCODE_TD0502 AS b ON a.TD0502 = b.Objname "
                      + " left join WFPUSER_T0107 f1 on b.[Objname]=f1.AD0506 and f1.ec0139='" + SqlText(ec0139) + "' "
                     + " left join WFPUSER_T0316 f2 on t.[TC0013]=f2.[tc0013] and f2.ad0502='" + SqlText(modelt0404.AD0502) + "' "
-                   + "left join  WFPUSER_T0310 AS d on t.TC0013=d.TC0013 and d.AC0016='" + SqlText(modelt0404.AC0016) + "'";
+                   + "left join  WFPUSER_T0310 AS d on t.TC0013=d.TC0013 and d.AC0016='" + SqlText(modelt0404.AC0016) + "'"
+               + " where f1.objid is null ";
                  strSql = strSql2 + " Limit " + page_size + " offset " + (page_num - 1) * page_size;
                  dt = ExecuteDataTable(strSql, null);
              }
              else
              {
                  // Unlike the other branches, this query selects no 等级价格 column. It joins brand
-                 // and category with inner joins, so rows without a brand or category are dropped,
-                 // and it has no "f1.objid is null" test. 是否包装 is derived from a.AD0520, so it
-                 // always reads 是.
+                 // and category with inner joins, so rows without a brand or category are dropped.
+                 // 是否包装 is derived from a.AD0520, so it always reads 是.
                  strSql2 = "SELECT c.Objjc AS 产品分类,b.Objjc AS 品牌,t.TC0013 AS 产品明细编号, a.EC0104 AS 产品品名, t.EC0123 AS 规格,t.AC2037 条形码, a.AC0012 AS 厂家货号,t.TD0522 产品状态,"
                            + "a.AM0006 AS 市场价,"
                            + "a.AM0007 AS 建议零售价,"
@@ -331,7 +331,7 @@ namespace TALVENO.Localhost.DAL
                       + " left join WFPUSER_T0107 f1 on b.[Objname]=f1.AD0506 and f1.ec0139='" + SqlText(ec0139) + "' "
                        + "left join  WFPUSER_T0310 AS d on t.TC0013=d.TC0013 and d.AC0016='" + SqlText(modelt0404.AC0016) + "'"
                             + "  where "
-                  + " (( c.objname='" + SqlText(tzfl) + "' or '全部'='" + SqlText(tzfl) + "') and c.ac0016 like '%" + SqlText(modelt0404.AC0016) + "%' and AI0520='1' and TD0521!='原料') " + " and ( LOWER(t.AC2037) like '%" + SqlText(tzfilter.ToLower()) + "%' or a.EC0104 like '%" + SqlText(tzfilter.ToLower()) + "%' or LOWER(a.Objpy)  like '%" + SqlText(tzfilter.ToLower()) + "%' or LOWER(t.EC0123)  like '%" + SqlText(tzfilter.ToLower()) + "%' or  LOWER(t.TC0013) = '" + SqlText(tzfilter.ToLower()) + "' or  LOWER(a.AC0012) like '%" + SqlText(tzfilter.ToLower()) + "%') ";
+                  + " (( c.objname='" + SqlText(tzfl) + "' or '全部'='" + SqlText(tzfl) + "') and c.ac0016 like '%" + SqlText(modelt0404.AC0016) + "%' and AI0520='1' and TD0521!='原料') " + " and (f1.objid is null) and ( LOWER(t.AC2037) like '%" + SqlText(tzfilter.ToLower()) + "%' or a.EC0104 like '%" + SqlText(tzfilter.ToLower()) + "%' or LOWER(a.Objpy)  like '%" + SqlText(tzfilter.ToLower()) + "%' or LOWER(t.EC0123)  like '%" + SqlText(tzfilter.ToLower()) + "%' or  LOWER(t.TC0013) = '" + SqlText(tzfilter.ToLower()) + "' or  LOWER(a.AC0012) like '%" + SqlText(tzfilter.ToLower()) + "%') ";
                  strSql = strSql2 + " Limit " + page_size + " offset " + (page_num - 1) * page_size;
                  dt = ExecuteDataTable(strSql, null);
              }
