@@ -388,12 +388,15 @@ namespace DortaRo
                                     try
                                     {
                                         strRes.Append(@"线程过期，已经移除");
+                                        // Join waits, outside the list lock and for at most a
+                                        // minute, for the abort to finish before the thread is
+                                        // taken out of arr: a worker that needs the lock to end,
+                                        // or whose abort is deferred, holds up neither this guard
+                                        // nor GetTrade.
+                                        thr.Abort();
+                                        thr.Join(60000);
                                         lock (arr.SyncRoot)
                                         {
-                                            // Join waits until the abort has finished before the
-                                            // thread is taken out of arr, all under the list lock.
-                                            thr.Abort();
-                                            thr.Join();
                                             arr.Remove(thr);
                                         }
                                     }

@@ -105,7 +105,7 @@ namespace DortaRo.Common
             // name given when the thread was started.
             string threadName = op + dr["主帐号"].ToString() + ((dr.Table.Columns.Contains("店铺编号")) ? dr["店铺编号"].ToString() : "");
             int i;
-            Thread tr;
+            Thread tr, aborted = null;
             lock (trL.SyncRoot)
             {
                 i = trL.Count;
@@ -119,10 +119,7 @@ namespace DortaRo.Common
                             //中止线程释放资源
                             trL.Remove(trL[i - 1]);
                             tr.Abort();
-                            // Join runs while the list lock is held, so any thread waiting on this
-                            // lock stays blocked until the aborted thread ends.
-                            tr.Join();
-                            GC.Collect();
+                            aborted = tr;
                             break;
                         }
                         catch (ThreadAbortException e)
@@ -137,6 +134,13 @@ namespace DortaRo.Common
                     }
                 }
             }
+            // The abort is waited for once the list lock is released, and for at most a minute, so
+            // a worker whose abort is deferred holds up no thread waiting on the lock.
+            if (aborted != null)
+            {
+                aborted.Join(60000);
+                GC.Collect();
+            }
         }
         /// <summary>
         /// 清理线程
@@ -150,7 +154,7 @@ namespace DortaRo.Common
             // Same naming rule as the DataRow overload but with the parts passed directly.
             string threadName = op + Zh + shopId;
             int i;
-            Thread tr;
+            Thread tr, aborted = null;
             lock (trL.SyncRoot)
             {
                 i = trL.Count;
@@ -164,8 +168,7 @@ namespace DortaRo.Common
                             ////中止线程释放资源
                             trL.Remove(trL[i - 1]);
                             tr.Abort();
-                            tr.Join();
-                            GC.Collect();
+                            aborted = tr;
                             break;
                         }
                         catch (Exception e)
@@ -174,6 +177,13 @@ namespace DortaRo.Common
                         }
                     }
                 }
+            }
+            // The abort is waited for once the list lock is released, and for at most a minute, so
+            // a worker whose abort is deferred holds up no thread waiting on the lock.
+            if (aborted != null)
+            {
+                aborted.Join(60000);
+                GC.Collect();
             }
         }
 
